@@ -1,0 +1,211 @@
+using System;
+using Mibedor.Devices.Communications;
+
+namespace Mibedor.Devices
+{
+    public delegate void OnFieldUpdate(Object sender, IDeviceObject field);
+    public delegate void OnFieldValueChanged(IDeviceObject field);
+    public enum PropertyState { Ok, Unused, Error }
+    /// <summary>
+    /// The values start at None = 0, so a default Permission gives no access.
+    /// </summary>
+    enum Permission { None = 0, ReadOnly, ReadWrite }
+
+    /// <summary>
+    /// Unknown = 0 makes a default VaFetchType mean the fetch type is not set.
+    /// </summary>
+    public enum VaFetchType { Unknown = 0, FixedFloat, Archive, Object }
+    public enum InternalIOType { DI = 0, DO, AI, AO, FI, FO, PID, Motor }
+    #region Programming Objects
+    public delegate void OnConfigActionComplete(IDeviceApplication iApp, string message, string caption);
+
+    /// <summary>
+    /// The indexer and SetItem work on positions in the array, while GetAbsItem takes an absolute
+    /// index.
+    /// </summary>
+    public interface TDeviceArray<T> : IDeviceArray, IDeviceObject
+    {
+        void OverrideItem(T value, int index);
+        void AddItem(T value);
+        /// <summary>
+        /// AddItemRef is separate from AddItem; the two may differ in how they hold the stored
+        /// value.
+        /// </summary>
+        void AddItemRef(T value);
+        T GetAbsItem(int index);
+ 
+        T this[int index] { get;  set; }
+        void SetItem(T value, int index);
+        T[] ToArray();
+        void AddRange(T[] items);
+    }
+    #endregion
+    #region Edr Types
+    public enum edbAnalyticalMethod : int { Area, Height, FixedArea, FixedHeight }
+    public enum edbBaselineMethod : int { Drop, Slope }
+    public enum edbRetentionTimeUpdate : int { Calibration, Analysis, None }
+    public enum edbProtocolType : int { Enron, Modicon16, Modicon32 };
+    public enum edbParityType : int { None, Odd, Even };
+    public enum edbUsageTypes : int { UserModbus, Sim2251 };
+    public enum edbAOTrackMode : byte { Disabled, Control, Signal }
+    public enum edbDataDirection : byte { Input, Output }
+    public enum edbItemsStatePD : byte { Initialized, CaptureZero, RRAOnly, RRASample, Completed, Invalid }
+    /// <summary>
+    /// Unlike the other state enums this one starts at Started = 1, and Invalid is 128, so zero is
+    /// not a valid state.
+    /// </summary>
+    public enum edbItemsStateTCD : byte { Started=1, Ended, Summed, Captured, Processed, Summation, Invalid=128 }
+    public enum edbAnalysisChannel : int { Virtual1, Virtual2, Virtual3, Virtual4  };
+    /// <summary>
+    /// These codes are stored as one byte each, so every value must stay below 256.
+    /// </summary>
+    public enum edbAnalysisEventCode : byte
+    { 
+        /// <summary>
+        /// Off and On codes for the same output sit next to each other, with the lower value
+        /// meaning off.
+        /// </summary>
+        None = 0, Analysis_Start = 1, Analysis_End = 2, Tape_Move = 3, Inhibit_Off = 4, Inhibit_On = 5, 
+        Relay_1_Off = 6 , Relay_1_On = 7, Relay_2_Off = 8, Relay_2_On = 9, Relay_3_Off = 10, Relay_3_On = 11, 
+        Relay_4_Off = 12, Relay_4_On = 13, Solenoid_1_Off = 14, Solenoid_1_On = 15, Solenoid_2_Off = 16, Solenoid_2_On = 17, 
+        Solenoid_3_Off = 18, Solenoid_3_On = 19, Solenoid_4_Off = 20, Solenoid_4_On = 21, Valve_1_Off = 22, Valve_1_On = 23, 
+        Valve_2_Off = 24, Valve_2_On = 25, Valve_3_Off = 26, Valve_3_On = 27, Valve_4_Off = 28, Valve_4_On = 29, 
+        Summation_Off = 30, Summation_On = 31, Detect_Positive_Peak = 32, Detect_Negative_Peak = 33, 
+        /// <summary>
+        /// The averaging and width codes are not in order of size, so do not compute with them as
+        /// if they were ranked.
+        /// </summary>
+        Width_Detect_Off = 34, Width_Detect_On = 35, Ave_17000_ms = 36, Purge_Next = 37, Ave_None = 38, AveBoxcar_8 = 39, 
+        Ave_250_ms = 40, Ave_500_ms = 41, Ave_1000_ms = 42, Ave_2000_ms = 43, Ave_4000_ms = 44, Ave_8500_ms = 45, 
+        Sample_Shutoff_Enable = 46, Width_60 = 47, Width_200 = 48, Width_333 = 49, Width_500 = 50, Width_733 = 51, 
+        Width_1000 = 52, Width_1533 = 53, Width_2000 = 54, Width_3000 = 55, Width_4000 = 56, Width_5000 = 57, 
+        Width_6000 = 58, Width_7000 = 59, Width_15000 = 60, Width_20000 = 61, Width_28000 = 62, Width_37000 = 63, 
+        Solenoid_5_Off = 64, Solenoid_5_On = 65, Sample_Shutoff_Disable = 66, 
+        LED_1_Off = 67, LED_1_On = 68, LED_2_Off = 69, LED_2_On = 70, LED_3_Off = 71, LED_3_On = 72, 
+        LED_4_Off = 73, LED_4_On = 74, LED_5_Off = 75, LED_5_On = 76, LED_6_Off = 77, LED_6_On = 78, 
+        LED_7_Off = 79, LED_7_On = 80, LED_8_Off = 81, LED_8_On= 82, 
+        PSEUDO_1_Off = 83, PSEUDO_1_On = 84, PSEUDO_2_Off = 85, PSEUDO_2_On = 86, PSEUDO_3_Off = 87, PSEUDO_3_On = 88, 
+        PSEUDO_4_Off = 89, PSEUDO_4_On = 90, PSEUDO_5_Off = 91, PSEUDO_5_On = 92, PSEUDO_6_Off = 93, PSEUDO_6_On = 94, 
+        PSEUDO_7_Off = 95, PSEUDO_7_On = 96,
+        Slope_Det_7 = 97, Slope_Det_10 = 98, Slope_Det_15 = 99, Slope_Det_22 = 100, Slope_Det_30 = 101, INVALID = 102, Cycle_End = 103,
+        /// <summary>
+        /// The screen gain codes begin at 0xe0, well above the other codes, and each following name
+        /// adds one to the value before it.
+        /// </summary>
+        Screen_Gain_1 = 0xe0, Screen_Gain_2, Screen_Gain_5, Screen_Gain_10, Screen_Gain_20, Screen_Gain_30, Screen_Gain_40, Screen_Gain_50,
+
+        /// <summary>
+        /// ComponentStart is 0xf0, so ComponentEnd is 0xf1 and PeakRT is 0xf2.
+        /// </summary>
+        ComponentStart = 0xf0, ComponentEnd, PeakRT
+    };
+
+    public enum edbAlarmEventMode : int { Current, Latch, Both };
+    public enum edbCalibrationType : int {GainFactor, Offset};
+    public enum edbCalGasEntryUnits : int { MolePercent, MoleFraction, PPM, PPB, LbMMScf }
+    /// <summary>
+    /// Unknown is set to 0xff, so any card value that is not listed outside the run from Controller
+    /// counts as Unknown.
+    /// </summary>
+    public enum edbCardType : int { Controller, ValveDriver, TCDSensor, H2SSensor, Retrofit, OvenController, H2SModule, ADFIO, Unknown = 0xff }
+
+    public enum edbDOControlMode : int { Auto, Off, On }
+    public enum edbDataSource : byte { Hardware, Telemetry, Application} 
+    /// <summary>
+    /// The data types are numbered in order from Bit0 = 0, so Bit7 is 7 and Byte is 8; inserting a
+    /// name moves every value after it.
+    /// </summary>
+    public enum edbDataTypeCode : int 
+    {
+        /// <summary>
+        /// Bit0 to Bit7 pick out one bit of a byte, so the bit number is the same as the code.
+        /// </summary>
+        Bit0, Bit1, Bit2, Bit3, Bit4, Bit5, Bit6, Bit7, Byte, SByte,
+        UInt16, Int16, UInt32, Int32, Float, Double, Timestamp, Time, Date, DateUS,
+        Accum, UInt64, Average, String, BoardTempF, BoardTempC, Int64, Complex,
+        FixedFloat, AnalysisTicks, TimerTicks, RTCInfo,
+        Invalid
+    }
+    public enum edbChannelType : byte { Discrete, Analog, Frequency, Motor, PID }
+    /// <summary>
+    /// Day one is stored as 0, so the day of the month equals the code plus one.
+    /// </summary>
+    public enum edbDeviceDayOfMonth : byte {_1st, _2nd, _3rd, _4th, _5th, _6th,_7th, _8th, _9th, _10th, _11th, _12th,_13th, _14th, _15th, _16th, _17th, _18th,_19th, _20th, _21st, _22nd, _23rd, _24th,_25th, _26th, _27th, _28th, _29th, _30th, _31st}
+    /// <summary>
+    /// Sunday is 0, which matches the numbering of System.DayOfWeek.
+    /// </summary>
+    public enum edbDeviceDayOfWeek : byte {Sunday, Monday, Tuesday, Wednesday, Thursday, Friday, Saturday}
+    /// <summary>
+    /// January is 0, so the calendar month equals the code plus one.
+    /// </summary>
+    public enum edbDeviceMonth :byte {January, February, March, April, May, June, July, August, September, October, November, December}
+
+    public enum edbDiscreteActiveState : byte { Open, Closed}
+    public enum edbButtonFunction : byte { Bypass, Halt, Acknowledge, Disable }
+    /// <summary>
+    /// This older list has no Acknowledge, so Disable is 2 here but 3 in edbButtonFunction, and a
+    /// value must be mapped before it moves between the two.
+    /// </summary>
+    public enum edbButtonFunctionOld : byte { Bypass, Halt, Disable }
+    public enum edbDiscreteOutputActiveState : byte { DeEnergized, Energized }
+    public enum edbDiscreteOutputClass : int 
+    {
+        Unknown, Telemetry, Valve,Relay, Solenoid, LED
+    }
+    public enum edbDiscreteState : byte { Off, On };
+    /// <summary>
+    /// None comes last, so the count of real components equals the value of None.
+    /// </summary>
+    public enum edbGlobalComponentID : int
+    { 
+        Methane, Nitrogen, CarbonDioxide, Ethane, Propane, Water, HydrogenSulfide, Hydrogen, CarbonMonoxide, Oxygen, 
+        Isobutane, NormalButane, Isopentane, NormalPentane, Hexane, Heptane, Octane, Nonane, Decane, Helium, Argon, 
+        _2_2_DimethylPropane, _2_MethylPentane, _3_MethylPentane, _2_2_DimethylButane, _2_3_DimethylButane, Ethylene, Propylene,
+        MethylAlcohol, SulfurDioxide,
+        None
+    }
+    public enum edbGlobalConstantType : int{MolarMass , IdealGrossHV, IdealNetHV, ZFactor, GPM ,GrossBTU , NetBTU , IdealGasRelativeDensity , None}
+    public enum edbSetpointEvaluation : int { GreaterThan, GreaterThanOrEqual, LessThanOrEqual, LessThan, None}
+    public enum edbInputDiscreteAction : byte { Standard, Bypass, Halt, Acknowledge}
+    public enum edbISOTemperatureOptions : byte {TCode_0C, TCode_15C, TCode_15_55C, TCode_20C, TCode_25C }
+    /// <summary>
+    /// Each name gives the states of lines A0 and A1; Disabled is 0.
+    /// </summary>
+    public enum edbMuxSetting : int 
+    {
+        Disabled, 
+        A0_0_and_A1_0,
+        A0_1_and_A1_0,
+        A0_0_and_A1_1,
+        A0_1_and_A1_1
+    }
+    public enum edbObjectCalTableType : byte { Table1, Table2 }
+    public enum edbPortUsage : int { UserModbus, Sim2251_GPA, Sim2251_ISO, Application }
+    public enum edbPivotCalTableType : byte { Table1, Table2, AllTables, None}
+    public enum edbProductStreamType : byte { Process, Reference, Calibration, Baseline }
+    public enum edbProductStreamState : int { Idle, Queued, Purging, Running }
+    public enum edbCalculatorBinaryOperator : byte { Add, Subtract, Multiply, Divide, AND, NAND, OR, NOR, XOR, XNOR }
+    public enum edbCalculatorUnaryComplex : byte { Linear, Polynomial, PID, None}
+    public enum edbCalculatorUnaryOperator : byte
+    {
+        Log10, NaturalLog, SquareRoot, Inverse, Abs, ArcSine, ArcCosine, ArcTangent, Sine, Cosine ,Tangent ,Radians ,Degrees ,ChangeSign ,Multiply_by_PI ,Divide_by_PI, Unused
+    }
+    public enum edbControllerModeEnum : byte { Unused , Activate}
+    public enum edbSensorSelection : byte {Primary, Secondary, Unused }
+    public enum edbStandardDiscreteState : byte {Off, On }
+    public enum edbSensorClass : byte { Standard, Application, TCD, H2S, H2O, CO2, O2, Unused}
+    public enum edbAlarmSenseMode : byte { Ascending, Descending }
+    public enum edbAlarmAOState : byte {High, Low }
+    public enum edbCalibrationError : int {None= 0, CalGas, Input, Deviation, RtDeviation, StreamType, NotFound, NoData }
+    public enum edbLogicType : int 
+    {
+      /// <summary>
+      /// The comparison, logic, math and complex codes share one numbering; the unary operators
+      /// here are not numbered the same as in edbCalculatorUnaryOperator.
+      /// </summary>
+      EQ=0, NE, GT, GE, LE, LT, AND, NAND, OR, NOR, XOR, XNOR, NOT,NaturalLog, Log10, SquareRoot, Inverse, Abs, ArcSine, 
+      ArcCosine, ArcTangent, Sine, Cosine, Tangent, Radians, Degrees, ChangeSign, Multiply_by_PI, Divide_by_PI, 
+      Add, Subtract, Multiply, Divide, Power, Linear, Polynomial, PID, Invalid
+    }
+    #endregion
+}
