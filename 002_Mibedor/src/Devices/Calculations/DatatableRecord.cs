@@ -1,4 +1,3 @@
-using Mibedor.Devices.Components;
 
 namespace Mibedor.Devices.Calculations
 {

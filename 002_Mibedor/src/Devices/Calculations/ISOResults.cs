@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Mibedor.Devices.Components;
 
 
 namespace Mibedor.Devices.Calculations

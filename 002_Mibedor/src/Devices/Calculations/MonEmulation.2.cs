@@ -1,5 +1,4 @@
 using System.Data;
-using Mibedor.Devices.Components;
 
 namespace Mibedor.Devices.Calculations
 {

@@ -68,8 +68,8 @@ namespace Mibedor.Devices.Hardware.ClassC
         }
 
         /// <summary>
-        /// The counts stream holds 22 big-or-native UInt16 values, one per section code starting at
-        /// Device_Section_Counts; 22 x 2 bytes matches the 22-byte read.
+        /// The counts stream holds 22 UInt16 values, one per setup section code from
+        /// Device_AnalogInput_Setup (10) to Device_Modbus_Registers (31).
         /// </summary>
         private void _onReceiveCounts(CommResponseCode code, Stream stream, object asyncObj)
         {
@@ -82,7 +82,7 @@ namespace Mibedor.Devices.Hardware.ClassC
                 {
                     try
                     {
-                        OSAccessCode cd = (OSAccessCode)(i + (int)OSAccessCode.Device_Section_Counts);
+                        OSAccessCode cd = (OSAccessCode)(i + (int)OSAccessCode.Device_AnalogInput_Setup);
                         IVariableAttribute iAttr = iApp.CreateVariableAttribute((uint)cd, 0,
                             edbDataTypeCode.Invalid);
 
@@ -108,7 +108,7 @@ namespace Mibedor.Devices.Hardware.ClassC
                                 {
                                     // The calibration archive has no count slot of its own; it is
                                     // read with the calibration-table setup count.
-                                    IVariableAttribute jAttr = iApp.CreateVariableAttribute((uint)OSAccessCode.Archive_Calibration_Tables,
+                                    IVariableAttribute jAttr = iApp.CreateVariableAttribute((uint)OSAccessCode.Device_Calibration_Archive,
                                         0, edbDataTypeCode.Invalid);
                                     iSec = iApp[jAttr];
                                     if (iSec != null)

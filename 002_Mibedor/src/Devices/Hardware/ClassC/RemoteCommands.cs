@@ -62,6 +62,11 @@ namespace Mibedor.Devices.Hardware.ClassC
         Device_User_Archive6 = 73,
         Device_User_Archive7 = 74,
         Device_User_Archive8 = 75,
+        /// <summary>
+        /// The two calibration results archives share the codes of the last two user archives.
+        /// </summary>
+        Device_CalResults_Archive_1 = 74,
+        Device_CalResults_Archive_2 = 75,
         Device_Customer_Info = 76,
         Device_Section_Counts = 77,
         HW_In_Chip_Flash = 78,
@@ -97,5 +102,29 @@ namespace Mibedor.Devices.Hardware.ClassC
         /// Invalid is 108, one more than the highest real code.
         /// </summary>
         Invalid = 108
+    }
+
+    /// <summary>
+    /// Function codes of the request header: read 10, write 9. The OS query is a read.
+    /// </summary>
+    public enum CommunicationServiceCode : byte
+    {
+        Command_Write_With_Overhead = 9,
+        Command_Read_With_Overhead = 10,
+        Command_Return_User_Information = 10
+    }
+
+    /// <summary>
+    /// Sections of the device configuration, the ones a configuration write sends: the parameter
+    /// and setup codes 9 to 31 and the calibration tables archive.
+    /// </summary>
+    sealed class Constants
+    {
+        public static bool IsConfiguration(OSAccessCode ac)
+        {
+            if (ac == OSAccessCode.Device_Calibration_Archive)
+                return true;
+            return ac >= OSAccessCode.Application_Parameters && ac <= OSAccessCode.Device_Modbus_Registers;
+        }
     }
 }

@@ -4,10 +4,8 @@ using System.IO;
 using System.Collections.Generic;
 using System.Reflection;
 using Mibedor.Devices.Communications;
-using mole.Devices.Wrapper;
 using Mibedor.Devices.Utilities;
-using Mibedor.Devices.Utilities.Export;
-using Mibedor.Devices.Utilities.Formatting;
+using static Mibedor.Devices.Utilities.Formatting;
 
 namespace Mibedor.Devices.Hardware.ClassD
 {
@@ -562,6 +560,11 @@ namespace Mibedor.Devices.Hardware.ClassD
                 get { return MaxRecordCount * SizeOfRecord; }
             }
 
+            DeviceEvents.TrapAndInterval[] IUserArchive.WaitFor
+            {
+                get { return null; }
+            }
+
             public TDeviceArray<IVariableAttribute> Array
             {
                 get { return items; }
@@ -591,7 +594,7 @@ namespace Mibedor.Devices.Hardware.ClassD
 
                         if (DTTimestamp.IsValidTimestamp(stamp))
                         {
-                            list.Add(new ArchiveReader.Record(list.Count, stamp, (ushort)evtTrigger, GetEventTriggerText((ushort)evtTarget, (ushort)evtTrigger, data, App)));
+                            list.Add(new ArchiveReader.Record(list.Count, stamp, (ushort)evtTrigger, new object[] { GetEventTriggerText((ushort)evtTarget, (ushort)evtTrigger, data, App) }));
                         }
                         else break;
                     }
@@ -600,7 +603,7 @@ namespace Mibedor.Devices.Hardware.ClassD
             #endregion
 
             public AlarmArchive(IDeviceSection pISec)
-                : base(pISec, 299)
+                : base(pISec, 299, 0, -1, null)
             {
                 // The three columns are added inside an update bracket that is then cancelled, so
                 // building the format does not raise changes.

@@ -1,4 +1,3 @@
-using Mibedor.Flash;
 
 namespace Mibedor.Devices.Hardware.ClassD
 {

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Speech.Synthesis;
 
 using Mibedor.Devices;
 using Mibedor.Devices.Communications;

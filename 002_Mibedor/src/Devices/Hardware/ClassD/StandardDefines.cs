@@ -108,4 +108,45 @@ namespace Mibedor.Devices.Hardware.ClassD
 		/// </summary>
 		Invalid
 	};
+
+	/// <summary>
+	/// Sections of the device configuration, the ones a configuration write sends: the IO map,
+	/// the parameter and setup codes 9 to 31 and the calibration tables.
+	/// </summary>
+	sealed class Constants
+	{
+		public static bool IsConfiguration(OSAccessCode ac)
+		{
+			switch (ac)
+			{
+				case OSAccessCode.Device_IOMap:
+				case OSAccessCode.Device_Calibration_Setup: return true;
+				default: break;
+			}
+			return ac >= OSAccessCode.Application_Parameters && ac <= OSAccessCode.Device_Modbus_Registers;
+		}
+	}
+
+	/// <summary>
+	/// The area an alarm archive record refers to, in the high byte of its target word; the low
+	/// byte is the channel. Area 3 has no name here.
+	/// </summary>
+	enum AlarmEventTarget : ushort
+	{
+		Alarm = 0,
+		DI = 1,
+		OnBoardDisplayRow = 2,
+		RemoteDisplayRow = 4,
+		ModBUS = 5,
+		HMI = 6,
+		TimerEvent = 7
+	}
+
+	/// <summary>
+	/// The trigger word of an alarm archive record: 0 is the off transition, any other value the
+	/// on transition.
+	/// </summary>
+	enum AlarmEventTrigger : ushort
+	{
+	}
 }

@@ -6,8 +6,7 @@ using System.Reflection;
 
 using Mibedor.Devices.Hardware.ClassE;
 using Mibedor.Devices.Utilities;
-using Mibedor.Devices.Utilities.LogicalLayout;
-using Mibedor.Devices.Metadata;
+using static Mibedor.Devices.Utilities.LogicalLayout;
 
 namespace Mibedor.Devices.Hardware.ClassE
 {

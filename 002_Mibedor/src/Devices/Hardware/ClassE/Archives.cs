@@ -1,8 +1,7 @@
 using System;
 using System.ComponentModel;
 using Mibedor.Devices.Utilities;
-using Mibedor.Devices.Metadata;
-using Mibedor.Devices.Utilities.LogicalLayout;
+using static Mibedor.Devices.Utilities.LogicalLayout;
 
 namespace Mibedor.Devices.Hardware.ClassE
 {

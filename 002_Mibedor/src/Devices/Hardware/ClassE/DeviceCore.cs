@@ -8,8 +8,7 @@ using Mibedor.Devices;
 using Mibedor.Devices.Calculations;
 using Mibedor.Devices.Communications;
 using Mibedor.Devices.Utilities;
-using Mibedor.Devices.Utilities.Formatting;
-using Mibedor.Devices.Utilities.Logging;
+using static Mibedor.Devices.Utilities.Formatting;
 
 namespace Mibedor.Devices.Hardware.ClassE
 {

@@ -7,17 +7,10 @@ using System.Xml;
 using System.Reflection;
 using System.Runtime.InteropServices;
 
-using Mibedor.Devices.Config;
-using Mibedor.Devices.Exceptions;
-using Mibedor.Extensions;
 using Mibedor.Devices.Utilities;
 
 namespace Mibedor.Devices.Hardware.ClassE
 {
-    using IAnalysisResults = Section.IAnalysisResults;
-    using IAnalysisResult = Section.IAnalysisResult;
-    using IAnalysisResultItem = Section.IAnalysisResultItem;
-    using IAnalysisResultItemTCD = Section.IAnalysisResultItemTCD;
     internal partial class Hybrid
     {
         private partial class ProductStreamGPA_AGA8Results21 : DeviceSection, IProductStreamResults
@@ -217,7 +210,7 @@ namespace Mibedor.Devices.Hardware.ClassE
             #endregion
             #region ComponentEvent
             [StructLayout(LayoutKind.Sequential, Pack = 1, CharSet = CharSet.Ansi)]
-            private class ComponentEvent : DeviceObject, Section.ITimedEvent
+            private class ComponentEvent : DeviceObject, ITimedEvent
             {
                 /// <summary>
                 /// ushort ticks plus two bytes, 4 bytes in all.

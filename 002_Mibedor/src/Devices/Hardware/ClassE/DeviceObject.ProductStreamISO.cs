@@ -2,9 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using Mibedor.Devices.Config;
-using Mibedor.Devices.Exceptions;
-using Mibedor.Extensions;
 using Mibedor.Devices.Utilities;
 
 namespace Mibedor.Devices.Hardware.ClassE

@@ -12,19 +12,10 @@ using System.Windows.Forms.Design;
 using System.Diagnostics.CodeAnalysis;
 
 using Mibedor.Devices;
-using Mibedor.Devices.Calculations.AGA5;
-using Mibedor.Devices.Calculations.GPA2145_16;
-using Mibedor.Devices.Calculations.AGA10;
-using Mibedor.Devices.Simulation;
-using Mibedor.Services;
+using static Mibedor.Devices.Calculations.AGA5;
+using static Mibedor.Devices.Calculations.GPA2145_16;
 
-using Mibedor.Firmware.Lists;
-using Mibedor.Firmware.Types.Objects;
-using Mibedor.Firmware.Types.Devices.Probes;
 
-using UnitsX;
-using Mibedor.Calculations;
-using Mibedor.Devices.Outside;
 
 namespace Mibedor.Devices.Hardware.ClassE
 {

@@ -1,4 +1,3 @@
-using Microsoft.DirectX;
 using System;
 using System.IO;
 using System.Collections.Generic;
@@ -9,7 +8,6 @@ using System.Reflection.Emit;
 using System.Windows.Forms;
 using Mibedor.Devices;
 using Mibedor.Devices.Hardware;
-using Mibedor.Devices.Hardware.Motor;
 using Mibedor.Devices.Utilities;
 
 namespace Mibedor.Devices.Hardware.ClassE

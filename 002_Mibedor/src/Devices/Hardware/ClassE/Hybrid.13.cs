@@ -9,8 +9,6 @@ using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 
-using Mibedor.Devices.Hardware.BoardHelper;
-using Mibedor.Devices.Hardware.ClassE.Reports.Chromatography;
 
 #endregion
 

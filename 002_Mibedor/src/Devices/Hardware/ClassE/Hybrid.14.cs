@@ -7,9 +7,7 @@ using System.Collections.Generic;
 using System.Reflection;
 
 using Mibedor.Devices.Hardware;
-using Mibedor.Devices.Hardware.Absorption;
 using Mibedor.Devices.Hardware.ClassE;
-using Mibedor.Devices.Plotting;
 using Mibedor.Devices.Utilities;
 
 #endregion

@@ -5,8 +5,6 @@ using System.Reflection;
 
 using Mibedor.Devices;
 using Mibedor.Devices.Utilities;
-using Mibedor.Devices.Collections;
-using Mibedor.Utilities;
 
 namespace Mibedor.Devices.Hardware.ClassE
 {
@@ -21,14 +19,6 @@ namespace Mibedor.Devices.Hardware.ClassE
             #region Section Record Class
             public partial class Record : DeviceObject, IHybridAnalysisResult
             {
-                /// <summary>
-                /// Component results - array of datum
-                /// </summary>
-                [ObjectID((int)edbObjectTag.Analysis_Results_Components)]
-                [DeviceArray(typeof(Hybrid.AnalysisResults.Component), 20, false, true, false)]
-
-                DTArray<IAnalysisResultItem> items;
-
                 /// <summary>
                 /// 
                 /// </summary>

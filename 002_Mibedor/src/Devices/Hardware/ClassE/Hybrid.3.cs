@@ -5,7 +5,6 @@ using System.Reflection;
 using System.Windows.Forms;
 using Mibedor.Devices.Communications;
 using Mibedor.Devices.Utilities;
-using Mibedor.Py;
 #pragma warning restore IDE0001
 namespace Mibedor.Devices.Hardware.ClassE
 {

@@ -1,12 +1,9 @@
-using Mibedor.Devices.Hardware.Data;
 
 using System;
 using System.IO;
 using System.Reflection;
 using System.Collections.Generic;
 
-using Mibedor.Resources;
-using Mibedor.Devices.IO.V2.General;
 
 namespace Mibedor.Devices.Hardware.ClassE
 {
@@ -14,7 +11,7 @@ namespace Mibedor.Devices.Hardware.ClassE
 	internal partial class Hybrid
 	{
 		#region BaseApp
-		private partial class BaseApp : Mibedor.Devices.Hardware.Data.Application, IDeviceApplication
+		private partial class BaseApp : Application, IDeviceApplication
 		{
 			
 			public override bool CanShowEditor(SectionCode sCode)
@@ -71,7 +68,7 @@ namespace Mibedor.Devices.Hardware.ClassE
 		}
 		#endregion
 		
-		private class ApplicationIO : Mibedor.Devices.Hardware.Data.DeviceSection, IApplicationIO
+		private class ApplicationIO : DeviceSection, IApplicationIO
 		{
 			#region Members
 			// The order of this array determines the absolute ordinal of the channel

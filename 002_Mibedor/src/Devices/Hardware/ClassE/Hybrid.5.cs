@@ -4,10 +4,6 @@ using System.Reflection;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Mibedor.Devices.Utilities;
-using Mibedor.Devices.Editing;
-using Mibedor.Devices.Serialization;
-using Mibedor.Devices.Native;
-using Mibedor.Devices.Debugging;
 
 //%region hyb_editor Hybrid Editor objects
 

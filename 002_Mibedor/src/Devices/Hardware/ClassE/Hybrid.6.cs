@@ -2,17 +2,12 @@ using System;
 using System.Collections.Generic;
 using Mibedor.Devices;
 using Mibedor.Devices.Calculations;
-using Mibedor.Devices.Restructured;
-using Mibedor.Devices.Hardware.NetPorts;
-using Mibedor.Devices.Calculations.JulianReportingProperties;
 using System.ComponentModel;
-using Mibedor.Utilities;
 using System.Reflection;
 using System.IO.Ports;
 using System.IO;
 using System.Drawing.Design;
 using System.Management;
-using Mibedor.Ice.Communications.iMaintain;
 using Mibedor.Devices.Utilities;
 using System.Collections;
 

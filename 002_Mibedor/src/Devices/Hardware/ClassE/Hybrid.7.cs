@@ -4,13 +4,9 @@ using System.Data;
 using System.ComponentModel.Design;
 using Mibedor.Devices;
 using Mibedor.Devices.Calculations;
-using Mibedor.Devices.UIControls;
-using Mibedor.Hardware;
 using Mibedor.Devices.Utilities;
 using System.IO;
 using System.Windows.Forms;
-using static Mibedor.Hardware.Calibration;
-using Mibedor.Devices.ExtensionMethods;
 
 namespace Mibedor.Devices.Hardware.ClassE
 {

@@ -86,7 +86,7 @@ namespace Mibedor.Devices.Hardware.ClassE
                     // also creates empty tables 0 to 2; each new table's index equals its position
                     // in the list.
                     while (tableIndex >= tables.Count)
-                        tables.Add(new Table(this, 180, 0, tables.Count));
+                        tables.Add(new Table(this, 180, 0, tables.Count, null));
 
                     // The shared buffer is reused for every record; the buffer stream position is
                     // left after the sensor class, so the item's Read continues from there, which

@@ -1,10 +1,8 @@
-using Mibedor.Properties;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
 using System.Reflection;
-using Mibedor.Helpers;
 
 namespace Mibedor.Devices.Hardware.ClassE
 {
@@ -247,7 +245,7 @@ namespace Mibedor.Devices.Hardware.ClassE
                     }
                     #endregion Constructors
                     #region Operations.
-                    public override string ObjectName => _getNaming(this);
+                    public override string ObjectName => _GetNaming(this);
 
                     public override void Read(Stream stream)
                     {
@@ -352,7 +350,7 @@ namespace Mibedor.Devices.Hardware.ClassE
                 {
                     // The new row's offset and index both come from the current count, so rows
                     // must be added in stream order and without gaps.
-                    ComponentCP item = new ComponentCP(items, _offset(items.Count), items.Count, stream);
+                    ComponentCP item = new ComponentCP(items, _Offset(items.Count), items.Count, stream);
                     // The cast keeps only the low byte, so index 256 would be stored as 0. Table
                     // indexes must stay within 0 to 255.
                     item.CalibrationTableIndex = (Byte)calTableIndex;
@@ -603,7 +601,7 @@ namespace Mibedor.Devices.Hardware.ClassE
                     #region Operations.
 
                     #region Protected Methods.
-                    public override string ObjectName => _getNaming(this);
+                    public override string ObjectName => _GetNaming(this);
 
                     public override void Read(Stream stream)
                     {
@@ -697,7 +695,7 @@ namespace Mibedor.Devices.Hardware.ClassE
                 {
                     // The new row's offset and index both come from the current count, so rows
                     // must be added in stream order and without gaps.
-                    ComponentNDIR item = new ComponentNDIR(items, _offset(items.Count), items.Count, stream);
+                    ComponentNDIR item = new ComponentNDIR(items, _Offset(items.Count), items.Count, stream);
                     // The cast keeps only the low byte, so index 256 would be stored as 0. Table
                     // indexes must stay within 0 to 255.
                     item.CalibrationTableIndex = (Byte)calTableIndex;
@@ -883,7 +881,7 @@ namespace Mibedor.Devices.Hardware.ClassE
                     #region Operations.
 
                     #region Protected Methods.
-                    public override string ObjectName => _getNaming(this);
+                    public override string ObjectName => _GetNaming(this);
                     public override void Read(Stream stream)
                     {
                         // Reading starts at the second child, while Write starts at the first. The
@@ -976,7 +974,7 @@ namespace Mibedor.Devices.Hardware.ClassE
                 {
                     // The new row's offset and index both come from the current count, so rows
                     // must be added in stream order and without gaps.
-                    ComponentEC item = new ComponentEC(items, _offset(items.Count), items.Count, stream);
+                    ComponentEC item = new ComponentEC(items, _Offset(items.Count), items.Count, stream);
                     // The cast keeps only the low byte, so index 256 would be stored as 0. Table
                     // indexes must stay within 0 to 255.
                     item.CalibrationTableIndex = (Byte)calTableIndex;
@@ -1168,7 +1166,7 @@ namespace Mibedor.Devices.Hardware.ClassE
                     #region Operations.
 
                     #region Protected Methods.
-                    public override string ObjectName => _getNaming(this);
+                    public override string ObjectName => _GetNaming(this);
 
                     public override void Read(Stream stream)
                     {

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
-using Mibedor.Py;
 using Mibedor.Devices.Communications;
 using Mibedor.Devices.Utilities;
 #pragma warning restore IDE0001

@@ -6,9 +6,6 @@ using System.Windows.Forms;
 using System.Reflection;
 using System.ComponentModel.DataAnnotations;
 
-using Mibedor.ICE.Utilities;
-using Mibedor.Devices.Serial.Modbus.Core;
-using Mibedor.Devices.Serial.Modbus.Interface.Client;
 
 #pragma warning disable 1591
 

@@ -4,7 +4,6 @@ using System.IO;
 using System.Reflection;
 using System.Text;
 using Mibedor.Devices.Hardware;
-using Mibedor.Tools.Conversion;
 using Mibedor.Devices.Utilities;
 
 namespace Mibedor.Devices.Hardware.ClassE

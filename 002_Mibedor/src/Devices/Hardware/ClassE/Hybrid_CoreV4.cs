@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Collections;
-using Mibedor.Devices.Serial;
-using Mibedor.Devices.Analog;
 using Mibedor.Devices.Utilities;
 using System.Runtime.InteropServices;
 

@@ -3,7 +3,7 @@ using System.Reflection;
 
 using Mibedor.Devices.Hardware.ClassE;
 using Mibedor.Devices.Utilities;
-using Mibedor.Devices.Utilities.LogicalLayout;
+using static Mibedor.Devices.Utilities.LogicalLayout;
 
 namespace Mibedor.Devices.Hardware.ClassE
 {

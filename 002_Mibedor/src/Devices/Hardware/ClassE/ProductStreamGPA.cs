@@ -6,10 +6,8 @@ using System.Reflection;
 using System.IO;
 
 using Mibedor.Devices.Utilities;
-using Mibedor.Devices.Utilities.LogicalLayout;
-using Mibedor.Devices.Utilities.PhysicalLayout;
-using Mibedor.Devices.Metadata;
-using Mibedor.Devices.Calculations.GPA2145_16;
+using static Mibedor.Devices.Utilities.LogicalLayout;
+using static Mibedor.Devices.Calculations.GPA2145_16;
 
 namespace Mibedor.Devices.Hardware.ClassE
 {

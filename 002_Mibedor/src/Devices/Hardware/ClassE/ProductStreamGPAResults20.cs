@@ -4,8 +4,6 @@ using System.Linq;
 using System.Reflection;
 
 using Mibedor.Devices.Hardware.ClassE;
-using Mibedor.Devices.Streams;
-using Mibedor.Application;
 
 namespace Mibedor.Devices.Hardware.ClassE
 {

@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 
-using Mibedor.Application;
 using Mibedor.Devices.Hardware.ClassE;
-using Mibedor.Devices.Streams;
 
 namespace Mibedor.Devices.Hardware.ClassE
 {

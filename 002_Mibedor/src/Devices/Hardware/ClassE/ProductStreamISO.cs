@@ -2,9 +2,8 @@ using System;
 using System.Reflection;
 using System.ComponentModel;
 using Mibedor.Devices.Utilities;
-using Mibedor.Devices.Utilities.LogicalLayout;
-using Mibedor.Devices.Metadata;
-using Mibedor.Devices.Calculations.GPA2145_16;
+using static Mibedor.Devices.Utilities.LogicalLayout;
+using static Mibedor.Devices.Calculations.GPA2145_16;
 using System.Collections.Generic;
 
 namespace Mibedor.Devices.Hardware.ClassE

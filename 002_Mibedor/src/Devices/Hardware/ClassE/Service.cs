@@ -4,7 +4,6 @@ using System.Collections.Generic;
 
 using Mibedor.Devices.Communications;
 using Mibedor.Devices.Utilities;
-using Mibedor.Devices.ExceptionUtil;
 namespace Mibedor.Devices.Hardware.ClassE
 {
     /// <summary>

@@ -3,8 +3,7 @@ using System.IO;
 using System.Reflection;
 
 using Mibedor.Devices.Utilities;
-using Mibedor.Devices.Metadata;
-using Mibedor.Devices.Utilities.LogicalLayout;
+using static Mibedor.Devices.Utilities.LogicalLayout;
 
 namespace Mibedor.Devices.Hardware.ClassE
 {

@@ -2,10 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Windows.Forms;
-using Mibedor.Types;
-using Mibedor.UI;
-using Mibedor.Devices.Data;
-using Mibedor.Devices.Hardware.ClassE.DType;
 
 namespace Mibedor.Devices.Hardware.ClassE
 {

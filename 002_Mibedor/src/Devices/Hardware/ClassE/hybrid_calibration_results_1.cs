@@ -4,10 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 
-using Mibedor.Types;
-using Mibedor.UI;
-using Mibedor.Devices.Data;
-using Mibedor.Devices.Hardware.ClassE.DType;
 
 namespace Mibedor.Devices.Hardware.ClassE
 {

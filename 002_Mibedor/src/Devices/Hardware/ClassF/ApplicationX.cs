@@ -7,18 +7,12 @@ using System.Collections.Generic;
 
 using Mibedor;
 using Mibedor.Devices.Hardware;
-using Mibedor.Devices.Collections;
 using Mibedor.Devices.Calculations;
 using Mibedor.Devices.Communications;
-using Mibedor.Devices.Data;
 using Mibedor.Devices.Utilities;
-using Mibedor.Devices.Utilities.Backup;
-using Mibedor.Devices.Utilities.Images;
-using Mibedor.Devices.Utilities.Formatting;
-using Mibedor.Exceptions;
+using static Mibedor.Devices.Utilities.Formatting;
 using Mibedor.Devices.Hardware.ClassF;
 using Mibedor.Devices.Hardware.ClassF.SerialNumbers;
-using Mibedor.Devices.Hardware.ClassF.SimulationH2S;
 
 namespace Mibedor.Devices.Hardware.ClassF
 {

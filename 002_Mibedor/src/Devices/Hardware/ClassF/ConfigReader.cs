@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 
 using Mibedor.Devices.Communications;
-using Mibedor.Devices.Dictionary;
 using Mibedor.Devices.Utilities;
 
 namespace Mibedor.Devices.Hardware.ClassF

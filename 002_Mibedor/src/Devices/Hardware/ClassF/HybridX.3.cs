@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using Mibedor;
-using Mibedor.Devices.Hardware.ClassA;
-using Mibedor.Devices.Hardware.FPGAFirmware;
 
 namespace Mibedor.Devices.Hardware.ClassF
 {

@@ -9,17 +9,9 @@ using System.Drawing;
 using System.Xml.Serialization;
 using System.Drawing.Drawing2D;
 using System.Resources;
-using Mibedor.Devices.Hardware.Transfer;
-using Mibedor.Hardware.Gc;
 using Mibedor.Devices;
 using Mibedor.Devices.Utilities;
 using Mibedor.Devices.Hardware;
-using Modbus;
-using opcUa;
-using PdfiumViewer;
-using ZedGraph;
-using OpcUaHelper;
-using Mibedor.GlobalAsset.Code;
 using System.Windows.Forms;
 namespace Mibedor.Devices.Hardware.ClassF
 {

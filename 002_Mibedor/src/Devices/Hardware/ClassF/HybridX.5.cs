@@ -7,9 +7,7 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Reflection;
 
-using Mibedor.Devices.SDK;
 using Mibedor.Devices.Utilities;
-using Mibedor.Simulations;
 
 namespace Mibedor.Devices.Hardware.ClassF
 {

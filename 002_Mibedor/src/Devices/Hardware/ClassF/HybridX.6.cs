@@ -3,14 +3,11 @@ using System;
 using System.ComponentModel;
 using System.Collections.Generic;
 using System.Linq;
-using In = Mibedor.Devices.HardwareService.Nested_Classes.Interrogation;
-using Ex = Mibedor.Devices.HardwareService.Nested_Classes.Interrogation.Exception_Handling;
 
 using System.IO;
 using System.Diagnostics;
 
 using Mibedor.Virtual;
-using Mibedor.Virtual.Stream;
 using Mibedor.Devices.Hardware;
 using Mibedor.Devices.Hardware.ClassF;
 using Mibedor.Devices.Utilities;

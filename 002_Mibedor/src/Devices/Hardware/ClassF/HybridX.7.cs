@@ -8,7 +8,6 @@ using Mibedor.Devices.Utilities;
 
 namespace Mibedor.Devices.Hardware.ClassF
 {
-	using edbOperatorCode = Mibedor.Devices.Utilities.LogicOperators.eOperatorCode;
 
 	#region HybridX
 	internal partial class HybridX

@@ -1,4 +1,3 @@
-using Mibedor.Devices.Hardware.Native;
 using System;
 using System.Linq;
 namespace Mibedor.Devices.Hardware.ClassF

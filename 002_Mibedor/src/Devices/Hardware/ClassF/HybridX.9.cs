@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using Mibedor.Devices.Calculations;
-using Mibedor.Devices.Dictionary;
 
 namespace Mibedor.Devices.Hardware.ClassF
 {

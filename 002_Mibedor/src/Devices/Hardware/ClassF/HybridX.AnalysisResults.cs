@@ -3,15 +3,10 @@ using System.IO;
 using System.Collections.Generic;
 using System.Reflection;
 
-using Mibedor.Devices.Software;
 using Mibedor.Devices.Utilities;
 
 namespace Mibedor.Devices.Hardware.ClassF
 {
-	using SzIdx = GDeviceObject.SizeIndex;
-	using SzIdxBits = GDeviceObject.SizeIndexFlags;
-	using ObjCfg = GDeviceObject.ObjectConfig;
-	using ObjCfgFlag = GDeviceObject.ObjectConfigFlags;
 
 	internal partial class HybridX
 	{

@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.ComponentModel.DataAnnotations;
-using Mibedor.Devices.Calculations.HCDP;
-using Mibedor.ICE.Utilities;
-using Mibedor.JSSP;
+using static Mibedor.Devices.Calculations.HCDP;
 using Mibedor.Devices.Utilities;
 
 namespace Mibedor.Devices.Hardware.ClassF

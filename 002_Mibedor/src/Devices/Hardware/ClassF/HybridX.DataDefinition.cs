@@ -6,16 +6,13 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using System.Reflection; 
-using Mibedor.CFA;
 using Mibedor.Devices.Hardware;
-using Mibedor.Devices.Plugins;
 using Mibedor.Devices.Utilities;
 
 #endregion
 
 namespace Mibedor.Devices.Hardware.ClassF
 {
-    using SectionCode = MibedorDeviceFramework.SectionCode;
 
     partial class HybridX
     {

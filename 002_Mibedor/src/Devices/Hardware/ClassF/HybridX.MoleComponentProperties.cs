@@ -5,12 +5,9 @@ using System.Linq;
 using System.IO;
 
 using Mibedor.Devices.Utilities;
-using Mibedor.Devices.Primitive;
-using Mibedor.Devices.Recording;
 
 namespace Mibedor.Devices.Hardware.ClassF
 {
-    using Language = Devices.Utilities.Language;
     using Serialization = Devices.Utilities.Serialization;
     using MonEmulation = Devices.Calculations.MonEmulation;
     

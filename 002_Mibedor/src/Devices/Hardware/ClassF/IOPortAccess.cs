@@ -2,7 +2,6 @@ using System.IO;
 
 using Mibedor.Devices;
 using Mibedor.Devices.Utilities;
-using Mibedor.Devices.Common.Logging;
 
 namespace Mibedor.Devices.Hardware.ClassF
 {

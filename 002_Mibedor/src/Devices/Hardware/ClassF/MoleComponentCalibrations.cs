@@ -2,11 +2,6 @@ using System;
 using System.ComponentModel;
 using System.IO;
 using System.Reflection;
-using Mibedor.HardwareInterfaces.Devices.GasChromatographs;
-using Mibedor.HardwareInterfaces.Devices.HardwareObjects;
-using Mibedor.HardwareInterfaces.Devices.HardwareObjects.Attributes;
-using Mibedor.HardwareInterfaces.HardwareInterfaces.ClassF;
-using Mibedor.Services.Resources;
 
 namespace Mibedor.Devices.Hardware.ClassF
 {

@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 using System.Reflection;
-using Mibedor.Devices.Calculations.HCDP;
+using static Mibedor.Devices.Calculations.HCDP;
 using Mibedor.Devices.Utilities;
 
 namespace Mibedor.Devices.Hardware.ClassF

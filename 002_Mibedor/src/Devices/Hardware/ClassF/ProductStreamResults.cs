@@ -3,9 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using Mibedor.Devices.Utilities;
-using DTByte = Mibedor.Devices.Hardware.ClassF.DTByte;
-using DTRealField = Mibedor.Devices.Hardware.ClassF.DTSingle;
-using DTBitField = Mibedor.Devices.Hardware.ClassF.DTBits<uint>;
+using DTRealField = Mibedor.Devices.DTSingle;
+using DTBitField = Mibedor.Devices.DTBits<uint>;
 
 namespace Mibedor.Devices.Hardware.ClassF
 {

@@ -1,6 +1,4 @@
-using Mibedor.Devices.Hardware.Native;
 using Mibedor.Devices.Utilities;
-using ExtMath;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

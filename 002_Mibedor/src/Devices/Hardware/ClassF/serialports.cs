@@ -1,4 +1,3 @@
-using Mibedor.Devices.Hardware.Native;
 using System;
 using System.ComponentModel.DataAnnotations;
 
@@ -15,7 +14,7 @@ namespace Mibedor.Devices.Hardware.ClassF
 			internal const int Sz = 224;
 
 			[BitField(1, 1, 1, 3, 2)]
-			private Native.DTBitFields<byte> flags;
+			private DTBitFields<byte> flags;
 			private DTByte plugID;
 			private DTByte networkSlaveAddress;
 			private DTEnum<edbPortUsage> networkSlaveUsage;

@@ -1,5 +1,4 @@
 using System;
-using Mibedor.Networking.XMS;
 
 namespace Mibedor.Devices.Hardware.ClassD.Valnoria
 {
@@ -57,7 +56,7 @@ namespace Mibedor.Devices.Hardware.ClassD.Valnoria
 		/// connected device. Changing any of them changes which devices resolve to Rev1_0.
 		/// </summary>
 		[Discovery(DeviceClass.ClassD, "1377708B-FA39-417E-AA0D-AA34DF44388F", _minVer, _maxVer, "Valnoria", "Rev. 1.1.3")]
-		class App : Application
+		class App : Application, IDeviceApplication
 		{
 			/// <summary>
 			/// Builds every section this revision exposes and hands the full set to the application
@@ -2696,7 +2695,7 @@ namespace Mibedor.Devices.Hardware.ClassD.Valnoria
 			/// One calculator block, 92 bytes. The five params mean different things depending on
 			/// the block type, and are exposed through the Linear, Poly and PID wrappers.
 			/// </summary>
-			public class Record : DeviceObject, ICalculationModuleC, IDeviceMorph
+			public class Record : DeviceObject, Mibedor.Devices.ICalculationModuleC, IDeviceMorph
 			{
 				const int MaxProcessMethods = 4;
 				const uint ofs1 = 24;
@@ -2728,8 +2727,8 @@ namespace Mibedor.Devices.Hardware.ClassD.Valnoria
 				[ObjectID(1)]
 				public string Name { get { return name.Value; } set { name.Value = value; } }
 
-				public IVariableAttribute PrimaryKey { get { return va1; } set { va1.Translate(value); } }
-				public IVariableAttribute SecondaryKey { get { return va2; } set { va2.Translate(value); } }
+				public IVariableAttribute PrimaryIVa { get { return va1; } set { va1.Translate(value); } }
+				public IVariableAttribute SecondaryIVa { get { return va2; } set { va2.Translate(value); } }
 				public DeviceEvents.TrapAndInterval WaitFor { get { return trigger; } set { trigger.Translate(value); } }
 
 				public edbCalculatorUnaryOperator VA1Unary1
@@ -2947,10 +2946,10 @@ namespace Mibedor.Devices.Hardware.ClassD.Valnoria
 			[DeviceArray(typeof(Record), MAX_CALCULATION, true, true, true)]
 			[InheritLvlUp]
 			[AddByKeyOnly]
-			DTArray<ICalculationModuleC> items;
+			DTArray<Mibedor.Devices.ICalculationModuleC> items;
 			#endregion
 
-			public TDeviceArray<ICalculationModuleC> Array { get { return items; } }
+			public TDeviceArray<Mibedor.Devices.ICalculationModuleC> Array { get { return items; } }
 
 			public CalculationBlocks(IDeviceApplication pIApp) : base(pIApp, 0xE4, SectionCode.Setup_Calculator_Blocks, 22, 0) { }
 			public override ushort AccessSize(int recordCount) { return (ushort)(4 + (recordCount * Record.Sz)); }

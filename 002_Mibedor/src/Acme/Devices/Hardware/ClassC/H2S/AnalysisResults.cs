@@ -1,9 +1,9 @@
-using Acme.Devices.Categories;
+using Mibedor.Devices;
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
-namespace Acme.Devices.Hardware.ClassC.H2S
+namespace Mibedor.Devices.Hardware.ClassC.H2S
 {
     partial class Rev9
     {
@@ -140,11 +140,11 @@ namespace Acme.Devices.Hardware.ClassC.H2S
                 {
                     this.timestamp.Value = iRes.StartedAt;
 
-                    ((IAnalysisResultPD)this).CalibrationTableID = iRes.CalibrationTableID;
-                    ((IAnalysisResultPD)this).StreamID = iRes.StreamID;
-                    ((IAnalysisResultPD)this).TotalRuns = iRes.TotalRuns;
-                    ((IAnalysisResultPD)this).RunIndex = iRes.RunIndex;
-                    ((IAnalysisResultPD)this).RunEvent = iRes.RunEvent;
+                    this.CalibrationTableID = iRes.CalibrationTableID;
+                    this.StreamID = iRes.StreamID;
+                    this.TotalRuns = iRes.TotalRuns;
+                    this.RunIndex = iRes.RunIndex;
+                    this.RunEvent = iRes.RunEvent;
                     // Seconds are converted to ticks at 15 per second, so 60 s becomes 900 ticks.
                     this.analysisLength.Value = (ushort)(iRes.CycleSeconds * 15);
 
@@ -174,11 +174,11 @@ namespace Acme.Devices.Hardware.ClassC.H2S
                 {
                     this.timestamp.RawValue = iRes.Timestamp;
 
-                    ((IAnalysisResultPD)this).CalibrationTableID = iRes.CurrentCalTbl;
-                    ((IAnalysisResultPD)this).StreamID = iRes.CurrentStream;
-                    ((IAnalysisResultPD)this).TotalRuns = iRes.CurrentStreamRunTotal;
-                    ((IAnalysisResultPD)this).RunIndex = iRes.CurrentStreamRunCount;
-                    ((IAnalysisResultPD)this).RunEvent = iRes.CurrentStreamEventType;
+                    this.CalibrationTableID = iRes.CurrentCalTbl;
+                    this.StreamID = iRes.CurrentStream;
+                    this.TotalRuns = iRes.CurrentStreamRunTotal;
+                    this.RunIndex = iRes.CurrentStreamRunCount;
+                    this.RunEvent = iRes.CurrentStreamEventType;
                     this.analysisLength.Value = iRes.TotalTicks.Value;
 
                     // Only the header is copied from the source. The calibration and sensor items

@@ -1,5 +1,5 @@
-using Acme.Devices.Categories;
-namespace Acme.Devices.Hardware.ClassC.H2S
+using Mibedor.Devices;
+namespace Mibedor.Devices.Hardware.ClassC.H2S
 {
     partial class Rev9
     {

@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
-using Acme.Devices.Categories;
-using Acme.Devices.Utilities;
+using Mibedor.Devices;
+using Mibedor.Devices.Utilities;
 
-namespace Acme.Devices.Hardware.ClassC.H2S
+namespace Mibedor.Devices.Hardware.ClassC.H2S
 {
     partial class Rev9
     {

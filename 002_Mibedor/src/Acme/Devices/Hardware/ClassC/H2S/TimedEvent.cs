@@ -1,6 +1,6 @@
-using Acme.Devices.Categories;
+using Mibedor.Devices;
 using System.ComponentModel;
-namespace Acme.Devices.Hardware.ClassC.H2S
+namespace Mibedor.Devices.Hardware.ClassC.H2S
 {
     partial class Rev9
     {

@@ -1,19 +1,12 @@
 using System;
 using System.IO;
-using System.Diagnostics;
-using System.Management;
 using System.Reflection;
 using System.Collections.Generic;
-using Mibedor.ICE.Types;
-using Mibedor.ICE.Types.Interfaces;
-using Mibedor.ICE.Types.Objects;
-using Mibedor.ICE.Types.Classes;
-using Mibedor.ICE.Types.Classes.DeviceEvents;
-using Mibedor.ICE.Types.Graphs;
-using Mibedor.ICE.Utilities;
-using Mibedor.ICE.Utilities.Formatting;
+using Mibedor.Devices.Communications;
+using Mibedor.Devices.Utilities;
+using static Mibedor.Devices.Utilities.Formatting;
 
-namespace Mibedor.ICE.Devices.ClassC
+namespace Mibedor.Devices.Hardware.ClassC
 {
     class DeviceCore : UICoreDevice
     {
@@ -45,8 +38,7 @@ namespace Mibedor.ICE.Devices.ClassC
         private ConfigWriter _configWriter;
         private ushort pollIndex = 0;
         private uint pollKey;
-        private MultiChannelChartRecorder chartRecorder = null;
-        private OnRecieveSamples rxSampleCallback;
+        private ChartRecorder chartRecorder = null;
         private bool hasPolledForCalTable = false;
         private bool hasPolledForEventTable = false;
         private bool hasPolledForResults = false;
@@ -54,7 +46,7 @@ namespace Mibedor.ICE.Devices.ClassC
         private ushort disFromCoreData = 0;
         private bool isV1Sampler = false;
         private ADCRecord adcRecord;
-        private OnRecieveAnalysisReportInfo resCalCallback = null;
+        private CommOnRecieveAnalysisReportInfo resCalCallback = null;
         private IAnalysisResults resCal = null;
 
         /// <summary>
@@ -105,18 +97,18 @@ namespace Mibedor.ICE.Devices.ClassC
         {
             IPivotTable pivot = _lookupBySection[(int)SectionCode.Setup_Pivot_Table] as IPivotTable;
             // Out-of-range indexes return null instead of throwing.
-            return ((index < 0) || (index >= pivot.PivotItems.Count)) ? null : pivot.PivotItems[index].Name;
+            return ((index < 0) || (index >= pivot.Properties.Count)) ? null : pivot.Properties[index].Name;
         }
 
         public string GetPivotDesc(int index)
         {
             IPivotTable pivot = _lookupBySection[(int)SectionCode.Setup_Pivot_Table] as IPivotTable;
-            return ((index < 0) || (index >= pivot.PivotItems.Count)) ? null : pivot.PivotItems[index].Description;
+            return ((index < 0) || (index >= pivot.Properties.Count)) ? null : pivot.Properties[index].Description;
         }
 
-        public int GetPivotCount
+        public int PivotCount
         {
-            get { return ((IPivotTable)_lookupBySection[(int)SectionCode.Setup_Pivot_Table]).PivotItems.Count; }
+            get { return ((IPivotTable)_lookupBySection[(int)SectionCode.Setup_Pivot_Table]).Properties.Count; }
         }
 
         public string GetPhysicalConstName(int columnIndex)
@@ -145,12 +137,12 @@ namespace Mibedor.ICE.Devices.ClassC
 
         public IProductStream GetStream(int index)
         {
-            return (_lookupByNativeCode[(int)OSAccessCode.Setup_Streams] as IProductStreams).Array[index];
+            return (_lookupByNativeCode[(int)OSAccessCode.Device_Stream_Setup] as IProductStreams).Array[index];
         }
 
         public edbProductStreamType GetStreamType(int index)
         {
-            IProductStream prodStream = (_lookupByNativeCode[(int)OSAccessCode.Setup_Streams] as IProductStreams).Array[index];
+            IProductStream prodStream = (_lookupByNativeCode[(int)OSAccessCode.Device_Stream_Setup] as IProductStreams).Array[index];
             // An empty stream slot is reported as a process stream.
             return (prodStream == null) ? edbProductStreamType.Process : prodStream.StrType;
         }
@@ -159,7 +151,7 @@ namespace Mibedor.ICE.Devices.ClassC
         {
             byte streamId = data.StreamQueue[qIndex].StreamID;
             byte evt = data.StreamQueue[qIndex].Event;
-            IProductStream prodStream = (_lookupByNativeCode[(int)OSAccessCode.Setup_Streams] as IProductStreams).Array[streamId];
+            IProductStream prodStream = (_lookupByNativeCode[(int)OSAccessCode.Device_Stream_Setup] as IProductStreams).Array[streamId];
             if (prodStream != null)
             {
                 // The event byte indexes the stream's WaitFor list. The two values just past its
@@ -183,7 +175,7 @@ namespace Mibedor.ICE.Devices.ClassC
 
         public string GetStreamTextOnAnalysis(ICoreResults data)
         {
-            IProductStream prodStream = (_lookupByNativeCode[(int)OSAccessCode.Setup_Streams] as IProductStreams).Array[data.CurrentStream];
+            IProductStream prodStream = (_lookupByNativeCode[(int)OSAccessCode.Device_Stream_Setup] as IProductStreams).Array[data.CurrentStream];
             if (prodStream != null)
             {
                 string cap = String.Format("{0} [Ev:{1}]", prodStream.Name, DeviceEvents.ToClass(data.CurrentStreamEventType));
@@ -201,7 +193,7 @@ namespace Mibedor.ICE.Devices.ClassC
 
         public string GetStreamTextOnAnalysis(byte streamIndex, byte eventType, byte runIndex, byte totalRuns)
         {
-            IProductStream prodStream = (_lookupByNativeCode[(int)OSAccessCode.Setup_Streams] as IProductStreams).Array[streamIndex];
+            IProductStream prodStream = (_lookupByNativeCode[(int)OSAccessCode.Device_Stream_Setup] as IProductStreams).Array[streamIndex];
             if (prodStream != null)
             {
                 string cap = String.Format("{0} [Ev:{1}]", prodStream.Name, DeviceEvents.ToClass(eventType));
@@ -214,7 +206,7 @@ namespace Mibedor.ICE.Devices.ClassC
         {
             if (iRes != null)
             {
-                IProductStream prodStream = (_lookupByNativeCode[(int)OSAccessCode.Setup_Streams] as IProductStreams).Array[iRes.StreamID];
+                IProductStream prodStream = (_lookupByNativeCode[(int)OSAccessCode.Device_Stream_Setup] as IProductStreams).Array[iRes.StreamID];
                 if (prodStream != null)
                 {
                     string cap = String.Format("{0} [Ev:{1}]", prodStream.Name, DeviceEvents.ToClass(iRes.RunEvent));
@@ -234,7 +226,7 @@ namespace Mibedor.ICE.Devices.ClassC
             }
             else
             {
-                IProductStream prodStream = (_lookupByNativeCode[(int)OSAccessCode.Setup_Streams] as IProductStreams).Array[data.CurrentStream];
+                IProductStream prodStream = (_lookupByNativeCode[(int)OSAccessCode.Device_Stream_Setup] as IProductStreams).Array[data.CurrentStream];
                 if (prodStream != null)
                 {
                     return String.Format("{0} [Ev:{1}]", prodStream.Name, DeviceEvents.ToClass(data.CurrentStreamEventType));
@@ -246,7 +238,7 @@ namespace Mibedor.ICE.Devices.ClassC
         public ITimedEventTable GetTimedEvents(byte tableID)
         {
             ITimedEventTables tables = this[SectionCode.Setup_Events_Analysis] as ITimedEventTables;
-            return (tables == null) ? null : tables.Array[tableID];
+            return (tables == null) ? null : tables.Tables[tableID];
         }
 
         /// <summary>
@@ -278,15 +270,15 @@ namespace Mibedor.ICE.Devices.ClassC
 
         public int StreamCount
         {
-            get { return (_lookupByNativeCode[(int)OSAccessCode.Setup_Streams] as IProductStreams).Array.Count; }
+            get { return (_lookupByNativeCode[(int)OSAccessCode.Device_Stream_Setup] as IProductStreams).Array.Count; }
         }
 
         public DeviceEvents.edbClassification GetEventType(byte index)
         {
             IMonitoredEvents mons = _lookupBySection[(int)SectionCode.Setup_Monitored_Events] as IMonitoredEvents;
             // Indexes past the configured events return Manual for 8 and 9, and Invalid otherwise.
-            if (index < mons.MonitoredEvents.Count)
-                return mons.MonitoredEvents[index].Event;
+            if (index < mons.Array.Count)
+                return mons.Array[index].Event;
             else if (index == 8 || index == 9)
                 return DeviceEvents.edbClassification.Manual;
             return DeviceEvents.edbClassification.Invalid;
@@ -317,36 +309,35 @@ namespace Mibedor.ICE.Devices.ClassC
             return GetCast(attr);
         }
 
-        public void WriteCustomerInfo(string text, CommAPI.OnReceiveData callback)
+        public void WriteCustomerInfo(string text, CommOnReceiveData callback)
         {
             custInfo.ReadCustomer(text);
             MemoryStream stream = new MemoryStream();
             custInfo.WriteCustomer(stream);
             uint key = CreateKey(OSAccessCode.Device_Customer_Info, 0);
-            CommAPI.Write(myLink, "Customer Info.", key, stream, callback);
+            XPlatformInterconnect.Write(iLink, "Customer Info.", key, stream, callback);
         }
 
-        public void WriteFactoryCalCode(CommAPI.OnReceiveData callback)
+        public void WriteFactoryCalCode(CommOnReceiveData callback)
         {
             // The calibration code is derived from the current local time.
             byte[] bytes = Customer.CreateCalibrationDateInfo(DateTime.Now);
             MemoryStream stream = new MemoryStream(bytes);
             uint key = CreateKey(OSAccessCode.HW_On_Board_CalCode, 0);
-            CommAPI.Write(myLink, null, key, stream, callback);
+            XPlatformInterconnect.Write(iLink, null, key, stream, callback);
         }
 
-        public void StartRecordingData(OnRecieveSamples rxSamples, MultiChannelChartRecorder chart)
+        public void StartRecordingData(ChartRecorder chart)
         {
-            rxSampleCallback = rxSamples;
             chartRecorder = chart;
             // The per-session flags are reset before registering, so the first sample query always
             // requests the tables again.
             hasPolledForCalTable = hasPolledForEventTable = false;
             hasPolledForResults = false;
             tsFromCoreData = 0;
-            if ((rxSampleCallback != null) && (chartRecorder != null))
+            if (chartRecorder != null)
             {
-                CommAPI.RegisterSampleReader(new CommAPI.OnSampleQuery(onChartSampleQuery), null);
+                XPlatformInterconnect.RegisterSampleReader(new CommOnSampleQuery(onChartSampleQuery), null);
                 AddCoreDataListener(new OnReceiveSharedData(onCoreDataReceived), null);
                 // Controllers reporting a major version below 8 use the 4-byte V1 sample layout.
                 isV1Sampler = (iApp.Context == DeviceContext.GasChromatograph) && (iApp.DiscoveryInfo.Major < 8);
@@ -358,12 +349,11 @@ namespace Mibedor.ICE.Devices.ClassC
         public void CancelRecordingDataPoll()
         {
             chartRecorder = null;
-            rxSampleCallback = null;
             hasPolledForCalTable = hasPolledForEventTable = false;
-            CommAPI.RegisterSampleReader(null, null);
+            XPlatformInterconnect.RegisterSampleReader(null, null);
             // Outstanding polls are aborted, and their completions are routed to onChartRxLastAna.
             // That handler does nothing once chartRecorder is null, which it already is here.
-            CommAPI.AbortAllPolls(new CommAPI.OnReceiveData(onChartRxLastAna));
+            XPlatformInterconnect.AbortAllPolls(new CommOnReceiveData(onChartRxLastAna));
             RemoveCoreDataListener(new OnReceiveSharedData(onCoreDataReceived));
         }
 
@@ -376,19 +366,19 @@ namespace Mibedor.ICE.Devices.ClassC
                     pollKey = CreateKey(OSAccessCode.OS_Sample_Data, (uint)pollIndex);
                     // Up to 240 bytes are requested per poll: 60 samples of 4 bytes, or 40 samples
                     // of 6.
-                    CommAPI.ReadSamples(myLink, string.Empty, pollKey, (ushort)240, new CommAPI.OnSamplesReceived(onRxSampleData));
+                    XPlatformInterconnect.ReadSamples(iLink, string.Empty, pollKey, (ushort)240, new CommOnSamplesReceived(onRxSampleData));
                 }
                 catch (Exception exc)
                 {
-                    Program.PostException(exc, true);
+                    XPlatformInterconnect.PostException(exc, true);
                 }
 
                 // The calibration and event tables for the live cycle are requested only once core
                 // data has initialised the cycle, because the table ID comes from its results.
-                MultiChannelChartRecorder.Channel.Cycle cycle = chartRecorder[0].LiveCycle;
+                ChartRecorder.AnalysisCycle cycle = chartRecorder.LiveCycles[0];
                 if (cycle.FlagInitialized)
                 {
-                    int tableID = cycle.DeviceReport.Results.CalibrationTableID;
+                    int tableID = cycle.Report.Results.CalibrationTableID;
                     // hasPolledForCalTable keeps one read in flight. The receive handler clears it
                     // whether or not the read succeeded, so a failed read is retried on the next
                     // sample query.
@@ -402,27 +392,27 @@ namespace Mibedor.ICE.Devices.ClassC
                         ushort tableSize = (ushort)(calTable.BitSize >> 3);
                         uint tableOffset = (uint)(tableSize * tableID);
                         uint tableKey = CreateKey(OSAccessCode.Device_Calibration_Archive, tableOffset);
-                        CommAPI.Read(myLink, "Cal. Table", tableKey, tableSize, new CommAPI.OnReceiveData(onChartRxCalTable), cycle);
+                        XPlatformInterconnect.Read(iLink, "Cal. Table", tableKey, tableSize, new CommOnReceiveData(onChartRxCalTable), cycle);
                     }
                     if ((!hasPolledForEventTable) && (!cycle.FlagEventTable))
                     {
                         hasPolledForEventTable = true;
                         ITimedEventTables evtTables = iApp[SectionCode.Setup_Events_Analysis] as ITimedEventTables;
-                        ITimedEventTable evtTable = evtTables.Array[tableID];
+                        ITimedEventTable evtTable = evtTables.Tables[tableID];
                         ushort tableSize = (ushort)(evtTable.BitSize >> 3);
                         // Event tables are read at their own byte offset rather than at size times
                         // ID.
                         uint tableOffset = evtTable.ByteOffset;
                         uint tableKey = CreateKey(OSAccessCode.Device_AnalysisEvent_Setup, tableOffset);
-                        CommAPI.Read(myLink, "Evt. Table", tableKey, tableSize, new CommAPI.OnReceiveData(onChartRxEventTable), cycle);
+                        XPlatformInterconnect.Read(iLink, "Evt. Table", tableKey, tableSize, new CommOnReceiveData(onChartRxEventTable), cycle);
                     }
                 }
             }
             else
-                CommAPI.RegisterSampleReader(null, null);
+                XPlatformInterconnect.RegisterSampleReader(null, null);
         }
 
-        private void onRxSampleData(CommAPI.ResponseCode code, MemoryStream stream, uint usedKey, object asyncObj)
+        private void onRxSampleData(CommResponseCode code, Stream stream, uint usedKey, object asyncObj)
         {
             // A V1 sampler sends 4 bytes per sample; later samplers send 6 (a 32-bit word plus a
             // 16-bit value). The loop stops when fewer bytes than one sample remain, so a trailing
@@ -431,7 +421,7 @@ namespace Mibedor.ICE.Devices.ClassC
 
             // Replies whose key differs from the most recent poll key are dropped, so a late
             // answer to an older poll cannot add samples twice.
-            if ((code == CommAPI.ResponseCode.Success) && (rxSampleCallback != null) && (usedKey == pollKey))
+            if ((code == CommResponseCode.Success) && (chartRecorder != null) && (usedKey == pollKey))
             {
                 // Parsing waits until core data has supplied a timestamp. Until then
                 // tsFromCoreData is 0 and the samples are discarded, not stamped with 0.
@@ -439,7 +429,7 @@ namespace Mibedor.ICE.Devices.ClassC
                 {
                     stream.Seek(0, SeekOrigin.Begin);
                     long remainder = stream.Length - stream.Position;
-                    MultiChannelChartRecorder.Channel.Cycle cycle = chartRecorder[0].LiveCycle;
+                    ChartRecorder.AnalysisCycle cycle = chartRecorder.LiveCycles[0];
                     bool isCycleReady = false;
                     while (remainder >= sampleSz)
                     {
@@ -453,18 +443,19 @@ namespace Mibedor.ICE.Devices.ClassC
                         if (((adcRecord.Flags & 2) != 0) && (!hasPolledForResults))
                         {
                             uint key = CreateKey(OSAccessCode.Device_Analysis_Archive, (((uint)1) << 24));
-                            CommAPI.Read(myLink, string.Empty, key, (ushort)4, new CommAPI.OnReceiveData(onChartRxLastAnaIndex), cycle);
+                            XPlatformInterconnect.Read(iLink, string.Empty, key, (ushort)4, new CommOnReceiveData(onChartRxLastAnaIndex), cycle);
                         }
                         if ((adcRecord.Flags & 1) != 0)
                         {
                             if (!hasPolledForResults)
                             {
                                 uint key = CreateKey(OSAccessCode.Device_Analysis_Archive, (((uint)1) << 24));
-                                CommAPI.Read(myLink, string.Empty, key, (ushort)4, new CommAPI.OnReceiveData(onChartRxLastAnaIndex), cycle);
+                                XPlatformInterconnect.Read(iLink, string.Empty, key, (ushort)4, new CommOnReceiveData(onChartRxLastAnaIndex), cycle);
                             }
                             // The new cycle is started before the sample is added, so a sample
                             // flagged as a cycle end is recorded into the new cycle.
-                            chartRecorder[0].NewCycle();
+                            cycle.FlagHasEnded = true;
+                            chartRecorder.NewLiveCycle(0);
                             isCycleReady = true;
                         }
                         chartRecorder.AddBlackboxRecord(adcRecord);
@@ -474,9 +465,6 @@ namespace Mibedor.ICE.Devices.ClassC
                         // ADCIndex.
                         pollIndex++;
                     }
-                    // The callback receives the cycle captured before any NewCycle call, so
-                    // Results refers to the cycle that just finished.
-                    rxSampleCallback(isCycleReady ? SampleEventType.Results : SampleEventType.Variables, cycle);
                 }
             }
         }
@@ -486,12 +474,12 @@ namespace Mibedor.ICE.Devices.ClassC
             if (chartRecorder != null)
             {
                 ICoreResults core = iSec as ICoreResults;
-                MultiChannelChartRecorder.Channel.Cycle cycle = chartRecorder[0].LiveCycle;
+                ChartRecorder.AnalysisCycle cycle = chartRecorder.LiveCycles[0];
                 // Only the first core data update initialises the live cycle. Later updates
                 // refresh only the timestamp and value used to stamp samples.
                 if ((cycle != null) && (!cycle.FlagInitialized))
                 {
-                    cycle.DeviceReport.Results.Initialize(core);
+                    cycle.Report.Results.Initialize(core);
                     cycle.SetLocalInstanceData(core);
                     cycle.FlagInitialized = true;
                 }
@@ -500,78 +488,75 @@ namespace Mibedor.ICE.Devices.ClassC
             }
         }
 
-        private void onChartRxLastAnaIndex(CommAPI.ResponseCode code, MemoryStream stream, object asyncObj)
+        private void onChartRxLastAnaIndex(CommResponseCode code, Stream stream, object asyncObj)
         {
-            if ((code == CommAPI.ResponseCode.Success) && (chartRecorder != null))
+            if ((code == CommResponseCode.Success) && (chartRecorder != null))
             {
                 stream.Seek(0, SeekOrigin.Begin);
                 uint index = Serialization.ReadUInt32(stream);
                 // uint.MaxValue is treated as "no record yet" and read as record 0.
                 if (index == uint.MaxValue) index = 0;
-                ushort resultsSize = (ushort)((asyncObj as MultiChannelChartRecorder.Channel.Cycle).DeviceReport.Results.BitSize >> 3);
+                ushort resultsSize = (ushort)((asyncObj as ChartRecorder.AnalysisCycle).Report.Results.BitSize >> 3);
                 // Results records are fixed size and stored back to back, so record 3 of a
                 // 120-byte record starts at offset 360.
                 uint resultsOffset = (uint)(index * resultsSize);
                 uint resultsKey = CreateKey(OSAccessCode.Device_Analysis_Archive, resultsOffset);
-                CommAPI.Read(myLink, "Analysis Data", resultsKey, resultsSize, new CommAPI.OnReceiveData(onChartRxLastAna), asyncObj);
+                XPlatformInterconnect.Read(iLink, "Analysis Data", resultsKey, resultsSize, new CommOnReceiveData(onChartRxLastAna), asyncObj);
             }
         }
 
-        private void onChartRxLastAna(CommAPI.ResponseCode code, MemoryStream stream, object asyncObj)
+        private void onChartRxLastAna(CommResponseCode code, Stream stream, object asyncObj)
         {
-            if ((code == CommAPI.ResponseCode.Success) && (chartRecorder != null))
+            if ((code == CommResponseCode.Success) && (chartRecorder != null))
             {
-                MultiChannelChartRecorder.Channel.Cycle cycle = asyncObj as MultiChannelChartRecorder.Channel.Cycle;
+                ChartRecorder.AnalysisCycle cycle = asyncObj as ChartRecorder.AnalysisCycle;
                 stream.Seek(0, SeekOrigin.Begin);
                 // Update notifications are suspended while the stream is read and then cancelled
                 // rather than committed.
-                cycle.DeviceReport.Results.App.BeginUpdate();
-                cycle.DeviceReport.Results.Read(stream);
-                cycle.DeviceReport.Results.App.CancelUpdates();
+                cycle.Report.Results.App.BeginUpdate();
+                cycle.Report.Results.Read(stream);
+                cycle.Report.Results.App.CancelUpdates();
                 cycle.FlagHasEnded = true;
                 cycle.FlagResults = true;
-                cycle.DeviceReport.SetListMode(true);
+                cycle.Report.SetListMode(true);
 
-                rxSampleCallback(SampleEventType.Results, asyncObj);
             }
         }
 
-        private void onChartRxCalTable(CommAPI.ResponseCode code, MemoryStream stream, object asyncObj)
+        private void onChartRxCalTable(CommResponseCode code, Stream stream, object asyncObj)
         {
-            if ((code == CommAPI.ResponseCode.Success) && (chartRecorder != null))
+            if ((code == CommResponseCode.Success) && (chartRecorder != null))
             {
-                MultiChannelChartRecorder.Channel.Cycle cycle = asyncObj as MultiChannelChartRecorder.Channel.Cycle;
+                ChartRecorder.AnalysisCycle cycle = asyncObj as ChartRecorder.AnalysisCycle;
                 stream.Seek(0, SeekOrigin.Begin);
-                cycle.DeviceReport.CalibrationTable.App.BeginUpdate();
-                cycle.DeviceReport.CalibrationTable.Read(stream);
-                cycle.DeviceReport.CalibrationTable.App.CancelUpdates();
+                cycle.Report.CalibrationTable.App.BeginUpdate();
+                cycle.Report.CalibrationTable.Read(stream);
+                cycle.Report.CalibrationTable.App.CancelUpdates();
                 cycle.FlagCalibrationTable = true;
 
-                rxSampleCallback(SampleEventType.CalibraionTable, cycle);
             }
             // Cleared even on failure so onChartSampleQuery may request the table again.
             hasPolledForCalTable = false;
         }
 
-        private void onChartRxEventTable(CommAPI.ResponseCode code, MemoryStream stream, object asyncObj)
+        private void onChartRxEventTable(CommResponseCode code, Stream stream, object asyncObj)
         {
-            if ((code == CommAPI.ResponseCode.Success) && (chartRecorder != null))
+            if ((code == CommResponseCode.Success) && (chartRecorder != null))
             {
-                MultiChannelChartRecorder.Channel.Cycle cycle = asyncObj as MultiChannelChartRecorder.Channel.Cycle;
+                ChartRecorder.AnalysisCycle cycle = asyncObj as ChartRecorder.AnalysisCycle;
                 stream.Seek(0, SeekOrigin.Begin);
-                cycle.DeviceReport.TimedEventTable.App.BeginAppUpdate();
-                cycle.DeviceReport.TimedEventTable.Read(stream);
-                cycle.DeviceReport.TimedEventTable.App.CancelUpdates();
+                cycle.Report.TimedEventTable.App.BeginAppUpdate();
+                cycle.Report.TimedEventTable.Read(stream);
+                cycle.Report.TimedEventTable.App.CancelUpdates();
                 cycle.FlagEventTable = true;
-                cycle.DeviceReport.SetListMode(true);
+                cycle.Report.SetListMode(true);
 
-                rxSampleCallback(SampleEventType.TimedEvents, cycle);
             }
             // Cleared even on failure so onChartSampleQuery may request the table again.
             hasPolledForEventTable = false;
         }
 
-        public struct ADCRecord : MultiChannelChartRecorder.IADCRecord
+        public struct ADCRecord : ChartRecorder.IADCRecord
         {
             private uint timestamp;
             private byte adcIndex;
@@ -591,6 +576,9 @@ namespace Mibedor.ICE.Devices.ClassC
             public UInt16 ADC14_3 { get { return 0; } }
             public UInt16 ADC14_4 { get { return 0; } }
             public UInt16 Dis { get { return dis; } }
+            public uint Ordinal { get { return adcIndex; } }
+            public uint TraceCount { get { return 2; } }
+            public int this[int traceIndex] { get { return traceIndex == 0 ? adc32_1 : adc16; } }
 
             /// <summary>
             /// The low 2 bits of each word are the sample type, and the upper 30 bits a signed
@@ -665,10 +653,10 @@ namespace Mibedor.ICE.Devices.ClassC
             MemoryStream stream = new MemoryStream();
             rtc.Write(stream);
             stream.Seek(0, SeekOrigin.Begin);
-            CommAPI.Write(myLink, "Clock Sync.", key, stream, null);
+            XPlatformInterconnect.Write(iLink, "Clock Sync.", key, stream, null);
         }
 
-        public void RetrieveCalibrationResults(OnRecieveAnalysisReportInfo callback, int count, int calTableID)
+        public void RetrieveCalibrationResults(CommOnRecieveAnalysisReportInfo callback, int count, int calTableID)
         {
             resCalCallback = callback;
             if ((resCalCallback != null) && (count > 0))
@@ -693,13 +681,13 @@ namespace Mibedor.ICE.Devices.ClassC
             {
                 OSAccessCode code = (OSAccessCode)resCal.NativeCode;
                 uint key = CreateKey(code, (uint)index) | 0x00800000;
-                CommAPI.Read(myLink, "Analysis Data", key, (ushort)resCal.Array.ElementBitSize, new CommAPI.OnReceiveData(_onReceiveCalArchiveData));
+                XPlatformInterconnect.Read(iLink, "Analysis Data", key, (ushort)resCal.Array.ElementBitSize, new CommOnReceiveData(_onReceiveCalArchiveData));
             }
         }
 
-        private void _onReceiveCalArchiveData(CommAPI.ResponseCode code, MemoryStream stream, object asyncObj)
+        private void _onReceiveCalArchiveData(CommResponseCode code, Stream stream, object asyncObj)
         {
-            if (code == CommAPI.ResponseCode.Success)
+            if (code == CommResponseCode.Success)
             {
                 IDeviceObject obj = resCal.Array.Add() as IDeviceObject;
                 obj.Read(stream);
@@ -719,7 +707,7 @@ namespace Mibedor.ICE.Devices.ClassC
             // Control commands are addressed by their command code as offset, with bit 24 set. The
             // payload is a single 0 or 1 byte.
             uint key = CreateKey(OSAccessCode.Device_Control, (uint)code) | 0x01000000;
-            CommAPI.Write(myLink, null, key, stream, null);
+            XPlatformInterconnect.Write(iLink, null, key, stream, null);
         }
 
         public virtual void SetStreamRun(int streamIndex, bool on, bool locked)
@@ -731,7 +719,7 @@ namespace Mibedor.ICE.Devices.ClassC
             MemoryStream stream = new MemoryStream();
             stream.WriteByte(mode);
             uint key = CreateKey(OSAccessCode.Device_Control, (uint)(2 + streamIndex));
-            CommAPI.Write(myLink, null, key, stream, null);
+            XPlatformInterconnect.Write(iLink, null, key, stream, null);
         }
 
         public virtual void RunStreamSequence()
@@ -741,7 +729,7 @@ namespace Mibedor.ICE.Devices.ClassC
             MemoryStream stream = new MemoryStream();
             for (int i = 0; i < 8; i++) stream.WriteByte(0);
             uint key = CreateKey(OSAccessCode.Device_Control, 1);
-            CommAPI.Write(myLink, null, key, stream, null);
+            XPlatformInterconnect.Write(iLink, null, key, stream, null);
         }
 
         public virtual void ResetStreamSequence()
@@ -782,7 +770,7 @@ namespace Mibedor.ICE.Devices.ClassC
             MemoryStream stream = new MemoryStream();
             stream.WriteByte((byte)tmout);
             uint key = CreateKey(OSAccessCode.HW_On_Board_UID, 0);
-            CommAPI.Write(myLink, null, key, stream, null);
+            XPlatformInterconnect.Write(iLink, null, key, stream, null);
         }
 
         public void SetAnalogOutput(uint channel, float value)
@@ -790,7 +778,7 @@ namespace Mibedor.ICE.Devices.ClassC
             MemoryStream stream = new MemoryStream();
             Serialization.Write(value, stream);
             uint key = CreateKey(OSAccessCode.HW_On_Board_AO, channel);
-            CommAPI.Write(myLink, null, key, stream, null);
+            XPlatformInterconnect.Write(iLink, null, key, stream, null);
         }
 
         public void SetFrequencyOutput(uint channel, float value, byte PRS0, byte PRS1, ushort Period)
@@ -798,7 +786,7 @@ namespace Mibedor.ICE.Devices.ClassC
             MemoryStream stream = new MemoryStream();
             Serialization.Write(value, stream);
             uint key = CreateKey(OSAccessCode.HW_On_Board_FO, channel);
-            CommAPI.Write(myLink, null, key, stream, null);
+            XPlatformInterconnect.Write(iLink, null, key, stream, null);
         }
 
         public void SetDiscreteOutputs(uint allStates, uint LEDs)
@@ -809,7 +797,7 @@ namespace Mibedor.ICE.Devices.ClassC
             allStates |= LEDs << 24;
             Serialization.Write(allStates, stream);
             uint key = CreateKey(OSAccessCode.HW_On_Board_DO, 0);
-            CommAPI.Write(myLink, null, key, stream, null);
+            XPlatformInterconnect.Write(iLink, null, key, stream, null);
 
             // The LED states are also sent separately to the remote display control: a zero word,
             // the byte 14, then the LED byte.
@@ -818,7 +806,7 @@ namespace Mibedor.ICE.Devices.ClassC
             Serialization.Write((byte)14, lcdStream);
             Serialization.Write((byte)LEDs, lcdStream);
             uint lcdKey = CreateKey(OSAccessCode.OS_LCDRemoteControl, 0);
-            CommAPI.Write(myLink, null, lcdKey, lcdStream, null);
+            XPlatformInterconnect.Write(iLink, null, lcdKey, lcdStream, null);
         }
 
         public void SetMotorSpeed(int skipCount)
@@ -828,7 +816,7 @@ namespace Mibedor.ICE.Devices.ClassC
             MemoryStream stream = new MemoryStream();
             Serialization.Write(skip, stream);
             uint key = CreateKey(OSAccessCode.OS_Motor, 4);
-            CommAPI.Write(myLink, null, key, stream, null);
+            XPlatformInterconnect.Write(iLink, null, key, stream, null);
         }
 
         public void OverrideDiscreteOutput(uint doID, edbDOControlMode mode)
@@ -897,7 +885,7 @@ namespace Mibedor.ICE.Devices.ClassC
             /// Each alarm record is 12 bytes: a 2-byte target ID, a 2-byte trigger, a 4-byte
             /// timestamp and a 4-byte float. A trailing partial record is ignored.
             /// </summary>
-            public void Parse(MemoryStream stream, List<IArchiveRecord> list)
+            public void Parse(Stream stream, List<IArchiveRecord> list)
             {
                 int count = (int)(stream.Length / 12);
                 if (count > 0)
@@ -970,8 +958,8 @@ namespace Mibedor.ICE.Devices.ClassC
             {
                 IAlarm a = ((IAlarms)iApp[19u]).AlarmSetups[channel];
                 string height = (a == null) ? String.Format("{0}", channel + 1) : a.Desc;
-                string src = (a == null) ? string.Empty : a.Key.ObjectPath;
-                bool isDiscrete = (a == null) ? false : _isDiscrete(DeviceCore.GetCast(a.Key.Attribute));
+                string src = (a == null) ? string.Empty : a.IVa.ObjectPath;
+                bool isDiscrete = (a == null) ? false : _isDiscrete(DeviceCore.GetCast(a.IVa.Attribute));
                 // Discrete sources show 0 or 1 rather than the float value.
                 return isDiscrete ? String.Format("{0} - {1} {2}, {3} = {4}", Language.Name(409, iApp), height, _codeTxt(trigger, iApp), src, (value == 0) ? 0 : 1) : String.Format("{0} - {1} {2}, {3} = {4}", Language.Name(409, iApp), height, _codeTxt(trigger, iApp), src, DTSingle.Format(value));
             }
@@ -1143,7 +1131,7 @@ namespace Mibedor.ICE.Devices.ClassC
                 int ri = 0;
                 IPivotTable pCat = ad.Rpt.IApp[SectionCode.Setup_Pivot_Table] as IPivotTable;
                 for (int i = 0; i < ad.Rows.Length; i++)
-                    Rows[ri++].Name = pCat.PivotItems[ad.Rows[i].PivotID].ObjectName;
+                    Rows[ri++].Name = pCat.Properties[ad.Rows[i].PivotID].ObjectName;
                 Rows[ri++].Name = Language.Name(298); // Totals
                 IPhysicalProperties pProp = ad.Rpt.Results.Section.App[SectionCode.Setup_Properties] as IPhysicalProperties;
                 for (int i = 0; i < ad.CstIndexes.Length; i++)
@@ -1171,7 +1159,7 @@ namespace Mibedor.ICE.Devices.ClassC
                 int ri = 0;
                 IPivotTable pCat = ad.Rpt.IApp[SectionCode.Setup_Pivot_Table] as IPivotTable;
                 for (int i = 0; i < ad.Rows.Length; i++)
-                    Rows[ri++].Name = pCat.PivotItems[ad.Rows[i].PivotID].ObjectName;
+                    Rows[ri++].Name = pCat.Properties[ad.Rows[i].PivotID].ObjectName;
                 for (int i = 0; i < propertyNames.Length; i++)
                     Rows[ri++].Name = propertyNames[i];
                 IPhysicalProperties pProp = ad.Rpt.Results.Section.App[SectionCode.Setup_Properties] as IPhysicalProperties;
@@ -1217,7 +1205,7 @@ namespace Mibedor.ICE.Devices.ClassC
                 }
                 catch (Exception exc)
                 {
-                    Program.PostException(exc, true);
+                    XPlatformInterconnect.PostException(exc, true);
                 }
             }
 
@@ -1242,7 +1230,7 @@ namespace Mibedor.ICE.Devices.ClassC
                 }
                 catch (Exception exc)
                 {
-                    Program.PostException(exc, true);
+                    XPlatformInterconnect.PostException(exc, true);
                 }
             }
 
@@ -1410,7 +1398,7 @@ namespace Mibedor.ICE.Devices.ClassC
         /// </summary>
         public uint CreateKey(IUserArchive iArchive, uint recordOffset, bool isAbsRecordIndex)
         {
-            uint code = (uint)((iArchive.Ordinal < 0) ? ((int)OSAccessCode.Setup_Archives_NoFormat) : ((int)OSAccessCode.Device_User_Archive_Start + iArchive.Ordinal));
+            uint code = (uint)((iArchive.Ordinal < 0) ? ((int)OSAccessCode.Device_Alarm_Archive) : ((int)OSAccessCode.Device_User_Archive1 + iArchive.Ordinal));
             uint key = CreateKey(code, recordOffset);
             if (!isAbsRecordIndex) key |= 0x00800000;
             return key;
@@ -1418,7 +1406,7 @@ namespace Mibedor.ICE.Devices.ClassC
 
         public uint CreateIndexKey(IUserArchive iArchive)
         {
-            uint code = (uint)((iArchive.Ordinal < 0) ? ((int)OSAccessCode.Setup_Archives_NoFormat) : ((int)OSAccessCode.Device_User_Archive_Start + iArchive.Ordinal));
+            uint code = (uint)((iArchive.Ordinal < 0) ? ((int)OSAccessCode.Device_Alarm_Archive) : ((int)OSAccessCode.Device_User_Archive1 + iArchive.Ordinal));
             // Bit 24 (0x01000000) marks this key as a request for the archive index rather than
             // for record data.
             uint key = CreateKey(code, 0) | 0x01000000;
@@ -1569,7 +1557,7 @@ namespace Mibedor.ICE.Devices.ClassC
                         // 2, so field 2 maps to Array[0].
                         int dobjIndex = fieldIndex - 2;
                         int refId = ((dobjIndex >= 0) && (dobjIndex < aObj.Array.Count)) ? aObj.Array[dobjIndex].ObjectID : -1;
-                        OSAccessCode os = (OSAccessCode)(aObj.Ordinal + (int)OSAccessCode.Device_User_Archive_Start);
+                        OSAccessCode os = (OSAccessCode)(aObj.Ordinal + (int)OSAccessCode.Device_User_Archive1);
                         ushort attr = 0;
                         // Header fields keep the caller's type; every data field is stored as a
                         // Float.
@@ -1605,10 +1593,10 @@ namespace Mibedor.ICE.Devices.ClassC
                     }
                     break;
                 default:
-                    if ((os >= OSAccessCode.Device_User_Archive_Start) && (os <= OSAccessCode.Device_User_Archive_END))
+                    if ((os >= OSAccessCode.Device_User_Archive1) && (os <= OSAccessCode.Device_User_Archive8))
                     {
                         IUserArchives uas = iApp[SectionCode.Setup_Archives_User] as IUserArchives;
-                        IUserArchive ar = uas.UserArchives[(int)os - (int)OSAccessCode.Device_User_Archive_Start];
+                        IUserArchive ar = uas.Array[(int)os - (int)OSAccessCode.Device_User_Archive1];
                         if (ar != null)
                         {
                             recordIndex = (int)DeviceCore.GetOffsetFromKey(key.Locator & 0xFFBFFFFF);
@@ -1642,7 +1630,7 @@ namespace Mibedor.ICE.Devices.ClassC
                                 }
                                 catch (Exception exc)
                                 {
-                                    Program.PostException(exc, true);
+                                    XPlatformInterconnect.PostException(exc, true);
                                     return null;
                                 }
                             }
@@ -1668,9 +1656,9 @@ namespace Mibedor.ICE.Devices.ClassC
             IPivotTable pivot = pIApp[SectionCode.Setup_Pivot_Table] as IPivotTable;
             if (pivot != null)
             {
-                for (int i = 0; i < pivot.PivotItems.Count; i++)
+                for (int i = 0; i < pivot.Properties.Count; i++)
                 {
-                    switch (pivot.PivotItems[i].CalibrationTable)
+                    switch (pivot.Properties[i].CalibrationTable)
                     {
                         case edbPivotCalTableType.AllTables: ls.Add(i); break;
                         case edbPivotCalTableType.Table1: if (calTableID == 0) ls.Add(i); break;

@@ -1,12 +1,9 @@
 using System;
 using System.Data;
 
-using Mibedor.ICE.Types;
-using Mibedor.ICE.Types.Interfaces;
-using Mibedor.ICE.Types.Classes;
-using Mibedor.ICE.Utilities;
+using Mibedor.Devices.Utilities;
 
-namespace Mibedor.ICE.Calculations
+namespace Mibedor.Devices.Calculations
 {
 	/// <summary>
 	/// Summary description for AGA5.
@@ -189,7 +186,7 @@ namespace Mibedor.ICE.Calculations
 		/// Read-only adapter over the table rows: setters ignore their values, and device-object
 		/// members return fixed defaults.
 		/// </summary>
-		public class RecordData : Mibedor.ICE.Types.Interfaces.IMoleComponentAGA5
+		public class RecordData : IMoleComponentAGA5
 		{
 			#region Local Members
 
@@ -307,7 +304,7 @@ namespace Mibedor.ICE.Calculations
 
 			public DeviceContext Context
 			{
-				get{ return DeviceContext.Generic;	}
+				get{ return DeviceContext.Hybrid;	}
 			}
 	
 			public string ObjectName
@@ -380,6 +377,32 @@ namespace Mibedor.ICE.Calculations
 			}
 			
 			public void MoveTo( int index, uint offset )
+			{
+			}
+
+			public void MoveTo( uint offset )
+			{
+			}
+
+			public bool IsGroup
+			{
+				get{ return false; }
+			}
+
+			public System.Reflection.PropertyInfo GetProperty( object obj )
+			{
+				return null;
+			}
+
+			public void BeginUpdate()
+			{
+			}
+
+			public void EndUpdate()
+			{
+			}
+
+			public void CancelUpdate()
 			{
 			}
 
@@ -554,8 +577,8 @@ public static RecordData[] GetTable( )
 		internal static bool ProcessA( IMoleComponentDictionary pTbl )
 		{
 			GasDataSet.StandardsBase eBase = ( pTbl.BaseType == edbCalcBase.ISO_6976 )
-				? GasDataSet.StandardsBase.ISO_6976_1995
-				: GasDataSet.StandardsBase.AGA_Gas_Analysis_11;
+				? GasDataSet.StandardsBase.ISO6976
+				: GasDataSet.StandardsBase.GPA2145;
 			GasDataSet gs			= new GasDataSet( pTbl.StandardTemp
 				, pTbl.BaseTemp, pTbl.BasePress, eBase );
 			pTbl.GasCalculator		= gs;
@@ -615,8 +638,8 @@ public static RecordData[] GetTable( )
 		{	
 			// 1. gasdataset base
 			GasDataSet.StandardsBase eBase = ( cBase == edbCalcBase.ISO_6976 )
-				? GasDataSet.StandardsBase.ISO_6976_1995
-				: GasDataSet.StandardsBase.AGA_Gas_Analysis_11;
+				? GasDataSet.StandardsBase.ISO6976
+				: GasDataSet.StandardsBase.GPA2145;
 			GasDataSet gs	= new GasDataSet( Ts, Tb, Pb, eBase );
 
 			// 2. gasdataset interface
@@ -739,9 +762,16 @@ public static RecordData[] GetTable( )
 		/// </summary>
 		/// <param name="pvt"></param>
 		/// <param name="strData"></param>
-		public static void CalcStreamData ( IMoleComponentAGA5[] pvt, StreamData strData, ComponentSplit[] splits
-			, bool normalized, float Ts, float Tb, float Pb )
+		/// <param name="moleFracs">Mole fractions by pivot index, already split and normalized by the caller</param>
+		public static void Calculate ( IMoleComponentAGA5[] pvt, StreamData strData, float[] moleFracs
+			, float Ts, float Tb, float Pb )
 		{
+			// The fractions come in already split (ComponentSplitter.Split), so they are taken as
+			// the unnormalized percentages as they stand, with no second split.
+			ComponentSplit[]	splits		= null;
+			bool		normalized	= false;
+			for ( int m = 0 ; m < CMPID_Max && m < moleFracs.Length ; m ++ )
+				strData.unnormalized[ m ]	= moleFracs[ m ] * 100f;
 			int			i;
 			float		sDH1, sDH2, tau,tau2,tau3;
 			float		hCO2, hH2O;
