@@ -8,7 +8,7 @@ namespace Mibedor.Devices.Calculations
 	/// <summary>
 	/// Summary description for AGA5.
 	/// </summary>
-	internal sealed class AGA5
+	public sealed class AGA5
 	{
 		// Calculation Basis
 		public enum edbCalcBase : int

@@ -254,7 +254,7 @@ namespace Mibedor.Devices.Hardware.ClassF
         [Discovery(DeviceClass.ClassF, "B1AF29E6-61A4-4983-95E6-4D2B729EB0BB", _minVer10, _maxVer10, "HybridX Controller", "Rev. 10.0.0")]
         class App1 : BaseApp
         {
-            public App1(Mibedor.Devices.Discovery dInfo)
+            public App1(Mibedor.Devices.Hardware.Discovery dInfo)
                 : base()
             {
                 // Every section is added to this list before _setApp receives the array, and the
