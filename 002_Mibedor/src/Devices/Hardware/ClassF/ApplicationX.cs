@@ -746,7 +746,7 @@ namespace Mibedor.Devices.Hardware.ClassF
         private uint _formatArchiveSeekQuery( ArchiveID id, ushort firstRec, ushort countRec, ushort recHeel,
             byte[] seekFor, Stream stream )
         {
-            uint key = iApp.CreateKey( ( int )OSAccessCode.OS_Archive_Function, ( uint )recHeel );
+            uint key = iApp.CreateKey( ( int )OSAccessCode.Archive_Seek, ( uint )recHeel );
             key |= ( ( uint )( byte )id ) << 19;
             key |= ( uint )( seekFor.Length << 13 );
             // The stream is reused, so any earlier content is dropped before the payload is
@@ -771,7 +771,7 @@ namespace Mibedor.Devices.Hardware.ClassF
             chartCollectionCancel = false;
             IAnalysisResults iAnalysisResult = this[ SectionCode.Result_Analysis ] as IAnalysisResults;
 
-            uint key = CreateKey( ( int )OSAccessCode.Device_Runtime_Analysis_Live, 0 );
+            uint key = CreateKey( ( int )OSAccessCode.Device_Analyses, 0 );
             ushort sz = iAnalysisResult.AccessSize( 4 );
             XPlatformInterconnect.Read( iLink, syncText,
                 key, sz, new CommOnReceiveData( onRxBlackboxLiveInitChartCycles ), chart );
@@ -886,7 +886,7 @@ namespace Mibedor.Devices.Hardware.ClassF
                                         queryAnalysisReportSeek( bbRec.VmID, bbRec.UID, bbRec.IsCalibration, liveCycle );
 
                                         liveCycle = recorder.NewLiveCycle( bbRec.VmID );
-                                        uint key = CreateKey( ( int )OSAccessCode.Device_Runtime_Analysis_Live, ( uint )( ( UInt32 )sz * bbRec.VmID ) );
+                                        uint key = CreateKey( ( int )OSAccessCode.Device_Analyses, ( uint )( ( UInt32 )sz * bbRec.VmID ) );
                                         XPlatformInterconnect.Read( iLink, infoText,
                                             key, sz, new CommOnReceiveData( onRxAnalysisFromMemory ), liveCycle );
                                     }

@@ -12,6 +12,7 @@ namespace Mibedor.Devices.Hardware.ClassF
 		Analysis = 3,
 		UserChange = 4,
 		UserNote = 5,
+		User = 6,
 		User1 = 6,
 		User2 = 7,
 		User3 = 8,

@@ -71,7 +71,7 @@ namespace Mibedor.Devices.Hardware.ClassF {
                         // Archive sections, such as calibration tables, are uploaded only when the
                         // user preference allows it. Other sections are uploaded only if they
                         // count as configuration.
-                        if (iSec.NativeCode == (uint)OSAccessCode.Archive) {
+                        if (iSec.NativeCode == (uint)OSAccessCode.Device_Calibration_Setup) {
                             if (BaseUserPreferences.CalTableUpload)
                                 togo.Add(_buildTask(iSec));
                         }
@@ -105,7 +105,7 @@ namespace Mibedor.Devices.Hardware.ClassF {
                 byte count = 0;
                 foreach (CommIOTask iTask in togo) {
                     // Archive sections are written but are never listed in the summary.
-                    if (iTask.Code != (uint)OSAccessCode.Archive) count++;
+                    if (iTask.Code != (uint)OSAccessCode.Device_Calibration_Setup) count++;
                 }
                 
                 // Summary layout: constant, count, then for each section its key byte, ushort
@@ -115,7 +115,7 @@ namespace Mibedor.Devices.Hardware.ClassF {
                 Serialization.Write(count, stream);
                 
                 foreach (CommIOTask iTask in togo) {
-                    if (iTask.Code != (uint)OSAccessCode.Archive) {
+                    if (iTask.Code != (uint)OSAccessCode.Device_Calibration_Setup) {
                         // Rewinds the section stream, which was read to its end when sent, so the
                         // CRC covers its whole content.
                         iTask.Stream.Seek(0, SeekOrigin.Begin);

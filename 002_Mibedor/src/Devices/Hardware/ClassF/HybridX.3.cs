@@ -539,7 +539,7 @@ namespace Mibedor.Devices.Hardware.ClassF
 
         #region Retrofit
 
-        public class IOCardCfg_Retrofit : IOCardCfg, IAcanthaIOCardRetrofitH2S
+        public class IOCardCfg_Retrofit : IOCardCfg, IAcanthaIOCardRetrofit, IAcanthaIOCardRetrofitH2S
         {
             private const int RETROFIT_DI_CHANNEL_MAX = 5;
             private const int RETROFIT_DO_VALVE_CHANNEL_MAX = 4;
