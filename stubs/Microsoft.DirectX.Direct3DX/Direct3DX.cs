@@ -1,6 +1,6 @@
 // Stand-in for Managed DirectX 1.1 (Microsoft.DirectX.Direct3DX.dll, namespace
 // Microsoft.DirectX.Direct3D): Mesh, AttributeRange, Line and Sprite, accepting calls and drawing
-// nothing, and Direct3DXException. Only the members the program calls.
+// nothing, the text Font, and Direct3DXException. Only the members the program calls.
 using System;
 
 namespace Microsoft.DirectX.Direct3D
@@ -54,6 +54,19 @@ namespace Microsoft.DirectX.Direct3D
     public class Sprite : IDisposable
     {
         public Sprite(Device device) { }
+
+        public void Dispose() { }
+    }
+
+    /// <summary>A text font on a device: accepts DrawText and draws nothing.</summary>
+    public class Font : IDisposable
+    {
+        public Font(Device device, System.Drawing.Font font) { }
+
+        public int DrawText(Sprite sprite, string text, int x, int y, System.Drawing.Color color)
+        {
+            return 0;
+        }
 
         public void Dispose() { }
     }

@@ -82,6 +82,21 @@ namespace Microsoft.DirectX
             this = inverse.TransformCoordinate(new Vector3(x, y, z));
         }
 
+        /// <summary>
+        /// Projects this vector from object space into screen space (viewport pixels, depth in
+        /// MinZ..MaxZ), in place, as D3DXVec3Project does.
+        /// </summary>
+        public void Project(object viewport, Matrix projection, Matrix view, Matrix world)
+        {
+            float vx = _member(viewport, "X"), vy = _member(viewport, "Y");
+            float width = _member(viewport, "Width"), height = _member(viewport, "Height");
+            float minZ = _member(viewport, "MinZ"), maxZ = _member(viewport, "MaxZ");
+            Vector3 v = (world * view * projection).TransformCoordinate(this);
+            X = vx + (v.X + 1f) * width / 2f;
+            Y = vy + (1f - v.Y) * height / 2f;
+            Z = minZ + v.Z * (maxZ - minZ);
+        }
+
         // The viewport is a Direct3D type the math assembly cannot name; its members are read by name.
         private static float _member(object source, string name)
         {

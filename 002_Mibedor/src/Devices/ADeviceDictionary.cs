@@ -19,7 +19,7 @@ namespace Mibedor.Devices
             string name;
             int key;
             int index = -1;
-            bool isChecked;
+            internal bool isChecked;
             byte extraData;
 
             public DictionaryItem(ADeviceDictionary owner, string name, int key)

@@ -78,7 +78,7 @@ namespace Mibedor.Devices
         /// <summary>
         /// Typ stays null and DefaultByteSize stays 0 in this form.
         /// </summary>
-        public DeviceArrayAttribute(int itemCount, CountSerializationType serializeCount, bool canChangeCount, bool canMoveItems)
+        public DeviceArrayAttribute(int itemCount, CountSerializationType serializeCount = CountSerializationType.None, bool canChangeCount = false, bool canMoveItems = false)
         {
             ItemCapacity = itemCount;
             CountSerialization = serializeCount;
@@ -86,7 +86,7 @@ namespace Mibedor.Devices
             CanMoveItems = canMoveItems;
         }
 
-        public DeviceArrayAttribute(Type t, int itemCount, CountSerializationType serializeCount, bool canChangeCount, bool canMoveItems)
+        public DeviceArrayAttribute(Type t, int itemCount, CountSerializationType serializeCount, bool canChangeCount = false, bool canMoveItems = false)
         {
             Typ = t;
             ItemCapacity = itemCount;
@@ -108,13 +108,13 @@ namespace Mibedor.Devices
         }
 
         /// <summary>
-        /// true maps to CountSerializationType.Auto and false to None. Typ stays null and
+        /// true maps to CountSerializationType.CountAll and false to None. Typ stays null and
         /// DefaultByteSize stays 0.
         /// </summary>
-        public DeviceArrayAttribute(int itemCount, bool serializeCount, bool canChangeCount, bool canMoveItems)
+        public DeviceArrayAttribute(int itemCount, bool serializeCount, bool canChangeCount = false, bool canMoveItems = false)
         {
             ItemCapacity = itemCount;
-            CountSerialization = serializeCount ? CountSerializationType.Auto : CountSerializationType.None;
+            CountSerialization = serializeCount ? CountSerializationType.CountAll : CountSerializationType.None;
             CanChangeCount = canChangeCount;
             CanMoveItems = canMoveItems;
         }
@@ -123,7 +123,7 @@ namespace Mibedor.Devices
         {
             Typ = t;
             ItemCapacity = itemCount;
-            CountSerialization = serializeCount ? CountSerializationType.Auto : CountSerializationType.None;
+            CountSerialization = serializeCount ? CountSerializationType.CountAll : CountSerializationType.None;
             CanChangeCount = canChangeCount;
             CanMoveItems = canMoveItems;
         }
@@ -132,9 +132,24 @@ namespace Mibedor.Devices
         {
             ItemCapacity = itemCount;
             DefaultByteSize = itemSizeInBytes;
-            CountSerialization = serializeCount ? CountSerializationType.Auto : CountSerializationType.None;
+            CountSerialization = serializeCount ? CountSerializationType.CountAll : CountSerializationType.None;
             CanChangeCount = canChangeCount;
             CanMoveItems = canMoveItems;
+        }
+
+        /// <summary>
+        /// A device whose item count varies stores the count before the items and lets it change;
+        /// expansion alone lets the count change without storing it. Without flags the array is
+        /// fixed. canEdit, canDel and canIns name the same choices from the editor's side.
+        /// </summary>
+        public DeviceArrayAttribute(Type t, int itemCount, bool deviceCountIsVariable = false, bool allowExpansion = false, bool canDeleteElement = false,
+            bool canEdit = true, bool canDel = false, bool canIns = false)
+        {
+            Typ = t;
+            ItemCapacity = itemCount;
+            CountSerialization = deviceCountIsVariable ? CountSerializationType.Count : CountSerializationType.None;
+            CanChangeCount = deviceCountIsVariable || allowExpansion || canDel || canIns;
+            CanMoveItems = canDeleteElement || canDel || canIns;
         }
     }
 
@@ -347,17 +362,17 @@ namespace Mibedor.Devices
         /// Each group starts where the previous one ended. For example, sizes (3, 5, 8) give
         /// offsets 0, 3 and 8, covering 16 bits. With no sizes, Groups stays null.
         /// </summary>
-        public BitFieldAttribute(params int[] fieldSizes)
+        public BitFieldAttribute(params int[] bits)
         {
             // An empty or null size list leaves Groups null, so readers must check it before
             // indexing.
-            if(fieldSizes != null && fieldSizes.Length > 0)
+            if(bits != null && bits.Length > 0)
             {
-                Groups = new Group[fieldSizes.Length];
+                Groups = new Group[bits.Length];
                 int ofs = 0;
-                for(int n = 0; n < fieldSizes.Length; n++)
+                for(int n = 0; n < bits.Length; n++)
                 {
-                    int sz = fieldSizes[n];
+                    int sz = bits[n];
                     Groups[n] = new Group(ofs, sz);
                     ofs += sz;
                 }

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Runtime.InteropServices;
 
 using Mibedor.Devices.Utilities;
-using Mibedor.Devices.Utilities.SensorXml;
 
 namespace Mibedor.Devices
 {
@@ -18,6 +17,7 @@ namespace Mibedor.Devices
 			Results,
 			DropCycle,
 			AddCycle,
+			None,
 		}
 
 		public delegate void OnChartUpdate(ChangeType changeTyp, Object asyncObject);
@@ -1754,7 +1754,7 @@ namespace Mibedor.Devices
 				// ordinal as record field. Newer classes only get H2S, O2, TCD, CO2 and H2O
 				// traces, numbered 0, 1, 2... in input order, with H2S at 6.5 samples/s and the
 				// others at 30.
-				if(pIApp.Link.Class < DeviceClass.EnveiroGasCheckPlus)
+				if(pIApp.Link.Class < DeviceClass.ClassF)
 				{
 					for(int index = 0; index < anaIns.AnalogInputs.Length; index++)
 					{

@@ -23,7 +23,7 @@ namespace Mibedor.Devices
     /// The indexer and SetItem work on positions in the array, while GetAbsItem takes an absolute
     /// index.
     /// </summary>
-    public interface TDeviceArray<T> : IDeviceArray, IDeviceObject
+    public interface TDeviceArray<T> : IDeviceArray, IDeviceObject, System.Collections.Generic.IEnumerable<T>
     {
         void OverrideItem(T value, int index);
         void AddItem(T value);
@@ -89,6 +89,32 @@ namespace Mibedor.Devices
         PSEUDO_7_Off = 95, PSEUDO_7_On = 96,
         Slope_Det_7 = 97, Slope_Det_10 = 98, Slope_Det_15 = 99, Slope_Det_22 = 100, Slope_Det_30 = 101, INVALID = 102, Cycle_End = 103,
         /// <summary>
+        /// Timed event codes of the GC tables (Formatting: discrete output, integration and
+        /// spectrum gain events), numbered on from Cycle_End in the order of those tables.
+        /// Valve_Num_1 and Gain_1 are the first codes of the valve and spectrum gain tables.
+        /// </summary>
+        TE_Analyze_Start = 104,
+        TE_Cycle_BufferPurge_On = 105, TE_Cycle_BufferPurge_Off = 106, TE_Cycle_BackgroundValve_On = 107, TE_Cycle_BackgroundValve_Off = 108,
+        TE_Cycle_CalibrationValve_On = 109, TE_Cycle_CalibrationValve_Off = 110, TE_Cycle_HiCalibrationValve_On = 111, TE_Cycle_HiCalibrationValve_Off = 112,
+        TE_Cycle_ExtOut_1_On = 113, TE_Cycle_ExtOut_1_Off = 114, TE_Cycle_ExtOut_2_On = 115, TE_Cycle_ExtOut_2_Off = 116,
+        TE_Cycle_ExtOut_3_On = 117, TE_Cycle_ExtOut_3_Off = 118, TE_Cycle_ExtOut_4_On = 119, TE_Cycle_ExtOut_4_Off = 120,
+        TE_Cycle_ReverseFlow_On = 121, TE_Cycle_ReverseFlow_Off = 122, TE_Cycle_LiquidInount_On = 123, TE_Cycle_LiquidInount_Off = 124,
+        TE_Cycle_LiquidOutount_On = 125, TE_Cycle_LiquidOutount_Off = 126, TE_Cycle_SprayerPump_On = 127, TE_Cycle_SprayerPump_Off = 128,
+        TE_Sampling_Off = 129, TE_Sampling_On = 130, TE_Valve_Backpressure_On = 131, TE_Valve_Backpressure_Off = 132,
+        TE_Valve_PressureHold_On = 133, TE_Valve_PressureHold_Off = 134,
+        TE_IntegrationWindow_On = 135, TE_IntegrationWindow_Off = 136, TE_Cycle_BufferPurge_Start = 137, TE_DetectionWindow_On = 138,
+        TE_DetectionWindow_Off = 139, TE_SteepSlope_On = 140, TE_SteepSlope_Off = 141, TE_Integrator_SetFirst = 142,
+        TE_Integrator_SetBeg = 143, TE_Integrator_BoostMode = 144, TE_Integrator_Boost = 145, TE_Integration_Disable = 146,
+        TE_Integration_Enable = 147, TE_Blank_Enable = 148, TE_Blank_Disable = 149, TE_Cycle_Ready = 150,
+        TE_Cycle_Hold = 151, TE_Cycle_Stop_Pressurize = 152, TE_Cycle_Stop_ValveTime = 153, TE_Cycle_Stop_TelemTime = 154,
+        TE_Cycle_Stop_HoldTime = 155, TE_Cycle_Stop_SweepTime = 156, TE_Cycle_Stop_ValMissingCal = 157, TE_Cycle_Stop_5min_GasLimit = 158,
+        TE_Cycle_Stop_SampleEntry = 159, TE_Cycle_Stop_Downselect = 160, TE_Cycle_Stop_SteelLimit = 161, TE_Cycle_Stop_PressureLimit = 162,
+        TE_Cycle_Stop_Lockout = 163, TE_Cycle_Stop_Other = 164, TE_Cycle_Buffer_On = 165, TE_Cycle_Buffer_Off = 166,
+        TE_Cycle_PurgeMainValve_On = 167, TE_Cycle_PurgeMainValve_Off = 168, TE_Cycle_Sweep_On = 169, TE_Cycle_Sweep_Off = 170,
+        TE_SpectrumGain_100 = 171, TE_SpectrumGain_200 = 172, TE_SpectrumGain_400 = 173, TE_SpectrumGain_800 = 174,
+        TE_SpectrumGain_1600 = 175, TE_SpectrumGain_DrkOffset = 176, TE_SpectrumGain_Off = 177, TE_SpectrumGain_On = 178,
+        Valve_Num_1 = TE_Cycle_BufferPurge_On, Gain_1 = TE_SpectrumGain_100,
+        /// <summary>
         /// The screen gain codes begin at 0xe0, well above the other codes, and each following name
         /// adds one to the value before it.
         /// </summary>
@@ -97,12 +123,33 @@ namespace Mibedor.Devices
         /// <summary>
         /// ComponentStart is 0xf0, so ComponentEnd is 0xf1 and PeakRT is 0xf2.
         /// </summary>
-        ComponentStart = 0xf0, ComponentEnd, PeakRT
+        ComponentStart = 0xf0, ComponentEnd, PeakRT,
+
+        /// <summary>
+        /// The chart's names for the component marks: the start is drawn high, the end low, and
+        /// the peak carries the retention time text.
+        /// </summary>
+        ComponentHigh = ComponentStart, ComponentLow = ComponentEnd, ComponentStreak__ToDelete = PeakRT,
+
+        /// <summary>
+        /// Preliminary detection marks, drawn as short ticks on the chart. Their codes follow
+        /// Cycle_End.
+        /// </summary>
+        Prelim_CO2 = 104, Prelim_H2O, Prelim_N2, Prelim_NH3, Prelim_NO, Prelim_O2, Prelim_SO2, Prelim_UNKNOWN
+    };
+
+    /// <summary>
+    /// Port A events of a speed sequence, compared with the raw timed event codes: port A is
+    /// driven by valve 1.
+    /// </summary>
+    public enum edbSpeedSeqEventCode : ushort
+    {
+        PortAReset = edbAnalysisEventCode.Valve_1_Off, PortASet = edbAnalysisEventCode.Valve_1_On
     };
 
     public enum edbAlarmEventMode : int { Current, Latch, Both };
     public enum edbCalibrationType : int {GainFactor, Offset};
-    public enum edbCalGasEntryUnits : int { MolePercent, MoleFraction, PPM, PPB, LbMMScf }
+    public enum edbCalGasEntryUnits : int { MolePercent, MoleFraction, PPM, PPB, LbMMScf, IntlBTUPerCF }
     /// <summary>
     /// Unknown is set to 0xff, so any card value that is not listed outside the run from Controller
     /// counts as Unknown.

@@ -700,6 +700,19 @@ namespace Mibedor.Devices
 			return list.ToArray();
 		}
 
+		/// <summary>
+		/// Enumerates the items ToArray gives.
+		/// </summary>
+		public IEnumerator<T> GetEnumerator()
+		{
+			return ((IEnumerable<T>)ToArray()).GetEnumerator();
+		}
+
+		System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
+		{
+			return GetEnumerator();
+		}
+
 		public void AddRange(T[] items)
 		{
 			if (canChangeCount)

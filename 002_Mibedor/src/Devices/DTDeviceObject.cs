@@ -1,4 +1,3 @@
-using Mibedor.Devices.General;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -579,7 +578,7 @@ namespace Mibedor.Devices
     /// <returns></returns>
     public virtual PropertyState GetPropertyState(PropertyInfo property)
     {
-      return property != null ? PropertyState.ReadWrite : PropertyState.Unknown;
+      return property != null ? PropertyState.Ok : PropertyState.Error;
     }
     /// <summary>
     /// Affects:
@@ -713,7 +712,7 @@ namespace Mibedor.Devices
       // bytes after position. This end does not depend on how many items were actually read or
       // written.
       position += (iArray.ElementBitSize >> 3) * iArray.Length;
-      if(iArray.CountSaveType != SaveType.None)
+      if(iArray.CountSaveType != CountSerializationType.None)
         position += 4;
       return position;
     }

@@ -3,8 +3,6 @@ using System.IO;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Windows.Forms;
-using Mibedor.ApplicationServices;
-using Mibedor.CustomProperty;
 using Mibedor.Devices.Dictionaries;
 using Mibedor.Devices.Drawing;
 using Mibedor.Devices.Utilities;
@@ -587,7 +585,7 @@ namespace Mibedor.Devices
                 {
                     if (ci.pi.PropertyType == typeof (UInt64))
                     {
-                        if (ci.owner.iApp.Link.Class >= EBOMClass.eEC_Apex)     ci.dictionary = new DictionaryDiscreteOutputsX(ci.owner.iApp);
+                        if (ci.owner.iApp.Link.Class >= DeviceClass.ClassF)     ci.dictionary = new DictionaryDiscreteOutputsX(ci.owner.iApp);
                         else                                                    ci.dictionary = new DictionaryDiscreteOutputsE(ci.owner.iApp);
                     }
                     else                                                        ci.dictionary = new DictionaryDiscreteOutputs(ci.owner.iApp);
@@ -845,7 +843,7 @@ namespace Mibedor.Devices
             #endregion
         }
 
-        public enum EditType                    { Text, Value, CheckBox, DropKey, DropKeyList, DropDownDictionary, };
+        public enum EditType                    { Text, Value, CheckBox, DropKey, DropKeyList, DropDownDictionary, Undefined, };
         public enum EnumerationType             { Numbered, Pivot, SectionNaming, ArrayNaming } ;
 
         public static DeviceDataTable.EnumerationType   GetEnumType(IDeviceArray iArray)

@@ -1,8 +1,5 @@
 using System;
 using System.ComponentModel;
-using Mibedor.Devices.Meta;
-using Mibedor.Devices.IO;
-using Mibedor.Devices.Xml;
 using Mibedor.Devices.Utilities;
 namespace Mibedor.Devices
 {
@@ -287,11 +284,11 @@ namespace Mibedor.Devices
 				Serialization.Write(secondayInfo, stream);
 			}
 
-			public override Mibedor.Devices.Meta.edbDataTypeCode DataType
+			public override Mibedor.Devices.edbDataTypeCode DataType
 			{
 				get
 				{
-					return Mibedor.Devices.Meta.edbDataTypeCode.Complex;
+					return Mibedor.Devices.edbDataTypeCode.Complex;
 				}
 			}
 			public override int BitSize
@@ -349,11 +346,11 @@ namespace Mibedor.Devices
                 Serialization.Write(secondayInfo, stream);
 			}
 
-			public override Mibedor.Devices.Meta.edbDataTypeCode DataType
+			public override Mibedor.Devices.edbDataTypeCode DataType
 			{
 				get
 				{
-					return Mibedor.Devices.Meta.edbDataTypeCode.Complex;
+					return Mibedor.Devices.edbDataTypeCode.Complex;
 				}
 			}
 			public override int BitSize
@@ -394,11 +391,11 @@ namespace Mibedor.Devices
 				Serialization.Write(eventIndex, stream);
 			}
 
-			public override Mibedor.Devices.Meta.edbDataTypeCode DataType
+			public override Mibedor.Devices.edbDataTypeCode DataType
 			{
 				get
 				{
-					return Mibedor.Devices.Meta.edbDataTypeCode.Byte;
+					return Mibedor.Devices.edbDataTypeCode.Byte;
 				}
 			}
 			public override int BitSize

@@ -1,4 +1,4 @@
-using Mibedor.Devices.Calculations.AGA5;
+using static Mibedor.Devices.Calculations.AGA5;
 
 namespace Mibedor.Devices
 {

@@ -2120,5 +2120,24 @@ namespace Mibedor.Devices
         return (Language.EnumItem) null;
       }
     }
+
+    /// <summary>
+    /// Named ids used by the device drivers: language table indexes for names, and the
+    /// application's dictionary ids for DictionaryEntry.
+    /// </summary>
+    internal enum dictionary
+    {
+      Non_Normalized_Analysis_Non_Norm_Components = 1,
+      Product_Streams_Cal_Index = 6,
+      Analysis_FlexMapIndex = 9,
+      Product_Streams_Calculations = 12,
+      Product_Streams_Streams = 29,
+      RecordCount_Archives_User = 322,
+      Periodic_Sampling_Periodic_Sample = 324,
+      User_Interface_Timed_Events = 371,
+      Hardware_Not_Specified = 389,
+      Analysis_Analysis = 504,
+      Setup_E_Event_Events = 507,
+    }
   }
 }

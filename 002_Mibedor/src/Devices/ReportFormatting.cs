@@ -8,8 +8,8 @@ using System.Text;
 using Mibedor.Devices;
 using Mibedor.Devices.Hardware;
 using Mibedor.Devices.Calculations;
-using Mibedor.Devices.Calculations.MonEmulation;
-using Mibedor.Devices.Calculations.GPA2145_16;
+using static Mibedor.Devices.Calculations.MonEmulation;
+using static Mibedor.Devices.Calculations.GPA2145_16;
 using Mibedor.Devices.Utilities;
 using Mibedor.Devices.Drawing;
 

@@ -136,7 +136,7 @@ namespace Mibedor.Devices
 											// The retention time is written only when the update
 											// method is AnalysisOnly. Every other method leaves it
 											// unchanged and adds a note to the report.
-											if (calItem.RetentionTimeUpdateMethod.Value != edbRetentionTimeUpdateMethod.AnalysisOnly)
+											if (calItem.RetentionTimeUpdateMethod.Value != edbRetentionTimeUpdate.Analysis)
 											{
 												ignoredComps.Add(String.Format("Ignoring RT update on component {0} - RT is set on analysis only", i));
 											}

@@ -1,4 +1,3 @@
-using Mibedor.GCShared;
 using System;
 
 namespace Mibedor.Devices

@@ -468,8 +468,8 @@ namespace Mibedor.Devices
 			{
 				IMoleComponentCalItemPD cmp = rpt.CalibrationTable.Array[i] as IMoleComponentCalItemPD;
 
-				// Option0 sensors read stream 0; every other sensor reads stream 1.
-				int chanIndx = ((byte)cmp.Sensor == (byte)edbSensor.Option0)? 0 : 1;
+				// Primary-sensor components read stream 0; every other sensor reads stream 1.
+				int chanIndx = ((byte)cmp.Sensor == (byte)edbSensorSelection.Primary)? 0 : 1;
 				lpSsArray[i].lpStream = cycle[chanIndx];
 				lpSsArray[i].chID = (uint)chanIndx;
 

@@ -174,6 +174,14 @@ namespace Mibedor.Devices {
 			Depth = 26			
 		} //end: Category 
 
+		/// <summary>
+		/// Options of the Pressure category, by their position in its record list.
+		/// </summary>
+		public enum Pressure : byte
+		{
+			kPa = 4,
+		}
+
 		#endregion member variables
 
 		/// <summary>

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 
 using Mibedor.Devices.Communications;
-using Mibedor.Exceptions;
 
 namespace Mibedor.Devices
 {

@@ -8,7 +8,7 @@ namespace Mibedor.Devices.Communications
     /// <summary>
     /// Enumeration for the possible error codes returned from the communications interface
     /// </summary>
-    public enum CommPortError { None = 0, InvalidPort, InvalidParameter, PortError }
+    public enum CommPortError { None = 0, InvalidPort, InvalidParameter, PortError, InvalidObject }
     /// <summary>
     /// Unassigned comes last, for a port manager that has no type set.
     /// </summary>

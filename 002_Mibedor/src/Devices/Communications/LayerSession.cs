@@ -35,7 +35,7 @@ namespace Mibedor.Devices.Communications
         public static uint ByteArrivalGap { get { return byteArrivalGap; } set { byteArrivalGap = value; } }
         public static bool AutoProfile { get { return autoProfile; } set { autoProfile = value; } }
 
-        public PortManagerType IOType { get { return port != null ? port.DType : PortManagerType.None; } }
+        public PortManagerType IOType { get { return port != null ? port.DType : PortManagerType.Unassigned; } }
         public IPortManager PortManger { get { return this.port; }}
 
         public LayerSession(PortDescription pInfo, string options)

@@ -198,7 +198,7 @@ namespace Mibedor.Devices.Dictionaries
                         // against this total rather than items.Length.
                         totalListCount = iMonitored.Array.Count;
                         for (int i = 0; i < iMonitored.Array.Count; i++)
-                            if (iMonitored.Array[i].Event != DeviceEvents.edbClassification.None)
+                            if (iMonitored.Array[i].Event != DeviceEvents.edbClassification.Invalid)
                                 if (DeviceEvents.ConvertToGeneralType(iMonitored.Array[i].Event) == DeviceEvents.edbGeneralType.Persistent)
                                     list.Add(new DictionaryEventItem(this, iMonitored.Array[i].ToString(), i));
                     }
@@ -395,7 +395,7 @@ namespace Mibedor.Devices.Dictionaries
 
                     IMonitoredEvents iMonitored = iApp[SectionCode.Setup_Monitored_Events] as IMonitoredEvents;
                     for (int i = 0; i < iMonitored.Array.Count; i++)
-                        if (iMonitored.Array[i].Event != DeviceEvents.edbClassification.None)
+                        if (iMonitored.Array[i].Event != DeviceEvents.edbClassification.Invalid)
                             list.Add(new DictionaryEventItem(this, iMonitored.Array[i], i));
 
                     this.items = list.ToArray();
@@ -495,14 +495,18 @@ namespace Mibedor.Devices.Dictionaries
                             IVariableAttribute iVar = ((IPeriodSample)rowObject).Variable;
                             switch (iApp.GetDataType(iVar.Attribute))
                             {
-                                case edbDataTypeCode.Boolean:
-                                case edbDataTypeCode.Bit2Code:
-                                case edbDataTypeCode.Bit4Code:
-                                case edbDataTypeCode.Bit8Code:
-                                case edbDataTypeCode.Signed8Code:
-                                case edbDataTypeCode.Unsigned8Code:
-                                case edbDataTypeCode.Signed16Code:
-                                case edbDataTypeCode.Unsigned16Code:
+                                case edbDataTypeCode.Bit0:
+                                case edbDataTypeCode.Bit1:
+                                case edbDataTypeCode.Bit2:
+                                case edbDataTypeCode.Bit3:
+                                case edbDataTypeCode.Bit4:
+                                case edbDataTypeCode.Bit5:
+                                case edbDataTypeCode.Bit6:
+                                case edbDataTypeCode.Bit7:
+                                case edbDataTypeCode.SByte:
+                                case edbDataTypeCode.Byte:
+                                case edbDataTypeCode.Int16:
+                                case edbDataTypeCode.UInt16:
                                     return false;
                             }
                         }
@@ -548,7 +552,7 @@ namespace Mibedor.Devices.Dictionaries
                     List<DictionaryItem> list = new List<DictionaryItem>();
 
                     IMonitoredEvents iMonitored = iApp[SectionCode.Setup_Monitored_Events] as IMonitoredEvents;
-                    // Only EOS_On, EOS_Off and Dial may trigger a periodic reset.
+                    // Only end of analysis, end of calibration and interval events may trigger a periodic reset.
                     for (int i = 0; i < iMonitored.Array.Count; i++)
                         if (_isValidEvent(iMonitored.Array[i].Event))
                             list.Add(new DictionaryEventItem(this, iMonitored.Array[i].ToString(), i));
@@ -618,9 +622,9 @@ namespace Mibedor.Devices.Dictionaries
             {
                 switch ((DeviceEvents.edbClassification)evt)
                 {
-                    case DeviceEvents.edbClassification.EOS_On:
-                    case DeviceEvents.edbClassification.EOS_Off:
-                    case DeviceEvents.edbClassification.Dial:
+                    case DeviceEvents.edbClassification.EndOfAnalysis:
+                    case DeviceEvents.edbClassification.EndOfCalibration:
+                    case DeviceEvents.edbClassification.Interval:
                         return true;
                 }
                 return false;

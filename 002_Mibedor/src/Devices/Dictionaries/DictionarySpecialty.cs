@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using Mibedor.ComponentObjects.MOLE;
-using Mibedor.ComponentObjects.MOLE.Sections;
 
 /*
  * Dictionaries here break the standard.  They lookup data that has multi-type or combined section enumeration.

@@ -2,6 +2,7 @@ using Mibedor.Devices.Dictionaries;
 using Mibedor.Devices.Drawing;
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Linq;
 
 namespace Mibedor.Devices.Drawing

@@ -2,7 +2,6 @@ using System.Windows.Forms;
 using FormsControlsCalculations_Remade;
 using Microsoft.DirectX;
 using Microsoft.DirectX.Direct3D;
-using Microsoft.DirectX.Direct3DX;
 
 
 namespace FormsControlCalculation2._0

@@ -10,12 +10,10 @@ using Mibedor.ICE.MFC.Desktop;
 
 using Mibedor.Devices;
 using Mibedor.Devices.Communications;
-using Mibedor.Devices.Files;
 using Mibedor.Devices.Hardware;
-using Mibedor.ICE.MFC.CustomSections;
 using Mibedor.ICE.MFC.UserForms.Dialogs;
 using Mibedor.ICE.MFC.UserForms.Decorations;
-using Mibedor.Devices.Communications.DiscoveryTelegrams;
+using static Mibedor.Devices.Communications.DiscoveryTelegrams;
 using Control = System.Windows.Forms.Control;
 
 namespace Mibedor.ICE.MFC

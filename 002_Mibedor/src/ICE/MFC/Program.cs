@@ -74,7 +74,10 @@ namespace Mibedor.ICE.MFC
                             files.Add(args[i]);
                 }
 
-                Application.Run(new MainFormGC());
+                if (files.Count > 0)
+                    Application.Run(new MainFormICE(files.ToArray()));
+                else
+                    Application.Run(new MainFormGC());
             }
         }
 
@@ -82,7 +85,7 @@ namespace Mibedor.ICE.MFC
         /// On the master computer the full error is shown in a message box; elsewhere it goes to
         /// the log file, unless showMasterComputerOnly is true, in which case nothing is written.
         /// </summary>
-        public static void PostException(Exception ex, bool showMasterComputerOnly)
+        public static void PostException(Exception ex, bool showMasterComputerOnly = false)
         {
             //suppress possible common exceptions that coincide with shutting-down GPU-pluggins 
             //such as when one application is disposing GPU resources and another is running Reset()

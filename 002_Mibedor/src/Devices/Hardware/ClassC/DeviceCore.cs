@@ -8,7 +8,7 @@ using static Mibedor.Devices.Utilities.Formatting;
 
 namespace Mibedor.Devices.Hardware.ClassC
 {
-    class DeviceCore : UICoreDevice
+    partial class DeviceCore : UICoreDevice
     {
         private enum CommandCode : byte
         {
@@ -147,10 +147,10 @@ namespace Mibedor.Devices.Hardware.ClassC
             return (prodStream == null) ? edbProductStreamType.Process : prodStream.StrType;
         }
 
-        public string GetStreamTextInQueue(ICoreResults data, int qIndex)
+        public string GetStreamTextInQueue(TDeviceArray<IStreamQueueItem> streamQueue, int qIndex)
         {
-            byte streamId = data.StreamQueue[qIndex].StreamID;
-            byte evt = data.StreamQueue[qIndex].Event;
+            byte streamId = streamQueue[qIndex].StreamID;
+            byte evt = streamQueue[qIndex].Event;
             IProductStream prodStream = (_lookupByNativeCode[(int)OSAccessCode.Device_Stream_Setup] as IProductStreams).Array[streamId];
             if (prodStream != null)
             {
@@ -222,7 +222,7 @@ namespace Mibedor.Devices.Hardware.ClassC
             // current stream.
             if (data.GetStreamState(data.StreamQueue[0].StreamID) == edbProductStreamState.Purging)
             {
-                return GetStreamTextInQueue(data, 0);
+                return GetStreamTextInQueue(data.StreamQueue, 0);
             }
             else
             {
@@ -518,7 +518,7 @@ namespace Mibedor.Devices.Hardware.ClassC
                 cycle.Report.Results.App.CancelUpdates();
                 cycle.FlagHasEnded = true;
                 cycle.FlagResults = true;
-                cycle.Report.SetListMode(true);
+                cycle.Report.RefreshEventList();
 
             }
         }
@@ -549,7 +549,7 @@ namespace Mibedor.Devices.Hardware.ClassC
                 cycle.Report.TimedEventTable.Read(stream);
                 cycle.Report.TimedEventTable.App.CancelUpdates();
                 cycle.FlagEventTable = true;
-                cycle.Report.SetListMode(true);
+                cycle.Report.RefreshEventList();
 
             }
             // Cleared even on failure so onChartSampleQuery may request the table again.
@@ -666,9 +666,18 @@ namespace Mibedor.Devices.Hardware.ClassC
                 if (calTableID > 1) calTableID = 1;
                 else if (calTableID < 0) calTableID = 0;
                 OSAccessCode code = (calTableID == 0) ? OSAccessCode.Device_CalResults_Archive_1 : OSAccessCode.Device_CalResults_Archive_2;
-                resCal = iApp.CreateResultsCollection((uint)code, count);
+                resCal = CreateResultsCollection((uint)code, count);
                 calAllGetNext(0);
             }
+        }
+
+        /// <summary>
+        /// Creates the results collection of a calibration results archive (an OS access code);
+        /// the application revision supplies it.
+        /// </summary>
+        public virtual IAnalysisResults CreateResultsCollection(uint osCode, int numCapture)
+        {
+            return null;
         }
 
         /// <summary>
@@ -708,6 +717,13 @@ namespace Mibedor.Devices.Hardware.ClassC
             // payload is a single 0 or 1 byte.
             uint key = CreateKey(OSAccessCode.Device_Control, (uint)code) | 0x01000000;
             XPlatformInterconnect.Write(iLink, null, key, stream, null);
+        }
+
+        /// <summary>
+        /// This firmware has no stream sequencer inhibit; the call does nothing.
+        /// </summary>
+        public void SetStreamSequencerInhibit(bool state)
+        {
         }
 
         public virtual void SetStreamRun(int streamIndex, bool on, bool locked)

@@ -196,6 +196,22 @@ namespace Mibedor.Devices.Hardware.ClassD
             get { return ((IPhysicalProperties)_lookupBySection[5]).Properties.Count; }
         }
 
+        public int[] GetPhysicalConstColumns(int calibrationTableID)
+        {
+            IPhysicalProperties pp = _lookupBySection[5] as IPhysicalProperties;
+            List<int> ls = new List<int>();
+            for (int i = 0; i < pp.Properties.Count; i++)
+            {
+                switch (pp.Properties[i].PivotTable)
+                {
+                    case edbPivotCalTableType.AllTables: ls.Add(i); break;
+                    case edbPivotCalTableType.Table1: if (calibrationTableID == 0) ls.Add(i); break;
+                    case edbPivotCalTableType.Table2: if (calibrationTableID > 0) ls.Add(i); break;
+                }
+            }
+            return ls.ToArray();
+        }
+
         public IProductStream GetStream(int index)
         {
             return ((IProductStreams)_lookupByNativeCode[27]).Array[index];

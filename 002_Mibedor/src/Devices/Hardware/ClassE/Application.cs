@@ -2,7 +2,6 @@ namespace Mibedor.Devices.Hardware.ClassE {
     using System;
     using System.IO;
     using System.Linq;
-    using Mibedor.API;
     using Mibedor.Devices.Communications;
 
     /// <summary>
@@ -174,7 +173,7 @@ namespace Mibedor.Devices.Hardware.ClassE {
             // Cleared here so a cancel made by an earlier request does not stop a new retrieval;
             // any pending handler checks the flag before continuing.
             requestToTerminate = false;
-            SectionCode scode = id == ArchiveID.Calibration ? SectionCode.Device_Calibration_Result : SectionCode.Device_Analysis_Result;
+            SectionCode scode = id == ArchiveID.Calibration ? SectionCode.Results_Calibration : SectionCode.Result_Analysis;
             // A count of zero or less falls back to a capacity of 10; the capacity is the Length
             // that ends the retrieval once that many records are read.
             IAnalysisResults obj = (IAnalysisResults)iApp.CreateResultsCollection(scode, count <= 0 ? 10 : count);

@@ -27,7 +27,7 @@ namespace Mibedor.Devices.Hardware.ClassE {
         private Stream streamSamples;
         // Byte-wise storage of this record's associated IMEI data.
         private Stream streamAnalysis;
-        private Mibedor.Devices.Hybrid.ArchivedAnalysisData package = null;
+        private Hybrid.ArchivedAnalysisData package = null;
 
         // DIAG / hyperflow’s TimeStamp, represented as an unsigned integer
         private UInt32 timestamp;
@@ -57,7 +57,7 @@ namespace Mibedor.Devices.Hardware.ClassE {
         private Byte numComponent;
         #endregion
         #region public properties
-        public Mibedor.Devices.Hybrid.ArchivedAnalysisData Package {
+        public Hybrid.ArchivedAnalysisData Package {
             get { return package; }
         }
         public bool IsSampleJobDone {
@@ -70,7 +70,7 @@ namespace Mibedor.Devices.Hardware.ClassE {
             get { return absIndex; }
         }
         public String CycleTime {
-            get { return Mibedor.Devices.Hybrid.DTAnalysisTicks15.FormatAsSecondsOnly(elapsedTicks15Hz); }
+            get { return DTAnalysisTicks15.FormatAsSecondsOnly(elapsedTicks15Hz); }
         }
         public int StreamID {
             get { return streamID; }
@@ -86,10 +86,10 @@ namespace Mibedor.Devices.Hardware.ClassE {
             get {
                 if (streamID < iApp.StreamCount) {
                     switch (iApp.GetStream(streamID).StrType) {
-                        case Mibedor.Devices.Hybrid.edbProductStreamType.Baseline: return "Cal.";
-                        case Mibedor.Devices.Hybrid.edbProductStreamType.Calibration: return "Cal";
-                        case Mibedor.Devices.Hybrid.edbProductStreamType.Process: return "Run";
-                        case Mibedor.Devices.Hybrid.edbProductStreamType.Reference: return "Ref";
+                        case edbProductStreamType.Baseline: return "Cal.";
+                        case edbProductStreamType.Calibration: return "Cal";
+                        case edbProductStreamType.Process: return "Run";
+                        case edbProductStreamType.Reference: return "Ref";
                     }
                 }
                 return "Unknown";
@@ -152,7 +152,7 @@ namespace Mibedor.Devices.Hardware.ClassE {
             this.runIndex = Utilities.Serialization.ReadByte(stream);
             this.normflagEvent = Utilities.Serialization.ReadByte(stream); ;
             this.numComponent = Utilities.Serialization.ReadByte(stream);
-            this.dt = Mibedor.Devices.Hybrid.DTTimestamp.ConvertToDateTime(timestamp, DeviceClass.ClassE);
+            this.dt = DTTimestamp.ConvertToDateTime(timestamp, DeviceClass.ClassE);
         }
 
         public void StartCollection(uint baseAddress) {
@@ -214,7 +214,7 @@ namespace Mibedor.Devices.Hardware.ClassE {
         }
 
         public void CreatePackage() {
-            package = new Mibedor.Devices.Hybrid.ArchivedAnalysisData(iApp, this.elapsedTicks15Hz);
+            package = new Hybrid.ArchivedAnalysisData(iApp, this.elapsedTicks15Hz);
             package.Read(streamAnalysis);
             package.DecodeSamples(streamSamples, this.elapsedTicks15Hz);
         }

@@ -154,8 +154,19 @@ namespace Mibedor.Devices.Hardware.ClassE
             return 0;
         }
         public int PhysicalConstCount { get { return 12; } }
+        /// <summary>
+        /// The physical constants here are not tied to a calibration table, so every column
+        /// applies to every table.
+        /// </summary>
+        public int[] GetPhysicalConstColumns(int calibrationTableID)
+        {
+            int[] columns = new int[PhysicalConstCount];
+            for (int i = 0; i < columns.Length; i++)
+                columns[i] = i;
+            return columns;
+        }
 
-        public Mibedor.Devices.Hardware.IProductStream GetStream(int index)
+        public IProductStream GetStream(int index)
         {
             return ((IProductStreams)_lookupByNativeCode[27]).Array[index];
         }

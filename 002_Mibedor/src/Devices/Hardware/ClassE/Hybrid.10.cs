@@ -506,7 +506,7 @@ namespace Mibedor.Devices.Hardware.ClassE {
      public override void Write(System.IO.Stream stream) {
       // The mole fraction conversion factor is not edited directly. It is recomputed on every
       // write from the current entry units, as the value of 1 unit expressed as mole fraction.
-      mfConversionFactor.Value=Mibedor.Devices.Utilities.Units.ConvertEntryUnits(inputUnits.Value,1f,edbCalGasEntryUnits.MoleFraction);
+      mfConversionFactor.Value=Mibedor.Devices.Units.ConvertEntryUnits(inputUnits.Value,1f,edbCalGasEntryUnits.MoleFraction);
       for(int i=0;i<children.Length;i++) children[i].Write(stream);
      }
      #endregion
@@ -675,7 +675,7 @@ namespace Mibedor.Devices.Hardware.ClassE {
       // The channel is forced to 255 again before writing, so application records never store an
       // input channel.
       inputChannelId.Value=255;
-      mfConversionFactor.Value=Mibedor.Devices.Utilities.Units.ConvertEntryUnits(inputUnits.Value,1f,edbCalGasEntryUnits.MoleFraction);
+      mfConversionFactor.Value=Mibedor.Devices.Units.ConvertEntryUnits(inputUnits.Value,1f,edbCalGasEntryUnits.MoleFraction);
       for(int i=0;i<children.Length;i++) children[i].Write(stream);
      }
      #endregion

@@ -929,9 +929,9 @@ namespace Mibedor.Devices.Hardware.ClassE
 						}
 						if (!isvalid)
 							item.SetRegisterDataType(typs[0]);
-						// When the first option is at or below z7, each register's type is forced
+						// When the first option is at or below Bit7, each register's type is forced
 						// to a cast chosen by its position.
-						if (typs[0] <= edbDataTypeCode.z7)
+						if (typs[0] <= edbDataTypeCode.Bit7)
 							item.SetRegisterDataType(Serialization.GetCast(typeof(bool), i));
 						item.SetAlias(this, alias);
 						// Each alias comes from the previous alias and that register's type, so a

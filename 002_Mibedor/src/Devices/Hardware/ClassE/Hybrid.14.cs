@@ -294,7 +294,7 @@ namespace Mibedor.Devices.Hardware.ClassE
                 }
                 public string[] GetRawDataHeaders()
                 {
-                    return Formatting.GetObjectIDNames( objids, this.SensorClass );
+                    return Utilities.Formatting.GetObjectIDNames( objids, this.SensorClass );
                 }
                 public string[] PublishRawData()
                 {
@@ -693,7 +693,7 @@ namespace Mibedor.Devices.Hardware.ClassE
                 }
                 public string[] GetRawDataHeaders()
                 {
-                    return Formatting.GetObjectIDNames( objids, this.SensorClass );
+                    return Utilities.Formatting.GetObjectIDNames( objids, this.SensorClass );
                 }
                 public string[] PublishRawData()
                 {

@@ -720,9 +720,9 @@ namespace Mibedor.Devices.Hardware.ClassE
             {
                 // Defaults in ticks: the long tape run time and the minimum analysis time are both
                 // 300, and the maximum analysis time is 9000, which is 30 times the minimum.
-                longTapeRunTicks.Value = 300L;
-                absMinAnalysisTicks.Value = 300L;
-                absMaxAnalysisTicks.Value = 9000L;
+                longTapeRunTicks.Value = 300;
+                absMinAnalysisTicks.Value = 300;
+                absMaxAnalysisTicks.Value = 9000;
                 // The tape length is kept in millimetres. 91440 mm is 91.44 m.
                 tapeLengthMM.Value = 91440;
                 mVDeltaOnRra.Value = 100f;

@@ -538,8 +538,8 @@ namespace Mibedor.Devices.Hardware.ClassE
                     if (IsValid)
                     {
                         list.Add(new ComponentEvent(this, SensorID, (byte)edbAnalysisEventCode.ZeroOfSpan, zeroTm, "Zero"));
-                        list.Add(new ComponentEvent(this, SensorID, (byte)edbAnalysisEventCode.AnalysisStart, startTm, "Start"));
-                        list.Add(new ComponentEvent(this, SensorID, (byte)edbAnalysisEventCode.AnalysisStop, endTm, "Stop"));
+                        list.Add(new ComponentEvent(this, SensorID, (byte)edbAnalysisEventCode.Analysis_Start, startTm, "Start"));
+                        list.Add(new ComponentEvent(this, SensorID, (byte)edbAnalysisEventCode.Analysis_End, endTm, "Stop"));
                     }
                 }
                 public void GetInfoAtTime(List<string> list, int minTimeIndex, int maxTimeIndex)

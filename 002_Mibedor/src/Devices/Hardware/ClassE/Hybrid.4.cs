@@ -21,7 +21,7 @@ namespace Mibedor.Devices.Hardware.ClassE
 					case SectionCode.Setup_Master_Polls:
 						// The cast result is used without a null check. The COM port section must
 						// exist and be an ISerialPorts whenever polls are requested.
-						ISerialPorts port = _lookupBySection[(int)SectionCode.Setup_COM_Ports] as ISerialPorts;
+						ISerialPorts port = _lookupBySection[(int)SectionCode.Setup_Serial_Port] as ISerialPorts;
 						// Polls are editable as soon as any port has an app-master role in either
 						// direction. With no ports the editor is hidden.
 						for( int i = 0; i < port.Array.Count; i++ )

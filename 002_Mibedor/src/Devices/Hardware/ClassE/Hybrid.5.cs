@@ -203,7 +203,7 @@ namespace Mibedor.Devices.Hardware.ClassE
             }
             #endregion
 
-            public class IOChannel : Mibedor.Devices.Hardware.IIOChannel
+            public class IOChannel : IIOChannel
             {
                 private PhyChannel myChannelData;
 

@@ -13,7 +13,6 @@ using System.Collections;
 
 namespace Mibedor.Devices.Hardware.ClassE
 {
-    using Mibedor.Ice.Communications.Dino.Processor.Records;
 internal partial class Hybrid
     {
         #region Device Sections

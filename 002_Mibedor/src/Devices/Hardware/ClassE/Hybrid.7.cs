@@ -378,7 +378,7 @@ namespace Mibedor.Devices.Hardware.ClassE
             private const double _REYNS = 8.314472;         // This is Ru
             private const double _r2 = _REYNS * _REYNS;
 
-            private class Record : DeviceObject, IPivotItemGPA, IPivotItem, IDeviceObject, IEquationOfState
+            internal class Record : DeviceObject, IPivotItemGPA, IPivotItem, IDeviceObject, IEquationOfState
             {
                 /// <summary>
                 /// This layout has no summation or compressibility fields, which makes it 12 bytes
@@ -737,7 +737,7 @@ namespace Mibedor.Devices.Hardware.ClassE
 
                 for (int i = 0; i < items.Count; i++)
                 {
-                    Record iTmp = items.GetAbsItem(i) as Record;
+                    ComponentPropertiesGPA1.Record iTmp = items.GetAbsItem(i) as ComponentPropertiesGPA1.Record;
                     edbGlobalComponentID cid = (edbGlobalComponentID)i;
 
                     iTmp.Name = Hybrid._get_info(cid);
@@ -747,7 +747,7 @@ namespace Mibedor.Devices.Hardware.ClassE
 
             [ObjectID((int)SectionCode.Setup_Pivot_Table)]
             [InheritLvlUp()]
-            [DeviceArray(typeof(Record), 21, CountSerializationType.None)]
+            [DeviceArray(typeof(ComponentPropertiesGPA1.Record), 21, CountSerializationType.None)]
             private DTArray<IPivotItem> items;
 
             public TDeviceArray<IPivotItem> Properties { get { return items; } }

@@ -30,7 +30,7 @@ namespace Mibedor.Devices.Hardware.ClassE
          }
 
          public IAnalysisResult GenerateCompatible(IDeviceObject iObj) {
-            return new Record(iObj, 242, 0, -1);
+            return new Record(iObj, 242, 0, -1, null);
          }
 
          /// <summary>

@@ -11,7 +11,7 @@ namespace Mibedor.Devices.Hardware.ClassE
         /// <summary>
         ///   Measurement System Calibration Information (section data)
         /// </summary>
-        private partial class ComponentCalibrations1 : DeviceSection, IHybridMoleComponentCalTables
+        private partial class ComponentCalibrations1 : DeviceSection, IHybridMoleComponentCalTables, IMoleComponentCalTable
         {
             #region Fields
 
@@ -82,6 +82,19 @@ namespace Mibedor.Devices.Hardware.ClassE
             {
                 return new ComponentCalibrations1(App);
             }
+
+            #endregion
+
+            #region IMoleComponentCalTable
+
+            /// <summary>
+            ///   Normalize, AnalysisTicks and AnalysisTime are fixed values here, and their setters
+            ///   discard writes.
+            /// </summary>
+            public edbStandardDiscreteState Normalize { get { return edbStandardDiscreteState.On; } set { } }
+            public ushort AnalysisTicks { get { return 0; } set { } }
+            public string AnalysisTime { get { return "0:00"; } set { } }
+            public TDeviceArray<IMoleComponentCalItem> Array { get { return items; } }
 
             #endregion
 

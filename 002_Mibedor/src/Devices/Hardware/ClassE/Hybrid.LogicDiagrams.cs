@@ -490,9 +490,9 @@ namespace Mibedor.Devices.Hardware.ClassE
             public bool IsFunctionBlock {
                get {
                   switch (logicType.Value) {
-                     case edbLogicType.And:
-                     case edbLogicType.Or:
-                     case edbLogicType.Xor: return true;
+                     case edbLogicType.AND:
+                     case edbLogicType.OR:
+                     case edbLogicType.XOR: return true;
                   }
                   return false;
                }

@@ -213,7 +213,7 @@ namespace Mibedor.Devices.Hardware.ClassE
                     (ushort)CoreResults.Sz,
                     SectionCode.Results_Core_System));
             }
-            public int GetIOIndexViaTerminalName(string nameOnBoard) => BoardIORevE.GetIOIndexViaTerminalName(nameOnBoard);
+            public int GetIOIndexViaTerminalName(string nameOnBoard) => ClassD.BoardIORevE.GetIOIndexViaTerminalName(nameOnBoard);
         }
     }
     

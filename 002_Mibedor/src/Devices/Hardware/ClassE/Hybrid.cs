@@ -736,7 +736,7 @@ namespace Mibedor.Devices.Hardware.ClassE
         /// <summary>
         /// Returns null for None. Any other id is used directly as an array index.
         /// </summary>
-        private static string _get_info(edbGlobalComponentID id, bool desc)
+        private static string _get_info(edbGlobalComponentID id, bool desc = false)
         {
             if (id != edbGlobalComponentID.None)
             {

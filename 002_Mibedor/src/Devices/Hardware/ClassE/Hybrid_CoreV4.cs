@@ -480,8 +480,8 @@ namespace Mibedor.Devices.Hardware.ClassE
             public float DaysLeft { get { return estimatedTapeLifeDays.Value; } }
             public DTAnalysisTicks15 TapeAnalysisTime { get { return tapeTicks15Hz; } }
 
-            public Hybrid.ITapeStats TapeStats1 { get { return tape1; } }
-            public Hybrid.ITapeStats TapeStats2 { get { return tape2; } }
+            public ITapeStats TapeStats1 { get { return tape1; } }
+            public ITapeStats TapeStats2 { get { return tape2; } }
 
             public float TapeUsed { get { return slope.Value / 1.0f; } }
                 #endregion

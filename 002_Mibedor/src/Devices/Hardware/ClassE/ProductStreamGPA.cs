@@ -33,7 +33,7 @@ namespace Mibedor.Devices.Hardware.ClassE
                     // Valid run count applies only to calibration streams and is hidden for every
                     // other stream type.
                     if (property.Name.Contains("ValidRunCount"))
-                        return streamType.Value == edbProductStreamType.Calibration ? PropertyState.Browsable : PropertyState.Hideen;
+                        return streamType.Value == edbProductStreamType.Calibration ? PropertyState.Browsable : PropertyState.Hidden;
                     return PropertyState.Ok;
                 }
 

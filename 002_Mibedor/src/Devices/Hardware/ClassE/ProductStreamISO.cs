@@ -208,7 +208,7 @@ namespace Mibedor.Devices.Hardware.ClassE
                 public override PropertyState GetPropertyState(PropertyInfo property)
                 {
                     if (property.Name.Contains("ValidRunCount"))
-                        return streamType.Value == edbProductStreamType.Calibration ? PropertyState.Browsable : PropertyState.Hideen;
+                        return streamType.Value == edbProductStreamType.Calibration ? PropertyState.Browsable : PropertyState.Hidden;
                     return PropertyState.Ok;
                 }
 

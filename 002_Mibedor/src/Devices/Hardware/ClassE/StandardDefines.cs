@@ -114,5 +114,121 @@ namespace Mibedor.Devices.Hardware.ClassE
 		/// implicit count whenever a member is inserted.
 		/// </summary>
 		Invalid						   //109
+		,
+		/// <summary>
+		/// The section-count read lists one count per setup code from here on, 10 to 34.
+		/// </summary>
+		System_Configuration_Section = Device_AnalogInput_Setup,
+		/// <summary>
+		/// The number of counts in that list: 25 counts, 50 bytes.
+		/// </summary>
+		Archive_Profile_Section = 25
 	};
+
+	/// <summary>
+	/// Sections of the device configuration, the ones a configuration write sends: the IO map,
+	/// the parameter and setup codes 9 to 31, the redistributions and the calibration tables.
+	/// </summary>
+	sealed class Constants
+	{
+		public static bool IsConfiguration(OSAccessCode ac)
+		{
+			switch (ac)
+			{
+				case OSAccessCode.Device_IOMap:
+				case OSAccessCode.Device_Redistribution_Setup:
+				case OSAccessCode.Device_Calibration_Setup: return true;
+				default: break;
+			}
+			return ac >= OSAccessCode.Application_Parameters && ac <= OSAccessCode.Device_Modbus_Controls;
+		}
+	}
+
+	/// <summary>
+	/// Language ids used by the calibration sections.
+	/// </summary>
+	static class Strings
+	{
+		/// <summary>
+		/// "Calibration", the section name.
+		/// </summary>
+		internal const int Calibrations = 235;
+		/// <summary>
+		/// The language table's fallback entry, shown for an entry bound to no input.
+		/// </summary>
+		internal const int Unassigned = 244;
+	}
+
+	/// <summary>
+	/// Bits of the alarm flag byte.
+	/// </summary>
+	enum Bits4 : byte
+	{
+		/// <summary>
+		/// Set for an ascending alarm (reset below the setpoint).
+		/// </summary>
+		BitSense = 4
+	}
+
+	/// <summary>
+	/// Language ids of the raw-data columns of an analysis component.
+	/// </summary>
+	enum ComponentID
+	{
+		ParsedString = 0,
+		SampleTotal = 18,
+		SampleCount = 19,
+		ComponentValue = 20
+	}
+
+	/// <summary>
+	/// Native (OS access) codes of the result templates.
+	/// </summary>
+	enum TemplateCode : uint
+	{
+		FourPeaks = OSAccessCode.Device_Sim2251
+	}
+
+	/// <summary>
+	/// Marker values of the firmware.
+	/// </summary>
+	static class edbMiscDefine
+	{
+		/// <summary>
+		/// An unused event slot.
+		/// </summary>
+		internal const byte cBadState = 0xFF;
+	}
+
+	/// <summary>
+	/// Language ids of the analog-output control options. The language table holds no text for
+	/// them, so they name its fallback entry (244).
+	/// </summary>
+	enum edbMFCWindowsMessage
+	{
+		CCstrAO_ControlOff = 244,
+		CCstrFixedCurrent = 244,
+		CCstrRemoteControl = 244
+	}
+
+	/// <summary>
+	/// Language ids of the Sim2251 result names. The language table holds no text for them, so
+	/// they name its fallback entry (244).
+	/// </summary>
+	enum edbEWWindowsMessage
+	{
+		CCstrFullComposition = 244,
+		CCstrGallonsPerMMscf = 244
+	}
+
+	/// <summary>
+	/// Names the report group (category, kind, sensor family) a section belongs to.
+	/// </summary>
+	[AttributeUsage(AttributeTargets.Class)]
+	sealed class XmlGroupAttribute : Attribute
+	{
+		public XmlGroupAttribute(string category, string kind, string family)
+		{
+		}
+	}
 }

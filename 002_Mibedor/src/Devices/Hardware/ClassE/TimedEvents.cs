@@ -9,7 +9,7 @@ namespace Mibedor.Devices.Hardware.ClassE
 {
     internal partial class Hybrid
     {
-        private class TimedEvents : DeviceSection, ITimedEventTables
+        private class TimedEvents : DeviceSection, ITimedEventTables, ITimedEventTable
         {
             internal const int Sz = 526;
 

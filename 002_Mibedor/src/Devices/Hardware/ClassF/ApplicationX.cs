@@ -507,6 +507,18 @@ namespace Mibedor.Devices.Hardware.ClassF
             }
         }
 
+        /// <summary>
+        /// The physical constants are not tied to a calibration table, so every column applies to
+        /// every table.
+        /// </summary>
+        public int[] GetPhysicalConstColumns( int calibrationTableID )
+        {
+            int[] columns = new int[ PhysicalConstCount ];
+            for( int i = 0; i < columns.Length; i++ )
+                columns[ i ] = i;
+            return columns;
+        }
+
         public IProductStream GetStream( int index )
         {
             return ( _lookupByNativeCode[ 27 ] as IProductStreams ).Array[ index ];
@@ -1962,7 +1974,7 @@ namespace Mibedor.Devices.Hardware.ClassF
                         uint key = CreateKey( OSAccessCode.Device_User_Archives, ( uint )recordIndex );
                         // User archives share one access code; the archive number goes into bits
                         // 19 and up.
-                        uint index = ( byte )archiveID - ( byte )ArchiveID.User;
+                        uint index = ( uint )( ( byte )archiveID - ( byte )ArchiveID.User );
                         key |= ( index << 19 );
                         return key;
                     }

@@ -27,7 +27,6 @@ namespace Mibedor.Devices.Hardware.ClassF
 		private MemoryStream stream = new MemoryStream();
 
 		private uint archiveIndex = uint.MaxValue;
-		private uint archiveRecordCount;
 		private uint archiveRecordSize;
 		private uint archiveRecordMax;
 
@@ -65,7 +64,6 @@ namespace Mibedor.Devices.Hardware.ClassF
 		#endregion
 
 		#region Properties
-		public ArchiveID ID { get { return archiveID; } }
 		public object AsyncObject { get { return asyncObject; } }
 		public CommOnRecieveAnalysisReportInfo ReportInfoCallback { get { return reportInfoCallback; } }
 		/// <summary>
@@ -85,8 +83,6 @@ namespace Mibedor.Devices.Hardware.ClassF
 			get { return ApplicationX.CreateKey(OSAccessCode.OS_Arch_Repeat, (uint)(byte)archiveID << 19); }
 		}
 
-		public uint ArchiveIndex { get { return archiveIndex; } }
-		public uint ArchiveRecordCount { get { return archiveRecordCount; } }
 		public uint ArchiveRecordSize { get { return archiveRecordSize; } }
 		public uint ArchiveRecordMax { get { return archiveRecordMax; } }
 		#endregion
@@ -95,7 +91,7 @@ namespace Mibedor.Devices.Hardware.ClassF
 		public void ParseInitResponse(System.IO.Stream reply)
 		{
 			archiveIndex = Serialization.ReadUInt32(reply);
-			archiveRecordCount = Serialization.ReadUInt32(reply);
+			Serialization.ReadUInt32(reply);	// stored record count
 			archiveRecordSize = Serialization.ReadUInt32(reply);
 			archiveRecordMax = Serialization.ReadUInt32(reply);
 		}
@@ -104,7 +100,7 @@ namespace Mibedor.Devices.Hardware.ClassF
 		/// Absolute ring index of the record recordsBack places older than the newest one.
 		/// Example: newest 2, capacity 10, 4 back gives 8.
 		/// </summary>
-		public uint GetAbsoluteIndex(int recordsBack)
+		private uint _getAbsoluteIndex(int recordsBack)
 		{
 			if (archiveRecordMax == 0)
 				return archiveIndex - (uint)recordsBack;
@@ -119,7 +115,7 @@ namespace Mibedor.Devices.Hardware.ClassF
 		/// </summary>
 		public uint GetNextKeyAndParameters(int recordsBack, int count)
 		{
-			_formatParameters(GetAbsoluteIndex(recordsBack), (uint)count, stream);
+			_formatParameters(_getAbsoluteIndex(recordsBack), (uint)count, stream);
 			return Key;
 		}
 

@@ -721,8 +721,8 @@ namespace Mibedor.Devices.Hardware.ClassF
 			[ObjectID(9)]
 			private DTEnum<edbDiscreteActiveState>      senseState;
 			/// <summary>
-			/// This byte sits between the sense state and the pad bytes. It is part of the layout
-			/// even though no accessor uses it.
+			/// This byte sits between the sense state and the pad bytes. Frequency reads it as a
+			/// flag.
 			/// </summary>
 			private DTByte                              isFrequency;
 

@@ -689,7 +689,7 @@ namespace Mibedor.Devices.Hardware.ClassF
 					// Picks out from the section's flat item list only the items whose stored
 					// table index equals this table's Ordinal, and files each under its sensor
 					// class.
-					List<IMoleComponentCalItem> list = iSecTbls.items;
+					DTArray<IMoleComponentCalItem> list = iSecTbls.items;
 					for (int f = 0; f < list.Count; f++)
 					{
 						var item = list[f];

@@ -175,7 +175,7 @@ namespace Mibedor.Devices.Hardware.ClassF
         /// Shared behaviour for the version 10 application. The constructor registers the core
         /// results key with size 1556 for the Results_Core_System section.
         /// </summary>
-        class BaseApp : ApplicationX
+        class BaseApp : ApplicationX, IDeviceApplication
         {
             public BaseApp()
              : base ()
@@ -1049,7 +1049,7 @@ namespace Mibedor.Devices.Hardware.ClassF
                     // The float form goes through Translate into the integer field, and InputZeroI
                     // sets the same field directly.
                     inputZero.Translate(value);
-                    calcFactor(this);
+                    CalcFactor(this);
                 }
             }
             [ObjectID(2)]
@@ -1059,7 +1059,7 @@ namespace Mibedor.Devices.Hardware.ClassF
                 set
                 {
                     inputZero.Value = value;
-                    calcFactor(this);
+                    CalcFactor(this);
                 }
             }
             [System.ComponentModel.Browsable(false)]
@@ -1069,7 +1069,7 @@ namespace Mibedor.Devices.Hardware.ClassF
                 set
                 {
                     inputSpan.Translate(value);
-                    calcFactor(this);
+                    CalcFactor(this);
                 }
             }
             [ObjectID(3)]
@@ -1079,7 +1079,7 @@ namespace Mibedor.Devices.Hardware.ClassF
                 set
                 {
                     inputSpan.Value = value;
-                    calcFactor(this);
+                    CalcFactor(this);
                 }
             }
             public float OutputZero
@@ -1088,7 +1088,7 @@ namespace Mibedor.Devices.Hardware.ClassF
                 set
                 {
                     outputZero.Value = value;
-                    calcFactor(this);
+                    CalcFactor(this);
                 }
             }
             public float OutputSpan
@@ -1097,7 +1097,7 @@ namespace Mibedor.Devices.Hardware.ClassF
                 set
                 {
                     outputSpan.Value = value;
-                    calcFactor(this);
+                    CalcFactor(this);
                 }
             }
             #endregion

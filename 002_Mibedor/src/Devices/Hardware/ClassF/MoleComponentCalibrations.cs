@@ -134,7 +134,7 @@ namespace Mibedor.Devices.Hardware.ClassF
                         // The declared fields must add up exactly to the record size, counted in
                         // bytes, because BitSize is shifted down by three. A field added or
                         // resized without adjusting the padding length fails here at construction.
-                        if (this.BitSize >> 3 != this.RecordSz) throw new Exception("Bad sizing");
+                        if (this.BitSize >> 3 != RecordSz) throw new Exception("Bad sizing");
                         this.routing.Invalidate();
                         // A new component starts with a span of 1 rather than 0, so a span entered
                         // later scales from a non-zero default.
@@ -147,7 +147,7 @@ namespace Mibedor.Devices.Hardware.ClassF
                     /// </summary>
                     public ComponentStd(IDeviceObject pIObj, uint ofs, int idx, Stream stream) : base(pIObj, 245, ofs, idx, null)
                     {
-                        if (this.BitSize >> 3 != this.RecordSz) throw new Exception("Bad sizing");
+                        if (this.BitSize >> 3 != RecordSz) throw new Exception("Bad sizing");
                         this.routing.Invalidate();
                         // Reading happens after routing is invalidated, so a routing value present
                         // in the stream overwrites the invalidated state.
@@ -327,7 +327,7 @@ namespace Mibedor.Devices.Hardware.ClassF
                     {
                         // The summed field bits must equal the record size in bytes. The padding
                         // length of 30 is what balances the extra variable attribute field.
-                        if (this.BitSize >> 3 != this.RecordSz) throw new Exception("Bad sizing");
+                        if (this.BitSize >> 3 != RecordSz) throw new Exception("Bad sizing");
                         this.routing.Invalidate();
                         // A fresh component gets span 1 by default. Only the constructor that does
                         // not read from a stream sets it.
@@ -340,7 +340,7 @@ namespace Mibedor.Devices.Hardware.ClassF
                     /// </summary>
                     public ComponentApp(IDeviceObject pIObj, uint ofs, int idx, Stream stream) : base(pIObj, 245, ofs, idx, null)
                     {
-                        if (this.BitSize >> 3 != this.RecordSz) throw new Exception("Bad sizing");
+                        if (this.BitSize >> 3 != RecordSz) throw new Exception("Bad sizing");
                         this.routing.Invalidate();
                         this.Read(stream);
                     }
@@ -638,7 +638,7 @@ namespace Mibedor.Devices.Hardware.ClassF
                     {
                         // The TCD record carries extra retention and method fields, so its padding
                         // is only 16 bytes to keep the total equal to RecordSz.
-                        if (this.BitSize >> 3 != this.RecordSz) throw new Exception("Bad sizing");
+                        if (this.BitSize >> 3 != RecordSz) throw new Exception("Bad sizing");
                         this.routing.Invalidate();
                         // The default span is 1. Components read from a stream keep whatever span
                         // the stream holds.
@@ -651,7 +651,7 @@ namespace Mibedor.Devices.Hardware.ClassF
                     /// </summary>
                     public ComponentTCD(IDeviceObject pIObj, uint ofs, int idx, Stream stream) : base(pIObj, 245, ofs, idx, null)
                     {
-                        if (this.BitSize >> 3 != this.RecordSz) throw new Exception("Bad sizing");
+                        if (this.BitSize >> 3 != RecordSz) throw new Exception("Bad sizing");
                         this.routing.Invalidate();
                         this.Read(stream);
                     }
@@ -918,7 +918,7 @@ namespace Mibedor.Devices.Hardware.ClassF
                     {
                         // The five coefficients take 20 bytes, which is why the padding is 16
                         // here. The size check enforces that balance.
-                        if (this.BitSize >> 3 != this.RecordSz) throw new Exception("Bad sizing");
+                        if (this.BitSize >> 3 != RecordSz) throw new Exception("Bad sizing");
                         this.routing.Invalidate();
                         // The default span is 1 for components created in code; stream-built ones
                         // take it from the data.
@@ -931,7 +931,7 @@ namespace Mibedor.Devices.Hardware.ClassF
                     /// </summary>
                     public ComponentPD(IDeviceObject pIObj, uint ofs, int idx, Stream stream) : base(pIObj, 245, ofs, idx, null)
                     {
-                        if (this.BitSize >> 3 != this.RecordSz) throw new Exception("Bad sizing");
+                        if (this.BitSize >> 3 != RecordSz) throw new Exception("Bad sizing");
                         this.routing.Invalidate();
                         this.Read(stream);
                     }

@@ -174,16 +174,16 @@ namespace Mibedor.Devices.Hardware.ClassF
 
 						switch (cType)
 						{
-							case edbCardType.H2SSensor: card = new IOCardCfg_H2SSensor(this, 885, offset, items.Count); break;
-							case edbCardType.ValveDriver: card = new IOCardCfg_ValveDriver(this, 883, offset, items.Count); break;
-							case edbCardType.TCDSensor: card = new IOCardCfg_TCDSensor(this, 884, offset, items.Count); break;
-							case edbCardType.Retrofit: card = new IOCardCfg_Retrofit(this, 886, offset, items.Count); break;
-							case edbCardType.OvenController: card = new IOCardCfg_OvenController(this, 887, offset, items.Count); break;
+							case edbCardType.H2SSensor: card = new IOCardCfg_H2SSensor(this, 885, offset, items.Count, null); break;
+							case edbCardType.ValveDriver: card = new IOCardCfg_ValveDriver(this, 883, offset, items.Count, null); break;
+							case edbCardType.TCDSensor: card = new IOCardCfg_TCDSensor(this, 884, offset, items.Count, null); break;
+							case edbCardType.Retrofit: card = new IOCardCfg_Retrofit(this, 886, offset, items.Count, null); break;
+							case edbCardType.OvenController: card = new IOCardCfg_OvenController(this, 887, offset, items.Count, null); break;
 							// H2SModule shares object id 885 with H2SSensor but has no entry in
 							// _sz_card, which returns 0 for it. The size check below compares
 							// against that 0.
-							case edbCardType.H2SModule: card = new IOCardCfg_H2SModule(this, 885, offset, items.Count); break;
-							case edbCardType.ADFIO: card = new IOCardCfg_ADFIO(this, 930, offset, items.Count); break;
+							case edbCardType.H2SModule: card = new IOCardCfg_H2SModule(this, 885, offset, items.Count, null); break;
+							case edbCardType.ADFIO: card = new IOCardCfg_ADFIO(this, 930, offset, items.Count, null); break;
 						}
 
 						App.CancelAppUpdate();
@@ -440,7 +440,7 @@ namespace Mibedor.Devices.Hardware.ClassF
 								{
 									for (int i = 0; i < ioCfg.Sensors.Length; i++)
 									{
-										if (ioCfg.Sensors[i].Mode != edbChannelMode.Undefined)
+										if (ioCfg.Sensors[i].Mode != edbAOTrackMode.Disabled)
 											if (list.Count < 16) list.Add(ioCfg.Sensors[i]);
 									}
 								}
@@ -474,7 +474,7 @@ namespace Mibedor.Devices.Hardware.ClassF
 								if (ioCfg.AllChannels != null && ioCfg.AllChannels.Length > 0)
 								{
 									for (int i = 0; i < ioCfg.AllChannels.Length; i++)
-										if (ioCfg.AllChannels[i].Mode != edbChannelMode.Undefined) list.Add(ioCfg.AllChannels[i]);
+										if (ioCfg.AllChannels[i].Mode != edbAOTrackMode.Disabled) list.Add(ioCfg.AllChannels[i]);
 								}
 							}
 
@@ -927,7 +927,7 @@ namespace Mibedor.Devices.Hardware.ClassF
 				{
 					IOCardDat_Retrofit ioDat = this.Parent as IOCardDat_Retrofit;
 					IOCardCfg_Retrofit ioCfg = ioDat.Config as IOCardCfg_Retrofit;
-					return ioCfg.H2SCard;
+					return ioCfg.H2SCard as IOCardCfg;
 				}
 				else
 					return null;

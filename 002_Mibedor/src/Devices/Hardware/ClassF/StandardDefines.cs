@@ -18,6 +18,54 @@ namespace Mibedor.Devices.Hardware.ClassF
 	}
 
 	/// <summary>
+	/// Header access code of a request: read 10, write 9, as the other ARM OS classes use.
+	/// </summary>
+	internal enum Access : byte
+	{
+		Write = 9,
+		Read = 10
+	}
+
+	/// <summary>
+	/// Timed-event codes a TCD peak publishes, as ClassE's analysis results use them.
+	/// </summary>
+	internal enum ExecutionEventID : byte
+	{
+		PickStart = 0xF0,
+		PickEnd = 0xF1,
+		PickPeak = 0xF2
+	}
+
+	/// <summary>
+	/// Timed-event codes a PD component publishes: zero, end of zero (start) and stop, as ClassE's
+	/// analysis results use them.
+	/// </summary>
+	internal enum edbMibedorComponentCode : byte
+	{
+		PD_Start = 0xF0,
+		PD_Stop = 0xF1,
+		PD_End = 0xF2
+	}
+
+	/// <summary>
+	/// Machine ids run from 0 to one below the number of state machines (4); the next id marks
+	/// a sensor no machine has installed.
+	/// </summary>
+	internal enum edbMachineID : byte
+	{
+		NotInstalled = 4
+	}
+
+	/// <summary>
+	/// Language table entries named by the ClassF sections.
+	/// </summary>
+	internal static class LanguageID
+	{
+		internal const int Archive = 325;
+		internal const int DisplayItem = 326;
+	}
+
+	/// <summary>
 	/// Enum of possible OS access codes.
 	/// Primarily gives codes a friendly name
 	/// for the device changed eventing function

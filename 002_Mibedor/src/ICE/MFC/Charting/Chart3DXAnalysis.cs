@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
-using View3DX;
+using static Mibedor.ICE.MFC.View3DX;
 using System.Drawing;
 using Mibedor.Devices;
-using Mibedor.Devices.ChartRecorder;
+using static Mibedor.Devices.ChartRecorder;
 
 namespace Mibedor.ICE.MFC.Charting
 {
@@ -277,10 +277,10 @@ namespace Mibedor.ICE.MFC.Charting
             IMoleComponentCalTables calTables = iApp[SectionCode.Archive_Calibration_Tables] as IMoleComponentCalTables;
 
             ITimedEventTable teTable; IMoleComponentCalTable calTable;
-            // Instrument classes from Impact500 up take their tables through the hybrid analysis
+            // Device classes from ClassE (hybrid) up take their tables through the hybrid analysis
             // entry picked by CalibrationTableID, while older ones use CalibrationTableID directly
             // as the table index.
-            if (iApp.Link.Class >= iGRASP.Instrument.edbInstrumentClass.Impact500)
+            if (iApp.Link.Class >= DeviceClass.ClassE)
             {
                 int index = this.source.Report.Results.CalibrationTableID;
                 IHybridAnalyses hybrid = iApp[SectionCode.Setup_Analyses] as IHybridAnalyses;

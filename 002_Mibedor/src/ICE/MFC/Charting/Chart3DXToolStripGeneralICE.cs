@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Mibedor.ICE.MFC.Properties;
-using Mibedor.ICE.MFC.Controls;
 using Mibedor.Devices;
 
 namespace Mibedor.ICE.MFC.Charting

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
-using Mibedor.ICE.MFC.Common;
 using Mibedor.Devices;
 
 namespace Mibedor.ICE.MFC.Charting

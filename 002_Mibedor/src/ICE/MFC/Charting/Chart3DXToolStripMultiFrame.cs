@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
-using Mibedor.Common;
-using Mibedor.ICE.MFC.Common;
 
 namespace Mibedor.ICE.MFC.Charting
 {

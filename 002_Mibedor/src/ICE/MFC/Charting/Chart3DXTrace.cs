@@ -5,7 +5,7 @@ using Mibedor.ICE.MFC.Decorations.DXObjects;
 using Microsoft.DirectX;
 using Microsoft.DirectX.Direct3D;
 using TrxChart = Mibedor.Devices.ChartRecorder.AnalysisCycle;
-using Mibedor.Devices.ChartRecorder;
+using static Mibedor.Devices.ChartRecorder;
 using Mibedor.Devices;
 using Mibedor.Devices.Utilities;
 

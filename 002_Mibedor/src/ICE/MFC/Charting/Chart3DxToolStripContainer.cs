@@ -12,23 +12,22 @@ using Microsoft.DirectX.Direct3D;
 using Mibedor.Devices;
 using Mibedor.Devices.Utilities;
 using Mibedor.Devices.Drawing;
-using Mibedor.Devices.Presentiation;
 using Mibedor.Devices.Communications;
 using Mibedor.Devices.Hardware.ClassE;
-using Mibedor.Devices.Hardware.ClassE.Hybrid;
+using static Mibedor.Devices.Hardware.ClassE.Hybrid;
 using Mibedor.ICE.MFC.Decorations.DXObjects;
 using Mibedor.ICE.MFC.DeviceUI.ClassE;
 using Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR.Callbacks;
 using Mibedor.ICE.MFC.DeviceUI.ClassF;
-using Mibedor.ICE.MFC.Desktop.DeskContent;
+using static Mibedor.ICE.MFC.Desktop.DeskContent;
 using Mibedor.ICE.MFC.Services;
 using Mibedor.ICE.MFC.UserForms.Dialogs;
 using Mibedor.ICE.MFC.UserForms.Decorations;
-using Mibedor.Devices.Support.Misc;
-using Mibedor.ICE.MFC.Charting.MasterMind;
-using MasterMindAPIInterface;
-using Mibedor.ICE.MFC.UserPermissions;
 using Mibedor.ICE.MFC.Properties;
+using Color = System.Drawing.Color;
+using Size = System.Drawing.Size;
+using SizeF = System.Drawing.SizeF;
+using Application = System.Windows.Forms.Application;
 
 namespace Mibedor.ICE.MFC.Charting
 {
@@ -2880,7 +2879,7 @@ namespace Mibedor.ICE.MFC.Charting
 
                                     if (csrTime != null)
                                     {
-                                        float sec = DTAnalysisTicks15.ConvertToSeconds(trace.MouseOverTicks);
+                                        float sec = DTAnalysisTicks15.ConvertToSeconds((ushort)trace.MouseOverTicks);
                                         float yAtSec = trace.GetYAtTime(sec);
 
                                         Mibedor.ICE.MFC.Decorations.DXObjects.Object3DXString.Render(dev, csrTimeX, csrTimeY,

@@ -4,7 +4,7 @@ using Mibedor.ICE.MFC.Properties;
 using Mibedor.ICE.MFC.UserForms.Decorations;
 
 using Mibedor.Devices;
-using Mibedor.Devices.DeviceEvents;
+using static Mibedor.Devices.DeviceEvents;
 
 namespace Mibedor.ICE.MFC.Decorations
 {

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using Mibedor.Devices;
 using Mibedor.Devices.Hardware;
 using Mibedor.ICE.MFC.UserForms.Decorations;
-using Mibedor.ICE.MFC.UserForms.ComponentServices;
 
 namespace Mibedor.ICE.MFC.Decorations
 {

@@ -10,19 +10,10 @@ using Mibedor.ICE.MFC.DeviceUI;
 using Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR;
 using Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR.Callbacks;
 using Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR.Popups;
-using Mibedor.ICE.MFC._3rdParty;
-using Mibedor.ICE.MFC.Desktop.Forms;
-using Mibedor.ICE.MFC.Desktop.Forms.Menus;
-using Mibedor.ICE.MFC.Services.OS;
-using Mibedor.ICE.MFC.Services.Properties;
 using Mibedor.Devices;
-using Mibedor.Devices.Applicatons;
 using Mibedor.Devices.Hardware;
+using Hardware = Mibedor.Devices.Hardware;
 using Mibedor.Devices.Communications;
-using Mibedor.Devices.Reports;
-using Mibedor.Devices.Fields;
-using Mibedor.Devices.UILogic;
-using Mibedor.ICE.MFC.Desktop.Forms.Popups;
 using System.IO;
 
 namespace Mibedor.ICE.MFC.Desktop

@@ -6,24 +6,16 @@ using System.Windows.Forms;
 
 using Mibedor.Devices;
 using Mibedor.Devices.Communications;
-using Mibedor.Devices.Controls;
-using Mibedor.Devices.DeviceInformation;
-using Mibedor.Devices.DeviceEvents;
+using static Mibedor.Devices.DeviceEvents;
 using Mibedor.Devices.Hardware;
 using Mibedor.ICE.MFC.DeviceUI;
 using Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR;
-using Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR.Generated;
 using Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR.LocalEnums;
 using Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR.Callbacks;
 
-using Mibedor.Axis;
 using Mibedor.ICE.MFC.Services;
-using Mibedor.Axis.Primitives;
 
-using TRTX.Display;
-using TRTX.Display.DisplayEx.DisplayElements;
 
-using OfflineAnalysis;    
 
 namespace Mibedor.ICE.MFC.Desktop
 {
@@ -156,9 +148,9 @@ namespace Mibedor.ICE.MFC.Desktop
         private bool unloadDevice()
         {
             // Stop comm from PC.
-            if (Mibedor.Devices.Communications.CommAPI.PortIsOnline)
+            if (CommAPI.PortIsOnline)
             {
-                Mibedor.Devices.Communications.CommAPI.PortClose();
+                CommAPI.PortClose();
             }
 
             panelOfUserControls.Controls.Clear();
@@ -182,8 +174,8 @@ namespace Mibedor.ICE.MFC.Desktop
         /// </summary>
         private bool ConvertToOfflineConfig()
         {
-            if (Mibedor.Devices.Communications.CommAPI.PortIsOnline)
-                Mibedor.Devices.Communications.CommAPI.PortClose();
+            if (CommAPI.PortIsOnline)
+                CommAPI.PortClose();
             panelOfUserControls.Controls.Clear();
 
             if (iApp != null)
@@ -400,7 +392,7 @@ namespace Mibedor.ICE.MFC.Desktop
         /// </summary>
         public void setMenuStates()
         {
-            bool commPortIsOnline = Mibedor.Devices.Communications.CommAPI.PortIsOnline;
+            bool commPortIsOnline = CommAPI.PortIsOnline;
             bool commObjectsIsLoaded = iApp != null;
 
             connectToolStripMenuItem.Enabled = (commPortIsOnline) ? false : isAccessLvlCompatable(connectToolStripMenuItem);
@@ -719,7 +711,7 @@ namespace Mibedor.ICE.MFC.Desktop
             {
                 // The port is closed on a failed read, so the menu refresh at the end shows the
                 // offline state.
-                Mibedor.Devices.Communications.CommAPI.PortClose();
+                CommAPI.PortClose();
                 MessageBox.Show(this, message, "Read from Device Failed", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             else

@@ -1,38 +1,12 @@
-using Mibedor.Android;
-using Mibedor.Device.LEGACY.ClassD;
 using Mibedor.Devices;
-using Mibedor.Devices.Android;
-using Mibedor.Devices.DeviceEvents;
-using Mibedor.Devices.EDI;
+using static Mibedor.Devices.DeviceEvents;
 using Mibedor.Devices.Hardware.ClassD;
 using Mibedor.Devices.Hardware.ClassE;
 using Mibedor.Devices.Hardware.ClassF;
-using Mibedor.Devices.Hardware.DI;
-using Mibedor.Devices.Hardware.Measure;
-using Mibedor.Devices.PropertyServices;
 using Mibedor.Devices.Utilities;
-using Mibedor.Devices.Utilities.AppLaunchHelper;
-using Mibedor.Devices.Utilities.Dtron;
-using Mibedor.Devices.Utilities.UpdateZipUtility.zipLib;
-using Mibedor.ICE.Broker;
-using Mibedor.ICE.Device;
-using Mibedor.ICE.MachineLogic.Diagrams;
-using Mibedor.ICE.MFC.Config;
-using Mibedor.ICE.MFC.DeviceUI.ClassA.BaseProducts.ConfigMainControls;
-using Mibedor.ICE.MFC.DeviceUI.ClassD.MsgBox;
 using Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR;
 using Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR.LocalEnums;
-using Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR.LocalEvents;
-using Mibedor.ICE.MFC.DeviceUI.SharedControls.UserActivityManager;
-using Mibedor.ICE.MFC.Menu;
 using Mibedor.ICE.MFC.Properties;
-using Mibedor.Lib.AppIOLib.Lib.AppIOLib.Lib.AppIOLib.DeviceIO.GasChromatoghraphy_Systems_Control;
-using Mibedor.Lib.RemoteClientLib;
-using Mibedor.Logon;
-using Mibedor.LogonUI;
-using Mibedor.NetLogon;
-using Mibedor.Properties;
-using Mibedor.UIElements;
 using Microsoft.DirectX;
 using Microsoft.DirectX.Direct3D;
 using Microsoft.Win32;
@@ -47,7 +21,6 @@ using System.Speech.Recognition;
 using System.Speech.Synthesis;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
-using Mibedor.ICE.MFC.Menu.MenuPrototype;
 
 namespace Mibedor.ICE.MFC.Desktop
 {
@@ -388,11 +361,6 @@ namespace Mibedor.ICE.MFC.Desktop
             public IHybridAnalysis analysis { get; set; }
            
         }
-        public interface IRunCommands
-        {
-            void RunSelection_Callback(int streamIndex, LocalEnums.RunType runType);
-        }
-
         private delegate void NetScanCompletionCallback();
 
     }

@@ -3,18 +3,12 @@ using Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR.Callbacks;
 using Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR.CustomControls;
 using Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR.GCSServices;
 using Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR.Popups;
-using Mibedor.ICE.MFC.DirectDevice;
-using Mibedor.ICE.MFC.Modbus;
 using Mibedor.ICE.MFC.Modcom;
-using Mibedor.ICE.MFC.ProtocolCommands;
-using Mibedor.ICE.MFC.Unsafe;
 using Mibedor.ICE.MFC.UserForms.Decorations;
-using Mibedor.ICE.MFC.Filters;
-using Mibedor.ICE.MFC.Panels;
 using Mibedor.ICE.MFC.Services;
 using Mibedor.Devices;
 using Mibedor.Devices.Communications;
-using Mibedor.Devices.DeviceEvents;
+using static Mibedor.Devices.DeviceEvents;
 using Microsoft.DirectX;
 using Microsoft.DirectX.Direct3D;
 using Microsoft.Win32;
@@ -29,6 +23,7 @@ using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
+using UserAccess = Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR.UserAccess;
 using System.Xml.XPath;
 
 namespace Mibedor.ICE.MFC.Desktop

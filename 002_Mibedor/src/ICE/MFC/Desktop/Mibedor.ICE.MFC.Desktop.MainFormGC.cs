@@ -1,6 +1,6 @@
 using Mibedor.Devices;
 using Mibedor.Devices.Communications;
-using Mibedor.Devices.DeviceEvents;
+using static Mibedor.Devices.DeviceEvents;
 using Mibedor.Devices.Hardware;
 using Mibedor.Devices.Hardware.ClassE;
 using Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR;
@@ -9,6 +9,7 @@ using Mibedor.ICE.MFC.UserForms.Decorations;
 using System;
 using System.IO;
 using System.Windows.Forms;
+using UserAccess = Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR.UserAccess;
 using static Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR.LocalEnums.LocalEnums;
 using Popups = Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR.Popups;
 

@@ -12,7 +12,8 @@ namespace Mibedor.ICE.MFC.Desktop
 	{
 		None = 0,
 		Tree = 1,
-		All = 2
+		All = 2,
+		LockoutOnly = 3
 	}
 
 	/// <summary>

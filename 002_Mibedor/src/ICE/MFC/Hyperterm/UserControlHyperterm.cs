@@ -1,7 +1,7 @@
 using Mibedor.Devices;
 using Mibedor.Devices.Communications;
 using Mibedor.ICE.MFC.Modcom;
-using Mibedor.ICE.MFC.Modcom.DataTypes;
+using static Mibedor.ICE.MFC.Modcom.DataTypes;
 using Mibedor.ICE.MFC.Modcom.ModcommAPI;
 using Mibedor.ICE.MFC.Properties;
 using System;
@@ -48,7 +48,7 @@ namespace Mibedor.ICE.MFC.Hyperterm
         /// <summary>
         /// Stream to hold RX/TX data position until finished processing
         /// </summary>
-        private Stream stream = new MemoryStream();
+        private System.IO.Stream stream = new MemoryStream();
 
         /// <summary>
         /// Default Constructor
@@ -322,8 +322,8 @@ namespace Mibedor.ICE.MFC.Hyperterm
             {
                 settings = getSettings();
                 device.Link = LinkOption.Serial;
-                comms = new OSIApplicationLayer(device, pd, settings);
-                comms.Open();
+                comms = new OSIApplicationLayer(pd, settings);
+                comms.Open(Communications.IO.IODeviceManager.GetDeviceManager(pd, settings));
             }
         }
 
@@ -398,7 +398,7 @@ namespace Mibedor.ICE.MFC.Hyperterm
                 // UTF-16 code unit, so 'A' (0x41) goes out as the byte 0x41.
                 byte value = (byte)textBox1.Text[textBox1.Text.Length-1];
                 stream.WriteByte(value);
-                comms.Output(stream);
+                comms.Write(stream);
 
             }
 

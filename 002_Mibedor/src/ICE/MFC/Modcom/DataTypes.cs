@@ -132,7 +132,7 @@ namespace Mibedor.ICE.MFC.Modcom
       {
         edbDataTypeCode[] opts = ProtocolCategories.GetDataTypeOptions(pType, alias);
         string[] all = new string[opts.Length];
-        for (int i = 0; i < opts.Length; i++) all[i] = Language.EnumGetValue(typeof(edbDataTypeCode), opts[i]);
+        for (int i = 0; i < opts.Length; i++) all[i] = Language.EnumGetValue(typeof(edbDataTypeCode), opts[i], null);
         return all;
       }
 
@@ -144,7 +144,7 @@ namespace Mibedor.ICE.MFC.Modcom
         public string Alias { get { return reg.Alias.ToString(); } }
         public string Name { get { return reg.Name; } set { reg.Name = value; } }
         [System.ComponentModel.TypeConverter(typeof(ModbusShortConverter))]
-        public string Type { get { return Language.EnumGetValue(typeof(edbDataTypeCode), reg.dType); } set { reg.RegisterDataType = (edbDataTypeCode)Language.EnumStringToObject(typeof(edbDataTypeCode), value); } }
+        public string Type { get { return Language.EnumGetValue(typeof(edbDataTypeCode), reg.dType, null); } set { reg.RegisterDataType = (edbDataTypeCode)Language.EnumStringToObject(typeof(edbDataTypeCode), value, null); } }
         private class ModbusShortConverter : System.ComponentModel.TypeConverter
         {
           public override bool GetStandardValuesSupported(System.ComponentModel.ITypeDescriptorContext context) { return true; }
@@ -169,7 +169,7 @@ namespace Mibedor.ICE.MFC.Modcom
         public string Alias { get { return reg.Alias.ToString(); } }
         public string Name { get { return reg.Name; } set { reg.Name = value; } }
         [System.ComponentModel.TypeConverter(typeof(ModbusLongConverter))]
-        public string Type { get { return Language.EnumGetValue(typeof(edbDataTypeCode), reg.dType); } set { reg.RegisterDataType = (edbDataTypeCode)Language.EnumStringToObject(typeof(edbDataTypeCode), value); } }
+        public string Type { get { return Language.EnumGetValue(typeof(edbDataTypeCode), reg.dType, null); } set { reg.RegisterDataType = (edbDataTypeCode)Language.EnumStringToObject(typeof(edbDataTypeCode), value, null); } }
         private class ModbusLongConverter : System.ComponentModel.TypeConverter
         {
           public override bool GetStandardValuesSupported(System.ComponentModel.ITypeDescriptorContext context) { return true; }
@@ -194,7 +194,7 @@ namespace Mibedor.ICE.MFC.Modcom
         public string Alias { get { return reg.Alias.ToString(); } }
         public string Name { get { return reg.Name; } set { reg.Name = value; } }
         [System.ComponentModel.TypeConverter(typeof(ModbusFlexConverter))]
-        public string Type { get { return Language.EnumGetValue(typeof(edbDataTypeCode), reg.dType); } set { reg.RegisterDataType = (edbDataTypeCode)Language.EnumStringToObject(typeof(edbDataTypeCode), value); } }
+        public string Type { get { return Language.EnumGetValue(typeof(edbDataTypeCode), reg.dType, null); } set { reg.RegisterDataType = (edbDataTypeCode)Language.EnumStringToObject(typeof(edbDataTypeCode), value, null); } }
         private class ModbusFlexConverter : System.ComponentModel.TypeConverter
         {
           public override bool GetStandardValuesSupported(System.ComponentModel.ITypeDescriptorContext context) { return true; }

@@ -4,9 +4,6 @@ using System.Linq;
 using System.Text;
 using System.Reflection;
 
-using Mibedor.ICE.Device;
-using Mibedor.ICE.Device.Objects;
-using Mibedor.ICE.Device.Types;
 
 namespace Mibedor.ICE.MFC.ObjectParser
 {

@@ -3,7 +3,7 @@ using System.Drawing.Printing;
 
 using Mibedor.Devices;
 using Mibedor.ICE.MFC.Services;
-using Mibedor.ICE.MFC.Services.Reporting;
+using static Mibedor.ICE.MFC.Services.Reporting;
 
 namespace Mibedor.ICE.MFC.Printing
 {

@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Globalization;
 
 using Mibedor.Devices;
-using Mibedor.Devices.DeviceEvents;
+using static Mibedor.Devices.DeviceEvents;
 
 using Util = Mibedor.Devices.Language;
 
@@ -112,7 +112,7 @@ namespace Mibedor.ICE.MFC.UITypeEditors
 	{
 		public override string[] _getList(ITypeDescriptorContext context)
 		{
-			return Util.EnumGetValues(typeof(edbSchedule));
+			return Util.EnumGetValues(typeof(edbSchedule), null);
 		}
 	}
 
@@ -120,7 +120,7 @@ namespace Mibedor.ICE.MFC.UITypeEditors
 	{
 		public override string[] _getList(ITypeDescriptorContext context)
 		{
-			return Util.EnumGetValues(typeof(edbDeviceDayOfWeek));
+			return Util.EnumGetValues(typeof(edbDeviceDayOfWeek), null);
 		}
 	}
 
@@ -128,7 +128,7 @@ namespace Mibedor.ICE.MFC.UITypeEditors
 	{
 		public override string[] _getList(ITypeDescriptorContext context)
 		{
-			return Util.EnumGetValues(typeof(edbDeviceDayOfMonth));
+			return Util.EnumGetValues(typeof(edbDeviceDayOfMonth), null);
 		}
 	}
 
@@ -136,7 +136,7 @@ namespace Mibedor.ICE.MFC.UITypeEditors
 	{
 		public override string[] _getList(ITypeDescriptorContext context)
 		{
-			return Util.EnumGetValues(typeof(edbAlarmSenseMode));
+			return Util.EnumGetValues(typeof(edbAlarmSenseMode), null);
 		}
 	}
 
@@ -144,7 +144,7 @@ namespace Mibedor.ICE.MFC.UITypeEditors
 	{
 		public override string[] _getList(ITypeDescriptorContext context)
 		{
-			return Util.EnumGetValues(typeof(edbAlarmEventMode));
+			return Util.EnumGetValues(typeof(edbAlarmEventMode), null);
 		}
 	}
 

@@ -6,8 +6,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using Mibedor.UI;
-using Mibedor.UI.Components;
 using Mibedor.Devices.Communications;
 using Mibedor.Devices.Utilities;
 using Mibedor.Devices.Hardware.ClassC;
@@ -424,7 +422,7 @@ namespace Mibedor.Devices.Hardware.ClassC.GC
         list.Add(rec);
         // Run length in whole seconds from 1/15 s ticks; integer division truncates, and sec/2
         // also truncates.
-        uint sec = ct.AnalysisTicks/15;
+        uint sec = (uint)(ct.AnalysisTicks/15);
         // Oldest time is the start of this run stepped back by RunIndex whole runs plus half a run
         // of margin.
         oldestTm = rec.StartedAt.Subtract(TimeSpan.FromSeconds(sec * rec.RunIndex)).Subtract(TimeSpan.FromSeconds(sec/2)).Ticks;

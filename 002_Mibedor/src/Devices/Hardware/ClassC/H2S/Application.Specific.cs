@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using Mibedor.Devices.Communications;
-using Mibedor.Devices.Configuration;
-using Mibedor.Devices.DataAccess;
 using Mibedor.Devices.Utilities;
 
 namespace Mibedor.Devices.Hardware.ClassC.H2S
@@ -147,7 +145,7 @@ namespace Mibedor.Devices.Hardware.ClassC.H2S
 				default: return null;
 			}
 		}
-		public bool HasReportFormat( Mibedor.Devices.Hardware.ClassC.ReportDocumentType rType )
+		public bool HasReportFormat( ReportDocumentType rType )
 		{
 			switch ( rType ) 
 			{

@@ -130,7 +130,7 @@ namespace Mibedor.Devices.Hardware.ClassC.H2S
                 [InheritLvlUp, CrossReference(SectionCode.Setup_Periodic_Sampling)]
                 DTArray<Record> items;
 
-                public PeriodicSampleRX(IDeviceApplication pIApp) : base(pIApp, 237, SectionCode.Results_Periodic_Sampling, 65) { }
+                public PeriodicSampleRX(IDeviceApplication pIApp) : base(pIApp, 237, SectionCode.Results_Periodic_Sampling, 65, 0) { }
 
                 #region Interfaces
                 /// <summary>
@@ -203,7 +203,7 @@ namespace Mibedor.Devices.Hardware.ClassC.H2S
                     {
                         switch (config.App.GetDataType(config.Variable.Attribute))
                         {
-                            case edbDataTypeCode.StatusBits:
+                            case edbDataTypeCode.Bit0: case edbDataTypeCode.Bit1: case edbDataTypeCode.Bit2: case edbDataTypeCode.Bit3: case edbDataTypeCode.Bit4: case edbDataTypeCode.Bit5: case edbDataTypeCode.Bit6: case edbDataTypeCode.Bit7:
                                 {
                                     if (!(objs[0] is RecordDiscrete))
                                         objs[0] = new RecordDiscrete(Parent, ObjectID, ByteOffset, Ordinal, null);
@@ -321,7 +321,7 @@ namespace Mibedor.Devices.Hardware.ClassC.H2S
             /// <summary>
             /// 24-byte command block. The fields add up to 1 + 1 + 10 + 1 + 3 + 8 = 24.
             /// </summary>
-            class DeviceControlX : DeviceSection
+            internal class DeviceControlX : DeviceSection
             {
                 public const int Sz = 24;
 
@@ -355,7 +355,7 @@ namespace Mibedor.Devices.Hardware.ClassC.H2S
                 [CrossReference(SectionCode.Setup_Periodic_Sampling)]
                 DTBits<UInt64> periodReset;
 
-                public DeviceControlX(IDeviceApplication pIApp) : base(pIApp, 390, SectionCode.Device_Control, 33) { }
+                public DeviceControlX(IDeviceApplication pIApp) : base(pIApp, 390, SectionCode.Device_Control, 33, 0) { }
 
                 #region Interfaces
                 public override ushort AccessSize(int recordCount) { return Sz; }
@@ -389,7 +389,7 @@ namespace Mibedor.Devices.Hardware.ClassC.H2S
                     #endregion
                 }
 
-                class VirtualInputs : DTBits<Byte>
+                internal class VirtualInputs : DTBits<Byte>
                 {
                     #region Interfaces
                     /// <summary>

@@ -1,18 +1,12 @@
 using Mibedor.Devices;
-using Mibedor.Devices.Streams;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Reflection;
 using System.IO;
 
-using Mibedor.Devices.Hardware.ClassC.H2S.Rev7;
 using Mibedor.Devices.Hardware;
-using Mibedor.Devices.Communication;
 using Mibedor.Devices.Utilities;
-using ConnectionInfo = Mibedor.Devices.Hardware.H2S.ConnectionInfo;
-using Mibedor.Devices.Hardware.H2S.Rev8;
-using Mibedor.Devices.Hardware.H2S;
 using Mibedor.Devices.Hardware.ClassC.H2S;
 
 namespace Mibedor.Devices.Hardware.ClassC.H2S
@@ -25,7 +19,7 @@ namespace Mibedor.Devices.Hardware.ClassC.H2S
 		{
 			#region H2SApp Section
 
-			private partial class CoreResultsX : DeviceSection, ICoreResultsPD_9_8
+			internal partial class CoreResultsX : DeviceSection, ICoreResultsPD_9_8
 			{
 				public CoreResultsX(IDeviceApplication pIApp) : base(pIApp, 236, SectionCode.Results_Core_System, 34, 0) { }
 
@@ -427,7 +421,7 @@ namespace Mibedor.Devices.Hardware.ClassC.H2S
 				pSections.Add(new ProcessStreamR(this));
 				pSections.Add(new CalculationBlockR(this));
 				pSections.Add(new PeriodicSampleRX(this));
-				pSections.Add(new CoreResultsX(this));
+				pSections.Add(new App8.CoreResultsX(this));
 				pSections.Add(new AnalysisResults(this, MAX_ANALYSIS_IN_ARCHIVE));
 				pSections.Add(new DeviceControlX(this));
 
@@ -821,7 +815,7 @@ namespace Mibedor.Devices.Hardware.ClassC.H2S
 				DTArray<StreamControl> streamCmds;
 				[ObjectID(575)]
 				[CrossReference(SectionCode.Setup_Discrete_Input)]
-				VirtualInputs pseudoInputs;
+				App8.DeviceControlX.VirtualInputs pseudoInputs;
 				/// <summary>
 				/// Padding bytes that hold the later fields at their device offsets.
 				/// </summary>

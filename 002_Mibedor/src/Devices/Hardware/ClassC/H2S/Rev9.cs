@@ -74,7 +74,7 @@ namespace Mibedor.Devices.Hardware.ClassC.H2S
                 /// <summary>
                 /// Results block id 237 on the results section for periodic sampling.
                 /// </summary>
-                public PeriodicSampleRX(IDeviceApplication pIApp) : base(pIApp, 237, SectionCode.Results_Periodic_Sampling, 65) { }
+                public PeriodicSampleRX(IDeviceApplication pIApp) : base(pIApp, 237, SectionCode.Results_Periodic_Sampling, 65, 0) { }
 
                 #region Interfaces
                 /// <summary>
@@ -169,7 +169,7 @@ namespace Mibedor.Devices.Hardware.ClassC.H2S
                     {
                         switch(config.App.GetDataType(config.Variable.Attribute))
                         {
-                            case edbDataTypeCode.StatusBits:
+                            case edbDataTypeCode.Bit0: case edbDataTypeCode.Bit1: case edbDataTypeCode.Bit2: case edbDataTypeCode.Bit3: case edbDataTypeCode.Bit4: case edbDataTypeCode.Bit5: case edbDataTypeCode.Bit6: case edbDataTypeCode.Bit7:
                                 {
                                     // The existing view is kept if it already has the right type,
                                     // so repeated XRef calls don't discard values already read.
@@ -336,7 +336,7 @@ namespace Mibedor.Devices.Hardware.ClassC.H2S
                 /// </summary>
                 [ObjectID(545)] [CrossReference(SectionCode.Setup_Periodic_Sampling)] DTBits<UInt64> periodReset;
 
-                public DeviceControlX(IDeviceApplication pIApp) : base(pIApp, 390, SectionCode.Device_Control, 33) { }
+                public DeviceControlX(IDeviceApplication pIApp) : base(pIApp, 390, SectionCode.Device_Control, 33, 0) { }
 
                 #region Interfaces
                 /// <summary>

@@ -3935,7 +3935,7 @@ namespace Mibedor.Devices.Hardware.ClassD.Valnoria
 					return edbProductStreamState.Running;
 				}
 				if (streamID == purgingStream.Value) return edbProductStreamState.Purging;
-				return IsQueued(streamID) ? edbProductStreamState.Queued : edbProductStreamState.Inactive;
+				return IsQueued(streamID) ? edbProductStreamState.Queued : edbProductStreamState.Idle;
 			}
 			public byte[] Datablob { get { return datablob.Value; } }
 			public uint ModbusMasterPollTotal { get { return mmPollTotal.Value; } }

@@ -3,7 +3,6 @@ using Mibedor.Devices;
 using Mibedor.Devices.Communications;
 using System.IO.Ports;
 using System.IO;
-using Mibedor.ICE.MFC.Configuration;
 
 namespace Mibedor.ICE.MFC.Communications.IO
 {

@@ -4,7 +4,6 @@ using Mibedor.Devices.Communications;
 using System.Net.Sockets;
 using System.Net;
 using System.IO;
-using Mibedor.ICE.MFC.Configuration;
 using System.Threading;
 
 namespace Mibedor.ICE.MFC.Communications.IO

@@ -3,7 +3,6 @@ using Mibedor.Devices;
 using Mibedor.Devices.Communications;
 using System.IO.Ports;
 using System.IO;
-using Mibedor.ICE.MFC.Configuration;
 
 namespace Mibedor.ICE.MFC.Communications.IO
 {
@@ -258,7 +257,8 @@ namespace Mibedor.ICE.MFC.Communications.IO
   	}
   	/// <summary>
   	/// Takes the first "COM" and the digits right after it, for example "Bluetooth (COM12)" gives
-  	/// "COM12". Returns null if no digit follows.
+  	/// "COM12". A device path such as "/dev/ttyUSB0" is taken up to its first space. Returns null
+  	/// if neither is found.
   	/// </summary>
   	static string _extract_port_name(string portName)
   	{
@@ -276,6 +276,7 @@ namespace Mibedor.ICE.MFC.Communications.IO
   				}
   				if (cnt > 3) port = portName.Substring(idx, cnt);
   			}
+  			else if (portName.StartsWith("/dev/")) port = portName.Split(' ')[0];
   		}
   		return port;
   	}

@@ -1,6 +1,6 @@
 using System;
 
-using Mibedor.ICE.MFC.View3DX;
+using static Mibedor.ICE.MFC.View3DX;
 
 using Microsoft.DirectX;
 using Microsoft.DirectX.Direct3D;

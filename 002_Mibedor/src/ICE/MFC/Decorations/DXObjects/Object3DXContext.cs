@@ -19,7 +19,7 @@ namespace Mibedor.ICE.MFC.Decorations.DXObjects
 		// Constructor Functions
 		//============================================================================
 		public Object3DXContext(string pName, View3DX pViewer) :
-			base(null, pName, 0.0f, 0.0f, 0.0f, 10000.0f, 10000.0f, 10000.0f)
+			base((View3DX.I3DXContext)null, pName, 0.0f, 0.0f, 0.0f, 10000.0f, 10000.0f, 10000.0f)
 		{
 			// Camera starts 100 units along Z; _updateProjection makes the ortho view width equal
 			// to that distance.
@@ -73,6 +73,8 @@ namespace Mibedor.ICE.MFC.Decorations.DXObjects
 		{
 			get { return viewer.sprite; }
 		}
+
+		public View3DX.E3DLayoputMode LayoutMode { get; set; }
 		//============================================================================
 		// Camera Position Functions
 		//============================================================================

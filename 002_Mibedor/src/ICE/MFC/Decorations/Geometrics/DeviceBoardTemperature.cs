@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using Mibedor.Devices;
-using Mibedor.Devices.Generic;
 
 namespace Mibedor.ICE.MFC.Decorations.Geometrics {
 	/// <summary>

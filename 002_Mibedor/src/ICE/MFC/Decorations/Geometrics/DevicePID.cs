@@ -17,7 +17,7 @@ namespace Mibedor.ICE.MFC.Decorations.Geometrics
         /// Shared by every instance and built only once, on first need.
         /// </summary>
         private static Bitmap[] leds;
-        private DeviceAnalogIO process, output;
+        private DeviceAnalogIOX process, output;
         private Rectangle rLed1, rLed2;
         private float vOver, vUnder;
 
@@ -35,8 +35,8 @@ namespace Mibedor.ICE.MFC.Decorations.Geometrics
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.process = new DeviceAnalogIO(this.components);
-            this.output = new DeviceAnalogIO(this.components);
+            this.process = new DeviceAnalogIOX(this.components);
+            this.output = new DeviceAnalogIOX(this.components);
             // 
             // process
             // 
@@ -104,7 +104,7 @@ namespace Mibedor.ICE.MFC.Decorations.Geometrics
         /// Lets the designer's property grid expand the child gauge's own settings.
         /// </summary>
         [ TypeConverterAttribute(typeof(ExpandableObjectConverter))]
-        public DeviceAnalogIO Process
+        public DeviceAnalogIOX Process
         {
             get
             {
@@ -113,7 +113,7 @@ namespace Mibedor.ICE.MFC.Decorations.Geometrics
         }
 
         [TypeConverterAttribute(typeof(ExpandableObjectConverter))]
-        public DeviceAnalogIO Output
+        public DeviceAnalogIOX Output
         {
             get
             {

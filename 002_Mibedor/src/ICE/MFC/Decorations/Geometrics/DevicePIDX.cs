@@ -55,7 +55,7 @@ namespace Mibedor.ICE.MFC.Decorations.Geometrics
       process.AxisMinorTickLength = 3;
       process.AxisMinorTicks = 4;
       process.AxisName = "";
-      process.AxisOrigin = Mibedor.ICE.MFC.DeviceControlAxis.PlotOrigin.BottomLeft;
+      process.AxisOrigin = Mibedor.ICE.MFC.Decorations.Geometrics.DeviceControlAxis.PlotOrigin.BottomLeft;
       process.AxisTextEnable = true;
       process.AxisTickColor = System.Drawing.Color.Yellow;
       process.AxisTickOffset = 4;
@@ -81,7 +81,7 @@ namespace Mibedor.ICE.MFC.Decorations.Geometrics
       output.AxisMinorTickLength = 3;
       output.AxisMinorTicks = 4;
       output.AxisName = "";
-      output.AxisOrigin = Mibedor.ICE.MFC.DeviceControlAxis.PlotOrigin.BottomRight;
+      output.AxisOrigin = Mibedor.ICE.MFC.Decorations.Geometrics.DeviceControlAxis.PlotOrigin.BottomRight;
       output.AxisTextEnable = true;
       output.AxisTickColor = System.Drawing.Color.Yellow;
       output.AxisTickOffset = 4;

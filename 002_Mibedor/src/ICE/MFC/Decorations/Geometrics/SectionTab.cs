@@ -4,7 +4,6 @@ using System.Windows.Forms;
 
 
 using Mibedor.Devices;
-using Mibedor.MathTools;
 
 namespace Mibedor.ICE.MFC.Decorations.Geometrics
 {

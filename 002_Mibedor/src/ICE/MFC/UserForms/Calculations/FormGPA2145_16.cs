@@ -232,7 +232,7 @@ namespace Mibedor.ICE.MFC.UserForms.Calculations
             if (this.selected != null)
                 this.bindingSource1.DataSource = this.selected.Constituents;
             else
-                this.bindingSource1 = null;
+                this.bindingSource1.DataSource = null;
             // Reassigned so the grid rebinds to the newly selected Constituents list.
             this.dataGridView1.DataSource = this.bindingSource1;
             this.dataGridView1.Refresh();

@@ -206,7 +206,7 @@ namespace Mibedor.ICE.MFC.UserForms.Decorations
                     if ((d != null) && (d.Length > 0))
                         h.Text = d[0].DisplayName;
                     else
-                        h.Text = member.Name.ToCaption();
+                        h.Text = Serialization.ToCaption(member.Name);
 
                     h.Name = member.Name;
                     h.Tag = member;
@@ -393,13 +393,13 @@ namespace Mibedor.ICE.MFC.UserForms.Decorations
                         f.Text = DTSingle.Format((float)field);
                         break;
                     case edbDataTypeCode.Date:
-                        f.Text = Utilities.Formatting.DeviceDateToString((Int32)field);
+                        f.Text = Formatting.DeviceDateToString((Int32)field);
                         break;
                     case edbDataTypeCode.DateUS:
-                        f.Text = Utilities.Formatting.DeviceDateUSToString((Int32)field);
+                        f.Text = Formatting.DeviceDateUSToString((Int32)field);
                         break;
                     case edbDataTypeCode.Time:
-                        f.Text = Utilities.Formatting.DeviceTimeToString((Int32)field);
+                        f.Text = Formatting.DeviceTimeToString((Int32)field);
                         break;
                     case edbDataTypeCode.UInt64:
                         f.Text = DTSingle.Format((float)field);
@@ -421,7 +421,7 @@ namespace Mibedor.ICE.MFC.UserForms.Decorations
                         f.Text = field.ToString();
                         break;
                     case edbDataTypeCode.TimerTicks:
-                        f.Text = Utilities.Formatting.DeviceTicks10HzToString((float)field);
+                        f.Text = Formatting.DeviceTicks10HzToString((float)field);
                         break;
                     default:
                         f.Text = "Unknown Data Type";
@@ -473,13 +473,13 @@ namespace Mibedor.ICE.MFC.UserForms.Decorations
                         f.Text = DTDouble.Format((double)field);
                         break;
                     case edbDataTypeCode.Date:
-                        f.Text = Utilities.Formatting.DeviceDateToString((Int32)field);
+                        f.Text = Formatting.DeviceDateToString((Int32)field);
                         break;
                     case edbDataTypeCode.DateUS:
-                        f.Text = Utilities.Formatting.DeviceDateUSToString((Int32)field);
+                        f.Text = Formatting.DeviceDateUSToString((Int32)field);
                         break;
                     case edbDataTypeCode.Time:
-                        f.Text = Utilities.Formatting.DeviceTimeToString((Int32)field);
+                        f.Text = Formatting.DeviceTimeToString((Int32)field);
                         break;
                     case edbDataTypeCode.Timestamp:
                         f.Text = DTTimestamp.Format((UInt32)field, devClass);

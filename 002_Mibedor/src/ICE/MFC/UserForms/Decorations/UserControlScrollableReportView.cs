@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Drawing.Printing;
 using System.Windows.Forms;
 using Mibedor.ICE.MFC.Printing;
-using Mibedor.ICE.MFC.Services.Reporting;
+using static Mibedor.ICE.MFC.Services.Reporting;
 using Mibedor.Devices;
 
 namespace Mibedor.ICE.MFC.UserForms.Decorations

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Mibedor.Devices.DeviceDataTable;
+using static Mibedor.Devices.DeviceDataTable;
 using Mibedor.ICE.MFC.UserForms.Dialogs;
 
 namespace Mibedor.ICE.MFC.UserForms.Decorations

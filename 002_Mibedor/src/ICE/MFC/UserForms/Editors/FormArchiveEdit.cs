@@ -15,7 +15,7 @@ namespace Mibedor.ICE.MFC.UserForms.Editors
 	internal class FormArchiveEdit : Desktop.DeskContent
 	{
 		private SectionGrid sectionGrid1;
-		private BarGraph barGraph1;
+		private PieChart barGraph1;
 		private System.ComponentModel.IContainer components = null;
 
 		public FormArchiveEdit()
@@ -38,7 +38,7 @@ namespace Mibedor.ICE.MFC.UserForms.Editors
 				barGraph1.TotalSize = pxArchives.App.ArchiveSize;
 				
 				for (int i = 0; i < pxArchives.Array.Count; i++)
-					barGraph1.Items.Add (new BarGraph.Item (pxArchives.Array[i].ObjectName, pxArchives.Array[i].ConsumedArea));
+					barGraph1.Items.Add (new PieChart.Item (pxArchives.Array[i].ObjectName, pxArchives.Array[i].ConsumedArea));
 				
 				barGraph1.Invalidate ();
 			}
@@ -104,7 +104,7 @@ namespace Mibedor.ICE.MFC.UserForms.Editors
 		private void InitializeComponent()
 		{
 			this.sectionGrid1 = new SectionGrid();
-			this.barGraph1 = new BarGraph();
+			this.barGraph1 = new PieChart();
 			this.SuspendLayout();
 			// 
 			// sectionGrid1

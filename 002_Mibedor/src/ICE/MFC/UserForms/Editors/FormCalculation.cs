@@ -6,7 +6,6 @@ using Mibedor.Devices;
 using Mibedor.ICE.MFC.Desktop;
 using Mibedor.ICE.MFC.Decorations.Geometrics;
 using Mibedor.ICE.MFC.UserForms.Attributes;
-using Mibedor.ICE.MFC.UserForms.Generics;
 
 namespace Mibedor.ICE.MFC.UserForms.Editors
 {

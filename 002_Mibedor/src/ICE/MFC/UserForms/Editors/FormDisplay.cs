@@ -39,9 +39,9 @@ namespace Mibedor.ICE.MFC.UserForms.Editors
             {
                 userControlGraphicOptions1.OnContentLoad(pBase as IGraphicDisplay);
                 sectionGrid1.OnContentLoad((pBase as IGraphicDisplay).Array);
-                // This compares DeviceClass values by order, so every class from Class3 upward
+                // This compares DeviceClass values by order, so every class from ClassC upward
                 // hides the keypad. Reordering the enum changes which devices keep it.
-                if (pBase.App.Link.Class >= DeviceClass.Class3)
+                if (pBase.App.Link.Class >= DeviceClass.ClassC)
                     userControlExtendedASCIIKeypad1.Visible = false;
             }
             else

@@ -1,4 +1,5 @@
 using Mibedor.Devices;
+using Mibedor.ICE.MFC.UserForms.Attributes;
 using Mibedor.ICE.MFC.UserForms.Decorations;
 using System;
 using System.Collections.Generic;
@@ -9,7 +10,7 @@ namespace Mibedor.ICE.MFC.UserForms.Editors
 {
 	using Desktop;
 	using Attributes;
-	using Services.DrawingTools;
+	using static Services.DrawingTools;
 
 	/// <summary>
 	/// Editor panel that maps device variables onto the Modbus slave register table. Each top-level

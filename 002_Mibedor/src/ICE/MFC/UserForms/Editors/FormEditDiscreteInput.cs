@@ -1,4 +1,5 @@
 using Mibedor.Devices;
+using Mibedor.ICE.MFC.UserForms.Attributes;
 using Mibedor.ICE.MFC.Decorations.Geometrics;
 using System.Drawing;
 using System.Windows.Forms;

@@ -47,7 +47,7 @@ namespace Mibedor.ICE.MFC.UserForms.Editors
             Array devContexts = Enum.GetValues(typeof(DeviceContext));
             Array sectionCodes = Enum.GetValues(typeof(SectionCode));
 
-            IDeviceApplication[] apps = Hardware.Service.GetAllApplications();
+            IDeviceApplication[] apps = Mibedor.Devices.Hardware.Service.GetAllApplications();
             for (int c = 0; c < devContexts.GetLength(0); c++)
             {
                 DeviceContext devContext = (DeviceContext)devContexts.GetValue(c);

@@ -1,9 +1,7 @@
 using System;
 using Mibedor.Devices;
-using Mibedor.ICE.MFC.Decorations.Combos;
 using Mibedor.ICE.MFC.Decorations.Geometrics;
-using Mibedor.ICE.MFC.Services.DrawingTools;
-using Mibedor.ICE.MFC.UserForms.Commands;
+using static Mibedor.ICE.MFC.Services.DrawingTools;
 using Mibedor.ICE.MFC.UserForms.Attributes;
 
 namespace Mibedor.ICE.MFC.UserForms.Editors

@@ -1,9 +1,9 @@
 using System;
 using System.Windows.Forms;
 using Mibedor.ICE.MFC.UserForms.Attributes;
-using Mibedor.ICE.MFC.Services.DrawingTools;
+using static Mibedor.ICE.MFC.Services.DrawingTools;
 using Mibedor.Devices;
-using Mibedor.Devices.Calculations.HCDP;
+using static Mibedor.Devices.Calculations.HCDP;
 
 namespace Mibedor.ICE.MFC.UserForms.Editors
 {

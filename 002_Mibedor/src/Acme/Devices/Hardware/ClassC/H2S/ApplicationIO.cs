@@ -45,6 +45,87 @@ namespace Mibedor.Devices.Hardware.ClassC.H2S
             }
             #endregion
             /// <summary>
+            /// This board has no flex channels, so the section holds no device data.
+            /// </summary>
+            internal const int Sz = 0;
+
+            private IOChannel[] terminals = null;
+            private bool hasStepper = false;
+
+            public ApplicationIO(IDeviceApplication pIApp) : base(pIApp, 0x01EC, SectionCode.Setup_IOChannels, 6, 0) { }
+
+            public override ushort AccessSize(int recordCount) { return Sz; }
+
+            /// <summary>
+            /// Builds the terminals in _ioInfo order (2 AI, 8 DI, the 3 analog outputs, of which the
+            /// last is the frequency output, then the discrete outputs) and sets the stepper flag
+            /// when a sensor is set up as an H2S sensor.
+            /// </summary>
+            public override void XRef(IDeviceObject pIObj)
+            {
+                IAnalogIns aIns = this.App[SectionCode.Setup_Analog_Input] as IAnalogIns;
+                IDiscreteIns dIns = this.App[SectionCode.Setup_Discrete_Input] as IDiscreteIns;
+                IAnalogOuts aOuts = this.App[SectionCode.Setup_Analog_Output] as IAnalogOuts;
+                IDiscreteOuts dOuts = this.App[SectionCode.Setup_Discrete_Output] as IDiscreteOuts;
+
+                if (terminals == null)
+                {
+                    int idx = 0;
+                    terminals = new IOChannel[_ioInfo.Length];
+                    for (int i = 0; i < MAX_ANALOG_INPUT; i++, idx++)
+                        terminals[idx] = new IOChannel(aIns.AnalogInputs.GetAbsItem(i), idx);
+                    for (int i = 0; i < MAX_DISCRETE_INPUT; i++, idx++)
+                        terminals[idx] = new IOChannel(dIns.DiscreteInputs.GetAbsItem(i), idx);
+                    for (int i = 0; i < MAX_ANALOG_OUTPUT; i++, idx++)
+                        terminals[idx] = new IOChannel(aOuts.AnalogOutputs.GetAbsItem(i), idx);
+                    for (int i = 0; idx < _ioInfo.Length; i++, idx++)
+                        terminals[idx] = new IOChannel(dOuts.DiscreteOutputs.GetAbsItem(i), idx);
+                }
+
+                hasStepper = false;
+                for (int i = 0; i < MAX_ANALOG_INPUT; i++)
+                {
+                    if (aIns.AnalogInputs.GetAbsItem(i).SensorClass == edbSensorClass.H2S)
+                    {
+                        hasStepper = true;
+                        break;
+                    }
+                }
+            }
+
+            public bool HasStepper { get { return hasStepper; } }
+
+            /// <summary>
+            /// Name of the arrayIndex-th channel of a class and direction in _ioInfo. The analog
+            /// output section also holds the frequency output, so analog outputs run on into it.
+            /// Returns null for an index past the range.
+            /// </summary>
+            internal static string GetDefaultName(int arrayIndex, edbChannelType dCls, edbDataDirection dDir)
+            {
+                int n = 0;
+                for (int i = 0; i < _ioInfo.Length && arrayIndex >= 0; i++)
+                {
+                    if (_ioInfo[i].Dir != dDir) continue;
+                    if (_ioInfo[i].Cls == dCls || (dCls == edbChannelType.Analog && dDir == edbDataDirection.Output && _ioInfo[i].Cls == edbChannelType.Frequency))
+                    {
+                        if (n == arrayIndex) return _ioInfo[i].Name;
+                        n++;
+                    }
+                }
+                return null;
+            }
+
+            /// <summary>
+            /// No channel of this board changes type, so there is nothing to toggle.
+            /// </summary>
+            public void ToggleIOType(int ioChannelID) { }
+
+            public IIOChannel this[int ioChannelID]
+            {
+                get { return (ioChannelID >= 0 && ioChannelID < terminals.Length) ? terminals[ioChannelID] : null; }
+            }
+
+            /// <summary>
             /// Channel indexes are positions in this table: 0-9 are inputs, 10-32 are outputs, and
             /// 33-40 are the LEDs. Inserting or reordering rows shifts every index after the
             /// change, so add new rows only at the end.

@@ -6,7 +6,7 @@ using Mibedor.Devices;
 using Mibedor.Devices.Utilities;
 using Mibedor.ICE.MFC.Printing;
 using Mibedor.ICE.MFC.Services;
-using Mibedor.ICE.MFC.Services.Reporting;
+using static Mibedor.ICE.MFC.Services.Reporting;
 
 namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
 {

@@ -1,6 +1,6 @@
 using System;
 
-namespace Mibedor.ICE.Devices.ClassC
+namespace Mibedor.Devices.Hardware.ClassC
 {
     /// <summary>
     /// Maps the screw-terminal labels printed on this board revision to I/O channel indexes; a

@@ -1,4 +1,4 @@
-namespace Mibedor.ICE.Desktop {
+namespace Mibedor.ICE.MFC {
     using System;
     using System.ComponentModel;
     using System.Drawing;
@@ -115,13 +115,13 @@ namespace Mibedor.ICE.Desktop {
 
         #region - Private members -
         private PresentParameters presentParams;
-        private Device device;
+        internal Device device;
         private bool hasReset = false;
 
         /// <summary>
         /// Local sprite object that is used to draw sprites
         /// </summary>
-        private Sprite sprite;
+        internal Sprite sprite;
         /// <summary>
         /// The active context
         /// </summary>
@@ -638,18 +638,23 @@ namespace Mibedor.ICE.Desktop {
             bool IsInFrustum(Vector3 coord);
             RegionF ViewRegion { get; }
             LeftMouseAction DragType { get; }
+            Device Device { get; }
         }
         public interface I3DXArtifact : IDisposable {
             bool Enabled { get; set; }
+            bool IsString { get; }
+            void SetColor(Color color);
             void Reset();
-            void Render(Device dev, Sprite sprite);
+            void Render(I3DXContext context);
         }
 
         #region ImplEnums
 
         public enum LeftMouseAction {
             MoveCamera,
-            DrawBox
+            DrawBox,
+            Rotate,
+            None
         }
         
         public enum E3DLayoputMode {

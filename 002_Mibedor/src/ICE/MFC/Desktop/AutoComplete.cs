@@ -5,7 +5,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-namespace Mibedor.ICE.Desktop
+namespace Mibedor.ICE.MFC.Desktop
 {
     class AutoComplete
     {

@@ -4,7 +4,7 @@ using System.IO.Compression;
 using System.Security.Cryptography;
 using System.Windows.Forms;
 
-namespace Mibedor.ICE
+namespace Mibedor.ICE.MFC.UserForms.Editors
 {
 
 	internal sealed class Mangle

@@ -5,13 +5,9 @@ using System.Drawing.Drawing2D;
 using System.IO;
 using System.Windows.Forms;
 
-using Mibedor.ICE;
-using Mibedor.ICE.Types;
-using Mibedor.ICE.Types.Classes;
-using Mibedor.ICE.Types.Interfaces;
-using Mibedor.ICE.Utilities.Resources;
+using Mibedor.Devices;
 
-namespace Mibedor.ICE.Utilities {
+namespace Mibedor.ICE.MFC.Services {
     internal sealed class ProgramLogic {
         #region settings
 

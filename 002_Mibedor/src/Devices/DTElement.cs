@@ -2,11 +2,9 @@ using System;
 using System.Reflection;
 using System.Collections.Generic;
 
-using Mibedor.ICE.Utilities;
-using Mibedor.ICE.Types.Interfaces;
-using Mibedor.ICE.Services;
+using Mibedor.Devices.Utilities;
 
-namespace Mibedor.ICE.Types.Classes
+namespace Mibedor.Devices
 {
 	/// <summary>
 	/// Used as a temporary class in DataTable reporting GetElements()
@@ -28,6 +26,7 @@ namespace Mibedor.ICE.Types.Classes
 		public System.Reflection.PropertyInfo Info;
 		public Type ElementType;  // Type passed in below
 		public DTElement[] ArrayColumns;
+		public DTElement[] Columns { get { return ArrayColumns; } }
 
 		private string name = null;
 		public int DictionaryIndex = -1;
@@ -71,8 +70,8 @@ namespace Mibedor.ICE.Types.Classes
 
 				switch( this.idAttr.Category )
 				{
-					case Units.Category.Temperature: return string.Format( "{0} ({1})", txt, UserPreferences.UnitsText( Units.Category.Temperature ) );
-					case Units.Category.Pressure: return string.Format( "{0} ({1})", txt, UserPreferences.UnitsText( Units.Category.Pressure ) );
+					case Units.Category.Temperature: return string.Format( "{0} ({1})", txt, BaseUserPreferences.UnitsText( Units.Category.Temperature ) );
+					case Units.Category.Pressure: return string.Format( "{0} ({1})", txt, BaseUserPreferences.UnitsText( Units.Category.Pressure ) );
 					default: return txt; // base descriptive name is returned
 				}
 			}
@@ -278,4 +277,4 @@ namespace Mibedor.ICE.Types.Classes
 		}
 
 	}// end of class DTElement
-}// end of namespace Mibedor.ICE.Types.Classes
+}// end of namespace Mibedor.Devices
