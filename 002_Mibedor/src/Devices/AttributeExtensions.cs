@@ -140,16 +140,31 @@ namespace Mibedor.Devices
         /// <summary>
         /// A device whose item count varies stores the count before the items and lets it change;
         /// expansion alone lets the count change without storing it. Without flags the array is
-        /// fixed. canEdit, canDel and canIns name the same choices from the editor's side.
+        /// fixed.
         /// </summary>
         public DeviceArrayAttribute(Type t, int itemCount, bool deviceCountIsVariable = false, bool allowExpansion = false, bool canDeleteElement = false,
-            bool canEdit = true, bool canDel = false, bool canIns = false)
+            int itemSizeInBytes = 0)
         {
             Typ = t;
             ItemCapacity = itemCount;
+            DefaultByteSize = itemSizeInBytes;
             CountSerialization = deviceCountIsVariable ? CountSerializationType.Count : CountSerializationType.None;
-            CanChangeCount = deviceCountIsVariable || allowExpansion || canDel || canIns;
-            CanMoveItems = canDeleteElement || canDel || canIns;
+            CanChangeCount = deviceCountIsVariable || allowExpansion;
+            CanMoveItems = canDeleteElement;
+        }
+
+        /// <summary>
+        /// The editor's form: the count is stored before the items, and deleting or inserting
+        /// items lets the count change and the items move.
+        /// </summary>
+        public DeviceArrayAttribute(Type t, int itemCount, bool canEdit, bool canDel, bool canIns,
+            CountSerializationType serializeCount = CountSerializationType.CountAll)
+        {
+            Typ = t;
+            ItemCapacity = itemCount;
+            CountSerialization = serializeCount;
+            CanChangeCount = canDel || canIns;
+            CanMoveItems = canDel || canIns;
         }
     }
 

@@ -682,6 +682,13 @@ namespace Mibedor.Devices
       if (!processAttributes(this))
         children = _createChildren(this, offset);
     }
+    /// <summary>
+    /// Constructor for objects built from code rather than from a field
+    /// </summary>
+    protected DeviceObject(IDeviceObject pIObj, int id, uint offset, int index)
+      : this(pIObj, id, offset, index, null)
+    {
+    }
     #endregion
 
     #region Private methods
@@ -1227,7 +1234,7 @@ namespace Mibedor.Devices
     }
 
     #region Constructor
-    public DeviceSection(IDeviceApplication pIApp, int id, SectionCode pSCode, uint natCode, uint dataOfs)
+    public DeviceSection(IDeviceApplication pIApp, int id, SectionCode pSCode, uint natCode, uint dataOfs = 0)
       : base(id, dataOfs, -1, GetSectionClass(pSCode))
     {
       app = pIApp;

@@ -125,7 +125,7 @@ namespace Mibedor.Devices
 			FieldSizeAttribute fsa = GetAttribute(typeof(FieldSizeAttribute)) as FieldSizeAttribute;
 			children = new IDeviceObject[fsa != null ? fsa.ElementCount : 0];
 			for (int i = 0; i < children.Length; i++)
-				children[i] = new DTSingle(this, id, offset + (uint)(i * 4), i, null);
+				children[i] = new DTSingle(this, ObjectID, offset + (uint)(i * 4), i, null);
 			totalBits = children.Length * 32;
 		}
 

@@ -15,16 +15,26 @@ namespace Mibedor.Devices
 	{
 		private static readonly DateTime epoch = new DateTime(1970, 1, 1);
 		private uint value;
+		private bool isAlias;
 
 		public DTTimestamp(IDeviceObject pIObj, int id, uint offset, int index, FieldInfo fi) : base(pIObj, id, offset, index, fi) { }
-		public DTTimestamp(DeviceObject parent, int id) : base(parent, id, parent.ByteOffset, -1, (FieldInfo)null) { }
+
+		/// <summary>
+		/// A view of the parent's value (ExtendedField), taking no space of its own.
+		/// </summary>
+		public DTTimestamp(DeviceObject parent, int id) : base(parent, id, parent.ByteOffset, -1, (FieldInfo)null)
+		{
+			isAlias = true;
+		}
 
 		public uint RawValue
 		{
-			get { return value; }
+			get { return isAlias ? Convert.ToUInt32(Parent) : value; }
 			set
 			{
-				if (this.value != value)
+				if (isAlias)
+					Parent.Translate(value);
+				else if (this.value != value)
 				{
 					uint old = this.value;
 					this.value = value;
@@ -35,13 +45,13 @@ namespace Mibedor.Devices
 
 		public DateTime Value
 		{
-			get { return ConvertToDateTime(value); }
+			get { return ConvertToDateTime(RawValue); }
 			set { RawValue = ConvertToTimestamp(value); }
 		}
 
 		public bool IsValid
 		{
-			get { return IsValidTimestamp(value); }
+			get { return IsValidTimestamp(RawValue); }
 		}
 
 		/// <summary>
@@ -93,7 +103,7 @@ namespace Mibedor.Devices
 		}
 
 		public override string Text => ToString();
-		public override string ToString() => Format(value);
+		public override string ToString() => Format(RawValue);
 
 		/// <summary>
 		/// 0 and 0xFFFFFFFF (erased memory) are not times.

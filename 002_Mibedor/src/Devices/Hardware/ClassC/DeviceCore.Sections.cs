@@ -28,6 +28,7 @@ namespace Mibedor.Devices.Hardware.ClassC
         private const int MAX_USER_ARCHIVES = 8;
         private const int MAX_DISPLAY_ITEMS = 24;
         private const int MAX_FREQUENCY_OUTPUT = 1;
+        private const int MAX_PIVOT_ITEMS = 16;
 
         [InhibitEditorPage]
         protected class AnalogIns : DeviceSection, IAnalogIns
@@ -2407,5 +2408,142 @@ namespace Mibedor.Devices.Hardware.ClassC
             public override ushort AccessSize(int recordCount) { return Sz; }
         }
 
+
+        /// <summary>
+        /// The component (pivot) table: one row per component, named by the user, with its global
+        /// component code and the calibration table it belongs to.
+        /// </summary>
+        protected class Pivots : DeviceSection, IPivotTable
+        {
+            public class Record : DeviceObject, IPivotItem
+            {
+                internal const int Sz = (2 * MAX_LABEL_CHARS) + (2 * MAX_IO_NAMELEN) + 2;
+
+                [FieldSize(2, MAX_LABEL_CHARS)]
+                DTANSIString name;
+                [ObjectID(22)]
+                [FieldSize(2, MAX_IO_NAMELEN)]
+                DTANSIString desc;
+                [ObjectID(267)]
+                DTEnum<edbGlobalComponentID> cmpID;
+                [ObjectID(209)]
+                DTEnum<edbPivotCalTableType> calTable;
+
+                public string Name { get { return name.Value; } set { name.Value = value; } }
+                public string Description { get { return desc.Value; } set { desc.Value = value; } }
+                public edbGlobalComponentID CmpID { get { return cmpID.Value; } set { cmpID.Value = value; } }
+                public edbPivotCalTableType CalibrationTable { get { return calTable.Value; } set { calTable.Value = value; } }
+
+                public Record(IDeviceObject pIObj, int objId, uint ofs, int idx, FieldInfo fi)
+                    : base(pIObj, objId, ofs, idx, fi)
+                {
+                    calTable.Value = edbPivotCalTableType.AllTables;
+                }
+                public override string ObjectName
+                {
+                    get
+                    {
+                        string str = name.Value;
+                        return string.IsNullOrEmpty(str) ? base.ObjectName : str;
+                    }
+                }
+                public override string ToString()
+                {
+                    return ObjectName;
+                }
+            }
+
+            internal const int Sz = 4 + (Record.Sz * MAX_PIVOT_ITEMS);
+
+            [ObjectID(229)]
+            [DeviceArray(typeof(Record), MAX_PIVOT_ITEMS, true, true, true)]
+            [InheritLvlUp]
+            DTArray<IPivotItem> items;
+
+            public TDeviceArray<IPivotItem> Properties { get { return items; } }
+
+            public Pivots(IDeviceApplication pIApp) : base(pIApp, 229, SectionCode.Setup_Pivot_Table, 23, 0) { }
+
+            public override ushort AccessSize(int recordCount) { return (ushort)(4 + (recordCount * Record.Sz)); }
+        }
+
+        /// <summary>
+        /// One column of the component properties: a named constant per component, applied to
+        /// one or all calibration tables.
+        /// </summary>
+        internal class PhysicalProperty : DeviceObject, IPhysicalProperty
+        {
+            internal const int Sz = (2 * MAX_LABEL_CHARS) + (2 * MAX_UNIT_CHARS) + 2 + (4 * MAX_PIVOT_ITEMS);
+
+            [FieldSize(2, MAX_LABEL_CHARS)]
+            DTANSIString name;
+            [FieldSize(2, MAX_UNIT_CHARS)]
+            DTANSIString desc;
+            [ObjectID(209)]
+            DTEnum<edbPivotCalTableType> pivotTable;
+            DTEnum<edbGlobalConstantType> constType;
+            [CrossReference(SectionCode.Setup_Pivot_Table)]
+            [FieldSize(4, MAX_PIVOT_ITEMS)]
+            DTSingles constants;
+
+            public string Name { get { return name.Value; } set { name.Value = value; } }
+            public string Description { get { return desc.Value; } set { desc.Value = value; } }
+            public edbPivotCalTableType PivotTable { get { return pivotTable.Value; } set { pivotTable.Value = value; } }
+            public edbGlobalConstantType ConstType { get { return constType.Value; } set { constType.Value = value; } }
+            public DTSingles Constants { get { return constants; } }
+
+            public PhysicalProperty(IDeviceObject pIObj, int objId, uint ofs, int idx, FieldInfo fi)
+                : base(pIObj, objId, ofs, idx, fi)
+            {
+                pivotTable.Value = edbPivotCalTableType.AllTables;
+                constType.Value = edbGlobalConstantType.None;
+            }
+            public override string ObjectName
+            {
+                get
+                {
+                    string str = name.Value;
+                    return string.IsNullOrEmpty(str) ? base.ObjectName : str;
+                }
+            }
+            public override string ToString()
+            {
+                return ObjectName;
+            }
+        }
+
+        /// <summary>
+        /// One stream lockout, 23 bytes: the stream index, plus a key, setpoint and mode for both
+        /// lockout and unlock.
+        /// </summary>
+        internal class StreamLockout : DeviceObject, ILockout
+        {
+            internal const int Sz = 23;
+
+            [ObjectID(427)]
+            [CrossReference(SectionCode.Setup_Streams)]
+            DTByte streamIndex;
+            DTVariableAttribute lockoutVa;
+            [ObjectID(429)]
+            DTSingle lockoutSetpoint;
+            [ObjectID(430)]
+            DTEnum<edbAlarmSenseMode> lockoutMode;
+            DTVariableAttribute unlockVa;
+            [ObjectID(432)]
+            DTSingle unlockSetpoint;
+            [ObjectID(433)]
+            DTEnum<edbAlarmSenseMode> unlockMode;
+
+            public byte StreamIndex { get { return streamIndex.Value; } set { streamIndex.Value = value; } }
+            public IVariableAttribute LockoutKey { get { return lockoutVa; } set { lockoutVa.Translate(value); } }
+            public float LockoutSetpoint { get { return lockoutSetpoint.Value; } set { lockoutSetpoint.Value = value; } }
+            public edbAlarmSenseMode LockoutMode { get { return lockoutMode.Value; } set { lockoutMode.Value = value; } }
+            public IVariableAttribute UnlockKey { get { return unlockVa; } set { unlockVa.Translate(value); } }
+            public float UnlockSetpoint { get { return unlockSetpoint.Value; } set { unlockSetpoint.Value = value; } }
+            public edbAlarmSenseMode UnlockMode { get { return unlockMode.Value; } set { unlockMode.Value = value; } }
+
+            public StreamLockout(IDeviceObject pIObj, int objId, uint ofs, int idx, FieldInfo fi)
+                : base(pIObj, objId, ofs, idx, fi) { }
+        }
     }
 }

@@ -1,6 +1,4 @@
 using Mibedor.Devices;
-using Mibedor.ICE.MFC.Device.ClassE;
-using Mibedor.ICE.MFC.Device.ClassE.ClassE_Device;
 using Mibedor.ICE.MFC.Desktop;
 using Mibedor.ICE.MFC.DeviceUI.ClassE.Decorations;
 using System;

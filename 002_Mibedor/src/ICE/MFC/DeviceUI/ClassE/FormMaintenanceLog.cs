@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using Mibedor.Devices;
 using Mibedor.Devices.Communications;
 using Mibedor.Devices.Utilities;
-using Mibedor.ICE.MFC.Utils;
 using Mibedor.ICE.MFC.UserForms;
 using Mibedor.ICE.MFC.UserForms.Attributes;
 using Mibedor.ICE.MFC.UserForms.Decorations;

@@ -12,7 +12,6 @@ using Mibedor.Devices.Hardware.ClassE;
 using Mibedor.Devices.Drawing;
 using Mibedor.Devices.Communications;
 using Mibedor.Devices.Utilities;
-using Mibedor.Devices.Utilities.Extenders;
 using EntireReport = Mibedor.Devices.ReportFormatting.EntireReport;
 using GroupType = Mibedor.Devices.ReportFormatting.GroupType;
 
@@ -20,7 +19,6 @@ using Mibedor.ICE.MFC.UserForms.Attributes;
 using Mibedor.ICE.MFC.Desktop;
 using Mibedor.ICE.MFC.Services;
 using Mibedor.ICE.MFC.UserForms.Decorations;
-using Mibedor.ICE.MFC.Extenders;
 using Mibedor.ICE.MFC.Utilities;
 
 namespace Mibedor.ICE.MFC.DeviceUI.ClassE

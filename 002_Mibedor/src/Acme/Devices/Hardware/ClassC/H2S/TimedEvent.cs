@@ -60,6 +60,11 @@ namespace Mibedor.Devices.Hardware.ClassC.H2S
             /// <summary>
             /// This overload always marks the event as filtered.
             /// </summary>
+            public TimedEvent(IDeviceObject pIObj, int objId, uint ofs, int idx, System.Reflection.FieldInfo fi)
+                : base(pIObj, objId, ofs, idx, fi)
+            {
+                isFlitered = true;
+            }
             public TimedEvent(IDeviceObject pIObj, uint ofs, int idx, byte pCode, ushort pTm, int trace)
 
                 : base(pIObj, -1, ofs, idx, null)

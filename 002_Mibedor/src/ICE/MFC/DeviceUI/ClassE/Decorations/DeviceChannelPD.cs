@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using Mibedor.ICE.MFC;
 using Mibedor.ICE.MFC.Decorations.Geometrics;
 using Mibedor.Devices;
-using Mibedor.Hardware.HART;
 
 
 namespace Mibedor.ICE.MFC.DeviceUI.ClassE.Decorations

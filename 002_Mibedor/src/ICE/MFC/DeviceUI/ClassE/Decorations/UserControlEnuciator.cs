@@ -4,15 +4,10 @@ using System.Text;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Speech.Synthesis;
-using Mibedor.Accounts;
 using Mibedor.Devices;
-using Mibedor.Devices.DeviceContent;
-using Mibedor.Devices.DeviceEntityObjects;
-using Mibedor.Devices.DeviceEvents;
+using static Mibedor.Devices.DeviceEvents;
 using Mibedor.ICE.MFC.Decorations;
-using Mibedor.DataPortable;
 using Mibedor.ICE.MFC.Decorations.Geometrics;
-using Mibedor.ICE.MFC.DeviceUI.ClassA.ButtonForm;
 
 namespace Mibedor.ICE.MFC.DeviceUI.ClassE.Decorations
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Mibedor.Devices;
 using Mibedor.Devices.Utilities;
-using Mibedor.ICE.MFC.DeskObjects;
 using Mibedor.ICE.MFC.Desktop;
 using Mibedor.ICE.MFC.Decorations.Geometrics;
 

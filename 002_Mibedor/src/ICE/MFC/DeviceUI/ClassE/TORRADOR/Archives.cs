@@ -1,11 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Mibedor.Devices;
-using Mibedor.Devices.DeviceResults;
-using Mibedor.Devices.DeviceResults.Archives;
-using Mibedor.Devices.SE;
 using Mibedor.Devices.Utilities;
-using Mibedor.FieldApps;
 
 namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
 {

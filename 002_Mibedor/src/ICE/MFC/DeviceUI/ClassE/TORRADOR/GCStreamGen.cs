@@ -1,7 +1,6 @@
 using System;
 using Mibedor.Devices;
 using Mibedor.Devices.Utilities;
-using Mibedor.FieldApps;
 
 namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
 {

@@ -1,5 +1,5 @@
-using Mibedor.Devices.DeviceEvents;
-using Mibedor.Devices.ReportFormatting;
+using static Mibedor.Devices.DeviceEvents;
+using static Mibedor.Devices.ReportFormatting;
 using Mibedor.ICE.MFC.DeviceUI;
 using Mibedor.ICE.MFC.DeviceUI.ClassE;
 using Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR;

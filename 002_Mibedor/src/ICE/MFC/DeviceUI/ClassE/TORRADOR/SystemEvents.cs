@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Mibedor.Devices;
-using Mibedor.Devices.DeviceResults;
-using Mibedor.FieldApps;
 
 namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
 {

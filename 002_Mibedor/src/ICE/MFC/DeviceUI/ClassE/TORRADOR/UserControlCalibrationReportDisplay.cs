@@ -7,15 +7,12 @@ using System.IO;
 using System.Text;
 using System.Windows.Forms;
 
-using Mibedor.Windows.GUI.GC.Forms;
 
-using PoliSwapFramework.Util;
 using Mibedor.Devices; // this is due to having a dependency on DeviceService
 using Mibedor.Devices.Communications;
 using Mibedor.Devices.Hardware.ClassE;
-using Mibedor.Devices.Hardware.ClassE.DeviceCore;
-using Mibedor.Devices.ReportFormatting;
-using Mibedor.Devices.UI;
+using static Mibedor.Devices.Hardware.ClassE.DeviceCore;
+using static Mibedor.Devices.ReportFormatting;
 using Mibedor.ICE.MFC.Desktop;
 using Mibedor.ICE.MFC.Printing;
 using Mibedor.ICE.MFC.Services;

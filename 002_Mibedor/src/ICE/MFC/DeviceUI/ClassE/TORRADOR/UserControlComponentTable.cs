@@ -6,7 +6,6 @@ using System.Linq;
 
 using Mibedor.ICE.MFC.Desktop;
 using Mibedor.ICE.MFC.UserForms;
-using Mibedor.ICE.MFC.UserForms.MessageBox;
 using Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR.CustomControls;
 using Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR.Interfaces;
 using Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR.Callbacks;
@@ -15,15 +14,8 @@ using Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR.Popups;
 
 using Mibedor.ICE;
 using Mibedor.ICE.MFC;
-using Mibedor.ICE.File;
-using Mibedor.Serial;
-using Mibedor.FormatBuilder;
-using Mibedor.FormatBuilder.Collections;
 
 using Mibedor.Devices;
-using Mibedor.Devices.Archive.Flow;
-using Mibedor.Devices.ExcelReports;
-using Mibedor.Devices.Misc;
 
 namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
 {

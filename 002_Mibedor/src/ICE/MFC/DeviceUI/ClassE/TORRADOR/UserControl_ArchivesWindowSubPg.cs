@@ -15,7 +15,7 @@ using StreamStatistics = Mibedor.Devices.ReportFormatting.StreamStatistics;
 using GroupStatistics = Mibedor.Devices.ReportFormatting.GroupStatistics;
 using AnalysisCycle = Mibedor.Devices.ReportFormatting.AnalysisCycle;
 using Mibedor.Devices.Drawing;
-using Mibedor.ICE.MFC.Services.DrawingTools;
+using static Mibedor.ICE.MFC.Services.DrawingTools;
 using Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR.CustomControls;
 using DeviceEvents = Mibedor.Devices.DeviceEvents;
 

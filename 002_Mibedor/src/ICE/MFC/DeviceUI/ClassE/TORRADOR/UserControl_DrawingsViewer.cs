@@ -3,16 +3,10 @@ using System.ComponentModel;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
-using ECP = Mibedor.Communications.Protocol;
 using EDC = Mibedor.Devices.Communications;
 using EDU = Mibedor.Devices.Utilities;
-using DU = Mibedor.Devices.Uut;
-using DDU = Mibedor.Devices.DeviceUI;
 using EIMFDU = Mibedor.ICE.MFC.DeviceUI;
-using EIMFDUD = Mibedor.ICE.MFC.DeviceUI.Devices;
-using EIMFU = Mibedor.ICE.MFC.Utilities;
-using EIU = Mibedor.ICE.Utilities;
-using EIMFUC = Mibedor.ICE.MFC.UserControls;
+using EIMFU = Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR;
 using EIU_UC = Mibedor.ICE.MFC.UserForms.Decorations;
 using PdfiumViewer;
 

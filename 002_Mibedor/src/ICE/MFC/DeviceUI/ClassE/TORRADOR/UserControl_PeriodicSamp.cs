@@ -9,7 +9,6 @@ using Mibedor.Devices;
 using Mibedor.ICE.MFC.Desktop;
 using Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR.CustomControls;
 using Mibedor.ICE.MFC.Properties;
-using Mibedor.ICE.MFC.Utility;
 
 namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
 {

@@ -1,17 +1,11 @@
 namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR {
     using Mibedor.Devices;
-    using Mibedor.Devices.EDBObjects;
     using Mibedor.ICE.MFC.Desktop;
     using Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR.Callbacks;
     using Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR.CustomControls;
-    using Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR.MechanicalTables;
     using Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR.Popups;
-    using Mibedor.ICE.MFC.DeviceUI.UserControls.UCAlarms;
-    using Mibedor.ICE.MFC.DeviceUI.UserControls.UCAlarms.Tables;
     using Mibedor.ICE.MFC.Properties;
     using Mibedor.ICE.MFC.UserForms.Decorations;
-    using Mibedor.ICE.Tools;
-    using Mibedor.UserProfile.Authentication;
     using System;
     using System.Collections;
     using System.Collections.Generic;

@@ -4,19 +4,13 @@ using System.Drawing;
 using System.Windows.Forms;
 using Mibedor.Devices;
 using Mibedor.ICE.MFC.Desktop;
-using Mibedor.ICE.MFC.Supervisor;
 using Mibedor.ICE.MFC.UserForms.Decorations;
 using Mibedor.ICE.MFC.Properties;
 using System.Data;
 using System.Windows.Input;
-using static Mibedor.ICE.MFC.UserForms.Decorations.Security;
-using static Mibedor.ICE.MFC.UserForms.Decorations.Populate;
-using Mibedor.ICE.MFC.DeviceUI.Dialogs;
 
-using Mibedor.ICE.MFC.DeviceUI.ClassD.Universal;
 using static Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR.LocalEnums.LocalEnums;
 using Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR.Callbacks;
-using static Mibedor.ICE.MFC.UserForms.Decorations.Security.Access;
 using static Mibedor.ICE.MFC.UserForms.Decorations.Misc;
 
 namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR

@@ -10,15 +10,10 @@ using Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR.Callbacks;
 using Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR.LocalEnums;
 using Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR.Interfaces;
 using Mibedor.ICE.MFC.Desktop;
-using Mibedor.ICE.MFC.Central;
 using Mibedor.Devices;
-using Mibedor.ICE.MFC.Service;
 
 
-using Mibedor.Tools;
-using Mibedor.ICE.MFC.Central;
 using Mibedor.ICE.MFC.Desktop;
-using Mibedor.ICE.MFC.Service;
 
 namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR.MODBUS;
 using System.Drawing.Design;
 
 namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR.CustomControls

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.ComponentModel;
-using Mibedor.ICE.MFC.CommonObjects.DataObjects;
 
 namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR.CustomControls
 {

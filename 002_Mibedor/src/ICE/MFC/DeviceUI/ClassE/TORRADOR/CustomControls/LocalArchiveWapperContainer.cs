@@ -1,5 +1,4 @@
 using Mibedor.Devices;
-using Mibedor.Devices.ClassE.TORRADOR;
 using System;
 using System.Collections.Generic;
 

@@ -1,6 +1,5 @@
 using Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR.LocalEnums;
 using Mibedor.ICE.MFC.Desktop;
-using Shared;
 using System.Collections.Generic;
 
 namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR.GCSServices

@@ -1,4 +1,3 @@
-using Mibedor.ICE.VS;
 using System;
 using System.ComponentModel;
 using System.Drawing;

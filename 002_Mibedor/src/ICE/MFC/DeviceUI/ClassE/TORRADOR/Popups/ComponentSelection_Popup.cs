@@ -4,12 +4,10 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using Mibedor.ICE.VS;
 using Mibedor.ICE.MFC.Desktop;
 using Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR.CustomControls;
 using System.Windows.Forms.DataVisualization.Charting;
 using Mibedor.Devices;
-using Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR.Populate_Classes_and_Enums;
 using Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR.Callbacks;
 using Mibedor.Devices.Calculations;
 

@@ -3,20 +3,12 @@ using System.Windows.Forms;
 
 
 using Mibedor.ICE;
-using Mibedor.ICE.Library;
-using Mibedor.ICE.Interface;
-using Mibedor.ICE.Constants;
-using Mibedor.ICE.Logging;
 
 using Mibedor.ICE.MFC;
 using Mibedor.ICE.MFC.Desktop;
 using Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR.LocalEnums;
-using Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR.Messaging;
-using Mibedor.ICE.MFC.Library;
 using Mibedor.ICE.MFC.UserForms;
 using Mibedor.ICE.MFC.UserForms.Popups;
-using Mibedor.ICE.MFC.UserForms.Popups.CCTPopups;
-using Mibedor.ICE.MFC.UserForms.Popups.NonCCTPopups;
 using Mibedor.ICE.MFC.UserForms.Decorations;
 
 namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR.Popups

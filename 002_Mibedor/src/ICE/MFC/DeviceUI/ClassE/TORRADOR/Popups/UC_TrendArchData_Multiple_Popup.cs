@@ -1,5 +1,4 @@
 using Mibedor.Devices;
-using Mibedor.HelperClasses.TORRADOR;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -1,6 +1,4 @@
 using Mibedor.Devices;
-using Mibedor.ICE.MFC.Device;
-using Mibedor.ICE.MFC.POMD;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
