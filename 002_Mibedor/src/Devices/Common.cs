@@ -5,7 +5,7 @@ namespace Mibedor.Devices
 {
     public delegate void OnFieldUpdate(Object sender, IDeviceObject field);
     public delegate void OnFieldValueChanged(IDeviceObject field);
-    public enum PropertyState { Ok, Unused, Error }
+    public enum PropertyState { Ok, Unused, Error, ReadOnly, Browsable = Ok, Hidden = Unused, Included = Ok, Excluded = Unused }
     /// <summary>
     /// The values start at None = 0, so a default Permission gives no access.
     /// </summary>
@@ -44,7 +44,7 @@ namespace Mibedor.Devices
     public enum edbAnalyticalMethod : int { Area, Height, FixedArea, FixedHeight }
     public enum edbBaselineMethod : int { Drop, Slope }
     public enum edbRetentionTimeUpdate : int { Calibration, Analysis, None }
-    public enum edbProtocolType : int { Enron, Modicon16, Modicon32 };
+    public enum edbProtocolType : int { Enron, Modicon16, Modicon32, Generic };
     public enum edbParityType : int { None, Odd, Even };
     public enum edbUsageTypes : int { UserModbus, Sim2251 };
     public enum edbAOTrackMode : byte { Disabled, Control, Signal }
@@ -124,6 +124,7 @@ namespace Mibedor.Devices
         /// ComponentStart is 0xf0, so ComponentEnd is 0xf1 and PeakRT is 0xf2.
         /// </summary>
         ComponentStart = 0xf0, ComponentEnd, PeakRT,
+        ZeroOfSpan = ComponentStart,
 
         /// <summary>
         /// The chart's names for the component marks: the start is drawn high, the end low, and
@@ -154,7 +155,7 @@ namespace Mibedor.Devices
     /// Unknown is set to 0xff, so any card value that is not listed outside the run from Controller
     /// counts as Unknown.
     /// </summary>
-    public enum edbCardType : int { Controller, ValveDriver, TCDSensor, H2SSensor, Retrofit, OvenController, H2SModule, ADFIO, Unknown = 0xff }
+    public enum edbCardType : int { Controller, ValveDriver, TCDSensor, H2SSensor, Retrofit, OvenController, H2SModule, ADFIO, Unknown = 0xff, Invalid = Unknown }
 
     public enum edbDOControlMode : int { Auto, Off, On }
     public enum edbDataSource : byte { Hardware, Telemetry, Application} 
@@ -171,7 +172,7 @@ namespace Mibedor.Devices
         UInt16, Int16, UInt32, Int32, Float, Double, Timestamp, Time, Date, DateUS,
         Accum, UInt64, Average, String, BoardTempF, BoardTempC, Int64, Complex,
         FixedFloat, AnalysisTicks, TimerTicks, RTCInfo,
-        Invalid
+        Invalid, Boolean, Enum, Enum32, Bytes
     }
     public enum edbChannelType : byte { Discrete, Analog, Frequency, Motor, PID }
     /// <summary>
@@ -209,7 +210,7 @@ namespace Mibedor.Devices
         Isobutane, NormalButane, Isopentane, NormalPentane, Hexane, Heptane, Octane, Nonane, Decane, Helium, Argon, 
         _2_2_DimethylPropane, _2_MethylPentane, _3_MethylPentane, _2_2_DimethylButane, _2_3_DimethylButane, Ethylene, Propylene,
         MethylAlcohol, SulfurDioxide,
-        None
+        None, C29isoPrime = SulfurDioxide
     }
     public enum edbGlobalConstantType : int{MolarMass , IdealGrossHV, IdealNetHV, ZFactor, GPM ,GrossBTU , NetBTU , IdealGasRelativeDensity , None}
     public enum edbSetpointEvaluation : int { GreaterThan, GreaterThanOrEqual, LessThanOrEqual, LessThan, None}
@@ -230,7 +231,7 @@ namespace Mibedor.Devices
     public enum edbPortUsage : int { UserModbus, Sim2251_GPA, Sim2251_ISO, Application }
     public enum edbPivotCalTableType : byte { Table1, Table2, AllTables, None}
     public enum edbProductStreamType : byte { Process, Reference, Calibration, Baseline }
-    public enum edbProductStreamState : int { Idle, Queued, Purging, Running }
+    public enum edbProductStreamState : int { Idle, Queued, Purging, Running, Waiting = Queued, Disabled = Idle }
     public enum edbCalculatorBinaryOperator : byte { Add, Subtract, Multiply, Divide, AND, NAND, OR, NOR, XOR, XNOR }
     public enum edbCalculatorUnaryComplex : byte { Linear, Polynomial, PID, None}
     public enum edbCalculatorUnaryOperator : byte
@@ -240,7 +241,8 @@ namespace Mibedor.Devices
     public enum edbControllerModeEnum : byte { Unused , Activate}
     public enum edbSensorSelection : byte {Primary, Secondary, Unused }
     public enum edbStandardDiscreteState : byte {Off, On }
-    public enum edbSensorClass : byte { Standard, Application, TCD, H2S, H2O, CO2, O2, Unused}
+    public enum edbSensorClass : byte { Standard, Application, TCD, H2S, H2O, CO2, O2, Unused,
+        MFMS, CarrierA, CarrierB, Temperature, Pressure, DensityTransducer, Normal, Flow, CowFlow, Meter, Undefined = Unused }
     public enum edbAlarmSenseMode : byte { Ascending, Descending }
     public enum edbAlarmAOState : byte {High, Low }
     public enum edbCalibrationError : int {None= 0, CalGas, Input, Deviation, RtDeviation, StreamType, NotFound, NoData }
@@ -252,7 +254,8 @@ namespace Mibedor.Devices
       /// </summary>
       EQ=0, NE, GT, GE, LE, LT, AND, NAND, OR, NOR, XOR, XNOR, NOT,NaturalLog, Log10, SquareRoot, Inverse, Abs, ArcSine, 
       ArcCosine, ArcTangent, Sine, Cosine, Tangent, Radians, Degrees, ChangeSign, Multiply_by_PI, Divide_by_PI, 
-      Add, Subtract, Multiply, Divide, Power, Linear, Polynomial, PID, Invalid
+      Add, Subtract, Multiply, Divide, Power, Linear, Polynomial, PID, Invalid,
+      Edge, LowPassFilter, Type2_2
     }
     #endregion
 }

@@ -973,7 +973,13 @@ namespace Mibedor.Devices
       new Language.Item("Discrete Input", "Input channel that can be one of two different states"),
       new Language.Item("Discrete Output", "Output channel that can be one of two different states"),
       new Language.Item("Force Tape Move", "If set, one sensor going out of range will force the tape to move"),
-      new Language.Item("Analog low tape detector", "Low tape detector is an analog input rather than a discrete")
+      new Language.Item("Analog low tape detector", "Low tape detector is an analog input rather than a discrete"),
+      new Language.Item("Power On"),
+      new Language.Item("Invalid Restart"),
+      new Language.Item("Download Start"),
+      new Language.Item("Log Book Report Changed"),
+      new Language.Item("Key Change"),
+      new Language.Item("User Log In")
     };
     /// <summary>
     /// These captions are applied by position to edbClassification values in GetValues order.

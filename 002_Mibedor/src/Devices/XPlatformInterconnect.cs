@@ -13,6 +13,11 @@ namespace Mibedor.Devices
     internal sealed class XPlatformInterconnect
     {
         /// <summary>
+        /// Codes that tag the device property reads (customer, serial number, fingerprint) in a
+        /// task list.
+        /// </summary>
+        internal enum edbCommProps : uint { CustomerInfo, SerialNumber, FingerPrint }
+        /// <summary>
         /// Reads the host's port state on every access; nothing is cached here.
         /// </summary>
         public static bool PortIsOnline { get { return iXHandler.PortIsOnline; } }
@@ -92,6 +97,9 @@ namespace Mibedor.Devices
 		
 		public static void Write(IDeviceCommLink iLink, string pMsg, uint key, Stream stream, CommOnReceiveData callback)
 		{ iXHandler.Write(iLink, pMsg, key, stream, callback); }
+		
+		public static void Write(IDeviceCommLink iLink, string pMsg, uint key, Stream stream)
+		{ iXHandler.Write(iLink, pMsg, key, stream, null); }
 		
 		// ------------ Platform Hardware Entry ------------------------
 		

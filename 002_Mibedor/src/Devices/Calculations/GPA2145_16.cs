@@ -18,7 +18,8 @@ namespace Mibedor.Devices.Calculations
         public enum UnitSystem
         {
             FPS,
-            SI
+            SI,
+            USC = FPS
         }
 
         public enum ValueField

@@ -501,7 +501,7 @@ namespace Mibedor.Devices.Calculations
 		private static int _getComponentCount()
 		{
 			// Last is none and will not be counted
-			return Enum.GetNames( typeof( edbGlobalComponentID ) ).Length - 1;
+			return (int)edbGlobalComponentID.None;
 		}
 
 

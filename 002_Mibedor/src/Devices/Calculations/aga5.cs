@@ -647,7 +647,7 @@ public static RecordData[] GetTable( )
 			IPhysicalProperties iProps	= iApp[SectionCode.Setup_Properties ] as IPhysicalProperties;
 
 			if ( iPvt != null && iProps != null ){
-				int Count				= iPvt.PivotItems.Count;
+				int Count				= iPvt.Properties.Count;
 				IPhysicalProperty iMwghs	= _findConstants( edbGlobalConstantType.MolarMass, iProps, true );
 				IPhysicalProperty iIghs	= _findConstants( edbGlobalConstantType.IdealGrossHV, iProps, true );
 				IPhysicalProperty iInhs	= _findConstants( edbGlobalConstantType.IdealNetHV, iProps, true );
@@ -663,7 +663,7 @@ public static RecordData[] GetTable( )
 					return false;
 
 				for ( int x = 0 ; x < Count ; x ++ ){
-					edbGlobalComponentID cmpID	= iPvt.PivotItems[ x ].CmpID;
+					edbGlobalComponentID cmpID	= iPvt.Properties[ x ].CmpID;
 					if ( cmpID == edbGlobalComponentID.None )
 						continue;
 					// Hexane is the C6+ lump here; its constants are a weighted blend of C6 to C10

@@ -7,6 +7,10 @@ namespace Mibedor.Devices.Utilities
     internal sealed class Miscellaneous
     {
         static uint MaxSaneValue = 0xFFFFFFFD;
+        /// <summary>
+        /// Byte size of a GUID as stored in a device or file image.
+        /// </summary>
+        internal const int SzGUID = 16;
 
         // target type is base type
         public static Boolean HasType(Type targetType, object obj)

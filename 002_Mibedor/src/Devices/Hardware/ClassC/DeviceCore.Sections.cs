@@ -36,16 +36,16 @@ namespace Mibedor.Devices.Hardware.ClassC
 
             #region Device Data Types
             /// <summary>
-            /// Setup for one analog input, 68 bytes on the device. Factor is a derived field that
+            /// Setup for one analog input. Factor is a derived field that
             /// must be recalculated from the zero and span values before every write.
             /// </summary>
             class Record : DeviceObject, IAnalogIn
             {
-                internal const int Sz = 68;
+                internal const int Sz = (2 * (MAX_IO_NAMELEN - 1)) + 22;
 
                 /// <summary>
                 /// The name field is one character shorter than the one in the output and discrete
-                /// records, which keeps the record at 68 bytes.
+                /// records.
                 /// </summary>
                 [FieldSize(2, MAX_IO_NAMELEN - 1)]
                 DTANSIString name;
@@ -62,7 +62,7 @@ namespace Mibedor.Devices.Hardware.ClassC
                 DTSingle factor;
 
                 [System.ComponentModel.Browsable(false)]
-                public edbSensorClass SensorClass { get { return sCls.Value; } set { } }
+                public edbSensorClass SensorClass { get { return sCls.Value; } set { sCls.Value = value; } }
 
                 public string Name { get { return name.Value; } set { name.Value = value; } }
                 /// <summary>
@@ -140,9 +140,6 @@ namespace Mibedor.Devices.Hardware.ClassC
             #endregion
 
             #region Members
-            /// <summary>
-            /// The size is a 4-byte header plus 7 fixed records of 68 bytes, which is 480 bytes.
-            /// </summary>
             internal const int Sz = 4 + (Record.Sz * MAX_ANALOG_INPUT);
 
             [ObjectID(216)]
@@ -162,34 +159,6 @@ namespace Mibedor.Devices.Hardware.ClassC
 
             public override ushort AccessSize(int recordCount) { return Sz; }
 
-            /// <summary>
-            /// Only analog inputs 0..2 plus the flex channels 3..6 currently set to non-discrete
-            /// are shown. This runs on a full cross-reference or after an IOChannels change.
-            /// </summary>
-            public override void XRef(IDeviceObject pIObj)
-            {
-                if (pIObj == null || (pIObj.Section.SectionID == SectionCode.Setup_IOChannels))
-                {
-                    System.Collections.Generic.List<int> fMap = new System.Collections.Generic.List<int>();
-
-                    fMap.Add(0);
-                    fMap.Add(1);
-                    fMap.Add(2);
-
-                    IApplicationIO ioChannel = this.App[SectionCode.Setup_IOChannels] as IApplicationIO;
-                    if (ioChannel != null)
-                    {
-                        // A byte value of 0 is discrete in the enum used here, so any non-zero
-                        // type counts as analog.
-                        if ((byte)ioChannel[3].IOType != 0) fMap.Add(3);
-                        if ((byte)ioChannel[4].IOType != 0) fMap.Add(4);
-                        if ((byte)ioChannel[5].IOType != 0) fMap.Add(5);
-                        if ((byte)ioChannel[6].IOType != 0) fMap.Add(6);
-                    }
-
-                    items.SetFlexMap(fMap);
-                }
-            }
         }
 
         [InhibitEditorPage]
@@ -197,12 +166,12 @@ namespace Mibedor.Devices.Hardware.ClassC
         {
             #region Device Data Types
             /// <summary>
-            /// Setup for one analog output, 76 bytes. The record is validated again straight after
+            /// Setup for one analog output. The record is validated again straight after
             /// every read, so that factor is recalculated from the values that were loaded.
             /// </summary>
             class Record : DeviceObject, IAnalogOut
             {
-                internal const int Sz = 76;
+                internal const int Sz = (2 * MAX_IO_NAMELEN) + 28;
 
                 [FieldSize(2, MAX_IO_NAMELEN)]
                 DTANSIString name;
@@ -292,7 +261,7 @@ namespace Mibedor.Devices.Hardware.ClassC
 
             #region Members
             /// <summary>
-            /// The size is a 4-byte header plus 2 records of 76 bytes, which is 156 bytes.
+            /// The size is a 4-byte header plus one record per analog output.
             /// </summary>
             internal const int Sz = 4 + (Record.Sz * MAX_ANALOG_OUTPUT);
 
@@ -316,11 +285,11 @@ namespace Mibedor.Devices.Hardware.ClassC
         {
             #region Device Data Types
             /// <summary>
-            /// Setup for one discrete input, 52 bytes: the name, the sense state and 3 spare bytes.
+            /// Setup for one discrete input: the name, the sense state and 3 spare bytes.
             /// </summary>
             class Record : DeviceObject, IDiscreteIn
             {
-                internal const int Sz = 52;
+                internal const int Sz = (2 * MAX_IO_NAMELEN) + 4;
                 [FieldSize(2, MAX_IO_NAMELEN)]
                 DTANSIString name;
                 [ObjectID(9)]
@@ -381,39 +350,6 @@ namespace Mibedor.Devices.Hardware.ClassC
 
             public override ushort AccessSize(int recordCount) { return Sz; }
 
-            /// <summary>
-            /// Inputs 0..3 are flex and are shown only while the matching channels 3..6 are
-            /// discrete. Inputs 4..7 are always shown.
-            /// </summary>
-            public override void XRef(IDeviceObject pIObj)
-            {
-
-                // check the flex channel mappings
-                if (pIObj == null || (pIObj.Section.SectionID == SectionCode.Setup_IOChannels))
-                {
-                    System.Collections.Generic.List<int> fMap = new System.Collections.Generic.List<int>();
-                    IApplicationIO ioChannel = this.App[SectionCode.Setup_IOChannels] as IApplicationIO;
-                    if (ioChannel != null)
-                    {
-                        if (ioChannel[3].IOType == edbChannelType.Discrete) fMap.Add(0);
-                        if (ioChannel[4].IOType == edbChannelType.Discrete) fMap.Add(1);
-                        if (ioChannel[5].IOType == edbChannelType.Discrete) fMap.Add(2);
-                        if (ioChannel[6].IOType == edbChannelType.Discrete) fMap.Add(3);
-                    }
-                    else
-                    { // no IO channels section so assume nothing
-                        fMap.Add(0);
-                        fMap.Add(1);
-                        fMap.Add(2);
-                        fMap.Add(3);
-                    }
-                    fMap.Add(4);
-                    fMap.Add(5);
-                    fMap.Add(6);
-                    fMap.Add(7);
-                    DiscreteInputs.SetFlexMap(fMap);
-                }
-            }
         }
 
         [InhibitEditorPage]
@@ -426,7 +362,7 @@ namespace Mibedor.Devices.Hardware.ClassC
                 /// The size is 24 for the name plus 2 plus 23 more bytes, 49 in total, and the
                 /// record is stored as exactly that many bytes.
                 /// </summary>
-                internal const int Sz = 24 + 2 + 23;// total is 8byte aligned
+                internal const int Sz = (2 * MAX_IO_NAMELEN) + 1;
 
                 [FieldSize(2, MAX_IO_NAMELEN)]
                 DTANSIString name;
@@ -465,7 +401,7 @@ namespace Mibedor.Devices.Hardware.ClassC
 
             #region Members
             /// <summary>
-            /// The size is a 4-byte header plus 32 records of 49 bytes, which is 1572 bytes.
+            /// The size is a 4-byte header plus one record per discrete output.
             /// </summary>
             internal const int Sz = 4 + (Record.Sz * MAX_DISCRETE_OUTPUT);
 
@@ -487,13 +423,12 @@ namespace Mibedor.Devices.Hardware.ClassC
             public override ushort AccessSize(int recordCount) { return Sz; }
 
             /// <summary>
-            /// Begins with all 32 outputs and removes the ones that are not available: 0..3 when a
-            /// stepper is present, 4..7 when the queried channels are not discrete, and 20..23
-            /// always.
+            /// Begins with all 32 outputs and removes the ones that are not available: 0..3, the
+            /// valve terminals that drive the tape stepper when there is one, and 28..31, which
+            /// have no terminal on this board.
             /// </summary>
             public override void XRef(IDeviceObject pIObj)
             {
-                // check for stepper
                 if (pIObj == null || (pIObj.Section.SectionID == SectionCode.Setup_IOChannels))
                 {
                     System.Collections.Generic.List<int> fMap = new System.Collections.Generic.List<int>();
@@ -501,28 +436,11 @@ namespace Mibedor.Devices.Hardware.ClassC
                     for (int i = 0; i < MAX_DISCRETE_OUTPUT; i++) fMap.Add(i);
 
                     IApplicationIO ioChannel = this.App[SectionCode.Setup_IOChannels] as IApplicationIO;
-                    if (ioChannel != null)
+                    if (ioChannel != null && ioChannel.HasStepper)
                     {
-                        if (ioChannel.HasStepper)
-                        {
-                            _removeDiscreteIndex(fMap, 0);
-                            _removeDiscreteIndex(fMap, 1);// obsolete
-                            _removeDiscreteIndex(fMap, 2);// obsolete
-                            _removeDiscreteIndex(fMap, 3);// obsolete
-                        }
-                        // Channels 17..20 are queried through the IOChannels indexer, so the
-                        // removal of outputs 4..7 follows the type of those terminals.
-                        if ((byte)ioChannel[17].IOType != 0) _removeDiscreteIndex(fMap, 4);
-                        if ((byte)ioChannel[18].IOType != 0) _removeDiscreteIndex(fMap, 5);
-                        if ((byte)ioChannel[19].IOType != 0) _removeDiscreteIndex(fMap, 6);
-                        if ((byte)ioChannel[20].IOType != 0) _removeDiscreteIndex(fMap, 7);
+                        for (int i = 0; i < 4; i++) _removeDiscreteIndex(fMap, i);
                     }
-
-                    // removind last four channel (flexIO #7 - #10) never to be used?
-                    _removeDiscreteIndex(fMap, 20);
-                    _removeDiscreteIndex(fMap, 21);
-                    _removeDiscreteIndex(fMap, 22);
-                    _removeDiscreteIndex(fMap, 23);
+                    for (int i = 28; i < MAX_DISCRETE_OUTPUT; i++) _removeDiscreteIndex(fMap, i);
                     items.SetFlexMap(fMap);
                 }
             }
@@ -818,13 +736,13 @@ namespace Mibedor.Devices.Hardware.ClassC
         {
             #region Device Data Types
             /// <summary>
-            /// One process stream, 77 bytes. The temperature, pressure and normalize properties are
+            /// One process stream. The temperature, pressure and normalize properties are
             /// read live from other sections and ignore writes.
             /// </summary>
             public class Record : DeviceObject, IProductStream
             {
                 internal const int MaxEvents = 8;
-                internal const int Sz = 77;
+                internal const int Sz = (2 * MAX_IO_NAMELEN) + 29;
 
                 [FieldSize(2, MAX_IO_NAMELEN)]
                 DTANSIString name;
@@ -1063,7 +981,7 @@ namespace Mibedor.Devices.Hardware.ClassC
         {
             #region Device Data Types
             /// <summary>
-            /// One calculator block, 92 bytes. The five params mean different things depending on
+            /// One calculator block. The five params mean different things depending on
             /// the block type, and are exposed through the Linear, Poly and PID wrappers.
             /// </summary>
             public class Record : DeviceObject, Mibedor.Devices.ICalculationModuleC, IDeviceMorph
@@ -1071,7 +989,7 @@ namespace Mibedor.Devices.Hardware.ClassC
                 const int MaxProcessMethods = 4;
                 const uint ofs1 = 24;
                 const uint ofs2 = ofs1 + 5 * 2;
-                internal const int Sz = 92;
+                internal const int Sz = (2 * MAX_IO_NAMELEN) + 44;
 
                 [ObjectID(1)]
                 [FieldSize(2, MAX_IO_NAMELEN)]
@@ -1386,7 +1304,7 @@ namespace Mibedor.Devices.Hardware.ClassC
         {
             #region Device Data Types
             /// <summary>
-            /// One user archive, 252 bytes: up to 30 field keys, a name, a record limit and 8
+            /// One user archive: up to 30 field keys, a name, a record limit and 8
             /// triggers.
             /// </summary>
             public class Record : DeviceObject, IUserArchive
@@ -1394,7 +1312,7 @@ namespace Mibedor.Devices.Hardware.ClassC
                 const int MaxRecords = 30;
                 const int _nameLen = MAX_IO_NAMELEN;
                 const int _maxTriggers = 8;
-                internal const int Sz = 252;
+                internal const int Sz = (2 * _nameLen) + 204;
 
                 [ObjectID(27)]
                 [DeviceArray(MaxRecords, true, true, false)]
@@ -1680,11 +1598,11 @@ namespace Mibedor.Devices.Hardware.ClassC
         {
             #region Data Types
             /// <summary>
-            /// One display line, 41 bytes: a caption, units, a decimal count and a variable key.
+            /// One display line: a caption, units, a decimal count and a variable key.
             /// </summary>
             public class Record : DeviceObject, IGraphicDisplayItem
             {
-                internal const int Sz = 41;
+                internal const int Sz = (2 * MAX_LABEL_CHARS) + (2 * MAX_UNIT_CHARS) + 7;
 
                 [FieldSize(2, MAX_LABEL_CHARS)]
                 DTANSIString desc;
@@ -1731,10 +1649,9 @@ namespace Mibedor.Devices.Hardware.ClassC
             }
             #endregion
             /// <summary>
-            /// The header is 61 bytes, and it includes the diagnostic line. The total is 61 + 24 ×
-            /// 41 = 1045 bytes.
+            /// The header is the 4-byte offset, 16 bytes of settings and the diagnostic line.
             /// </summary>
-            internal const int HeaderSz = 61;
+            internal const int HeaderSz = 20 + Record.Sz;
             internal const int Sz = HeaderSz + (MAX_DISPLAY_ITEMS * Record.Sz);
 
             [ObjectID(347)]
@@ -2043,19 +1960,14 @@ namespace Mibedor.Devices.Hardware.ClassC
         }
 
         /// <summary>
-        /// The live system results block, 562 bytes. The Modbus master data blob starts at
-        /// DataBlobOffset, and the registers mapped into it are added as extra children.
+        /// The live system results block.
         /// </summary>
         protected class CoreResults : DeviceSection, ICoreResults
         {
             private const int MaxAIs = MAX_ANALOG_INPUT;
-            /// <summary>
-            /// The analog output results array holds 7 slots, more than the 2 configured outputs.
-            /// </summary>
-            private const int MaxAOs = 7;
-            private const int MaxFIs = 1;	//TCD
-            private const int MaxFOs = MAX_FREQUENCY_OUTPUT;
-            internal const int DataBlobOffset = 306;
+            private const int MaxAOs = MAX_ANALOG_OUTPUT;
+            private const int MaxFIs = 2;
+            private const int MaxFOs = 2;
 
             [ObjectID(48)]
             DTAnalysisTicks15 analysisTicks;
@@ -2063,6 +1975,8 @@ namespace Mibedor.Devices.Hardware.ClassC
             DTAnalysisTicks15 analysisDuration;
             [ObjectID(50)]
             DTByte analysisState;
+            [ObjectID(55)]
+            DTByte calTable;
             [ObjectID(51)]
             DTByte runningStream;
             [ObjectID(52)]
@@ -2128,18 +2042,12 @@ namespace Mibedor.Devices.Hardware.ClassC
 
             [ObjectID(344)]
             [DeviceArray(MAX_ALARM_ITEM, false, false, false)]
-            DTArray<DTUInt16> alarmTicks;
+            [CrossReference(SectionCode.Setup_Alarms)]
+            DTArray<DTUInt16TimerSeconds> alarmTicks;
             DTByte bypassStatusFlags;
             DTByte haltStatusFlags;
             DTUInt16 lockoutFlags;
 
-            #region Modbus Master results
-            DTUInt32 mmPollTotal;
-            DTUInt32 mmPollNoResponse;
-            DTUInt32 mmPollDataError;
-            [FieldSize(1, 256)]
-            DTBytes datablob;
-            #endregion
             #region Methods - IOperationalCore Implementation
             public DTAnalysisTicks15 Elapsed { get { return analysisTicks; } }
             public DTAnalysisTicks15 TotalTicks { get { return analysisDuration; } }
@@ -2148,7 +2056,7 @@ namespace Mibedor.Devices.Hardware.ClassC
             public byte CurrentStreamEventType { get { return runningStreamEvent.Value; } }
             public byte CurrentStreamRunTotal { get { return runningStreamTotalRuns.Value; } }
             public byte CurrentStreamRunCount { get { return runningStreamCurrentRun.Value; } }
-            public byte CurrentCalTbl { get { return 0; } }
+            public byte CurrentCalTbl { get { return calTable.Value; } }
             public byte PurgingStream { get { return purgingStream.Value; } }
             public ushort PurgeTimeRemaining { get { return purgeTimeRemaining.Value; } }
             public bool HaltCommanded { get { return Mibedor.Devices.Utilities.Miscellaneous.GetBitState(flags.Value, 0); } }
@@ -2222,43 +2130,14 @@ namespace Mibedor.Devices.Hardware.ClassC
                 if (streamID == purgingStream.Value) return edbProductStreamState.Purging;
                 return IsQueued(streamID) ? edbProductStreamState.Queued : edbProductStreamState.Idle;
             }
-            public byte[] Datablob { get { return datablob.Value; } }
-            public uint ModbusMasterPollTotal { get { return mmPollTotal.Value; } }
-            public uint ModbusMasterPollNoResponse { get { return mmPollNoResponse.Value; } }
-            public uint ModbusMasterPollDataError { get { return mmPollDataError.Value; } }
             #endregion
-            System.Collections.Generic.List<IDeviceObject> childrenOfTheBlob = new System.Collections.Generic.List<IDeviceObject>();
-
             public CoreResults(IDeviceApplication pIApp) : base(pIApp, 0xEC, SectionCode.Results_Core_System, 34, 0) { }
 
-            /// <summary>
-            /// Adds the register children mapped from the blob to the normal children, so that
-            /// views and keys can reach each polled register.
-            /// </summary>
-            public override IDeviceObject[] GetActiveChildren()
-            {
-                System.Collections.Generic.List<IDeviceObject> list = new System.Collections.Generic.List<IDeviceObject>(base.GetActiveChildren());
-                if (childrenOfTheBlob.Count > 0) list.AddRange(childrenOfTheBlob);
-                return list.ToArray();
-            }
-
-            internal static int Sz = 562;
+            internal const int Sz = 43 + MAX_STREAMS + MAX_STREAMS + ((MaxAIs + MaxFIs) * RecordIRes.Sz)
+                + ((MaxAOs + MaxFOs) * RecordORes.Sz) + 4 + (MAX_ALARM_ITEM * 2) + 4;
 
             public override ushort AccessSize(int recordCount) { return (ushort)Sz; }
 
-            /// <summary>
-            /// The blob mapping is rebuilt whenever the polls change, so the child offsets follow
-            /// each poll's Renumber.
-            /// </summary>
-            public override void XRef(IDeviceObject pIObj)
-            {
-                // update my children based on the modbus master
-                if (pIObj == null || pIObj.Section.SectionID == SectionCode.Setup_Master_Polls)
-                {
-                    IModbusMasterRead master = this.App[SectionCode.Setup_Master_Polls] as IModbusMasterRead;
-                    ProtocolCategories.MapRegistersFromPolls(this, master, childrenOfTheBlob, datablob);
-                }
-            }
             #region Stream Queue Item
             /// <summary>
             /// One queue byte: the low 3 bits hold the stream ID (0..7) and the upper 5 bits hold

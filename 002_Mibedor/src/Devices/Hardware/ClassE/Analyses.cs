@@ -143,7 +143,7 @@ namespace Mibedor.Devices.Hardware.ClassE
 
                 public bool Normalize { get { return flags[posFlagNormalize]; } set { flags[posFlagNormalize] = value; } }
 
-                public edbAnalysisChannel Channel { get { return flags[posFlagsChannel] ? edbAnalysisChannel.B : edbAnalysisChannel.A; } set { flags[posFlagsChannel] = value == edbAnalysisChannel.A ? false : true; } }
+                public edbAnalysisChannel Channel { get { return flags[posFlagsChannel] ? edbAnalysisChannel.Virtual2 : edbAnalysisChannel.Virtual1; } set { flags[posFlagsChannel] = value == edbAnalysisChannel.Virtual1 ? false : true; } }
 
                 /// <summary>
                 /// one-based target product stream number ; zero means no target stream

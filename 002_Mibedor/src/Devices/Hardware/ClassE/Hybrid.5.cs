@@ -282,7 +282,7 @@ namespace Mibedor.Devices.Hardware.ClassE
             #endregion
 
             public AnalogIns( IDeviceApplication pIApp )
-                : base( pIApp, 216, SectionCode.Setup_Analog_Input, nameLg: 10, descLg: 0 )
+                : base( pIApp, 216, SectionCode.Setup_Analog_Input, 10, 0 )
             {
                 // Defaults are assigned inside an update bracket, which is closed with
                 // CancelUpdates rather than a committing call.
@@ -537,7 +537,7 @@ namespace Mibedor.Devices.Hardware.ClassE
             #endregion
 
             public AnalogInsV4( IDeviceApplication pIApp )
-                : base( pIApp, 216, SectionCode.Setup_Analog_Input, nameLg: 10, descLg: 0 )
+                : base( pIApp, 216, SectionCode.Setup_Analog_Input, 10, 0 )
             {
                 App.BeginUpdate();
                 for( int j = 0; j < items.Length; j++ )
@@ -770,7 +770,7 @@ namespace Mibedor.Devices.Hardware.ClassE
             #endregion
 
             public AnalogOuts( IDeviceApplication pIApp )
-                : base( pIApp, 217, SectionCode.Setup_Analog_Output, nameLg: 11, descLg: 0 )
+                : base( pIApp, 217, SectionCode.Setup_Analog_Output, 11, 0 )
             {
                 App.BeginUpdate();
                 for( int j = 0; j < items.Length; j++ )
@@ -967,7 +967,7 @@ namespace Mibedor.Devices.Hardware.ClassE
             #endregion
 
             public DiscreteIns( IDeviceApplication pIApp )
-                : base( pIApp, 66, SectionCode.Setup_Discrete_Input, nameLg: 12, descLg: 0 )
+                : base( pIApp, 66, SectionCode.Setup_Discrete_Input, 12, 0 )
             {
                 App.BeginUpdate();
                 for( int j = 0; j < items.Length; j++ )
@@ -1087,7 +1087,7 @@ namespace Mibedor.Devices.Hardware.ClassE
             #endregion
 
             public DiscreteOuts( IDeviceApplication pIApp )
-                : base( pIApp, 219, SectionCode.Setup_Discrete_Output, nameLg: 13, descLg: 0 )
+                : base( pIApp, 219, SectionCode.Setup_Discrete_Output, 13, 0 )
             {
                 App.BeginUpdate();
                 for( int j = 0; j < items.Length; j++ )
@@ -1190,7 +1190,7 @@ namespace Mibedor.Devices.Hardware.ClassE
             #endregion
 
             public FrequencyOuts( IDeviceApplication pIApp )
-                : base( pIApp, 221, SectionCode.Setup_Frequency_Output, nameLg: 15, descLg: 0 )
+                : base( pIApp, 221, SectionCode.Setup_Frequency_Output, 15, 0 )
             {
                 App.BeginUpdate();
                 for( int j = 0; j < items.Length; j++ )

@@ -24,9 +24,10 @@ namespace Mibedor.Devices.Hardware.ClassE
          private const uint ofsBaseLeads    =  1040 + SzGates;
 
          /// <summary>
-         /// AccessSize always returns this total, so it must fit in a ushort.
+         /// AccessSize always returns this total, so it must fit in a ushort. The leading 4 bytes
+         /// hold the diagram count.
          /// </summary>
-         internal const int Sz = SzDiagrams + SzGates + SzLeads;
+         internal const int Sz = 4 + SzDiagrams + SzGates + SzLeads;
 
          [ObjectID(526),
          DeviceArray(typeof(Diagram), 20, false, true, false)]

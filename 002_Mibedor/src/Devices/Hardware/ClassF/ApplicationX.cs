@@ -403,7 +403,7 @@ namespace Mibedor.Devices.Hardware.ClassF
 
         public string GetPivotName( int index )
         {
-            IPivotTable ioTable = _lookupBySection[ ( int )SectionCode.Setup_PivotTable ] as IPivotTable;
+            IPivotTable ioTable = _lookupBySection[ ( int )SectionCode.Setup_Pivot_Table ] as IPivotTable;
             // An index out of range gives the blank "n/a" name rather than throwing.
             return ( index < 0 || index >= ioTable.Properties.Count ) ?
                 Language.Name( ( int )Languages.DTCommon.NaBlank ) :
@@ -412,7 +412,7 @@ namespace Mibedor.Devices.Hardware.ClassF
 
         public string GetPivotDesc( int index )
         {
-            IPivotTable ioTable = _lookupBySection[ ( int )SectionCode.Setup_PivotTable ] as IPivotTable;
+            IPivotTable ioTable = _lookupBySection[ ( int )SectionCode.Setup_Pivot_Table ] as IPivotTable;
             return ( index < 0 || index >= ioTable.Properties.Count ) ?
                 null : ioTable.Properties[ index ].Description;
         }
@@ -421,14 +421,14 @@ namespace Mibedor.Devices.Hardware.ClassF
         {
             get
             {
-                IPivotTable ioTable = _lookupBySection[ ( int )SectionCode.Setup_PivotTable ] as IPivotTable;
+                IPivotTable ioTable = _lookupBySection[ ( int )SectionCode.Setup_Pivot_Table ] as IPivotTable;
                 return ioTable.Properties.Count;
             }
         }
 
         public string GetPhysicalConstName( int columnIndex )
         {
-            IMoleComponentDictionary dictionary = _lookupBySection[ ( int )SectionCode.Setup_PivotTable ] as IMoleComponentDictionary;
+            IMoleComponentDictionary dictionary = _lookupBySection[ ( int )SectionCode.Setup_Pivot_Table ] as IMoleComponentDictionary;
 
             switch( columnIndex )
             {
@@ -462,7 +462,7 @@ namespace Mibedor.Devices.Hardware.ClassF
 
         public float GetPhysicalConstFactor( int columnIndex, int componentIndex )
         {
-            IMoleComponentDictionary dictionary = _lookupBySection[ ( int )SectionCode.Setup_PivotTable ] as IMoleComponentDictionary;
+            IMoleComponentDictionary dictionary = _lookupBySection[ ( int )SectionCode.Setup_Pivot_Table ] as IMoleComponentDictionary;
 
             // Component indexes out of range, and column indexes outside 0-11, give 0.
             if( componentIndex >= 0 && componentIndex < dictionary.Properties.Count )
@@ -618,13 +618,13 @@ namespace Mibedor.Devices.Hardware.ClassF
         {
             get
             {
-                return ( _lookupBySection[ ( int )SectionCode.Setup_ProductStream ] as IProductStreams ).Array.Count;
+                return ( _lookupBySection[ ( int )SectionCode.Setup_Streams ] as IProductStreams ).Array.Count;
             }
         }
 
         public DeviceEvents.edbClassification GetEventType( byte index )
         {
-            IMonitoredEvents events = _lookupBySection[ ( int )SectionCode.Setup_ThreatEvents ] as IMonitoredEvents;
+            IMonitoredEvents events = _lookupBySection[ ( int )SectionCode.Setup_Monitored_Events ] as IMonitoredEvents;
             // As in GetStreamTextInQueue, the two indexes just past the event list stand for
             // manual events.
             if( index < events.Array.Count )
@@ -1457,8 +1457,10 @@ namespace Mibedor.Devices.Hardware.ClassF
             MemoryStream buffer = new MemoryStream();
             Serialization.Write( value, buffer );
 
+            // The locator carries IO_CMD_CHANNEL_SET in bits 16-23, the I/O card network-key
+            // layout, so the write goes through the I/O card access code.
             uint locator = 0x00070000u | ( ushort )channel;
-            uint key = iApp.CreateKey( ( uint )OSAccessCode.Device_ADO_Func, locator );
+            uint key = iApp.CreateKey( ( uint )OSAccessCode.IOCard_Access, locator );
             XPlatformInterconnect.Write( iLink, null, key, buffer, null );
         }
 

@@ -434,7 +434,7 @@ namespace Mibedor.Devices.Hardware.ClassF
 
        }
 
-        partial class MoleComponentCalibrations : DeviceSection, IHybridMoleComponentCalTables
+        partial class MoleComponentCalibrations : DeviceSection, IHybridMoleComponentCalTables, IMoleComponentCalTable
         {
             internal const int RecordSz = 92;
 

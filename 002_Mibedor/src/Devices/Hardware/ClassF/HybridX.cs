@@ -236,7 +236,7 @@ namespace Mibedor.Devices.Hardware.ClassF
                     case SectionCode.Setup_Master_Polls:
                         // This assumes the serial ports section is registered and implements
                         // ISerialPorts; otherwise the as-cast yields null and the loop throws.
-                        ISerialPorts allPorts = _lookupBySection[(int)SectionCode.Setup_SerialPorts] as ISerialPorts;
+                        ISerialPorts allPorts = _lookupBySection[(int)SectionCode.Setup_Serial_Port] as ISerialPorts;
                         for (int i = 0; i < allPorts.Array.Count; i++)
                             if (allPorts.Array[i].IsAppMasterRx || allPorts.Array[i].IsAppMasterTx)
                                 return true;

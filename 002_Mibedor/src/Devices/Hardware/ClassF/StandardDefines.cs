@@ -66,6 +66,86 @@ namespace Mibedor.Devices.Hardware.ClassF
 	}
 
 	/// <summary>
+	/// Language table positions named by ApplicationX, grouped as its callers name them. The
+	/// numbers are the ones ClassE uses for the same texts; 935 to 940 are the texts appended
+	/// to the end of the built-in table for the ClassF archive events.
+	/// </summary>
+	internal static class Languages
+	{
+		internal enum DTCommon
+		{
+			NaBlank = 244
+		}
+
+		internal enum DTCPhysical
+		{
+			ZFactorProportion = 286,
+			IdealRelativeDensity = 287,
+			MolecularGrossHeatingValue = 289,
+			MolecularNetHeatingValue = 290,
+			GPM = 296,
+			MolarMass = 488,
+			GrossBTU = 489,
+			NetBTU = 490
+		}
+
+		/// <summary>
+		/// The HCDP pressure and method columns, shown only with the "H" option.
+		/// </summary>
+		internal enum DTCSetup
+		{
+			Channel1 = 284,
+			Channel2 = 285
+		}
+
+		internal enum DTCPiping
+		{
+			NA_Blank = 244,
+			AnalysisSummary = 250,
+			CalibrationSummary = 251,
+			AnalysisRawData = 252
+		}
+
+		internal enum DTCAnalysisFormatters
+		{
+			TimestampCalibration = 372
+		}
+
+		internal enum DTCArchives
+		{
+			Timestamp = 62,
+			Time = 63,
+			DateEuro = 64,
+			DateUS = 65,
+			Event = 70,
+			AlarmArchive = 299,
+			Tripped = 303,
+			Cleared = 304,
+			EventAlarm = 409,
+			ArgumentChange = 418,
+			Power_Off = 568,
+			Reset = 577,
+			Download = 578,
+			PowerOn = 935,
+			InvalidRestart = 936,
+			DownloadStart = 937,
+			LogBookReportChanged = 938,
+			KeyChange = 939,
+			UserLogIn = 940
+		}
+
+		/// <summary>
+		/// Alarm archive columns: the variable's name (the analog input name text) and its
+		/// description (the archive reader's description column).
+		/// </summary>
+		internal enum DTPAnalogInputs
+		{
+			Name = 1,
+			Description = 300
+		}
+	}
+
+	/// <summary>
 	/// Enum of possible OS access codes.
 	/// Primarily gives codes a friendly name
 	/// for the device changed eventing function

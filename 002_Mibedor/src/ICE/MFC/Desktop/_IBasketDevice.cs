@@ -13,7 +13,9 @@ namespace Mibedor.ICE.MFC.Desktop
 		None = 0,
 		Tree = 1,
 		All = 2,
-		LockoutOnly = 3
+		LockoutOnly = 3,
+		DatabaseDynamic = 4,
+		Selected = 5
 	}
 
 	/// <summary>

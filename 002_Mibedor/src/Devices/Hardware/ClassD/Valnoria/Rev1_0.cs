@@ -382,11 +382,11 @@ namespace Mibedor.Devices.Hardware.ClassD.Valnoria
 				IAnalogOuts aOuts = this.App[SectionCode.Setup_Analog_Output] as IAnalogOuts;
 				IDiscreteIns dIns = this.App[SectionCode.Setup_Discrete_Input] as IDiscreteIns;
 				IDiscreteOuts dOuts = this.App[SectionCode.Setup_Discrete_Output] as IDiscreteOuts;
-				IAnalogOuts fOuts = this.App[SectionCode.Setup_Frequency_Output] as IAnalogOuts;
+				IFrequencyOuts fOuts = this.App[SectionCode.Setup_Frequency_Output] as IFrequencyOuts;
 
-				// The terminals are filled in _ioInfo order: 7 AI, 8 DI, 2 AO, 5 FO and 32 DO, 54
-				// in all. The counts are written as literals and must match both the table and the
-				// section array lengths.
+				// The terminals are filled in _ioInfo order: 7 AI, 8 DI, 2 AO, 5 FO and the 28 DO
+				// the table lists, 50 in all. The counts are written as literals and must match
+				// both the table and the section array lengths.
 				if (terminals == null)
 				{
 					// first three identity channel input
@@ -418,12 +418,12 @@ namespace Mibedor.Devices.Hardware.ClassD.Valnoria
 					// Frequency Output
 					for (int i = 0; i < 5/*MAX_FREQUENCY_OUTPUT*/; i++)
 					{
-						terminals[idx] = new IOChannel(fOuts.AnalogOutputs.GetAbsItem(i), idx);
+						terminals[idx] = new IOChannel(fOuts.FrequencyOutputs.GetAbsItem(i), idx);
 						idx++;
 					}
 
 					// Discrete Output
-					for (int i = 0; i < 32/*MAX_DISCRETE_OUTPUT*/; i++)
+					for (int i = 0; i < 28; i++)
 					{
 						terminals[idx] = new IOChannel(dOuts.DiscreteOutputs.GetAbsItem(i), idx);
 						idx++;
@@ -1521,10 +1521,10 @@ namespace Mibedor.Devices.Hardware.ClassD.Valnoria
 			#endregion
 			internal const int Header = 2;
 			/// <summary>
-			/// The size is a 2-byte table-count header plus 32 events of 4 bytes, which is 130
-			/// bytes.
+			/// The size is the 4-byte event count the section starts after, a 2-byte table-count
+			/// header and 32 events of 4 bytes, which is 134 bytes.
 			/// </summary>
-			internal const int Sz = Header + (32 * 4);
+			internal const int Sz = 4 + Header + (32 * 4);
 
 			[ObjectID(539)]
 			[FieldSize(1, MAX_TIMEDEVENT_TABLES)]

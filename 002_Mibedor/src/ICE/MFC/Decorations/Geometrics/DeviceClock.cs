@@ -27,6 +27,17 @@ namespace Mibedor.ICE.MFC.Decorations.Geometrics
             }
         }
 
+        /// <summary>
+        /// Set when the timestamps shown are in the ClassF device's time base.
+        /// </summary>
+        public bool IsTimeCorrected { get; set; }
+
+        public void RefreshOutput(uint timestamp)
+        {
+            valueText = IsTimeCorrected ? DTTimestamp.Format(timestamp, DeviceClass.ClassF) : DTTimestamp.Format(timestamp);
+            Invalidate();
+        }
+
         public override void Paint(Graphics gr, int left, int top)
         {
             if (BackgroundImage == null) _buildGraphic();

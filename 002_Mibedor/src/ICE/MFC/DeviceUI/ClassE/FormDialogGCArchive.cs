@@ -137,7 +137,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE
                 stdHdrs.StartJob(currentIndexs[0], 100);
                 // Calibration headers are limited to calRecordMax (20). Standard headers are
                 // limited to 100.
-                calHdrs.StartJob(currentIndexs[1], calRecordMax);
+                calHdrs.StartJob(currentIndexs[1], (int)calRecordMax);
 
 
                 uint key;

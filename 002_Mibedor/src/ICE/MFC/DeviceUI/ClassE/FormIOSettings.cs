@@ -7,6 +7,7 @@ using Mibedor.ICE.MFC.Desktop;
 using Mibedor.ICE.MFC.UserForms.Attributes;
 using Mibedor.ICE.MFC.UserForms.Decorations;
 using Mibedor.ICE.MFC.DeviceUI.ClassE.Decorations;
+using BoardIORevE = Mibedor.Devices.Hardware.ClassD.BoardIORevE;
 
 namespace Mibedor.ICE.MFC.DeviceUI.ClassE
 {

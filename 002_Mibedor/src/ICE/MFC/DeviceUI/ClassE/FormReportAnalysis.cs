@@ -19,7 +19,9 @@ using Mibedor.ICE.MFC.UserForms.Attributes;
 using Mibedor.ICE.MFC.Desktop;
 using Mibedor.ICE.MFC.Services;
 using Mibedor.ICE.MFC.UserForms.Decorations;
-using Mibedor.ICE.MFC.Utilities;
+using Application = System.Windows.Forms.Application;
+using Font = System.Drawing.Font;
+using Size = System.Drawing.Size;
 
 namespace Mibedor.ICE.MFC.DeviceUI.ClassE
 {

@@ -4,7 +4,6 @@ using Mibedor.Devices;
 using Mibedor.ICE.MFC.DeviceUI.ClassF.Decorations;
 using Mibedor.ICE.MFC.UserForms.Attributes;
 using Mibedor.ICE.MFC.UserForms.Editors;
-using DisplayUtilities;
 
 namespace Mibedor.ICE.MFC.DeviceUI.ClassF
 {

@@ -6,7 +6,7 @@ using Mibedor.ICE.MFC.DeviceUI.ClassF.Decorations;
 using Mibedor.Devices;
 using Mibedor.Devices.Communications;
 using Mibedor.Devices.Hardware.ClassF;
-using Mibedor.Devices.Hardware.ClassF.HybridX;
+using static Mibedor.Devices.Hardware.ClassF.HybridX;
 
 namespace Mibedor.ICE.MFC.DeviceUI.ClassF
 {

@@ -6,7 +6,7 @@ using System.IO;
 using System.Windows.Forms;
 using Mibedor.Devices;
 using Mibedor.Devices.Communications;
-using Mibedor.Devices.MFC.AnalogEx;
+using Hardware = Mibedor.Devices.Hardware;
 using Mibedor.ICE.MFC.Desktop;
 
 namespace Mibedor.ICE.MFC.DeviceUI.ClassC.AnalogEx

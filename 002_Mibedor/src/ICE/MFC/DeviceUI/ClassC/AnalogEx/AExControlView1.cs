@@ -31,7 +31,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassC.AnalogEx
         List<DeviceAlarmLamp> bAlms = new List<DeviceAlarmLamp>();
 
         //unit components - analog outputs
-        List<DeviceAnalogIO> bAOs = new List<DeviceAnalogIO>();
+        List<DeviceAnalogIOX> bAOs = new List<DeviceAnalogIOX>();
 
         //local
         private bool minimized = true;
@@ -520,15 +520,15 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassC.AnalogEx
         private DeviceAlarmLamp deviceAlarmLamp3;
         private DeviceAlarmLamp deviceAlarmLamp2;
         private DeviceAlarmLamp deviceAlarmLamp1;
-        private DeviceAnalogIO deviceAnalogIO1;
+        private DeviceAnalogIOX deviceAnalogIO1;
         private DeviceStreamSequence deviceStreamSequence1;
-        private DeviceAnalogIO deviceAnalogIO2;
-        private DeviceAnalogIO deviceAnalogIO3;
-        private DeviceAnalogIO deviceAnalogIO4;
-        private DeviceAnalogIO deviceAnalogIO5;
-        private DeviceAnalogIO deviceAnalogIO6;
-        private DeviceAnalogIO deviceAnalogIO7;
-        private DeviceAnalogIO deviceAnalogIO8;
+        private DeviceAnalogIOX deviceAnalogIO2;
+        private DeviceAnalogIOX deviceAnalogIO3;
+        private DeviceAnalogIOX deviceAnalogIO4;
+        private DeviceAnalogIOX deviceAnalogIO5;
+        private DeviceAnalogIOX deviceAnalogIO6;
+        private DeviceAnalogIOX deviceAnalogIO7;
+        private DeviceAnalogIOX deviceAnalogIO8;
         private DeviceButton deviceButtonClearLatches;
         private DeviceButton deviceButtonHaltAnalysis;
         private DeviceButton deviceButtonAbort;
@@ -601,15 +601,15 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassC.AnalogEx
             this.deviceAlarmLamp3 = new Mibedor.ICE.MFC.Decorations.Geometrics.DeviceAlarmLamp(this.components);
             this.deviceAlarmLamp2 = new Mibedor.ICE.MFC.Decorations.Geometrics.DeviceAlarmLamp(this.components);
             this.deviceAlarmLamp1 = new Mibedor.ICE.MFC.Decorations.Geometrics.DeviceAlarmLamp(this.components);
-            this.deviceAnalogIO1 = new Mibedor.ICE.MFC.Decorations.Geometrics.DeviceAnalogIO(this.components);
+            this.deviceAnalogIO1 = new Mibedor.ICE.MFC.Decorations.Geometrics.DeviceAnalogIOX(this.components);
             this.deviceStreamSequence1 = new Mibedor.ICE.MFC.Decorations.Geometrics.DeviceStreamSequence();
-            this.deviceAnalogIO2 = new Mibedor.ICE.MFC.Decorations.Geometrics.DeviceAnalogIO(this.components);
-            this.deviceAnalogIO3 = new Mibedor.ICE.MFC.Decorations.Geometrics.DeviceAnalogIO(this.components);
-            this.deviceAnalogIO4 = new Mibedor.ICE.MFC.Decorations.Geometrics.DeviceAnalogIO(this.components);
-            this.deviceAnalogIO5 = new Mibedor.ICE.MFC.Decorations.Geometrics.DeviceAnalogIO(this.components);
-            this.deviceAnalogIO6 = new Mibedor.ICE.MFC.Decorations.Geometrics.DeviceAnalogIO(this.components);
-            this.deviceAnalogIO7 = new Mibedor.ICE.MFC.Decorations.Geometrics.DeviceAnalogIO(this.components);
-            this.deviceAnalogIO8 = new Mibedor.ICE.MFC.Decorations.Geometrics.DeviceAnalogIO(this.components);
+            this.deviceAnalogIO2 = new Mibedor.ICE.MFC.Decorations.Geometrics.DeviceAnalogIOX(this.components);
+            this.deviceAnalogIO3 = new Mibedor.ICE.MFC.Decorations.Geometrics.DeviceAnalogIOX(this.components);
+            this.deviceAnalogIO4 = new Mibedor.ICE.MFC.Decorations.Geometrics.DeviceAnalogIOX(this.components);
+            this.deviceAnalogIO5 = new Mibedor.ICE.MFC.Decorations.Geometrics.DeviceAnalogIOX(this.components);
+            this.deviceAnalogIO6 = new Mibedor.ICE.MFC.Decorations.Geometrics.DeviceAnalogIOX(this.components);
+            this.deviceAnalogIO7 = new Mibedor.ICE.MFC.Decorations.Geometrics.DeviceAnalogIOX(this.components);
+            this.deviceAnalogIO8 = new Mibedor.ICE.MFC.Decorations.Geometrics.DeviceAnalogIOX(this.components);
             this.deviceButtonClearLatches = new Mibedor.ICE.MFC.Decorations.Geometrics.DeviceButton(this.components);
             this.deviceButtonHaltAnalysis = new Mibedor.ICE.MFC.Decorations.Geometrics.DeviceButton(this.components);
             this.deviceButtonAbort = new Mibedor.ICE.MFC.Decorations.Geometrics.DeviceButton(this.components);

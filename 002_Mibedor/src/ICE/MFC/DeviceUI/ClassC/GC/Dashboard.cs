@@ -574,8 +574,8 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassC.GC
             this.deviceDiscreteDisplayVI7 = new Mibedor.ICE.MFC.Decorations.Geometrics.DeviceDiscreteDisplay(this.components);
             this.deviceDiscreteDisplayVI6 = new Mibedor.ICE.MFC.Decorations.Geometrics.DeviceDiscreteDisplay(this.components);
             this.deviceDiscreteDisplayVI5 = new Mibedor.ICE.MFC.Decorations.Geometrics.DeviceDiscreteDisplay(this.components);
-            this.deviceAnalogIO1 = new Mibedor.ICE.MFC.Decorations.Geometrics.DeviceAnalogIO(this.components);
-            this.deviceAnalogIO2 = new Mibedor.ICE.MFC.Decorations.Geometrics.DeviceAnalogIO(this.components);
+            this.deviceAnalogIO1 = new Mibedor.ICE.MFC.Decorations.Geometrics.DeviceAnalogIOX(this.components);
+            this.deviceAnalogIO2 = new Mibedor.ICE.MFC.Decorations.Geometrics.DeviceAnalogIOX(this.components);
             this.deviceButtonCancelHalt = new Mibedor.ICE.MFC.Decorations.Geometrics.DeviceButton(this.components);
             this.deviceButtonStream8 = new Mibedor.ICE.MFC.Decorations.Geometrics.DeviceButtonStream(this.components);
             this.deviceButtonStream9 = new Mibedor.ICE.MFC.Decorations.Geometrics.DeviceButtonStream(this.components);
@@ -2326,8 +2326,8 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassC.GC
         private Decorations.Geometrics.DeviceDiscreteDisplay deviceDiscreteDisplayVI7;
         private Decorations.Geometrics.DeviceDiscreteDisplay deviceDiscreteDisplayVI6;
         private Decorations.Geometrics.DeviceDiscreteDisplay deviceDiscreteDisplayVI5;
-        private Decorations.Geometrics.DeviceAnalogIO deviceAnalogIO1;
-        private Decorations.Geometrics.DeviceAnalogIO deviceAnalogIO2;
+        private Decorations.Geometrics.DeviceAnalogIOX deviceAnalogIO1;
+        private Decorations.Geometrics.DeviceAnalogIOX deviceAnalogIO2;
         private Decorations.Geometrics.DeviceButton deviceButtonCancelHalt;
         private Decorations.Geometrics.DeviceButtonStream deviceButtonStream8;
         private Decorations.Geometrics.DeviceButtonStream deviceButtonStream9;

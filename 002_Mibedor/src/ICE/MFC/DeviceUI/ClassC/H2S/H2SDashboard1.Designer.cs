@@ -51,8 +51,8 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassC.H2S
             this.deviceLabelZero1Text = new Mibedor.ICE.MFC.Decorations.Geometrics.DeviceLabel(this.components);
             this.deviceLabelRRA1Text = new Mibedor.ICE.MFC.Decorations.Geometrics.DeviceLabel(this.components);
             this.deviceButtonCancelHalt = new Mibedor.ICE.MFC.Decorations.Geometrics.DeviceButton(this.components);
-            this.deviceAnalogIO2 = new Mibedor.ICE.MFC.Decorations.Geometrics.DeviceAnalogIO(this.components);
-            this.deviceAnalogIO1 = new Mibedor.ICE.MFC.Decorations.Geometrics.DeviceAnalogIO(this.components);
+            this.deviceAnalogIO2 = new Mibedor.ICE.MFC.Decorations.Geometrics.DeviceAnalogIOX(this.components);
+            this.deviceAnalogIO1 = new Mibedor.ICE.MFC.Decorations.Geometrics.DeviceAnalogIOX(this.components);
             this.deviceDiscreteDisplayVI8 = new Mibedor.ICE.MFC.Decorations.Geometrics.DeviceDiscreteDisplay(this.components);
             this.deviceDiscreteDisplayVI7 = new Mibedor.ICE.MFC.Decorations.Geometrics.DeviceDiscreteDisplay(this.components);
             this.deviceDiscreteDisplayVI6 = new Mibedor.ICE.MFC.Decorations.Geometrics.DeviceDiscreteDisplay(this.components);
@@ -1749,8 +1749,8 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassC.H2S
         private Decorations.Geometrics.DeviceDiscreteDisplay deviceDiscreteDisplayVI7;
         private Decorations.Geometrics.DeviceDiscreteDisplay deviceDiscreteDisplayVI6;
         private Decorations.Geometrics.DeviceDiscreteDisplay deviceDiscreteDisplayVI5;
-        private Decorations.Geometrics.DeviceAnalogIO deviceAnalogIO1;
-        private Decorations.Geometrics.DeviceAnalogIO deviceAnalogIO2;
+        private Decorations.Geometrics.DeviceAnalogIOX deviceAnalogIO1;
+        private Decorations.Geometrics.DeviceAnalogIOX deviceAnalogIO2;
         private Decorations.Geometrics.DeviceButton deviceButtonCancelHalt;
         private Decorations.Geometrics.DeviceLabel deviceLabelRRA1Text;
         private Decorations.Geometrics.DeviceLabel deviceLabelZero1Text;

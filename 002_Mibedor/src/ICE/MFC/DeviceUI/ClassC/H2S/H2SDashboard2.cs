@@ -62,17 +62,17 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassC.H2S
             UInt32 bpf = dat.BypassFlags;
             // Bit 20 of Dos gives bypass enabled and bit 21 gives halt enabled. In each flag word,
             // bits 5, 6 and 7 drive the SCADA, Local and Remote lamps.
-            devicePictureBoxBPEnabled.SetFieldValue(dos.GetBitState(20));
-            devicePictureBoxBPScada.SetFieldValue(bpf.GetBitState(5));
-            devicePictureBoxBPLocal.SetFieldValue(bpf.GetBitState(6));
-            devicePictureBoxBPRemote.SetFieldValue(bpf.GetBitState(7));
+            devicePictureBoxBPEnabled.SetFieldValue(Miscellaneous.GetBitState(dos, 20));
+            devicePictureBoxBPScada.SetFieldValue(Miscellaneous.GetBitState(bpf, 5));
+            devicePictureBoxBPLocal.SetFieldValue(Miscellaneous.GetBitState(bpf, 6));
+            devicePictureBoxBPRemote.SetFieldValue(Miscellaneous.GetBitState(bpf, 7));
             deviceLabelBPTmout.SetFieldValue(FormatSeconds(dat.BypassTmout));
 
             UInt32 htf = dat.HaltFlags;
-            devicePictureBoxHtEnabled.SetFieldValue(dos.GetBitState(21));
-            devicePictureBoxHTScada.SetFieldValue(htf.GetBitState(5));
-            devicePictureBoxHtLocal.SetFieldValue(htf.GetBitState(6));
-            devicePictureBoxHtRemote.SetFieldValue(htf.GetBitState(7));
+            devicePictureBoxHtEnabled.SetFieldValue(Miscellaneous.GetBitState(dos, 21));
+            devicePictureBoxHTScada.SetFieldValue(Miscellaneous.GetBitState(htf, 5));
+            devicePictureBoxHtLocal.SetFieldValue(Miscellaneous.GetBitState(htf, 6));
+            devicePictureBoxHtRemote.SetFieldValue(Miscellaneous.GetBitState(htf, 7));
             deviceLabelHtTmout.SetFieldValue(FormatSeconds(dat.HaltTmout));
         }
 

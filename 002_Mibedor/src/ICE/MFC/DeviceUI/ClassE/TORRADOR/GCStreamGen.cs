@@ -280,4 +280,12 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
             return -1;  // not set up
         }
     }
+    /// <summary>
+    /// Firmware generations by device class: hybrid analyses and streams came with the ClassE
+    /// firmware (version 2.70).
+    /// </summary>
+    internal static class FmVersionClass
+    {
+        public const DeviceClass Version270 = DeviceClass.ClassE;
+    }
 }

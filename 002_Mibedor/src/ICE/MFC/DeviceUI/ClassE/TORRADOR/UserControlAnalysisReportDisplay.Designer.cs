@@ -198,7 +198,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
                 iAnalysisResults = reader.AsyncObject as IAnalysisResults;
                 if (iAnalysisResults.Array.Count > 0)
                 {
-                    this.ReportProp = EntireReport.CreateReportObject(iAnalysisResults, (Mibedor.Devices.Drawing.IPalette)new Palette(this.CreateGraphics(), this.Font, this.ForeColor));
+                    this.ReportProp = ReportFormatting.CreateReportObject(iAnalysisResults, (Mibedor.Devices.Drawing.IPalette)new Palette(this.CreateGraphics(), this.Font, this.ForeColor));
                     this.creationInfo = new ReportCreationInfo(this, this.ReportProp);
                     this.setUpTables();
                     dg.ProgressMax = 0;
@@ -456,7 +456,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
 
             if (groupList.Count > 0)
             {
-                ReportProp = Mibedor.Devices.ReportFormatting.EntireReport.CreateReportObject(groupList, (Mibedor.Devices.Drawing.IPalette)new Palette(this.CreateGraphics(), this.Font, this.ForeColor));
+                ReportProp = Mibedor.Devices.ReportFormatting.CreateReportObject(groupList, (Mibedor.Devices.Drawing.IPalette)new Palette(this.CreateGraphics(), this.Font, this.ForeColor));
                 this.creationInfo = new ReportCreationInfo(this, this.ReportProp, ticks);
                 UserControlReportViewer ucrv = createRvLayout();
                 ucrv.Value = ReportProp.BuildAnalysisForTORRADOR();

@@ -23,11 +23,16 @@ using System.Reflection;
 using Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR;
 using PdfiumViewer;
 using Mibedor.ICE.MFC.Properties;
+using Application = System.Windows.Forms.Application;
+using Color = System.Drawing.Color;
 
 namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
 {
     partial class UserControlArchives : GCUserControl, IPopout
     {
+        /// <summary>Columns of the archive buttons table, one per archive period.</summary>
+        private enum Columns { Analysis, Hour, Day, Week, Month }
+
         List<ArchiveButton> archiveButtonList = new List<ArchiveButton>();
         /// <summary>
         /// Target count for the batch in progress. The record chain stops when the reader's
@@ -481,7 +486,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
                         if (iAnalysisResults.Array.Count > 0)
                         {
                             IPalette iPalette = new Palette(this.CreateGraphics(), this.Font, this.ForeColor);
-                            ReportProp = ReportProperties.CreateReportObject(iAnalysisResults, iPalette);
+                            ReportProp = ReportFormatting.CreateReportObject(iAnalysisResults, iPalette);
                             LoadNextBatch(reader);
                         }
                     }
@@ -491,7 +496,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
                         // iAnalysisResults here is the field set on the first batch from the same
                         // reader's collection. The whole report is rebuilt from every record so
                         // far, and the event lets an open display refresh.
-                        EntireReport Rp = ReportProperties.CreateReportObject(iAnalysisResults, iPalette);
+                        EntireReport Rp = ReportFormatting.CreateReportObject(iAnalysisResults, iPalette);
                         ReportProp = Rp;
                         UpdateTableEventClass.RaiseUpdateTblEvent(ReportProp);
                         LoadNextBatch(reader);

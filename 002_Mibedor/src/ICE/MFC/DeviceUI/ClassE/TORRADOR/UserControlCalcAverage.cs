@@ -12,8 +12,11 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
     /// This page lists the averaged variables, one row each with a box per period, plus the shared
     /// rollover hour, weekday and day of month that every schedule uses.
     /// </summary>
-    class UserControlCalcAverage : GCUserControl,IPopout, IGCUserControl
+    partial class UserControlCalcAverage : GCUserControl,IPopout, IGCUserControl
     {
+        /// <summary>Averaging periods, the order of the four sampling slots of a row.</summary>
+        private enum sampleType { hourly, daily, weekly, monthly }
+
         #region PseudoRecord class
         /// <summary>
         /// One table row per variable. It holds up to four sampling items, one for each averaging

@@ -13,6 +13,7 @@ using Mibedor.Devices.Communications;
 using Mibedor.Devices.Hardware.ClassE;
 using static Mibedor.Devices.Hardware.ClassE.DeviceCore;
 using static Mibedor.Devices.ReportFormatting;
+using Application = System.Windows.Forms.Application;
 using Mibedor.ICE.MFC.Desktop;
 using Mibedor.ICE.MFC.Printing;
 using Mibedor.ICE.MFC.Services;

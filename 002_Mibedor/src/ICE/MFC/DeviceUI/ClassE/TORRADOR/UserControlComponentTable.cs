@@ -365,7 +365,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
             if (CommAPI.PortIsOnline)
             {
                 accessLevel = dg.UserAccess.GetUserAccessLevel();
-                canEdit = (accessLevel >= LocalEnums.LocalEnums.AccessLevel.department);
+                canEdit = (accessLevel >= LocalEnums.LocalEnums.AccessLevel.Technician);
             }
             else
             {

@@ -7,6 +7,7 @@ using System.Text;
 using System;
 using System.Collections.Generic;
 using Mibedor.Devices.Communications;
+using Hardware = Mibedor.Devices.Hardware;
 
 namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
 {

@@ -17,7 +17,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
         private Label labelArchivesTitle;
         private PdfViewer pdfViewer1;
 
-        string fileTestPath = @"C:\Users\Dana Whitfield\source\repos\Integrated Configuration Environment V5\ICE\MFC\Mibedor Comming Soon Manual_PDF.pdf";
+        string fileTestPath = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Test Drawing_PDF.pdf");
         string fileName = @"Test Drawing_PDF.pdf";
         string ProductionPath = AppDomain.CurrentDomain.BaseDirectory;
         string path = string.Empty;

@@ -19,7 +19,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
         private System.IO.FileSystemWatcher fileSystemWatcher1;
         private PdfViewer pdfViewer1;
 
-        string fileTestPath = @"C:\Users\Dana Whitfield\source\repos\Integrated Configuration Environment V5\ICE\MFC\Mibedor Comming Soon Manual_PDF.pdf";
+        string fileTestPath = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Mibedor Comming Soon Manual_PDF.pdf");
         string fileName = @"Mibedor Comming Soon Manual_PDF.pdf";
         string ProductionPath = AppDomain.CurrentDomain.BaseDirectory;
         string path = string.Empty;

@@ -19,7 +19,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
         private Label label3;
         private Label label2;
         private Label labelName;
-        private List<IGCPseudoRecord> pList = new List<IGCPseudoRecord>();
+        protected List<IGCPseudoRecord> pList = new List<IGCPseudoRecord>();
         private System.ComponentModel.IContainer components = null;
         private Button button_AddRec;
         private UserControl_NonSelectableButton Button_DeleteRec;

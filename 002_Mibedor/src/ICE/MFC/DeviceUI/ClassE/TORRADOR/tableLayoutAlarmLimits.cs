@@ -1517,9 +1517,9 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
                     // A pass/fail bit variable is stored as chosen. Any other selection is rebuilt
                     // from its position in the list, so the list order from UpdateDIAndPassFailCb
                     // is part of the stored meaning.
-                    if (item != null && item.Ivar != null && item.Ivar.ReferenceObject.ObjectID == (int)Devices.SectionCode.Process_Variables_Bits_PassFail)
+                    if (item != null && item.Ivar != null && ((IVariableAttribute)item.Ivar).ReferenceObject.ObjectID == (int)Devices.SectionCode.Process_Variables_Bits_PassFail)
                     {
-                        iItem.IVa = item.Ivar;
+                        iItem.IVa = (IVariableAttribute)item.Ivar;
                     }
                     else
                     {

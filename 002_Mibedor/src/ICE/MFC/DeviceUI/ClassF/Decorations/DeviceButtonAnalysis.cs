@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 
 using Mibedor.Devices;
+using Utilities = Mibedor.Devices.Utilities;
 using Mibedor.ICE.MFC.Decorations.Geometrics;
 using Mibedor.ICE.MFC.Properties;
 

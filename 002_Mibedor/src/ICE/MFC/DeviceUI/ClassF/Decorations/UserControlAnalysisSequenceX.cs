@@ -10,7 +10,6 @@ using Mibedor.Devices;
 using Mibedor.Devices.Hardware.ClassE;
 using Mibedor.Devices.Communications;
 using Mibedor.ICE.MFC.Decorations.Geometrics;
-using Mibedor.Translate;
 
 namespace Mibedor.ICE.MFC.DeviceUI.ClassF.Decorations
 {

@@ -12,6 +12,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassF.Decorations
     /// <seealso cref="UserControlIOCard" />
     internal class UserControlIOCardH2S : UserControlIOCard
     {
+        private bool _Reentrancy = false;
 
         /// <summary>
         /// Initializes a new instance of the <see cref="UserControlIOCardH2S"/> class.

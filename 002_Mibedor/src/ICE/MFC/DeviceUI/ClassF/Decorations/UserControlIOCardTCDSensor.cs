@@ -1,15 +1,11 @@
 using System.Drawing;
 using System.Windows.Forms;
 
-using Mibedor.Decorate;
 using Mibedor.ICE.MFC.Decorations;
-using Mibedor.ICE.Types;
 
 using Mibedor.Devices;
-using Mibedor.ICE.Database;
 using Mibedor.ICE.MFC.Decorations.Geometrics;
 
-using Entities = Mibedor.ICE.Database.Entities;
 
 namespace Mibedor.ICE.MFC.DeviceUI.ClassF.Decorations
 {

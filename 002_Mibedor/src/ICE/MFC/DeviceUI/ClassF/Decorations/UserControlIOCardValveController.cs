@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using Mibedor.Devices;
 using Mibedor.ICE.MFC.Decorations;
 using Mibedor.ICE.MFC.Decorations.Geometrics;
-using Mibedor.ICE.MFC.DeviceUI.Decorations;
 
 namespace Mibedor.ICE.MFC.DeviceUI.ClassF.Decorations
 {

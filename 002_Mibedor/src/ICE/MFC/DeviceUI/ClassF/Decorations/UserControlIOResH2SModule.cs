@@ -3,23 +3,18 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.ComponentModel;
 
-using Mibedor.ApplicationServices;
 
 using Mibedor.ICE.MFC.Decorations.Geometrics;
 
-using Mibedor.ICE.MFC.CommPorts.TestTools;
 
 using Mibedor.Devices;
-using Mibedor.Devices.CodeRepository;
 
-using Mibedor.Devices.Hardware.IOCardDat;
-using Mibedor.Devices.Hardware.ClassF.HybridX;
+using static Mibedor.Devices.Hardware.ClassF.HybridX;
 
 using Mibedor.Devices.Communications;
 
 using System.IO;
 
-using Mibedor.Types;
 
 namespace Mibedor.ICE.MFC.DeviceUI.ClassF.Decorations
 {

@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using System.IO;
 using Mibedor.Devices;
 using Mibedor.Devices.Communications;
-using Mibedor.Devices.Hardware.ClassF.HybridX;
+using static Mibedor.Devices.Hardware.ClassF.HybridX;
 using Mibedor.ICE.MFC.Decorations.Geometrics;
 
 namespace Mibedor.ICE.MFC.DeviceUI.ClassF.Decorations

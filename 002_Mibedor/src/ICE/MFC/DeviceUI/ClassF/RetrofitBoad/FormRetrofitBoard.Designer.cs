@@ -26,10 +26,10 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassF.RetrofitBoad
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FormRetrofitBoard));
-            this.deviceDiscreteDisplay1 = new Decorations.Geometrics.DeviceDiscreteDisplay(this.components);
-            this.deviceDiscreteDisplay2 = new Decorations.Geometrics.DeviceDiscreteDisplay(this.components);
-            this.deviceDiscreteDisplay3 = new Decorations.Geometrics.DeviceDiscreteDisplay(this.components);
-            this.deviceDiscreteDisplay4 = new Decorations.Geometrics.DeviceDiscreteDisplay(this.components);
+            this.deviceDiscreteDisplay1 = new MFC.Decorations.Geometrics.DeviceDiscreteDisplay(this.components);
+            this.deviceDiscreteDisplay2 = new MFC.Decorations.Geometrics.DeviceDiscreteDisplay(this.components);
+            this.deviceDiscreteDisplay3 = new MFC.Decorations.Geometrics.DeviceDiscreteDisplay(this.components);
+            this.deviceDiscreteDisplay4 = new MFC.Decorations.Geometrics.DeviceDiscreteDisplay(this.components);
             this.SuspendLayout();
             // 
             // deviceDiscreteDisplay1
@@ -110,10 +110,10 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassF.RetrofitBoad
             this.ResumeLayout(false);
 
         }
-        private Decorations.Geometrics.DeviceDiscreteDisplay deviceDiscreteDisplay1;
-        private Decorations.Geometrics.DeviceDiscreteDisplay deviceDiscreteDisplay2;
-        private Decorations.Geometrics.DeviceDiscreteDisplay deviceDiscreteDisplay3;
-        private Decorations.Geometrics.DeviceDiscreteDisplay deviceDiscreteDisplay4;
+        private MFC.Decorations.Geometrics.DeviceDiscreteDisplay deviceDiscreteDisplay1;
+        private MFC.Decorations.Geometrics.DeviceDiscreteDisplay deviceDiscreteDisplay2;
+        private MFC.Decorations.Geometrics.DeviceDiscreteDisplay deviceDiscreteDisplay3;
+        private MFC.Decorations.Geometrics.DeviceDiscreteDisplay deviceDiscreteDisplay4;
 
         #endregion
     }

@@ -1,4 +1,4 @@
-namespace Acme.ICE.MFC.DeviceUI.ClassC.GC
+namespace Mibedor.ICE.MFC.DeviceUI.ClassC.GC
 {
     partial class FormEditPivot
     {
@@ -28,22 +28,22 @@ namespace Acme.ICE.MFC.DeviceUI.ClassC.GC
         /// </summary>
         private void InitializeComponent()
         {
-            this.sectionGrid1 = new Acme.ICE.MFC.Decorations.Geometrics.SectionGrid();
+            this.sectionGrid1 = new Mibedor.ICE.MFC.Decorations.Geometrics.SectionGrid();
             this.splitter1 = new System.Windows.Forms.Splitter();
-            this.groupBoxSplits = new Acme.ICE.MFC.Decorations.DbGroupBox();
+            this.groupBoxSplits = new Mibedor.ICE.MFC.Decorations.DbGroupBox();
             this.label1 = new System.Windows.Forms.Label();
-            this.textBox8 = new Acme.ICE.MFC.Decorations.DbTextBox();
-            this.label9 = new Acme.ICE.MFC.Decorations.DbLabel();
-            this.textBox7 = new Acme.ICE.MFC.Decorations.DbTextBox();
-            this.label8 = new Acme.ICE.MFC.Decorations.DbLabel();
-            this.textBox6 = new Acme.ICE.MFC.Decorations.DbTextBox();
-            this.label7 = new Acme.ICE.MFC.Decorations.DbLabel();
-            this.textBox5 = new Acme.ICE.MFC.Decorations.DbTextBox();
-            this.label6 = new Acme.ICE.MFC.Decorations.DbLabel();
-            this.textBox4 = new Acme.ICE.MFC.Decorations.DbTextBox();
-            this.label5 = new Acme.ICE.MFC.Decorations.DbLabel();
+            this.textBox8 = new Mibedor.ICE.MFC.Decorations.DbTextBox();
+            this.label9 = new Mibedor.ICE.MFC.Decorations.DbLabel();
+            this.textBox7 = new Mibedor.ICE.MFC.Decorations.DbTextBox();
+            this.label8 = new Mibedor.ICE.MFC.Decorations.DbLabel();
+            this.textBox6 = new Mibedor.ICE.MFC.Decorations.DbTextBox();
+            this.label7 = new Mibedor.ICE.MFC.Decorations.DbLabel();
+            this.textBox5 = new Mibedor.ICE.MFC.Decorations.DbTextBox();
+            this.label6 = new Mibedor.ICE.MFC.Decorations.DbLabel();
+            this.textBox4 = new Mibedor.ICE.MFC.Decorations.DbTextBox();
+            this.label5 = new Mibedor.ICE.MFC.Decorations.DbLabel();
             this.splitter2 = new System.Windows.Forms.Splitter();
-            this.userControlSim22511 = new Acme.ICE.MFC.UserForms.Decorations.UserControlSim2251();
+            this.userControlSim22511 = new Mibedor.ICE.MFC.UserForms.Decorations.UserControlSim2251();
             this.groupBoxSplits.SuspendLayout();
             this.SuspendLayout();
             // 

@@ -1,13 +1,13 @@
 using System;
 using System.Windows.Forms;
-using Acme.ICE;
-using Acme.Devices;
-using Acme.ICE.MFC.UserForms;
-using Acme.ICE.MFC.Desktop;
-using Acme.ICE.MFC.Decorations.Geometrics;
-using Acme.ICE.MFC.UserForms.Attributes;
+using Mibedor.ICE;
+using Mibedor.Devices;
+using Mibedor.ICE.MFC.UserForms;
+using Mibedor.ICE.MFC.Desktop;
+using Mibedor.ICE.MFC.Decorations.Geometrics;
+using Mibedor.ICE.MFC.UserForms.Attributes;
 
-namespace Acme.ICE.MFC.DeviceUI.ClassC.GC
+namespace Mibedor.ICE.MFC.DeviceUI.ClassC.GC
 {
     [Section(SectionCode.Setup_Pivot_Table)]
     partial class FormEditPivot : DeskContent
@@ -20,12 +20,12 @@ namespace Acme.ICE.MFC.DeviceUI.ClassC.GC
             InitializeComponent();
 
             // Assign property table component ID's
-            label5.SetEnumID(typeof(edbGlobalComponentID), (long)edbGlobalComponentID.GLOBAL_SPLIT_C6);
+            label5.SetEnumID(typeof(edbGlobalComponentID), (int)edbGlobalComponentID.Hexane);
             // label5 to label9 map in order to C6 to C10, the same order as textBox4 to textBox8.
-            label6.SetEnumID(typeof(edbGlobalComponentID), (long)edbGlobalComponentID.GLOBAL_SPLIT_C7);
-            label7.SetEnumID(typeof(edbGlobalComponentID), (long)edbGlobalComponentID.GLOBAL_SPLIT_C8);
-            label8.SetEnumID(typeof(edbGlobalComponentID), (long)edbGlobalComponentID.GLOBAL_SPLIT_C9);
-            label9.SetEnumID(typeof(edbGlobalComponentID), (long)edbGlobalComponentID.GLOBAL_SPLIT_C10);
+            label6.SetEnumID(typeof(edbGlobalComponentID), (int)edbGlobalComponentID.Heptane);
+            label7.SetEnumID(typeof(edbGlobalComponentID), (int)edbGlobalComponentID.Octane);
+            label8.SetEnumID(typeof(edbGlobalComponentID), (int)edbGlobalComponentID.Nonane);
+            label9.SetEnumID(typeof(edbGlobalComponentID), (int)edbGlobalComponentID.Decane);
         }
 
         #endregion
@@ -166,7 +166,7 @@ namespace Acme.ICE.MFC.DeviceUI.ClassC.GC
 
         public override string ToString()
         {
-            return Language.Name((long)edLanguageID.PivotTable, DeviceApp);
+            return Language.Name(UserForms.Editors.Strings.ID.FormTitle_Pivot, DeviceApp);
         }
 
         #endregion

@@ -48,7 +48,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR.Popups
             passwordDelegate = _callback;
             passwordAction = _passwordAction;
 
-            if(this.passwordAction == LocalEnums.LocalEnums.PasswordAction.None ||
+            if(this.passwordAction == LocalEnums.LocalEnums.PasswordAction.PasswordEntry ||
                 this.passwordAction == LocalEnums.LocalEnums.PasswordAction.LogIn ||
                 this.passwordAction == LocalEnums.LocalEnums.PasswordAction.PasswordAuth)
             {
@@ -96,7 +96,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR.Popups
 
             
 
-            if (this.passwordAction == LocalEnums.LocalEnums.PasswordAction.None ||
+            if (this.passwordAction == LocalEnums.LocalEnums.PasswordAction.PasswordEntry ||
                 this.passwordAction == LocalEnums.LocalEnums.PasswordAction.LogIn ||
                 this.passwordAction == LocalEnums.LocalEnums.PasswordAction.PasswordAuth)
             {

@@ -1,11 +1,9 @@
-namespace Mibedor.ICE.Devices.ClassC.H2S
+namespace Mibedor.ICE.MFC.DeviceUI.ClassC.H2S
 {
 	using System.Drawing;
 	using System.Windows.Forms;
-	using Mibedor.ICE.Types;
-	using Mibedor.ICE.Types.Interfaces;
-	using Mibedor.ICE.Desktop;
-    using Mibedor.ICE.Devices.ClassC.Common;
+	using Mibedor.Devices;
+	using Mibedor.ICE.MFC.Desktop;
 
 	/// <summary>
 	/// Two-tab dashboard that passes analysis results to whichever tab is selected while polling is

@@ -2,18 +2,11 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing;
-using Mibedor.ICE.Desktop;
-using Mibedor.ICE.Services;
-using Mibedor.ICE.Services.Units;
-using Mibedor.ICE.Types;
-using Mibedor.ICE.Types.Algorithms;
-using Mibedor.ICE.Types.Attributes;
-using Mibedor.ICE.Types.Classes;
-using Mibedor.ICE.Types.Classes.DeviceEvents;
-using Mibedor.ICE.Types.Instructions;
-using Mibedor.ICE.Types.Interfaces;
+using Mibedor.Devices;
+using Mibedor.ICE.MFC.Desktop;
+using static Mibedor.Devices.DeviceEvents;
 
-namespace Mibedor.ICE.Devices.ClassE.UI.TORRADOR
+namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
 {
     #region UserControlStreams
     /// <summary>
@@ -53,6 +46,7 @@ namespace Mibedor.ICE.Devices.ClassE.UI.TORRADOR
             public IProductStream iItem;
             IHybridAnalysis iAnalysis;
             bool autoCalRequested;
+            bool isLoading;
 
             UserControlStreams myWin;
             System.Windows.Forms.TextBox tbName;
@@ -135,7 +129,7 @@ namespace Mibedor.ICE.Devices.ClassE.UI.TORRADOR
                     {
                         autoCalRequested = false;
                         iAnalysis.WaitFor[1].EventIndex = 255;
-                        iAnalysis.WaitFor[1].Target = null;
+                        iAnalysis.WaitFor[1].EventFlagGenerator = null;
                     }
                     _updateAutoCal(this);
                 }
@@ -157,9 +151,9 @@ namespace Mibedor.ICE.Devices.ClassE.UI.TORRADOR
             /// </summary>
             void tbStartTime_parse()
             {
-                if (iAnalysis.WaitFor[1].Target != null)
+                if (iAnalysis.WaitFor[1].EventFlagGenerator != null)
                 {
-                    var wsd = iAnalysis.WaitFor[1].Target.MorphedObject as WrapperScheduleDay;
+                    var wsd = iAnalysis.WaitFor[1].EventFlagGenerator.MorphedObject as WrapperScheduleDay;
                     string txt = tbStartTime.Text;
                     if (!string.IsNullOrEmpty(txt))
                     {
@@ -177,8 +171,8 @@ namespace Mibedor.ICE.Devices.ClassE.UI.TORRADOR
                             minute = 0;
                         }
 
-                        wsd.hour = (byte)hour;
-                        wsd.minute = (byte)minute;
+                        wsd.Hour = (byte)hour;
+                        wsd.Minute = (byte)minute;
 
                         // Rewrites the box in normalised form, so "7:5" is shown as "7:05".
                         _updateStartTime(this);
@@ -191,10 +185,10 @@ namespace Mibedor.ICE.Devices.ClassE.UI.TORRADOR
             /// </summary>
             int tbStartTime_getDayMinutes()
             {
-                if (iAnalysis.WaitFor[1].Target != null)
+                if (iAnalysis.WaitFor[1].EventFlagGenerator != null)
                 {
-                    var wsd = iAnalysis.WaitFor[1].Target.MorphedObject as WrapperScheduleDay;
-                    if (wsd != null) return wsd.hour * 60 + wsd.minute;
+                    var wsd = iAnalysis.WaitFor[1].EventFlagGenerator.MorphedObject as WrapperScheduleDay;
+                    if (wsd != null) return wsd.Hour * 60 + wsd.Minute;
                 }
                 return 0;
             }
@@ -259,8 +253,8 @@ namespace Mibedor.ICE.Devices.ClassE.UI.TORRADOR
             {
                 double value;
                 if (double.TryParse(tbBasePress.Text, out value))
-                    iItem.PressureBase = (float)UserPreferences.ConvertToBase(Category.Pressure, Pressure.Psia, value);
-                else tbBasePress.Text = DTDouble.Format(UserPreferences.ConvertToUser(Category.Pressure, Pressure.Psia, iItem.PressureBase));
+                    iItem.PressureBase = (float)BaseUserPreferences.ConvertToBase(Units.Category.Pressure, (int)Units.Pressure.kPa, value);
+                else tbBasePress.Text = DTDouble.Format(BaseUserPreferences.ConvertToUser(Units.Category.Pressure, (int)Units.Pressure.kPa, iItem.PressureBase));
             }
             void tbBaseTemp_KeyDown(object sender, KeyEventArgs e)
             {
@@ -277,8 +271,8 @@ namespace Mibedor.ICE.Devices.ClassE.UI.TORRADOR
             {
                 double value;
                 if (double.TryParse(tbBaseTemp.Text, out value))
-                    iItem.TemperatureBase = (float)UserPreferences.ConvertToBase(Category.Temperature, Temperature.Celsius, value);
-                else tbBaseTemp.Text = DTDouble.Format(UserPreferences.ConvertToUser(Category.Temperature, Temperature.Celsius, iItem.TemperatureBase));
+                    iItem.TemperatureBase = (float)BaseUserPreferences.ConvertToBase(Units.Category.Temperature, 0, value);
+                else tbBaseTemp.Text = DTDouble.Format(BaseUserPreferences.ConvertToUser(Units.Category.Temperature, 0, iItem.TemperatureBase));
             }
             #endregion
             #region Support Methods
@@ -305,7 +299,7 @@ namespace Mibedor.ICE.Devices.ClassE.UI.TORRADOR
                 if (rec.cbCalTable.Items.Count > 0) if (nx >= 0 && nx < rec.cbCalTable.Items.Count) rec.cbCalTable.SelectedIndex = nx;
 
                 var iEvt = rec.iItem.App[SectionCode.Setup_Events_Analysis] as ITimedEventTables;
-                cnt = iEvt.Array.Count;
+                cnt = iEvt.Tables.Count;
                 rec.cbEvtTable.BeginUpdate();
                 rec.cbEvtTable.Items.Clear();
                 for (int i = 0; i < cnt; i++) rec.cbEvtTable.Items.Add(string.Format("#{0}", (i + 1)));
@@ -315,10 +309,10 @@ namespace Mibedor.ICE.Devices.ClassE.UI.TORRADOR
                 if (rec.cbEvtTable.Items.Count > 0) if (rec.iAnalysis.TimedEventTableIndex < rec.cbEvtTable.Items.Count) rec.cbEvtTable.SelectedIndex = rec.iAnalysis.TimedEventTableIndex;
 
                 // The check box mirrors whether WaitFor[1] currently has a target.
-                rec.chAutoCal.Checked = rec.iAnalysis.WaitFor[1].Target != null;
+                rec.chAutoCal.Checked = rec.iAnalysis.WaitFor[1].EventFlagGenerator != null;
                 _updateAutoCal(rec);
-                rec.tbBasePress.Text = DTDouble.Format(UserPreferences.ConvertToUser(Category.Pressure, Pressure.Psia, rec.iItem.PressureBase));
-                rec.tbBaseTemp.Text = DTDouble.Format(UserPreferences.ConvertToUser(Category.Temperature, Temperature.Celsius, rec.iItem.TemperatureBase));
+                rec.tbBasePress.Text = DTDouble.Format(BaseUserPreferences.ConvertToUser(Units.Category.Pressure, (int)Units.Pressure.kPa, rec.iItem.PressureBase));
+                rec.tbBaseTemp.Text = DTDouble.Format(BaseUserPreferences.ConvertToUser(Units.Category.Temperature, 0, rec.iItem.TemperatureBase));
 
                 rec.isLoading = false;
             }
@@ -365,9 +359,9 @@ namespace Mibedor.ICE.Devices.ClassE.UI.TORRADOR
             /// </summary>
             static void _updateStartTime(PseudoRecord rec)
             {
-                if (rec.iAnalysis.WaitFor[1].Target != null)
+                if (rec.iAnalysis.WaitFor[1].EventFlagGenerator != null)
                 {
-                    var wsd = rec.iAnalysis.WaitFor[1].Target.MorphedObject as WrapperScheduleDay;
+                    var wsd = rec.iAnalysis.WaitFor[1].EventFlagGenerator.MorphedObject as WrapperScheduleDay;
                     rec.tbStartTime.Text = string.Format("{0}:{1:D2}", wsd.Hour, wsd.Minute);
                 }
                 else rec.tbStartTime.Text = null;
@@ -514,7 +508,7 @@ namespace Mibedor.ICE.Devices.ClassE.UI.TORRADOR
 
                 if (rec.iAnalysis != null)
                 {
-                    var iSev = rec.iItem.App[SectionCode.Setup_Events_System] as IMonitoredEvents;
+                    var iSev = rec.iItem.App[SectionCode.Setup_Monitored_Events] as IMonitoredEvents;
                     // Ties the analysis back to this stream by ordinal. The cast assumes fewer
                     // than 256 streams.
                     rec.iAnalysis.TargetStream = (byte)rec.iItem.Ordinal;
@@ -523,7 +517,7 @@ namespace Mibedor.ICE.Devices.ClassE.UI.TORRADOR
                     _alignWaitForInterval(rec);
 
                     for (int i = 2; i < rec.iAnalysis.WaitFor.Length; i++)
-                        rec.iAnalysis.WaitFor[i].Target = null;
+                        rec.iAnalysis.WaitFor[i].EventFlagGenerator = null;
 
                 }
             }
@@ -536,23 +530,23 @@ namespace Mibedor.ICE.Devices.ClassE.UI.TORRADOR
             {
                 var wfd = rec.iAnalysis.WaitFor[0];
 
-                if (wfd.Target != null)
+                if (wfd.EventFlagGenerator != null)
                 {
-                    bool replace = wfd.Target.Event == edbClassification.Manual;
+                    bool replace = wfd.EventFlagGenerator.Event == edbClassification.Manual;
                     if (replace)
                     {
-                        var obj = wfd.Target.MorphedObject;
+                        var obj = wfd.EventFlagGenerator.MorphedObject;
                         if (!(obj is WrapperManualAnalyses)) replace = false;
                         else if (!(((WrapperManualAnalyses)obj).IndexOfAnalysis == rec.iItem.Ordinal)) replace = false;
                     }
-                    if (!replace) wfd.Target = null;
+                    if (!replace) wfd.EventFlagGenerator = null;
                 }
 
-                if (wfd.Target == null)
+                if (wfd.EventFlagGenerator == null)
                 {
-                    wfd.NewTarget().Event = edbClassification.Manual;
+                    wfd.CreateNewGenerator().Event = edbClassification.Manual;
 
-                    var wma = wfd.Target.MorphedObject as WrapperManualAnalyses;
+                    var wma = wfd.EventFlagGenerator.MorphedObject as WrapperManualAnalyses;
                     wma.IndexOfAnalysis = (byte)rec.iItem.Ordinal;
                     wfd.Secondary = 1;
                 }
@@ -569,23 +563,23 @@ namespace Mibedor.ICE.Devices.ClassE.UI.TORRADOR
                 if (rec.iItem.StrType == edbProductStreamType.Process)
                 {
                     rec.autoCalRequested = false;
-                    wfd.Target = null;
+                    wfd.EventFlagGenerator = null;
                 }
                 else
                 {
-                    rec.autoCalRequested = wfd.Target != null;
+                    rec.autoCalRequested = wfd.EventFlagGenerator != null;
 
                     if (rec.autoCalRequested)
                     {
-                        bool replace = wfd.Target.Event == edbClassification.Interval;
+                        bool replace = wfd.EventFlagGenerator.Event == edbClassification.Interval;
                         if (replace)
                         {
-                            var wsd = wfd.Target.MorphedObject as WrapperScheduleDay;
+                            var wsd = wfd.EventFlagGenerator.MorphedObject as WrapperScheduleDay;
                             replace = wsd != null;
                         }
-                        if (!replace) wfd.Target = null;
+                        if (!replace) wfd.EventFlagGenerator = null;
 
-                        if (wfd.Target == null) _getAutoCalEvent(rec);
+                        if (wfd.EventFlagGenerator == null) _getAutoCalEvent(rec);
                     }
                 }
             }
@@ -597,23 +591,23 @@ namespace Mibedor.ICE.Devices.ClassE.UI.TORRADOR
             static void _getAutoCalEvent(PseudoRecord rec)
             {
                 var wfd = rec.iAnalysis.WaitFor[1];
-                wfd.Target = null;
-                var iSev = rec.iItem.App[SectionCode.Setup_Events_System] as IMonitoredEvents;
-                for (int i = 0; i < iSev.MonitoredEvents.Count; i++)
-                    if (iSev.MonitoredEvents[i].Event == edbClassification.Interval)
+                wfd.EventFlagGenerator = null;
+                var iSev = rec.iItem.App[SectionCode.Setup_Monitored_Events] as IMonitoredEvents;
+                for (int i = 0; i < iSev.Array.Count; i++)
+                    if (iSev.Array[i].Event == edbClassification.Interval)
                     {
-                        if (iSev.MonitoredEvents[i].MorphedObject is WrapperScheduleDay)
+                        if (iSev.Array[i].MorphedObject is WrapperScheduleDay)
                         {
-                            wfd.Target = iSev.MonitoredEvents[i] as Generator;
+                            wfd.EventFlagGenerator = iSev.Array[i] as Generator;
                             break;
                         }
                     }
 
-                if (wfd.Target == null)
+                if (wfd.EventFlagGenerator == null)
                 {
-                    wfd.NewTarget().Event = edbClassification.Interval;
-                    ((Generator)wfd.Target).IndexOf = 20;
-                    var wsd = wfd.Target.MorphedObject as WrapperScheduleDay;
+                    wfd.CreateNewGenerator().Event = edbClassification.Interval;
+                    ((Generator)wfd.EventFlagGenerator).IndexOf = 20;
+                    var wsd = wfd.EventFlagGenerator.MorphedObject as WrapperScheduleDay;
                     wsd.Hour = 6;
                     wsd.Minute = 0;
                 }
@@ -635,13 +629,13 @@ namespace Mibedor.ICE.Devices.ClassE.UI.TORRADOR
                     int cnt = iSec.TablesCount;
                     for (int i = 0; i < cnt; i++)
                     {
-                        var iTbl = iSec.GetTable(edbSensorClass.Standard, i);
+                        var iTbl = iSec.GetTable(i, edbSensorClass.Standard);
                         int c = 0;
                         for (int j = 0; j < iTbl.Array.Count; j++)
                         {
                             var iItem = iTbl.Array[j];
                             for (int k = 0; k < hctiCnt; k++)
-                                if (iItem.Ordinal == hcti[k].TableIndex)
+                                if (iItem.Ordinal == hcti[k].GlobalCalibrationTableIndex)
                                 {
                                     c++;
                                     break;
@@ -733,33 +727,34 @@ namespace Mibedor.ICE.Devices.ClassE.UI.TORRADOR
         {
             InitializeComponent();
         }
-        public UserControlStreams(MainFormGC pForm)
-            : base(pForm)
+        public UserControlStreams(MainFormGC pForm, string pName)
+            : base(pForm, pName)
         {
             InitializeComponent();
             labels = _getLabels(tableLayoutPanel1, tableLabel_MouseEventHandler);
         }
         #endregion
         #region Methods
-        public override void DoUpdate()
+        protected override void OnLoad(EventArgs e)
         {
-            if (mainForm != null)
+            base.OnLoad(e);
+            if (dg != null)
             {
                 // Rebuilds every row from the stream list, skipping null entries. Progress
                 // advances once per stream, and updateTable continues from the index reached.
                 pList.Clear();
-                var iSec = mainForm.IApp[SectionCode.Setup_Streams] as IProductStreams;
-                mainForm.ProgressMax = iSec.Array.Count * 2;
-                mainForm.ProgressVal = 0;
+                var iSec = dg.IApp[SectionCode.Setup_Streams] as IProductStreams;
+                dg.ProgressMax = iSec.Array.Count * 2;
+                dg.ProgressVal = 0;
                 float progIdx = 0;
                 for (int i = 0; i < iSec.Array.Count; i++)
                 {
                     IProductStream pItem = iSec.Array[i];
                     if (pItem != null) pList.Add(new PseudoRecord(this, pItem));
-                    progIdx = mainForm.ProgressUpdate(progIdx);
+                    progIdx = dg.ProgressUpdate(progIdx);
                 }
                 this.updateTable(pList, tableLayoutPanel1, progIdx);
-                mainForm.ProgressVal = 0;
+                dg.ProgressVal = 0;
                 Application.DoEvents();
             }
         }
@@ -803,7 +798,7 @@ namespace Mibedor.ICE.Devices.ClassE.UI.TORRADOR
         /// </summary>
         void addLine()
         {
-            var iSec = mainForm.IApp[SectionCode.Setup_Streams] as IProductStreams;
+            var iSec = dg.IApp[SectionCode.Setup_Streams] as IProductStreams;
             var prod = iSec.Array.Add() as IProductStream;
             if (prod != null) addRecord(new PseudoRecord(this, prod), pList, tableLayoutPanel1);
         }
@@ -1048,7 +1043,7 @@ namespace Mibedor.ICE.Devices.ClassE.UI.TORRADOR
             // 
             this.toolStripButtonAdd.AutoSize = false;
             this.toolStripButtonAdd.BackColor = System.Drawing.Color.Transparent;
-            this.toolStripButtonAdd.BackgroundImage = global::Mibedor.ICE.Properties.Resources.button_image;
+            this.toolStripButtonAdd.BackgroundImage = global::Mibedor.ICE.MFC.Properties.Resources.EmptyBtn_TORRADOR_200_60;
             this.toolStripButtonAdd.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
             this.toolStripButtonAdd.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
             this.toolStripButtonAdd.ForeColor = System.Drawing.Color.Black;
@@ -1064,7 +1059,7 @@ namespace Mibedor.ICE.Devices.ClassE.UI.TORRADOR
             // 
             this.toolStripButtonDelete.AutoSize = false;
             this.toolStripButtonDelete.BackColor = System.Drawing.Color.Transparent;
-            this.toolStripButtonDelete.BackgroundImage = global::Mibedor.ICE.Properties.Resources.button_image;
+            this.toolStripButtonDelete.BackgroundImage = global::Mibedor.ICE.MFC.Properties.Resources.EmptyBtn_TORRADOR_200_60;
             this.toolStripButtonDelete.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
             this.toolStripButtonDelete.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
             this.toolStripButtonDelete.ForeColor = System.Drawing.Color.Black;
@@ -1079,7 +1074,7 @@ namespace Mibedor.ICE.Devices.ClassE.UI.TORRADOR
             // 
             this.toolStripButtonSort.AutoSize = false;
             this.toolStripButtonSort.BackColor = System.Drawing.Color.Transparent;
-            this.toolStripButtonSort.BackgroundImage = global::Mibedor.ICE.Properties.Resources.button_image;
+            this.toolStripButtonSort.BackgroundImage = global::Mibedor.ICE.MFC.Properties.Resources.EmptyBtn_TORRADOR_200_60;
             this.toolStripButtonSort.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
             this.toolStripButtonSort.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
             this.toolStripButtonSort.Enabled = false;
