@@ -15,7 +15,11 @@ namespace Mibedor.Devices
             hh_mm_ss_ss,
             ss,
             mm_ss,
-            hh_mm_ss
+            hh_mm_ss,
+            /// <summary>
+            /// Ticks shown as plain seconds with hundredths, the same format as ss_ss.
+            /// </summary>
+            Ticks = ss_ss
         }
         public enum CalculationSuite
         {

@@ -7,9 +7,10 @@ namespace Mibedor.Devices
     public delegate void OnFieldValueChanged(IDeviceObject field);
     public enum PropertyState { Ok, Unused, Error, ReadOnly, Browsable = Ok, Hidden = Unused, Included = Ok, Excluded = Unused }
     /// <summary>
-    /// The values start at None = 0, so a default Permission gives no access.
+    /// The values start at None = 0, so a default Permission gives no access; NotAllowed names
+    /// the same no-access value.
     /// </summary>
-    enum Permission { None = 0, ReadOnly, ReadWrite }
+    enum Permission { None = 0, ReadOnly, ReadWrite, NotAllowed = None }
 
     /// <summary>
     /// Unknown = 0 makes a default VaFetchType mean the fetch type is not set.
@@ -115,6 +116,24 @@ namespace Mibedor.Devices
         TE_SpectrumGain_1600 = 175, TE_SpectrumGain_DrkOffset = 176, TE_SpectrumGain_Off = 177, TE_SpectrumGain_On = 178,
         Valve_Num_1 = TE_Cycle_BufferPurge_On, Gain_1 = TE_SpectrumGain_100,
         /// <summary>
+        /// Integrate_INT is the first code of the integration table.
+        /// </summary>
+        Integrate_INT = TE_IntegrationWindow_On,
+        /// <summary>
+        /// The GC screens' names for the twelve timed event outputs (relays, solenoids and
+        /// valves 1 to 4, two outputs to each event: Half1, Half2; Low is off, High is on), and
+        /// for the summation, width detect and sample shutoff events.
+        /// </summary>
+        TimedEvent1Half1Low = Relay_1_Off, TimedEvent1Half1High = Relay_1_On, TimedEvent1Half2Low = Relay_2_Off, TimedEvent1Half2High = Relay_2_On,
+        TimedEvent2Half1Low = Relay_3_Off, TimedEvent2Half1High = Relay_3_On, TimedEvent2Half2Low = Relay_4_Off, TimedEvent2Half2High = Relay_4_On,
+        TimedEvent3Half1Low = Solenoid_1_Off, TimedEvent3Half1High = Solenoid_1_On, TimedEvent3Half2Low = Solenoid_2_Off, TimedEvent3Half2High = Solenoid_2_On,
+        TimedEvent4Half1Low = Solenoid_3_Off, TimedEvent4Half1High = Solenoid_3_On, TimedEvent4Half2Low = Solenoid_4_Off, TimedEvent4Half2High = Solenoid_4_On,
+        TimedEvent5Half1Low = Valve_1_Off, TimedEvent5Half1High = Valve_1_On, TimedEvent5Half2Low = Valve_2_Off, TimedEvent5Half2High = Valve_2_On,
+        TimedEvent6Half1Low = Valve_3_Off, TimedEvent6Half1High = Valve_3_On, TimedEvent6Half2Low = Valve_4_Off, TimedEvent6Half2High = Valve_4_On,
+        TimedEventSummationOff = Summation_Off, TimedEventSummationOn = Summation_On,
+        TimedEventHalfWidthOff = Width_Detect_Off, TimedEventHalfWidthOn = Width_Detect_On,
+        TimedEventSampleShutoff = Sample_Shutoff_Enable, TimedEventSampleShutoffOff = Sample_Shutoff_Disable,
+        /// <summary>
         /// The screen gain codes begin at 0xe0, well above the other codes, and each following name
         /// adds one to the value before it.
         /// </summary>
@@ -174,7 +193,10 @@ namespace Mibedor.Devices
         FixedFloat, AnalysisTicks, TimerTicks, RTCInfo,
         Invalid, Boolean, Enum, Enum32, Bytes
     }
-    public enum edbChannelType : byte { Discrete, Analog, Frequency, Motor, PID }
+    /// <summary>
+    /// NoneAssigned is the type of a channel left at its default, the same code as Discrete.
+    /// </summary>
+    public enum edbChannelType : byte { Discrete, Analog, Frequency, Motor, PID, NoneAssigned = Discrete }
     /// <summary>
     /// Day one is stored as 0, so the day of the month equals the code plus one.
     /// </summary>

@@ -21,7 +21,7 @@ namespace Mibedor.Devices
 		/// <summary>
 		/// ExtendedField form: bit bitIndex of the parent's value.
 		/// </summary>
-		public DTBit(DeviceObject parent, int id, int bitIndex, edbDataTypeCode dataType)
+		public DTBit(IDeviceObject parent, int id, int bitIndex, edbDataTypeCode dataType)
 			: base(parent, id, parent.ByteOffset, -1, (FieldInfo)null)
 		{
 			this.bitIndex = bitIndex;

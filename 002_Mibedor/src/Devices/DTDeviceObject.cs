@@ -689,6 +689,13 @@ namespace Mibedor.Devices
       : this(pIObj, id, offset, index, null)
     {
     }
+    /// <summary>
+    /// Constructor for objects read from a stream under their parent
+    /// </summary>
+    protected DeviceObject(IDeviceObject pIObj)
+      : this(pIObj, -1, 0, -1, null)
+    {
+    }
     #endregion
 
     #region Private methods

@@ -62,9 +62,17 @@ namespace Mibedor.Devices
         Results_Calibration_Table2          = 44,
         Results_IOChannels					= 45,
         /// <summary>
-        /// FingerPrint_Data is the highest code, 46, so new sections must start at 47.
+        /// FingerPrint_Data is the highest device code, 46, so new sections must start at 47.
         /// </summary>
-        FingerPrint_Data                    = 46
+        FingerPrint_Data                    = 46,
+        /// <summary>
+        /// Sections named by the program that none of these device families carries: the user
+        /// Modbus and DNP maps of the communications setup, and the pass/fail bits of the process
+        /// variables (also the object id of that bit variable).
+        /// </summary>
+        Setup_Comms_Modbus_User             = 47,
+        Setup_Comms_DNP_User                = 48,
+        Process_Variables_Bits_PassFail      = 49
     };
     #endregion
 

@@ -2145,5 +2145,23 @@ namespace Mibedor.Devices
       Analysis_Analysis = 504,
       Setup_E_Event_Events = 507,
     }
+
+    /// <summary>
+    /// Language table indexes named by the device screens: the alarm archive's object id and the
+    /// heading of the alarm reader's column.
+    /// </summary>
+    internal enum EnumCode
+    {
+      TAG_Alarm_Archive = 299,
+      TAG_Date_and_Time = 300,
+    }
+
+    /// <summary>
+    /// Language table indexes of the stream button texts.
+    /// </summary>
+    internal static class SpecL
+    {
+      public const int Continuous = 263;
+    }
   }
 }

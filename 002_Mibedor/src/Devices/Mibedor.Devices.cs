@@ -42,6 +42,12 @@ namespace Mibedor.Devices
 		CO2,
 		H2O,
 		O2,
+		/// <summary>
+		/// All asks for any context (a dial scale of any device), None is the context of no device;
+		/// both come last so the device contexts keep their numbers.
+		/// </summary>
+		All,
+		None,
 	}
 	
 	

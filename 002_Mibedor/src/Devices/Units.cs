@@ -179,7 +179,17 @@ namespace Mibedor.Devices {
 		/// </summary>
 		public enum Pressure : byte
 		{
+			psi = 3,
 			kPa = 4,
+		}
+
+		/// <summary>
+		/// Options of the Temperature category, by their position in its record list.
+		/// </summary>
+		public enum CelciusTemperature : byte
+		{
+			Celcius = 0,
+			Fahrenheit = 1,
 		}
 
 		#endregion member variables

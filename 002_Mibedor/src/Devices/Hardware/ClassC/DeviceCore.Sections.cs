@@ -27,7 +27,6 @@ namespace Mibedor.Devices.Hardware.ClassC
         private const int MAX_PERIODIC_ITEMS = 64;
         private const int MAX_USER_ARCHIVES = 8;
         private const int MAX_DISPLAY_ITEMS = 24;
-        private const int MAX_FREQUENCY_OUTPUT = 1;
         private const int MAX_PIVOT_ITEMS = 16;
 
         [InhibitEditorPage]
@@ -958,6 +957,11 @@ namespace Mibedor.Devices.Hardware.ClassC
 
             public string GetRowName(int index)
             {
+                return RowName(index);
+            }
+
+            internal static string RowName(int index)
+            {
                 switch (index)
                 {
                     case 0:
@@ -975,6 +979,35 @@ namespace Mibedor.Devices.Hardware.ClassC
             /// The size is 52 bytes, stored as a non-const static. AccessSize casts it to ushort.
             /// </summary>
             internal static int Sz = 26+26;
+        }
+
+        /// <summary>
+        /// The halt, service and bypass settings of the GC (TCD) firmware, the same records as
+        /// SystemBasics.
+        /// </summary>
+        protected class SystemBasicsTCD : DeviceSection, IAdvancedControls, IRowNaming
+        {
+            const int maxRecords = 3;
+
+            private DTInt32 version;
+
+            [ObjectID(230)]
+            [DeviceArray(typeof(SystemBasics.Record), maxRecords, false, false, false)]
+            [InheritLvlUp]
+            DTArray<IAdvancedControl> items;
+
+            public TDeviceArray<IAdvancedControl> Array { get { return items; } }
+
+            public SystemBasicsTCD(IDeviceApplication pIApp) : base(pIApp, 0x0E6, SectionCode.Setup_Basic, 28, 0) { }
+
+            public override ushort AccessSize(int recordCount) { return (ushort)Sz; }
+
+            public string GetRowName(int index)
+            {
+                return SystemBasics.RowName(index);
+            }
+
+            internal const int Sz = 4 + (maxRecords * SystemBasics.Record.Sz);
         }
 
         protected class CalculationBlocks : DeviceSection, ICalculationModulesC

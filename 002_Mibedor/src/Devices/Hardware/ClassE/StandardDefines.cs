@@ -142,6 +142,17 @@ namespace Mibedor.Devices.Hardware.ClassE
 			}
 			return ac >= OSAccessCode.Application_Parameters && ac <= OSAccessCode.Device_Modbus_Controls;
 		}
+
+		/// <summary>
+		/// Key of a CRC check over an area of the device: the command goes in bits 22 and up, the
+		/// area length below it, under the LCD remote control access code.
+		/// </summary>
+		public static uint CreateCRCKey(CRCRemoteCommand cmd, uint areaCount)
+		{
+			uint dataIndex = areaCount;
+			dataIndex |= (uint)((int)(cmd) << 22);
+			return DeviceCore.CreateKey(OSAccessCode.OS_LCDRemoteControl, dataIndex);
+		}
 	}
 
 	/// <summary>

@@ -8,7 +8,7 @@ namespace Mibedor.Devices.Hardware.ClassF
 			/// Field sizes laid out below must add up to this 1556-byte total, so any field change
 			/// means updating it.
 			/// </summary>
-			internal const int Sz = 0x61C; // 1556
+			internal const int Sz = 0x614; // 1556
 
 			[ObjectID(914)]
 			DTVMachine analysisStats1;

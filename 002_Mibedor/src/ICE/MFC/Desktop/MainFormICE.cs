@@ -9,6 +9,7 @@ using Mibedor.Devices.Communications;
 using Mibedor.Devices.Hardware;
 using Mibedor.Devices.Utilities;
 using Mibedor.ICE.MFC.Decorations.Geometrics;
+using Mibedor.ICE.MFC.DeviceUI.ClassF.ADS131M08Demo;
 using Mibedor.ICE.MFC.DeviceUI.ClassF.RetrofitBoad;
 using Mibedor.ICE.MFC.DeviceUI.ClassF.TCDSensor;
 using Mibedor.ICE.MFC.Hyperterm;
@@ -19,6 +20,8 @@ using Mibedor.ICE.MFC.Services;
 using Mibedor.ICE.MFC.UserForms.Calculations;
 using Mibedor.ICE.MFC.UserForms.Dialogs;
 using Mibedor.ICE.MFC.UserForms.Editors;
+using Mibedor.ICE.MFC.UserForms.Decorations;
+using Mibedor.ICE.MFC.UserForms.Tests;
 
 namespace Mibedor.ICE.MFC.Desktop
 {

@@ -7,7 +7,6 @@ using System.Drawing;
 using Mibedor;
 using Mibedor.Devices;
 using Mibedor.Devices.Utilities;
-using Mibedor.ICE.Geometrics;
 
 namespace Mibedor.ICE.MFC.Decorations.Geometrics
 {

@@ -24,7 +24,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.Decorations
         /// </summary>
         private DeviceGaugeRound[] dbAnalogIns = new DeviceGaugeRound[4];
         private DeviceDiscreteDisplay[] dbDiscreteIns = new DeviceDiscreteDisplay[16];
-        private DeviceAnalogIO[] dbFrequencyOuts = new DeviceAnalogIO[5];
+        private DeviceAnalogIOX[] dbFrequencyOuts = new DeviceAnalogIOX[5];
         private DeviceDiscreteDisplay[] dbDiscreteOuts = new DeviceDiscreteDisplay[29];
         private DevicePictureBox[] dbLeds = new DevicePictureBox[8];
         /// <summary>
@@ -44,11 +44,11 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.Decorations
         private DevicePictureBox devicePictureBox1;
         private DeviceBoardTemperature deviceBoardTemperature1;
         private DeviceClock deviceClock1;
-        private DeviceAnalogIO deviceAnalogIO7;
-        private DeviceAnalogIO deviceAnalogIO6;
-        private DeviceAnalogIO deviceAnalogIO5;
-        private DeviceAnalogIO deviceAnalogIO4;
-        private DeviceAnalogIO deviceAnalogIO3;
+        private DeviceAnalogIOX deviceAnalogIO7;
+        private DeviceAnalogIOX deviceAnalogIO6;
+        private DeviceAnalogIOX deviceAnalogIO5;
+        private DeviceAnalogIOX deviceAnalogIO4;
+        private DeviceAnalogIOX deviceAnalogIO3;
         private DeviceGaugeRound deviceGaugeRound7;
         private DeviceGaugeRound deviceGaugeRound6;
         private DeviceGaugeRound deviceGaugeRound5;
@@ -56,8 +56,8 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.Decorations
         private DeviceGaugeRound deviceGaugeRound3;
         private DeviceGaugeRound deviceGaugeRound2;
         private DeviceGaugeRound deviceGaugeRound1;
-        private DeviceAnalogIO deviceAnalogIO2;
-        private DeviceAnalogIO deviceAnalogIO1;
+        private DeviceAnalogIOX deviceAnalogIO2;
+        private DeviceAnalogIOX deviceAnalogIO1;
         private DeviceDiscreteDisplay deviceDiscreteInput16;
         private DeviceDiscreteDisplay deviceDiscreteInput15;
         private DeviceDiscreteDisplay deviceDiscreteInput14;
@@ -495,11 +495,11 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.Decorations
             this.devicePictureBox1 = new Mibedor.ICE.MFC.Decorations.Geometrics.DevicePictureBox(this.components);
             this.deviceBoardTemperature1 = new Mibedor.ICE.MFC.Decorations.Geometrics.DeviceBoardTemperature(this.components);
             this.deviceClock1 = new Mibedor.ICE.MFC.Decorations.Geometrics.DeviceClock(this.components);
-            this.deviceAnalogIO7 = new Mibedor.ICE.MFC.Decorations.Geometrics.DeviceAnalogIO(this.components);
-            this.deviceAnalogIO6 = new Mibedor.ICE.MFC.Decorations.Geometrics.DeviceAnalogIO(this.components);
-            this.deviceAnalogIO5 = new Mibedor.ICE.MFC.Decorations.Geometrics.DeviceAnalogIO(this.components);
-            this.deviceAnalogIO4 = new Mibedor.ICE.MFC.Decorations.Geometrics.DeviceAnalogIO(this.components);
-            this.deviceAnalogIO3 = new Mibedor.ICE.MFC.Decorations.Geometrics.DeviceAnalogIO(this.components);
+            this.deviceAnalogIO7 = new Mibedor.ICE.MFC.Decorations.Geometrics.DeviceAnalogIOX(this.components);
+            this.deviceAnalogIO6 = new Mibedor.ICE.MFC.Decorations.Geometrics.DeviceAnalogIOX(this.components);
+            this.deviceAnalogIO5 = new Mibedor.ICE.MFC.Decorations.Geometrics.DeviceAnalogIOX(this.components);
+            this.deviceAnalogIO4 = new Mibedor.ICE.MFC.Decorations.Geometrics.DeviceAnalogIOX(this.components);
+            this.deviceAnalogIO3 = new Mibedor.ICE.MFC.Decorations.Geometrics.DeviceAnalogIOX(this.components);
             this.deviceGaugeRound7 = new Mibedor.ICE.MFC.Decorations.Geometrics.DeviceGaugeRound(this.components);
             this.deviceGaugeRound6 = new Mibedor.ICE.MFC.Decorations.Geometrics.DeviceGaugeRound(this.components);
             this.deviceGaugeRound5 = new Mibedor.ICE.MFC.Decorations.Geometrics.DeviceGaugeRound(this.components);
@@ -507,8 +507,8 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.Decorations
             this.deviceGaugeRound3 = new Mibedor.ICE.MFC.Decorations.Geometrics.DeviceGaugeRound(this.components);
             this.deviceGaugeRound2 = new Mibedor.ICE.MFC.Decorations.Geometrics.DeviceGaugeRound(this.components);
             this.deviceGaugeRound1 = new Mibedor.ICE.MFC.Decorations.Geometrics.DeviceGaugeRound(this.components);
-            this.deviceAnalogIO2 = new Mibedor.ICE.MFC.Decorations.Geometrics.DeviceAnalogIO(this.components);
-            this.deviceAnalogIO1 = new Mibedor.ICE.MFC.Decorations.Geometrics.DeviceAnalogIO(this.components);
+            this.deviceAnalogIO2 = new Mibedor.ICE.MFC.Decorations.Geometrics.DeviceAnalogIOX(this.components);
+            this.deviceAnalogIO1 = new Mibedor.ICE.MFC.Decorations.Geometrics.DeviceAnalogIOX(this.components);
             this.deviceDiscreteInput16 = new Mibedor.ICE.MFC.Decorations.Geometrics.DeviceDiscreteDisplay(this.components);
             this.deviceDiscreteInput15 = new Mibedor.ICE.MFC.Decorations.Geometrics.DeviceDiscreteDisplay(this.components);
             this.deviceDiscreteInput14 = new Mibedor.ICE.MFC.Decorations.Geometrics.DeviceDiscreteDisplay(this.components);

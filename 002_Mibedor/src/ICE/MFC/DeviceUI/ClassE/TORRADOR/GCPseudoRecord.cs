@@ -399,7 +399,9 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR {
 				return ( "Disable" );
 			else if (analysisCode == edbAnalysisEventCode.Sample_Shutoff_Enable)
 				return ("Enable");
-			else if (Enum.GetName(typeof(edbAnalysisEventCode), analysisCode).ToUpper().EndsWith("OFF"))
+			// An off code may be named by its timed event name, which ends in "Low".
+			else if (Enum.GetName(typeof(edbAnalysisEventCode), analysisCode).ToUpper().EndsWith("OFF")
+				|| Enum.GetName(typeof(edbAnalysisEventCode), analysisCode).EndsWith("Low"))
 				return ("Off");
 			else
 				return ("On");

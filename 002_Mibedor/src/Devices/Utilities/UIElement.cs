@@ -3,11 +3,11 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Mibedor.ICE.Types;
-using Mibedor.ICE.Types.Classes;
-using Mibedor.ICE.Types.Classes.DeviceEvents;
+using Mibedor.Devices;
+using static Mibedor.Devices.DeviceEvents;
+using Mibedor.Devices.Dictionaries;
 
-namespace Mibedor.ICE.Utilities
+namespace Mibedor.Devices.Utilities
 {
 	class UIElement
 	{
@@ -39,7 +39,7 @@ namespace Mibedor.ICE.Utilities
 			{
 				isArray = true;
 				if (pProperty.PropertyType.FullName.Contains("IVariableAttribute"))
-					valueType = typeof(Types.Interfaces.IVariableAttribute);
+					valueType = typeof(IVariableAttribute);
 			}
 		}
 
@@ -155,7 +155,7 @@ namespace Mibedor.ICE.Utilities
 				ele.userInterfaceType = UIType.Dictionary;
 				ele.dictionary = new DictionaryDiscreteOutputs(ele.iApp);
 			}
-			else if (ele.ValueType.GetInterface(typeof(ITrap).Name)!=null)
+			else if (ele.ValueType.GetInterface(typeof(IEventTrap).Name)!=null)
 			{
 				ele.userInterfaceType = UIType.Dictionary;
 				ele.dictionary = DictionaryEvents.Create(ele.ValueType, ele.IsArray, ele.iApp);
@@ -254,7 +254,7 @@ namespace Mibedor.ICE.Utilities
 		{
 			get
 			{
-				return (valueType.Equals(typeof(Types.Interfaces.IVariableAttribute)) || valueType.GetInterface(typeof(Types.Interfaces.IVariableAttribute).Name) != null);
+				return (valueType.Equals(typeof(IVariableAttribute)) || valueType.GetInterface(typeof(IVariableAttribute).Name) != null);
 			}
 		}
 
@@ -295,7 +295,7 @@ namespace Mibedor.ICE.Utilities
 							this.dictionary.PrepareForFormat(owner, value);
 							return (gr.MeasureString(this.dictionary.Format(value), font));
 						case UIType.VariableKey:
-							return (gr.MeasureString(((Types.Interfaces.IVariableAttribute)value).ObjectName, font));
+							return (gr.MeasureString(((IVariableAttribute)value).ObjectName, font));
 						case UIType.VariableKeyList:
 							// Variable-key lists take no space and are not drawn.
 							return (new SizeF(0.0f, 0.0f));
@@ -332,7 +332,7 @@ namespace Mibedor.ICE.Utilities
 							_txtToGraphics(gr, r, br, font, this.dictionary.Format(value));
 							break;
 						case UIType.VariableKey:
-							_txtToGraphics(gr, r, br, font, ((Types.Interfaces.IVariableAttribute)value).ObjectName);
+							_txtToGraphics(gr, r, br, font, ((IVariableAttribute)value).ObjectName);
 							break;
 						case UIType.VariableKeyList:
 							break;

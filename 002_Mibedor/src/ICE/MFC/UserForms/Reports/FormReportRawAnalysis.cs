@@ -1,11 +1,11 @@
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Mibedor.ICE.Types.Classes;
-using Mibedor.ICE.UserForms.Attributes;
-using Mibedor.ICE.Utilities;
+using Mibedor.Devices;
+using Mibedor.Devices.Communications;
+using Mibedor.ICE.MFC.UserForms.Attributes;
 
-namespace Mibedor.ICE.UserForms.Reports
+namespace Mibedor.ICE.MFC.UserForms.Reports
 {
 	[Report(ReportDocumentType.RawAnalysis)]
 	internal class FormReportRawAnalysis : FormReportBase
@@ -28,7 +28,7 @@ namespace Mibedor.ICE.UserForms.Reports
 			// later through RxAnalysisData.
 			if (DeviceApp != null)
 				this.DeviceApp.RetrieveAllAnalysis(
-                    new OnRecieveAnalysisReportInfo(this.RxAnalysisData), 0);
+                    new CommOnRecieveAnalysisReportInfo(this.RxAnalysisData), 0);
 		}
 
 		protected override void Dispose(bool disposing)

@@ -1,23 +1,20 @@
 using System;
 using System.Windows.Forms;
 
-using Mibedor.ICE.Types;
-using Mibedor.ICE.Types.Interfaces;
-using Mibedor.ICE.Types.Classes;
-using Mibedor.ICE.Desktop.DbControls;
-using Mibedor.ICE.Desktop.Geometrics;
-using Mibedor.ICE.UserForms.Attributes;
-using Mibedor.ICE.Devices.ClassE.Interfaces;
+using Mibedor.Devices;
+using Mibedor.ICE.MFC.Decorations;
+using Mibedor.ICE.MFC.Decorations.Geometrics;
+using Mibedor.ICE.MFC.UserForms.Attributes;
 
-namespace Mibedor.ICE.Devices.ClassE.UI
+namespace Mibedor.ICE.MFC.DeviceUI.ClassE
 {
     /// <summary>
     /// The Section attribute ties this screen to the same SectionCode it reads its tables from.
     /// </summary>
     [Section(SectionCode.Setup_Events_Analysis)]
-    class FormTimedEvents : Mibedor.ICE.Desktop.DeskContent
+    class FormTimedEvents : Mibedor.ICE.MFC.Desktop.DeskContent
     {
-        Mibedor.ICE.Desktop.Geometrics.SectionTab sectionTab1;
+        Mibedor.ICE.MFC.Decorations.Geometrics.SectionTab sectionTab1;
         System.Windows.Forms.TabPage tabPage1;
 
         private System.ComponentModel.IContainer components = null;
@@ -32,11 +29,11 @@ namespace Mibedor.ICE.Devices.ClassE.UI
         public override void OnContentChanged(IDeviceObject pIObj)
         {
             ITimedEventTables iTables = DeviceApp[SectionCode.Setup_Events_Analysis] as ITimedEventTables;
-            sectionTab1.UpdateContent(pIObj, iTables.Array);
+            sectionTab1.OnContentLoad(iTables.Tables);
 
             // A ticks edit can change row order, so walk up to the owning table and re-sort it by
             // time.
-            if (pIObj is DTAnalysisTicks && pIObj.Section.SectionID == SectionCode.Setup_Events_Analysis)
+            if (pIObj is DTAnalysisTicks15 && pIObj.Section.SectionID == SectionCode.Setup_Events_Analysis)
             {
                 IDeviceObject iObj = pIObj.Parent;
                 while (iObj != null && !(iObj is ITimedEventTable)) { iObj = iObj.Parent; }
@@ -45,20 +42,20 @@ namespace Mibedor.ICE.Devices.ClassE.UI
             base.OnContentChanged(pIObj);
         }
 
-        private Control _getView(int pageIndex, IDeviceArray iArray)
+        private Control _getView(TabControl tCtrl, int pageIndex, IDeviceArray iArray)
         {
             ITimedEventTables iTables = DeviceApp[SectionCode.Setup_Events_Analysis] as ITimedEventTables;
 
             // An out-of-range page or a missing table yields null instead of a grid.
-            if (iTables != null && pageIndex >= 0 && pageIndex < iTables.Array.Count)
+            if (iTables != null && pageIndex >= 0 && pageIndex < iTables.Tables.Count)
             {
-                ITimedEventTable iTable = iTables.Array[pageIndex];
+                ITimedEventTable iTable = iTables.Tables[pageIndex];
                 if (iTable != null)
                 {
                     SectionGrid sectionGrid = new SectionGrid();
                     // Tab captions are 1-based, so page 0 shows "# 1".
-                    sectionGrid.Text = string.Format("# {0}", pageIndex + 1);
-                    sectionGrid.OnContentLoad(iTable.Array);
+                    MediaControl.AddTab(tCtrl, sectionGrid, string.Format("# {0}", pageIndex + 1));
+                    sectionGrid.OnContentLoad(iTable.Events);
                     return sectionGrid;
                 }
             }
@@ -67,7 +64,7 @@ namespace Mibedor.ICE.Devices.ClassE.UI
 
         public override string ToString()
         {
-            return Language.Name(EDB.CLASSE_TIMED_EVENT_TABLES);
+            return Language.Name(SectionCode.Setup_Events_Analysis, DeviceApp);
         }
 
         #region Component Designer generated code
@@ -86,7 +83,7 @@ namespace Mibedor.ICE.Devices.ClassE.UI
 
         private void InitializeComponent()
         {
-            this.sectionTab1 = new Mibedor.ICE.Desktop.Geometrics.SectionTab();
+            this.sectionTab1 = new Mibedor.ICE.MFC.Decorations.Geometrics.SectionTab();
             this.tabPage1 = new System.Windows.Forms.TabPage();
             this.sectionTab1.SuspendLayout();
             this.SuspendLayout();

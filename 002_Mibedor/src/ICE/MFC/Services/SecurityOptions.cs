@@ -3,8 +3,10 @@ using System.Text;
 using System.IO;
 using System.Text.RegularExpressions;
 using System.Security.Principal;
+using Mibedor.Devices;
+using Mibedor.ICE.Core;
 
-namespace Mibedor.ICE.Services
+namespace Mibedor.ICE.MFC.Services
 {
     /// <summary>
     /// Class contains the options for managing a Security-enabled implementation of the ICE System. 
@@ -49,7 +51,7 @@ namespace Mibedor.ICE.Services
         /// <param name="localID">sig for this security file</param>
         public SecurityOptions(byte[] localID) {
             this.Groups = SecurityOptions._init();
-            this.signature = UserOptions.formatSignature(localID);
+            this.signature = BaseUserOptions.formatSignature(localID);
             this.userID = WindowsIdentity.GetCurrent().Name;
         }
         /// <summary>
@@ -68,10 +70,10 @@ namespace Mibedor.ICE.Services
             if (File.Exists(fileName)) {
                 try {
                     byte[] inp = File.ReadAllBytes(fileName);
-                    string data = UserOptions.Decrypt(inp);
+                    string data = Encryption.Decrypt(inp);
                     this.Parse(data);
                 } catch (Exception x) {
-                    Mibedor.ICE.Program.PostException(x, true);
+                    Mibedor.ICE.MFC.Program.PostException(x, true);
                 }
             }
         }
@@ -82,10 +84,10 @@ namespace Mibedor.ICE.Services
         public void Save(string fileName) {
             try {
                 string data = this.Compose();
-                byte[] inp = UserOptions.Encrypt(data);
+                byte[] inp = Encryption.Encrypt(data);
                 File.WriteAllBytes(fileName, inp);
             } catch (Exception x) {
-                Mibedor.ICE.Program.PostException(x, true);
+                Mibedor.ICE.MFC.Program.PostException(x, true);
             }
         }
         /// <summary>
@@ -171,7 +173,7 @@ namespace Mibedor.ICE.Services
         /// <param name="sig">signature of the lock owner's computer</param>
         public void SetOwner(string winID, byte[] sig) {
             this.userID = winID;
-            this.signature = UserOptions.formatSignature(sig);
+            this.signature = BaseUserOptions.formatSignature(sig);
             this.Password = null;
         }
         /// <summary>

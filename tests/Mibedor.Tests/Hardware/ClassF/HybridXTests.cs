@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 
@@ -17,8 +18,11 @@ namespace Mibedor.Tests.Hardware.ClassF
     {
         private static IDeviceApplication _create()
         {
-            Discovery product = Service.ProductList.First(d => d.DeviceLink.Class == DeviceClass.ClassF);
-            return Service.CreateApplication(product);
+            Discovery product = Mibedor.Devices.Hardware.Service.ProductList.First(d => d.DeviceLink.Class == DeviceClass.ClassF);
+            IDeviceApplication iApp = Mibedor.Devices.Hardware.Service.CreateApplication(product);
+            // As the program does before it hands a new application to a page.
+            iApp.EndAppUpdate();
+            return iApp;
         }
 
         /// <summary>
@@ -34,6 +38,7 @@ namespace Mibedor.Tests.Hardware.ClassF
 
             file.Seek(0, SeekOrigin.Begin);
             IDeviceApplication loaded = ApplicationSerialization.DeviceFromStream(file);
+            loaded.EndAppUpdate();
 
             Assert.Equal(iApp.DiscoveryInfo.ToString(), loaded.DiscoveryInfo.ToString());
             foreach (IDeviceSection iSec in iApp.ToArray().Where(s => s.Classification == SectionClass.Configuration))
@@ -43,6 +48,39 @@ namespace Mibedor.Tests.Hardware.ClassF
                 loaded[iSec.SectionID].Write(b);
                 Assert.Equal(a.ToArray(), b.ToArray());
             }
+        }
+
+        /// <summary>
+        /// The alarm archive names each logged system event and the thread that logged it; a
+        /// power event carries its time. An erased record ends the log.
+        /// </summary>
+        [Fact]
+        public void AlarmArchiveNamesTheLoggedEvents()
+        {
+            Language.Initialize(null, "1.0");
+            IUserArchive archive = _create().GetAlarmFormat();
+            MemoryStream log = new MemoryStream();
+            _writeAlarmRecord(log, 2, 11, 0u);      // reset, logged by the Ethernet thread
+            _writeAlarmRecord(log, 1, 4, 3600u);    // power on, logged by the user UI
+            log.Write(new byte[20], 0, 20);
+            log.Seek(0, SeekOrigin.Begin);
+
+            List<IArchiveRecord> records = new List<IArchiveRecord>();
+            archive.Parse(log, records);
+
+            Assert.Equal(2, records.Count);
+            Assert.Equal("System Reset [Ethernet]", records[0].Items[0]);
+            Assert.Equal("Power On @ " + DTTimestamp.Format(3600u) + " [User UI]", records[1].Items[0]);
+        }
+
+        private static void _writeAlarmRecord(Stream log, byte threadID, byte code, uint value)
+        {
+            log.Write(new byte[6], 0, 6);           // variable pointer
+            log.WriteByte(threadID);
+            log.WriteByte(code);
+            Serialization.Write(100u, log);         // timestamp
+            Serialization.Write(value, log);
+            log.Write(new byte[4], 0, 4);
         }
 
         /// <summary>

@@ -1,10 +1,11 @@
 using System;
 using System.IO;
 
-using Mibedor.ICE.Types;
-using Mibedor.ICE.Utilities;
+using Mibedor.Devices;
+using Mibedor.Devices.Utilities;
+using Mibedor.Devices.Communications;
 
-namespace Mibedor.ICE.Devices.ClassE
+namespace Mibedor.Devices.Hardware.ClassE
 {
 	/// <summary>
 	/// Downloads three device archives (blackbox, analysis, alarms) in that order into one file.
@@ -273,7 +274,7 @@ namespace Mibedor.ICE.Devices.ClassE
 
 		public Histogram(IDeviceApplication pIApp, string pFilePath)
 		{
-			if (pIApp.DiscoveryInfo.InstanceMethod != Types.Classes.Discovery.Source.Device) {
+			if (pIApp.DiscoveryInfo.InstanceMethod != Discovery.Source.Device) {
 				throw new SystemException("Configuration must be from device");
 			}
 
@@ -293,12 +294,12 @@ namespace Mibedor.ICE.Devices.ClassE
 			this._nextPhase(PollState.BlackboxIndex);
 		}
 
-		private void _onRx(CommAPI.ResponseCode code, MemoryStream stream, object async)
+		private void _onRx(CommResponseCode code, Stream stream, object async)
 		{
 			// On any failure or unknown state the file is closed and the download stops silently.
 			// Finishing the alarms also ends here.
 			bool abort = false;
-			if (code == CommAPI.ResponseCode.Success) {
+			if (code == CommResponseCode.Success) {
 				switch (this.state) {
 					case PollState.BlackboxIndex:
 						this.archiveIndex = Serialization.ReadUInt32(stream);
@@ -361,10 +362,10 @@ namespace Mibedor.ICE.Devices.ClassE
 			ushort size = (ushort)(recordCount * IORecord.Sz);
 
 			uint address = DeviceCore.ArchiveKeyCreateKey(DeviceCore.ArchiveID.Blackbox, (int)this.archiveIndex);
-			CommAPI.Read(this.iApp.Link, null, address, size, this._onRx);
+			XPlatformInterconnect.Read(this.iApp.Link, null, address, size, this._onRx);
 		}
 
-		private bool _parseBlackboxRecords(MemoryStream stream)
+		private bool _parseBlackboxRecords(Stream stream)
 		{
 			// Trailing bytes short of a whole record are ignored.
 			int count = (int)stream.Length / (int)IORecord.Sz;
@@ -390,10 +391,10 @@ namespace Mibedor.ICE.Devices.ClassE
 			this.state = PollState.AnalysisRecords;
 			uint address = DeviceCore.ArchiveKeyCreateKey(DeviceCore.ArchiveID.Analysis, (int)this.archiveIndex);
 			// Exactly one 1452-byte record is requested per read.
-			CommAPI.Read(this.iApp.Link, null, address, AnalysisRecordSz, this._onRx);
+			XPlatformInterconnect.Read(this.iApp.Link, null, address, AnalysisRecordSz, this._onRx);
 		}
 
-		private bool _parseAnalysisRecords(MemoryStream stream)
+		private bool _parseAnalysisRecords(Stream stream)
 		{
 			int count = (int)stream.Length / (int)AnalysisRecordSz;     // Doesn't go over a 2K boundary.
 			for (int i = 0; i < count; ++i) {
@@ -420,10 +421,10 @@ namespace Mibedor.ICE.Devices.ClassE
 			uint recordCount = count > maxRecordsPerBuffer ? maxRecordsPerBuffer : count;
 			ushort size = (ushort)(recordCount * AlarmRecordSz);     // Doesn't go over a 2K boundary.
 			uint address = DeviceCore.ArchiveKeyCreateKey(DeviceCore.ArchiveID.Alarms, (int)this.archiveIndex);
-			CommAPI.Read(this.iApp.Link, null, address, size, this._onRx);
+			XPlatformInterconnect.Read(this.iApp.Link, null, address, size, this._onRx);
 		}
 
-		private bool _parseAlarmRecords(MemoryStream stream)
+		private bool _parseAlarmRecords(Stream stream)
 		{
 			int count = (int)stream.Length / (int)AlarmRecordSz;
 			for (int i = 0; i < count; ++i) {
@@ -466,7 +467,7 @@ namespace Mibedor.ICE.Devices.ClassE
 			}
 
 			this.archiveCount = 0;
-			CommAPI.Read(this.iApp.Link, null, address, (ushort)sizeof(uint), this._onRx);
+			XPlatformInterconnect.Read(this.iApp.Link, null, address, (ushort)sizeof(uint), this._onRx);
 		}
 
 		/// <summary>

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 
 using Mibedor.Devices;
+using Mibedor.Devices.Communications;
 using Mibedor.Devices.Hardware;
 using Xunit;
 
@@ -33,7 +34,11 @@ namespace Mibedor.Tests.Hardware
                 Assert.Same(product, iApp.DiscoveryInfo);
                 Assert.True(iApp.Count > 0, product.ToString());
                 foreach (IDeviceSection iSec in iApp.ToArray())
-                    Assert.True(iSec.BitSize > 0, iSec.ToString());
+                {
+                    System.Reflection.FieldInfo sz = iSec.GetType().GetField("Sz", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
+                    Assert.True(sz != null, iSec.GetType().FullName);
+                    Assert.Equal((int)sz.GetValue(null), iSec.BitSize >> 3);
+                }
             }
         }
 

@@ -2,12 +2,13 @@ using System;
 using System.IO;
 using System.Windows.Forms;
 using System.Collections.Generic;
-using Mibedor.ICE.Services;
-using EDB = Mibedor.ICE.Calculations.AGA5.edbCalcBase;
-using CGID = Mibedor.ICE.Calculations.AGA5.edbGlobalComponentID;
-using RecordData = Mibedor.ICE.Calculations.AGA5.RecordData;
+using Mibedor.Devices;
+using Mibedor.ICE.MFC.Services;
+using EDB = Mibedor.Devices.Calculations.AGA5.edbCalcBase;
+using CGID = Mibedor.Devices.edbGlobalComponentID;
+using RecordData = Mibedor.Devices.Calculations.AGA5.RecordData;
 
-namespace Mibedor.ICE.AGA5Calculator
+namespace Mibedor.ICE.MFC.UserForms.Calculations
 {
     class AGA5DataProfile : ICloneable
     {

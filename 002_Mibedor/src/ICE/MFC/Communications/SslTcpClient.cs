@@ -7,7 +7,7 @@ using System.Text;
 using System.Security.Authentication;
 using System.Security.Cryptography.X509Certificates;
 
-namespace Mibedor.ICE.Communications
+namespace Mibedor.ICE.MFC.Communications
 {
     /// <summary>
     /// Test client that connects over TLS, sends a greeting and gathers status lines. All state is

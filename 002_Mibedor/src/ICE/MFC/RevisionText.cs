@@ -1,6 +1,6 @@
 using System;
 
-namespace Mibedor.ICE
+namespace Mibedor.ICE.MFC
 {
 	internal sealed class RevisionText
 	{

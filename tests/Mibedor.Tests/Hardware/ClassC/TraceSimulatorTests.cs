@@ -44,6 +44,19 @@ namespace Mibedor.Tests.Hardware.ClassC
         }
 
         [Fact]
+        public void GCSimulatorProducesTheTraceAndItsDerivative()
+        {
+            ATraceSimulator simulator = _simulate("Model 131/132 Chromatograph", "8.2.4");
+
+            Assert.Equal(900, simulator.Length);
+            Assert.True(simulator[450] > simulator[100]);
+            // The derivative traces drawn under the chromatogram rise and fall across the peak.
+            Assert.Equal(simulator.Length, simulator.Results2.Length);
+            Assert.Contains(simulator.Results2, v => v > 0);
+            Assert.Contains(simulator.Results2, v => v < 0);
+        }
+
+        [Fact]
         public void H2SFirmwareAfter9_6_9HasNoSimulator()
         {
             Discovery product = Service.ProductList.First(d => d.DeviceLink.Class == DeviceClass.ClassC && d.ToString().Contains("Rev. 9.7.0"));

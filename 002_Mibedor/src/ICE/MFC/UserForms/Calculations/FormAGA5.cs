@@ -4,13 +4,12 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
-using Mibedor.ICE.Calculations;
-using Mibedor.ICE.Desktop;
-using Mibedor.ICE.Services;
-using Mibedor.ICE.Types.Instruments;
-using Mibedor.ICE.Types.Interfaces;
+using Mibedor.Devices.Calculations;
+using Mibedor.ICE.MFC.Desktop;
+using Mibedor.ICE.MFC.Services;
+using Mibedor.Devices;
 
-namespace Mibedor.ICE.AGA5Calculator
+namespace Mibedor.ICE.MFC.UserForms.Calculations
 {
     /// <summary>
     /// Edits named gas-composition profiles, each with its own calc base, base conditions and split
@@ -79,12 +78,12 @@ namespace Mibedor.ICE.AGA5Calculator
         private System.Windows.Forms.Label labelStdTemp;
         private System.Windows.Forms.Label labelBaseTemp;
         private System.Windows.Forms.Label labelBasePress;
-        private Mibedor.ICE.Desktop.DbControls.DbComboBox comboBoxAGA5;
-        private Mibedor.ICE.Desktop.DbControls.DbLabel label4;
-        private Mibedor.ICE.Desktop.DbControls.DbTextBox textBoxStdTemp;
-        private Mibedor.ICE.Desktop.DbControls.DbTextBox textBoxBasePress;
-        private Mibedor.ICE.Desktop.DbControls.DbTextBox textBoxBaseTemp;
-        private Mibedor.ICE.Desktop.DbControls.DbButton buttonCalculate;
+        private Mibedor.ICE.MFC.Decorations.DbComboBox comboBoxAGA5;
+        private Mibedor.ICE.MFC.Decorations.DbLabel label4;
+        private Mibedor.ICE.MFC.Decorations.DbTextBox textBoxStdTemp;
+        private Mibedor.ICE.MFC.Decorations.DbTextBox textBoxBasePress;
+        private Mibedor.ICE.MFC.Decorations.DbTextBox textBoxBaseTemp;
+        private Mibedor.ICE.MFC.Decorations.DbButton buttonCalculate;
         private TextBox textBoxMolePrct;
         private ColumnHeader columnHeader1;
         private ColumnHeader columnHeader2;
@@ -406,14 +405,21 @@ namespace Mibedor.ICE.AGA5Calculator
                 float baseTempC = activeProfile.BaseDegreesCelcius;
                 float basePressKiloPa = activeProfile.BaseKiloPascals;
                 IMoleComponentAGA5[] table = tableData;
-                AGA5.CalcStreamData(table, streamData, null, activeProfile.UseNormalized, stdTempC, baseTempC, basePressKiloPa);
+                // Calculate takes mole fractions; with UseNormalized they are scaled to a 100% total
+                // first, so the calculation works from the normalized percents.
+                float total = 0;
+                foreach (float v in streamData.unnormalized) total += v;
+                float scale = (activeProfile.UseNormalized && total != 0) ? 1f / total : 0.01f;
+                float[] moleFracs = new float[streamData.unnormalized.Length];
+                for (int i = 0; i < moleFracs.Length; i++) moleFracs[i] = streamData.unnormalized[i] * scale;
+                AGA5.Calculate(table, streamData, moleFracs, stdTempC, baseTempC, basePressKiloPa);
                 listViewComponents.BeginUpdate();
                 listViewComponents.Items.Clear();
                 foreach (AGA5DataProfile.Component c in activeProfile.Viewed)
                 {
                     int i = (int)c.ID;
                     ListViewItem lvi = new ListViewItem(c.Name);
-                    lvi.SubItems.Add(streamData.unnormalized[i].ToString());
+                    lvi.SubItems.Add(c.MolePercent.ToString());
                     lvi.SubItems.Add(streamData.normalized[i].ToString());
                     lvi.SubItems.Add(streamData.sZBase[i].ToString());
                     lvi.SubItems.Add(streamData.sGPM[i].ToString());
@@ -643,14 +649,14 @@ namespace Mibedor.ICE.AGA5Calculator
             this.labelComponentTotal = new Label();
             this.panelParameters = new Panel();
             this.checkBoxNorm = new CheckBox();
-            this.buttonCalculate = new Mibedor.ICE.Desktop.DbControls.DbButton();
-            this.comboBoxAGA5 = new Mibedor.ICE.Desktop.DbControls.DbComboBox();
-            this.label4 = new Mibedor.ICE.Desktop.DbControls.DbLabel();
-            this.textBoxStdTemp = new Mibedor.ICE.Desktop.DbControls.DbTextBox();
+            this.buttonCalculate = new Mibedor.ICE.MFC.Decorations.DbButton();
+            this.comboBoxAGA5 = new Mibedor.ICE.MFC.Decorations.DbComboBox();
+            this.label4 = new Mibedor.ICE.MFC.Decorations.DbLabel();
+            this.textBoxStdTemp = new Mibedor.ICE.MFC.Decorations.DbTextBox();
             this.labelStdTemp = new Label();
             this.labelBasePress = new Label();
-            this.textBoxBasePress = new Mibedor.ICE.Desktop.DbControls.DbTextBox();
-            this.textBoxBaseTemp = new Mibedor.ICE.Desktop.DbControls.DbTextBox();
+            this.textBoxBasePress = new Mibedor.ICE.MFC.Decorations.DbTextBox();
+            this.textBoxBaseTemp = new Mibedor.ICE.MFC.Decorations.DbTextBox();
             this.labelBaseTemp = new Label();
             this.splitter3 = new Splitter();
             this.listViewComponents = new ListView();
@@ -714,7 +720,7 @@ namespace Mibedor.ICE.AGA5Calculator
             // 
             // toolStripButtonFileNew
             // 
-            this.toolStripButtonFileNew.Image = global::Mibedor.ICE.Properties.Resources.filenew;
+            this.toolStripButtonFileNew.Image = global::Mibedor.ICE.MFC.Properties.Resources.filenew;
             this.toolStripButtonFileNew.ImageTransparentColor = Color.Magenta;
             this.toolStripButtonFileNew.Name = "toolStripButtonFileNew";
             this.toolStripButtonFileNew.Size = new Size(60, 22);
@@ -730,7 +736,7 @@ namespace Mibedor.ICE.AGA5Calculator
             // 
             // toolStripButtonFileOpen
             // 
-            this.toolStripButtonFileOpen.Image = global::Mibedor.ICE.Properties.Resources.fileopen1;
+            this.toolStripButtonFileOpen.Image = global::Mibedor.ICE.MFC.Properties.Resources.fileopen1;
             this.toolStripButtonFileOpen.ImageTransparentColor = Color.Magenta;
             this.toolStripButtonFileOpen.Name = "toolStripButtonFileOpen";
             this.toolStripButtonFileOpen.Size = new Size(65, 22);
@@ -746,7 +752,7 @@ namespace Mibedor.ICE.AGA5Calculator
             // 
             // toolStripButtonFileSave
             // 
-            this.toolStripButtonFileSave.Image = global::Mibedor.ICE.Properties.Resources.filesave;
+            this.toolStripButtonFileSave.Image = global::Mibedor.ICE.MFC.Properties.Resources.filesave;
             this.toolStripButtonFileSave.ImageTransparentColor = Color.Magenta;
             this.toolStripButtonFileSave.Name = "toolStripButtonFileSave";
             this.toolStripButtonFileSave.Size = new Size(51, 22);
@@ -762,7 +768,7 @@ namespace Mibedor.ICE.AGA5Calculator
             // 
             // toolStripButtonFileSaveAs
             // 
-            this.toolStripButtonFileSaveAs.Image = global::Mibedor.ICE.Properties.Resources.filesaveas;
+            this.toolStripButtonFileSaveAs.Image = global::Mibedor.ICE.MFC.Properties.Resources.filesaveas;
             this.toolStripButtonFileSaveAs.ImageTransparentColor = Color.Magenta;
             this.toolStripButtonFileSaveAs.Name = "toolStripButtonFileSaveAs";
             this.toolStripButtonFileSaveAs.Size = new Size(76, 22);
@@ -834,7 +840,7 @@ namespace Mibedor.ICE.AGA5Calculator
             // 
             // toolStripButtonDeviceNew
             // 
-            this.toolStripButtonDeviceNew.Image = global::Mibedor.ICE.Properties.Resources.filenew;
+            this.toolStripButtonDeviceNew.Image = global::Mibedor.ICE.MFC.Properties.Resources.filenew;
             this.toolStripButtonDeviceNew.ImageTransparentColor = Color.Magenta;
             this.toolStripButtonDeviceNew.Name = "toolStripButtonDeviceNew";
             this.toolStripButtonDeviceNew.Size = new Size(51, 22);
@@ -924,7 +930,7 @@ namespace Mibedor.ICE.AGA5Calculator
             // 
             // pictureBox2
             // 
-            this.pictureBox2.Image = global::Mibedor.ICE.Properties.Resources.prev;
+            this.pictureBox2.Image = global::Mibedor.ICE.MFC.Properties.Resources.prev;
             this.pictureBox2.Location = new Point(3, 92);
             this.pictureBox2.Name = "pictureBox2";
             this.pictureBox2.Size = new Size(36, 35);
@@ -935,7 +941,7 @@ namespace Mibedor.ICE.AGA5Calculator
             // 
             // pictureBox1
             // 
-            this.pictureBox1.Image = global::Mibedor.ICE.Properties.Resources.next;
+            this.pictureBox1.Image = global::Mibedor.ICE.MFC.Properties.Resources.next;
             this.pictureBox1.Location = new Point(3, 23);
             this.pictureBox1.Name = "pictureBox1";
             this.pictureBox1.Size = new Size(36, 35);
@@ -993,7 +999,7 @@ namespace Mibedor.ICE.AGA5Calculator
             // toolStripButtonUp
             // 
             this.toolStripButtonUp.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            this.toolStripButtonUp.Image = global::Mibedor.ICE.Properties.Resources.gotopage2;
+            this.toolStripButtonUp.Image = global::Mibedor.ICE.MFC.Properties.Resources.gotopage2;
             this.toolStripButtonUp.ImageScaling = ToolStripItemImageScaling.None;
             this.toolStripButtonUp.ImageTransparentColor = Color.Magenta;
             this.toolStripButtonUp.Name = "toolStripButtonUp";
@@ -1010,7 +1016,7 @@ namespace Mibedor.ICE.AGA5Calculator
             // toolStripButtonDn
             // 
             this.toolStripButtonDn.DisplayStyle = ToolStripItemDisplayStyle.Image;
-            this.toolStripButtonDn.Image = global::Mibedor.ICE.Properties.Resources.gotopage;
+            this.toolStripButtonDn.Image = global::Mibedor.ICE.MFC.Properties.Resources.gotopage;
             this.toolStripButtonDn.ImageScaling = ToolStripItemImageScaling.None;
             this.toolStripButtonDn.ImageTransparentColor = Color.Magenta;
             this.toolStripButtonDn.Name = "toolStripButtonDn";

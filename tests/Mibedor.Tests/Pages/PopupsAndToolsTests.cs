@@ -1,0 +1,243 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+
+using Mibedor.Devices;
+using Mibedor.Devices.Calculations;
+using Mibedor.Devices.Communications;
+using Mibedor.Devices.Hardware;
+using Mibedor.ICE.MFC.Desktop;
+using Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR;
+using Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR.Callbacks;
+using Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR.Popups;
+using Mibedor.ICE.MFC.DeviceUI.ClassF.ADS131M08Demo;
+using Mibedor.ICE.MFC.Modcom;
+using Mibedor.ICE.MFC.Services;
+using Mibedor.ICE.MFC.UserForms.Calculations;
+using Mibedor.ICE.MFC.UserForms.Dialogs;
+using Mibedor.ICE.MFC.UserForms.Tests;
+using Xunit;
+
+namespace Mibedor.Tests.Pages
+{
+    /// <summary>
+    /// Popups and tool windows of the two main windows, on a configuration created for a product
+    /// the GC window loads.
+    /// </summary>
+    [Collection("WinForms")]
+    public class PopupsAndToolsTests
+    {
+        private static IEnumerable<T> _all<T>(Control parent) where T : Control
+        {
+            foreach (Control c in parent.Controls)
+            {
+                if (c is T) yield return (T)c;
+                foreach (T t in _all<T>(c)) yield return t;
+            }
+        }
+
+        private static IDeviceApplication _createGC()
+        {
+            Service.Initialize();
+            IDeviceApplication app = Service.CreateApplication(Service.ProductList.First(d => (int)d.DeviceLink.Class >= 5 && d.Major >= 5));
+            app.EndAppUpdate();
+            return app;
+        }
+
+        [Fact]
+        public void CycleEndPopupReportsTheChosenTimeForItsTable()
+        {
+            IDeviceApplication app = _createGC();
+            ITimedEventTable table = ((ITimedEventTables)app[SectionCode.Setup_Events_Analysis]).Tables[0];
+            List<object> analyses = new List<object>
+            {
+                new MainFormGC.CycleEndListObj { time = "300" },
+                new MainFormGC.CycleEndListObj { time = "420" },
+            };
+            string time = null;
+            object reported = null;
+            TORRADOR_Callbacks.CycleEndSyncDelegate handler = (t, tbl) => { time = t; reported = tbl; };
+            TORRADOR_Callbacks.CycleEndSyncEvent += handler;
+            try
+            {
+                using (UserControl_CycleEnd_Popup popup = new UserControl_CycleEnd_Popup(table, analyses))
+                {
+                    _all<ListBox>(popup).Single().SelectedIndex = 1;
+                    _all<Button>(popup).First(b => b.Text == "OK").PerformClick();
+                }
+            }
+            finally
+            {
+                TORRADOR_Callbacks.CycleEndSyncEvent -= handler;
+            }
+            Assert.Equal("420", time);
+            Assert.Same(table, reported);
+        }
+
+        /// <summary>
+        /// A page popped out of the main window is hosted in its own window; closing that window
+        /// takes it off the main window's list of popouts.
+        /// </summary>
+        [Fact]
+        public void PoppedOutPageLeavesThePopoutListWhenClosed()
+        {
+            using (MainFormGC form = new MainFormGC())
+            {
+                form.Show();
+                GCUserControl page = new GCUserControl(form, "Page");
+                form.addWindow(page);
+                typeof(GCUserControl).GetMethod("window_popout", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(page, null);
+                Application.DoEvents();
+
+                BasePopup host = Assert.IsType<BasePopup>(page.FindForm());
+                Assert.Contains(page, form.returnListOfOpenPopouts());
+                host.Close();
+                Application.DoEvents();
+                Assert.DoesNotContain(page, form.returnListOfOpenPopouts());
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void AddConnectionAddsAUserRecord()
+        {
+            DiscoveryTelegrams discoveries = new DiscoveryTelegrams(null, null);
+            using (FormNetDeviceCreate dlg = new FormNetDeviceCreate(discoveries))
+            {
+                List<TextBox> boxes = _all<TextBox>(dlg).ToList();
+                boxes[0].Text = "Analyzer 1";
+                boxes[1].Text = "127.0.0.1";
+                _all<Button>(dlg).First(b => b.Text == "OK").PerformClick();
+                Assert.True(dlg.DidChange);
+            }
+            Assert.Equal(1, discoveries.Length);
+            Assert.Equal(DiscoveryTelegrams.Record.Origin.User, discoveries[0].CreatedBy);
+            Assert.Equal("127.0.0.1", discoveries[0].AssignedIPAddress);
+            Assert.Equal("Analyzer 1", discoveries[0].DeviceName);
+        }
+
+        [Fact]
+        public void EditConnectionWritesTheRecord()
+        {
+            DiscoveryTelegrams.Record rec = new DiscoveryTelegrams.Record(DiscoveryTelegrams.Record.Origin.User);
+            rec.AssignedIPAddress = "127.0.0.1";
+            rec.IPMask = "255.0.0.0";
+            rec.Gateway = "127.0.0.1";
+            using (FormNetDeviceConfig dlg = new FormNetDeviceConfig(rec))
+            {
+                List<TextBox> boxes = _all<TextBox>(dlg).ToList();
+                Assert.Equal("127.0.0.1", boxes[1].Text);
+                boxes[0].Text = "Bench";
+                boxes[2].Text = "255.255.255.0";
+                _all<Button>(dlg).First(b => b.Text == "OK").PerformClick();
+            }
+            Assert.Equal("Bench", rec.DeviceName);
+            Assert.Equal("255.255.255.0", rec.IPMask);
+        }
+
+        [Fact]
+        public void AboutBoxShowsTheProgramVersion()
+        {
+            using (AboutBox about = new AboutBox())
+                Assert.Contains(typeof(MainFormGC).Assembly.GetName().Version.ToString(), _all<Label>(about).Single().Text);
+        }
+
+        [Fact]
+        public void SerialTimingIsAppliedOnOK()
+        {
+            using (DialogSerialTiming dlg = new DialogSerialTiming())
+            {
+                List<NumericUpDown> numbers = _all<NumericUpDown>(dlg).ToList();
+                numbers[0].Value = 250;
+                numbers[1].Value = 30;
+                _all<Button>(dlg).First(b => b.Text == "OK").PerformClick();
+            }
+            Assert.Equal(250u, LayerSession.ByteArrivalTimeOut);
+            Assert.Equal(30u, LayerSession.ByteArrivalGap);
+        }
+
+        [Fact]
+        public void CustomerInfoShowsTheStoredCustomer()
+        {
+            IDeviceApplication app = _createGC();
+            app.CustomerData.ReadCustomer(Customer.CreateCustomerInfo("Plant 7", "Inlet GC"));
+            using (DialogCustomerInfo dlg = new DialogCustomerInfo(app))
+            {
+                List<TextBox> boxes = _all<TextBox>(dlg).ToList();
+                Assert.Equal("Plant 7", boxes[0].Text);
+                Assert.Equal("Inlet GC", boxes[1].Text);
+            }
+        }
+
+        [Fact]
+        public void TestWindowListsTheApplicationSections()
+        {
+            IDeviceApplication app = _createGC();
+            using (TestForm3 test = new TestForm3(app))
+                Assert.Equal(app.ToArray().Count(s => s != null), _all<ListBox>(test).Single().Items.Count);
+        }
+
+        /// <summary>Pure methane: the GPA 2145 gross dry heating value is about 1010 BTU/scf.</summary>
+        [Fact]
+        public void GpaPageCalculatesMethane()
+        {
+            using (FormGPAEmerson page = new FormGPAEmerson())
+            {
+                DataGridView grid = _all<DataGridView>(page).Single();
+                int methane = Enumerable.Range(0, GPA2145_16.CompoundCount).First(i => GPA2145_16.GetCompoundFPS(i).GlobalID == edbGlobalComponentID.Methane);
+                grid.Rows[methane].Cells[1].Value = "100";
+                _all<Button>(page).First(b => b.Text == "Calculate").PerformClick();
+                GPA2145_16.StreamDataX.Finals finals = Assert.IsType<GPA2145_16.StreamDataX.Finals>(_all<PropertyGrid>(page).Single().SelectedObject);
+                Assert.InRange(finals.GrossDryBtu, 1000f, 1020f);
+            }
+        }
+
+        [Fact]
+        public void ModcomPageOpensTheLastFile()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "modcom-" + Guid.NewGuid().ToString("N") + ".mdc");
+            DataTypes.Device dev = new DataTypes.Device { Description = "Flow computer" };
+            DataTypes.FileSave(path, new List<DataTypes.Device> { dev });
+            string previous = DataTypes.LastFileName;
+            DataTypes.LastFileName = path;
+            try
+            {
+                using (FormModcom page = new FormModcom())
+                {
+                    TreeView tree = _all<TreeView>(page).Single();
+                    Assert.Equal("Flow computer", tree.Nodes[0].Text);
+                    Assert.Equal(dev.Count, tree.Nodes[0].Nodes.Count);
+                }
+            }
+            finally
+            {
+                DataTypes.LastFileName = previous;
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
+        public void LogoIsPackedEightPixelsAByteLeftmostHigh()
+        {
+            using (Bitmap bmp = new Bitmap(10, 1))
+            {
+                for (int x = 0; x < 10; x++) bmp.SetPixel(x, 0, x < 4 || x == 8 ? Color.Black : Color.White);
+                string c = EmbeddedLogoGenerator.Generate(bmp, "1 logo");
+                Assert.Contains("logo_1_logo_width = 10;", c);
+                Assert.Contains("0xF0,0x80,", c);
+            }
+        }
+
+        [Fact]
+        public void AdcDemoConvertsTwosComplementCodes()
+        {
+            Assert.Equal(1.2 * 0x7FFFFF / 8388608.0, ADS131M08Demo.ToVolts(0x7FFFFF, 1), 9);
+            Assert.Equal(-1.2, ADS131M08Demo.ToVolts(0x800000, 1), 9);
+            Assert.Equal(-1.2 / 8388608.0 / 4, ADS131M08Demo.ToVolts(0xFFFFFF, 4), 12);
+        }
+    }
+}
