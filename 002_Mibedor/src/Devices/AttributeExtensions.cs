@@ -108,13 +108,13 @@ namespace Mibedor.Devices
         }
 
         /// <summary>
-        /// true maps to CountSerializationType.CountAll and false to None. Typ stays null and
+        /// true maps to CountSerializationType.Count and false to None. Typ stays null and
         /// DefaultByteSize stays 0.
         /// </summary>
         public DeviceArrayAttribute(int itemCount, bool serializeCount, bool canChangeCount = false, bool canMoveItems = false)
         {
             ItemCapacity = itemCount;
-            CountSerialization = serializeCount ? CountSerializationType.CountAll : CountSerializationType.None;
+            CountSerialization = serializeCount ? CountSerializationType.Count : CountSerializationType.None;
             CanChangeCount = canChangeCount;
             CanMoveItems = canMoveItems;
         }
@@ -123,7 +123,7 @@ namespace Mibedor.Devices
         {
             Typ = t;
             ItemCapacity = itemCount;
-            CountSerialization = serializeCount ? CountSerializationType.CountAll : CountSerializationType.None;
+            CountSerialization = serializeCount ? CountSerializationType.Count : CountSerializationType.None;
             CanChangeCount = canChangeCount;
             CanMoveItems = canMoveItems;
         }
@@ -132,7 +132,7 @@ namespace Mibedor.Devices
         {
             ItemCapacity = itemCount;
             DefaultByteSize = itemSizeInBytes;
-            CountSerialization = serializeCount ? CountSerializationType.CountAll : CountSerializationType.None;
+            CountSerialization = serializeCount ? CountSerializationType.Count : CountSerializationType.None;
             CanChangeCount = canChangeCount;
             CanMoveItems = canMoveItems;
         }

@@ -1,71 +1,92 @@
+using System;
 using System.Windows.Forms;
 
 using Mibedor.Devices;
 using Mibedor.ICE.MFC.Desktop;
-using Mibedor.ICE.MFC.Decorations.Geometrics;
 
 namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
 {
     /// <summary>
-    /// Calculations page: the grid of calculator blocks, and the settings of the selected block
-    /// in a property grid. Edits go straight into the blocks.
+    /// Calculations page: the streams, and for the selected one the calculations it reports, one
+    /// check box per bit of its calculation flags (bit n selects calculation n + 1). A check
+    /// writes the stream's flags at once.
     /// </summary>
     class UserControlCalcSelect : GCUserControl
     {
-        private SectionGrid gridBlocks;
-        private PropertyGrid propertyGridBlock;
-        private Label labelBlock;
-        private ICalculationModules modules;
+        protected ListBox listBoxStreams;
+        protected CheckedListBox checkedListCalcs;
+        private bool isLoading = false;
 
         public UserControlCalcSelect(MainFormGC pForm, string pName)
             : base(pForm, pName)
         {
-            gridBlocks = new SectionGrid();
-            gridBlocks.Dock = DockStyle.Fill;
-            labelBlock = new Label();
-            labelBlock.Dock = DockStyle.Top;
-            propertyGridBlock = new PropertyGrid();
-            propertyGridBlock.Dock = DockStyle.Fill;
-            Panel panelBlock = new Panel();
-            panelBlock.Dock = DockStyle.Right;
-            panelBlock.Width = 320;
-            panelBlock.Controls.Add(propertyGridBlock);
-            panelBlock.Controls.Add(labelBlock);
-            Controls.Add(gridBlocks);
-            Controls.Add(panelBlock);
+            listBoxStreams = new ListBox();
+            listBoxStreams.Dock = DockStyle.Left;
+            listBoxStreams.Width = 220;
+            listBoxStreams.IntegralHeight = false;
+            listBoxStreams.SelectedIndexChanged += (s, e) => showStream();
+            checkedListCalcs = new CheckedListBox();
+            checkedListCalcs.Dock = DockStyle.Fill;
+            checkedListCalcs.CheckOnClick = true;
+            checkedListCalcs.ItemCheck += checkedListCalcs_ItemCheck;
+            Controls.Add(checkedListCalcs);
+            Controls.Add(listBoxStreams);
 
-            modules = dg.IApp[SectionCode.Setup_Calculator_Blocks] as ICalculationModules;
-            if (modules != null)
-            {
-                gridBlocks.OnContentLoad(modules.Array);
-                gridBlocks.SelectedCellChanged += gridBlocks_SelectedCellChanged;
-                if (modules.Array.Count > 0) gridBlocks_SelectedCellChanged(gridBlocks, 0, 0);
-            }
+            IProductStreams streams = dg.IApp[SectionCode.Setup_Streams] as IProductStreams;
+            foreach (IProductStream stream in streams.Array)
+                if (stream is IHybridProductStream) listBoxStreams.Items.Add(stream);
+            if (listBoxStreams.Items.Count > 0) listBoxStreams.SelectedIndex = 0;
         }
 
-        private void gridBlocks_SelectedCellChanged(object sender, int row, int col)
+        protected IHybridProductStream SelectedStream
         {
-            if (row >= 0 && row < modules.Array.Count)
-            {
-                labelBlock.Text = modules.Array[row].ToString();
-                propertyGridBlock.SelectedObject = modules.Array[row].MorphedObject;
-            }
+            get { return listBoxStreams.SelectedItem as IHybridProductStream; }
+        }
+
+        /// <summary>Number of calculation bits of a stream: 32.</summary>
+        protected virtual int CalcCount
+        {
+            get { return 32; }
+        }
+
+        protected virtual string CalcName(int bit)
+        {
+            return "Calculation " + (bit + 1);
+        }
+
+        protected virtual bool GetFlag(IHybridProductStream stream, int bit)
+        {
+            return (stream.CalculationFlags & (1u << bit)) != 0;
+        }
+
+        protected virtual void SetFlag(IHybridProductStream stream, int bit, bool on)
+        {
+            if (on) stream.CalculationFlags |= 1u << bit;
+            else stream.CalculationFlags &= ~(1u << bit);
+        }
+
+        protected virtual void showStream()
+        {
+            IHybridProductStream stream = SelectedStream;
+            isLoading = true;
+            checkedListCalcs.BeginUpdate();
+            checkedListCalcs.Items.Clear();
+            if (stream != null)
+                for (int bit = 0; bit < CalcCount; bit++)
+                    checkedListCalcs.Items.Add(CalcName(bit), GetFlag(stream, bit));
+            checkedListCalcs.EndUpdate();
+            isLoading = false;
+        }
+
+        private void checkedListCalcs_ItemCheck(object sender, ItemCheckEventArgs e)
+        {
+            if (!isLoading && SelectedStream != null)
+                SetFlag(SelectedStream, e.Index, e.NewValue == CheckState.Checked);
         }
 
         public override void DoUpdate(IDeviceObject iObj)
         {
-            gridBlocks.OnContentChanged(iObj);
-        }
-
-        public override bool DoCommit()
-        {
-            gridBlocks.OnContentCommit();
-            return true;
-        }
-
-        public override bool ValidateBeforeLeaving()
-        {
-            return DoCommit();
+            if (iObj == SelectedStream) showStream();
         }
     }
 }

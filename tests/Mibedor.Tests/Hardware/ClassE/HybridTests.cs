@@ -25,19 +25,25 @@ namespace Mibedor.Tests.Hardware.ClassE
             return Service.CreateApplication(product);
         }
 
+        private static IDeviceApplication _saveAndLoad(IDeviceApplication iApp)
+        {
+            MemoryStream file = new MemoryStream();
+            ApplicationSerialization.DeviceToStream(file, iApp);
+            file.Seek(0, SeekOrigin.Begin);
+            return ApplicationSerialization.DeviceFromStream(file);
+        }
+
         /// <summary>
-        /// A created application saved to a device file loads back as the same product with the
-        /// same section images.
+        /// An application saved to a device file loads back as the same product with the same
+        /// section images. (A created application is loaded once first: reading a section marks
+        /// its unused slots, e.g. empty redistribution groups, as invalid.)
         /// </summary>
         [Fact]
         public void SavedApplicationLoadsBack()
         {
-            IDeviceApplication iApp = Hybrid.CreateTestApp();
-            MemoryStream file = new MemoryStream();
-            ApplicationSerialization.DeviceToStream(file, iApp);
+            IDeviceApplication iApp = _saveAndLoad(_create("Rev. 6.0.0"));
 
-            file.Seek(0, SeekOrigin.Begin);
-            IDeviceApplication loaded = ApplicationSerialization.DeviceFromStream(file);
+            IDeviceApplication loaded = _saveAndLoad(iApp);
 
             Assert.Equal(iApp.DiscoveryInfo.ToString(), loaded.DiscoveryInfo.ToString());
             foreach (IDeviceSection iSec in iApp.ToArray())
@@ -92,6 +98,37 @@ namespace Mibedor.Tests.Hardware.ClassE
             Assert.Equal(48, reader.ArchiveRecordSize);
             Assert.Equal(DeviceCore.CreateKey(OSAccessCode.OS_Arch_Repeat, (uint)DeviceCore.ArchiveID.Analysis << 19), key);
             Assert.Equal(expected, Serialization.ReadUInt32(reader.Stream));
+        }
+
+        /// <summary>
+        /// The GC trace simulator of a TCD input turns the recorded samples of an analysis cycle
+        /// into the chromatogram drawn on the chart and its slope trace: the slope rises before
+        /// the peak top and falls after it.
+        /// </summary>
+        [Fact]
+        public void TraceSimulatorProducesTheChromatogramAndItsSlope()
+        {
+            IDeviceApplication iApp = Hybrid.CreateTestApp();
+            ((IAnalogIns)iApp[SectionCode.Setup_Analog_Input]).AnalogInputs[1].SensorClass = edbSensorClass.TCD;
+            ((IHybridAnalyses)iApp[SectionCode.Setup_Analyses]).Array.Add();
+            ((ITimedEventTables)iApp[SectionCode.Setup_Events_Analysis]).Tables.Add();
+            ((IHybridMoleComponentCalTables)iApp[SectionCode.Archive_Calibration_Tables]).CreateNewCalTable(false);
+            ChartRecorder.AnalysisCycle cycle = new ChartRecorder.AnalysisCycle(new ChartRecorder(iApp), iApp, 0);
+            ChartRecorder.AnalysisCycle.ISampleTrace trace = cycle[1];
+            for (int i = 0; i < 600; i++)
+                trace.AddSample(1000 + (int)(50000 * Math.Exp(-Math.Pow((i - 300) / 20.0, 2))));
+
+            ATraceSimulator sim = trace.GetSimulator();
+            sim.Process(trace, iApp);
+
+            Assert.IsType<SimulationGCHybrid>(sim);
+            Assert.Equal(600, sim.Length);
+            Assert.Equal(300, Array.IndexOf(sim.SampleData, sim.SampleData.Max()));
+            Assert.Equal(51000, sim[300]);
+            int rise = Array.IndexOf(sim.Results1, sim.Results1.Max()), fall = Array.IndexOf(sim.Results1, sim.Results1.Min());
+            Assert.InRange(rise, 270, 299);
+            Assert.InRange(fall, 301, 330);
+            Assert.Same(trace.GetSimulator(), sim);
         }
 
         /// <summary>
