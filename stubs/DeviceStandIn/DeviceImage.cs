@@ -122,12 +122,13 @@ namespace DeviceStandIn
             else
                 throw new NotSupportedException("the stand-in answers class E and F devices only, not " + cls);
 
-            // The kernel text carries the revision numbers of the application ("Rev. 5.1.2-H" gives 5.1.2).
+            // The kernel text carries the revision numbers of the application ("Rev. 5.1.2-H" gives 5.1.2),
+            // then the hardware text in angle brackets that the links' kernel parser splits off.
             string rev = app.DiscoveryInfo.ApplicationRevision ?? string.Empty;
             int r = rev.ToUpper().IndexOf("REV.");
             rev = r >= 0 ? rev.Substring(r + 4).Trim() : "0.0.0";
             if (rev.IndexOf('-') >= 0) rev = rev.Substring(0, rev.IndexOf('-'));
-            kernelText = kernelPrefix + rev;
+            kernelText = kernelPrefix + rev + "<StandIn>";
 
             // The board UID (and the MAC of the network announcement) comes from the device file's digest.
             using (MD5 md5 = MD5.Create())

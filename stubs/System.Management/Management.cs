@@ -1,7 +1,7 @@
 // Stand-in for System.Management (Windows WMI). Mono ships the assembly but its searcher throws
 // NotImplementedException, which would stop CommAPI.ScanConnections on the way to the main window.
 // Here a query finds no objects, so the port scan goes on with the serial ports and the network
-// list. Only the members the program calls.
+// list, and NetworkAdaptorSettings finds no adapters to set. Only the members the program calls.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -14,7 +14,7 @@ namespace System.Management
 
     public class PropertyData
     {
-        public string Name { get; private set; }
+        public string Name { get; internal set; }
 
         public object Value { get; set; }
     }
@@ -26,6 +26,13 @@ namespace System.Management
         public PropertyData this[string propertyName]
         {
             get { return items[propertyName]; }
+        }
+
+        internal void SetValue(string propertyName, object value)
+        {
+            if (!items.ContainsKey(propertyName))
+                items[propertyName] = new PropertyData { Name = propertyName };
+            items[propertyName].Value = value;
         }
 
         public IEnumerator GetEnumerator()
@@ -42,6 +49,17 @@ namespace System.Management
         }
 
         public PropertyDataCollection Properties { get; private set; }
+
+        public object this[string propertyName]
+        {
+            get { return Properties[propertyName].Value; }
+            set { Properties.SetValue(propertyName, value); }
+        }
+
+        public void SetPropertyValue(string propertyName, object propertyValue)
+        {
+            this[propertyName] = propertyValue;
+        }
     }
 
     public class ManagementObject : ManagementBaseObject
@@ -54,6 +72,17 @@ namespace System.Management
         public ManagementBaseObject InvokeMethod(string methodName, ManagementBaseObject inParameters, InvokeMethodOptions options)
         {
             return null;
+        }
+    }
+
+    public class ManagementClass : ManagementObject
+    {
+        public ManagementClass(string path) { }
+
+        /// <summary>No WMI here: the class has no instances.</summary>
+        public ManagementObjectCollection GetInstances()
+        {
+            return new ManagementObjectCollection();
         }
     }
 

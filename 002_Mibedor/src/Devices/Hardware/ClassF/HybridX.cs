@@ -175,7 +175,7 @@ namespace Mibedor.Devices.Hardware.ClassF
         /// Shared behaviour for the version 10 application. The constructor registers the core
         /// results key with size 1556 for the Results_Core_System section.
         /// </summary>
-        class BaseApp : ApplicationX, IDeviceApplication
+        class BaseApp : ApplicationX, IDeviceApplicationX
         {
             public BaseApp()
              : base ()

@@ -148,6 +148,26 @@ namespace Mibedor.ICE.MFC.Properties {
         /// <summary>
         ///   Looks up a localized resource of type System.Drawing.Bitmap.
         /// </summary>
+        internal static System.Drawing.Bitmap autohide_no {
+            get {
+                object obj = ResourceManager.GetObject("autohide_no", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap autohide_yes {
+            get {
+                object obj = ResourceManager.GetObject("autohide_yes", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
         internal static System.Drawing.Bitmap background {
             get {
                 object obj = ResourceManager.GetObject("background", resourceCulture);
@@ -218,6 +238,16 @@ namespace Mibedor.ICE.MFC.Properties {
         /// <summary>
         ///   Looks up a localized resource of type System.Drawing.Bitmap.
         /// </summary>
+        internal static System.Drawing.Bitmap BROWSE {
+            get {
+                object obj = ResourceManager.GetObject("BROWSE", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
         internal static System.Drawing.Bitmap button_cancel {
             get {
                 object obj = ResourceManager.GetObject("button_cancel", resourceCulture);
@@ -251,6 +281,26 @@ namespace Mibedor.ICE.MFC.Properties {
         internal static System.Drawing.Bitmap ButtonAverages_TORRADOR {
             get {
                 object obj = ResourceManager.GetObject("ButtonAverages_TORRADOR", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap buttonDown_On {
+            get {
+                object obj = ResourceManager.GetObject("buttonDown_On", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
+        internal static System.Drawing.Bitmap buttonUp_On {
+            get {
+                object obj = ResourceManager.GetObject("buttonUp_On", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
@@ -797,6 +847,16 @@ namespace Mibedor.ICE.MFC.Properties {
         /// <summary>
         ///   Looks up a localized resource of type System.Drawing.Bitmap.
         /// </summary>
+        internal static System.Drawing.Bitmap launch {
+            get {
+                object obj = ResourceManager.GetObject("launch", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
         internal static System.Drawing.Bitmap Logo_Text_only__White {
             get {
                 object obj = ResourceManager.GetObject("Logo_Text_only__White", resourceCulture);
@@ -1057,6 +1117,16 @@ namespace Mibedor.ICE.MFC.Properties {
         /// <summary>
         ///   Looks up a localized resource of type System.Drawing.Bitmap.
         /// </summary>
+        internal static System.Drawing.Bitmap player_playlist {
+            get {
+                object obj = ResourceManager.GetObject("player_playlist", resourceCulture);
+                return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
         internal static System.Drawing.Bitmap popoutIcon {
             get {
                 object obj = ResourceManager.GetObject("popoutIcon", resourceCulture);
@@ -1215,6 +1285,16 @@ namespace Mibedor.ICE.MFC.Properties {
         }
 
         /// <summary>
+        ///   Looks up a localized resource of type System.Byte[].
+        /// </summary>
+        internal static byte[] Sensor_Block_LQ {
+            get {
+                object obj = ResourceManager.GetObject("Sensor_Block_LQ", resourceCulture);
+                return ((byte[])(obj));
+            }
+        }
+
+        /// <summary>
         ///   Looks up a localized resource of type System.Drawing.Bitmap.
         /// </summary>
         internal static System.Drawing.Bitmap setup {
@@ -1235,6 +1315,46 @@ namespace Mibedor.ICE.MFC.Properties {
         }
 
         /// <summary>
+        ///   Looks up a localized resource of type System.Byte[].
+        /// </summary>
+        internal static byte[] Software_1d_Log_In {
+            get {
+                object obj = ResourceManager.GetObject("Software_1d_Log_In", resourceCulture);
+                return ((byte[])(obj));
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized resource of type System.Byte[].
+        /// </summary>
+        internal static byte[] Software_1d_Retrieve_Archive {
+            get {
+                object obj = ResourceManager.GetObject("Software_1d_Retrieve_Archive", resourceCulture);
+                return ((byte[])(obj));
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized resource of type System.Byte[].
+        /// </summary>
+        internal static byte[] Software_1D_Scale_Analog_Outputs {
+            get {
+                object obj = ResourceManager.GetObject("Software_1D_Scale_Analog_Outputs", resourceCulture);
+                return ((byte[])(obj));
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized resource of type System.Byte[].
+        /// </summary>
+        internal static byte[] Software_1d_Setup_Archives {
+            get {
+                object obj = ResourceManager.GetObject("Software_1d_Setup_Archives", resourceCulture);
+                return ((byte[])(obj));
+            }
+        }
+
+        /// <summary>
         ///   Looks up a localized resource of type System.Drawing.Bitmap.
         /// </summary>
         internal static System.Drawing.Bitmap SpBubble_Blue1 {
@@ -1251,6 +1371,16 @@ namespace Mibedor.ICE.MFC.Properties {
             get {
                 object obj = ResourceManager.GetObject("stop_TORRADOR_Blue", resourceCulture);
                 return ((System.Drawing.Bitmap)(obj));
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized resource of type System.Byte[].
+        /// </summary>
+        internal static byte[] Tape_Change_Single_Sensor {
+            get {
+                object obj = ResourceManager.GetObject("Tape_Change_Single_Sensor", resourceCulture);
+                return ((byte[])(obj));
             }
         }
 

@@ -97,6 +97,7 @@ namespace Mibedor.ICE.MFC.Decorations.Geometrics
         /// True only after _createColumns found at least one user column.
         /// </summary>
         public bool HasValidColumns { get => grid.Columns != null && grid.Columns.Length > 0; }
+        public IDeviceArray CurrentArray { get => grid.Array; }
         #endregion
 
         #region Extended Keypad support

@@ -1,4 +1,4 @@
-namespace Mibedor.ICE.UserForms.Diagnostics
+namespace Mibedor.ICE.MFC.UserForms.Diagnostics
 {
     partial class FormViewCharts
     {
@@ -59,9 +59,9 @@ namespace Mibedor.ICE.UserForms.Diagnostics
             this.toolStripSplitButtonCompareFile = new System.Windows.Forms.ToolStripSplitButton();
             this.toolStripMenuItemResetFileList = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator4 = new System.Windows.Forms.ToolStripSeparator();
-            this.toolStripNumericUpDown1 = new Mibedor.ICE.Desktop.Geometrics.ToolStripNumericUpDown();
-            this.toolStripNumericUpDown2 = new Mibedor.ICE.Desktop.Geometrics.ToolStripNumericUpDown();
-            this.cycle3DXViewer1 = new Mibedor.ICE.Charting.Cycle3DXViewer();
+            this.toolStripNumericUpDown1 = new Mibedor.ICE.MFC.Decorations.Geometrics.ToolStripNumericUpDown();
+            this.toolStripNumericUpDown2 = new Mibedor.ICE.MFC.Decorations.Geometrics.ToolStripNumericUpDown();
+            this.cycle3DXViewer1 = new Mibedor.ICE.MFC.Charting.Cycle3DXViewer();
             this.saveToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.saveAsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator6 = new System.Windows.Forms.ToolStripSeparator();
@@ -70,9 +70,9 @@ namespace Mibedor.ICE.UserForms.Diagnostics
             this.panel1 = new System.Windows.Forms.Panel();
             this.toolStrip2 = new System.Windows.Forms.ToolStrip();
             this.splitter3 = new System.Windows.Forms.Splitter();
-            this.sectionGrid2 = new Mibedor.ICE.Desktop.Geometrics.SectionGrid();
+            this.sectionGrid2 = new Mibedor.ICE.MFC.Decorations.Geometrics.SectionGrid();
             this.splitter2 = new System.Windows.Forms.Splitter();
-            this.sectionGrid1 = new Mibedor.ICE.Desktop.Geometrics.SectionGrid();
+            this.sectionGrid1 = new Mibedor.ICE.MFC.Decorations.Geometrics.SectionGrid();
             this.splitter1 = new System.Windows.Forms.Splitter();
             this.toolStripContainer1.BottomToolStripPanel.SuspendLayout();
             this.toolStripContainer1.ContentPanel.SuspendLayout();
@@ -88,7 +88,7 @@ namespace Mibedor.ICE.UserForms.Diagnostics
             // 
             // toolStripContainer1.BottomToolStripPanel
             // 
-            this.toolStripContainer1.BottomToolStripPanel.BackgroundImage = global::Mibedor.ICE.Properties.Resources.background;
+            this.toolStripContainer1.BottomToolStripPanel.BackgroundImage = global::Mibedor.ICE.MFC.Properties.Resources.background;
             this.toolStripContainer1.BottomToolStripPanel.Controls.Add(this.statusStrip2);
             this.toolStripContainer1.BottomToolStripPanel.Controls.Add(this.toolStrip1);
             // 
@@ -223,7 +223,7 @@ namespace Mibedor.ICE.UserForms.Diagnostics
             this.toolStripMenuItemCommentSelect,
             this.toolStripMenuItemShowTables});
             this.toolStripDropDownButtonSetup.ForeColor = System.Drawing.Color.Cyan;
-            this.toolStripDropDownButtonSetup.Image = global::Mibedor.ICE.Properties.Resources.setup;
+            this.toolStripDropDownButtonSetup.Image = global::Mibedor.ICE.MFC.Properties.Resources.setup;
             this.toolStripDropDownButtonSetup.ImageTransparentColor = System.Drawing.Color.White;
             this.toolStripDropDownButtonSetup.Name = "toolStripDropDownButtonSetup";
             this.toolStripDropDownButtonSetup.Size = new System.Drawing.Size(50, 54);
@@ -233,7 +233,7 @@ namespace Mibedor.ICE.UserForms.Diagnostics
             // 
             // toolStripMenuItemChartSelect
             // 
-            this.toolStripMenuItemChartSelect.Image = global::Mibedor.ICE.Properties.Resources.player_playlist;
+            this.toolStripMenuItemChartSelect.Image = global::Mibedor.ICE.MFC.Properties.Resources.player_playlist;
             this.toolStripMenuItemChartSelect.Name = "toolStripMenuItemChartSelect";
             this.toolStripMenuItemChartSelect.Size = new System.Drawing.Size(178, 22);
             this.toolStripMenuItemChartSelect.Text = "Chart Select";
@@ -261,7 +261,7 @@ namespace Mibedor.ICE.UserForms.Diagnostics
             // 
             this.toolStripButtonPopups.AutoSize = false;
             this.toolStripButtonPopups.ForeColor = System.Drawing.Color.Cyan;
-            this.toolStripButtonPopups.Image = global::Mibedor.ICE.Properties.Resources.disable;
+            this.toolStripButtonPopups.Image = global::Mibedor.ICE.MFC.Properties.Resources.disable;
             this.toolStripButtonPopups.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.toolStripButtonPopups.Name = "toolStripButtonPopups";
             this.toolStripButtonPopups.Size = new System.Drawing.Size(57, 51);
@@ -274,7 +274,7 @@ namespace Mibedor.ICE.UserForms.Diagnostics
             // 
             this.toolStripButtonBestFit.AutoSize = false;
             this.toolStripButtonBestFit.ForeColor = System.Drawing.Color.Cyan;
-            this.toolStripButtonBestFit.Image = global::Mibedor.ICE.Properties.Resources.window_fullscreen;
+            this.toolStripButtonBestFit.Image = global::Mibedor.ICE.MFC.Properties.Resources.window_fullscreen;
             this.toolStripButtonBestFit.ImageAlign = System.Drawing.ContentAlignment.TopCenter;
             this.toolStripButtonBestFit.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.toolStripButtonBestFit.ImageTransparentColor = System.Drawing.Color.Magenta;
@@ -289,7 +289,7 @@ namespace Mibedor.ICE.UserForms.Diagnostics
             // 
             this.toolStripButtonInfo.AutoSize = false;
             this.toolStripButtonInfo.ForeColor = System.Drawing.Color.Cyan;
-            this.toolStripButtonInfo.Image = global::Mibedor.ICE.Properties.Resources.info;
+            this.toolStripButtonInfo.Image = global::Mibedor.ICE.MFC.Properties.Resources.info;
             this.toolStripButtonInfo.ImageTransparentColor = System.Drawing.Color.White;
             this.toolStripButtonInfo.Name = "toolStripButtonInfo";
             this.toolStripButtonInfo.Size = new System.Drawing.Size(57, 51);
@@ -325,7 +325,7 @@ namespace Mibedor.ICE.UserForms.Diagnostics
             this.toolStripButtonChartResetArea.BackColor = System.Drawing.Color.Transparent;
             this.toolStripButtonChartResetArea.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
             this.toolStripButtonChartResetArea.ForeColor = System.Drawing.Color.Cyan;
-            this.toolStripButtonChartResetArea.Image = global::Mibedor.ICE.Properties.Resources.reset;
+            this.toolStripButtonChartResetArea.Image = global::Mibedor.ICE.MFC.Properties.Resources.reset;
             this.toolStripButtonChartResetArea.ImageTransparentColor = System.Drawing.Color.White;
             this.toolStripButtonChartResetArea.Name = "toolStripButtonChartResetArea";
             this.toolStripButtonChartResetArea.Padding = new System.Windows.Forms.Padding(4, 0, 0, 0);
@@ -336,7 +336,7 @@ namespace Mibedor.ICE.UserForms.Diagnostics
             // toolStripButtonChartFirst
             // 
             this.toolStripButtonChartFirst.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.toolStripButtonChartFirst.Image = global::Mibedor.ICE.Properties.Resources.begining;
+            this.toolStripButtonChartFirst.Image = global::Mibedor.ICE.MFC.Properties.Resources.begining;
             this.toolStripButtonChartFirst.ImageTransparentColor = System.Drawing.Color.White;
             this.toolStripButtonChartFirst.Name = "toolStripButtonChartFirst";
             this.toolStripButtonChartFirst.Size = new System.Drawing.Size(36, 54);
@@ -349,7 +349,7 @@ namespace Mibedor.ICE.UserForms.Diagnostics
             this.toolStripButtonChartPrev.BackColor = System.Drawing.Color.Transparent;
             this.toolStripButtonChartPrev.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
             this.toolStripButtonChartPrev.ForeColor = System.Drawing.Color.Cyan;
-            this.toolStripButtonChartPrev.Image = global::Mibedor.ICE.Properties.Resources.prev;
+            this.toolStripButtonChartPrev.Image = global::Mibedor.ICE.MFC.Properties.Resources.prev;
             this.toolStripButtonChartPrev.ImageTransparentColor = System.Drawing.Color.White;
             this.toolStripButtonChartPrev.Name = "toolStripButtonChartPrev";
             this.toolStripButtonChartPrev.Padding = new System.Windows.Forms.Padding(4, 0, 0, 0);
@@ -363,7 +363,7 @@ namespace Mibedor.ICE.UserForms.Diagnostics
             this.toolStripButtonChartNext.AutoSize = false;
             this.toolStripButtonChartNext.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
             this.toolStripButtonChartNext.ForeColor = System.Drawing.Color.Cyan;
-            this.toolStripButtonChartNext.Image = global::Mibedor.ICE.Properties.Resources.next;
+            this.toolStripButtonChartNext.Image = global::Mibedor.ICE.MFC.Properties.Resources.next;
             this.toolStripButtonChartNext.ImageTransparentColor = System.Drawing.Color.White;
             this.toolStripButtonChartNext.Name = "toolStripButtonChartNext";
             this.toolStripButtonChartNext.Size = new System.Drawing.Size(40, 54);
@@ -373,7 +373,7 @@ namespace Mibedor.ICE.UserForms.Diagnostics
             // toolStripButtonChartLast
             // 
             this.toolStripButtonChartLast.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.toolStripButtonChartLast.Image = global::Mibedor.ICE.Properties.Resources.endoffile;
+            this.toolStripButtonChartLast.Image = global::Mibedor.ICE.MFC.Properties.Resources.endoffile;
             this.toolStripButtonChartLast.ImageTransparentColor = System.Drawing.Color.White;
             this.toolStripButtonChartLast.Name = "toolStripButtonChartLast";
             this.toolStripButtonChartLast.Size = new System.Drawing.Size(36, 54);
@@ -396,7 +396,7 @@ namespace Mibedor.ICE.UserForms.Diagnostics
             this.toolStripSplitButtonCompareFile.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.toolStripMenuItemResetFileList,
             this.toolStripSeparator4});
-            this.toolStripSplitButtonCompareFile.Image = global::Mibedor.ICE.Properties.Resources.BROWSE;
+            this.toolStripSplitButtonCompareFile.Image = global::Mibedor.ICE.MFC.Properties.Resources.BROWSE;
             this.toolStripSplitButtonCompareFile.ImageTransparentColor = System.Drawing.Color.Transparent;
             this.toolStripSplitButtonCompareFile.Name = "toolStripSplitButtonCompareFile";
             this.toolStripSplitButtonCompareFile.Size = new System.Drawing.Size(48, 54);
@@ -576,7 +576,7 @@ namespace Mibedor.ICE.UserForms.Diagnostics
 
         private System.Windows.Forms.Panel panel1;
         private System.Windows.Forms.ToolStripContainer toolStripContainer1;
-        private Mibedor.ICE.Charting.Cycle3DXViewer cycle3DXViewer1;
+        private Mibedor.ICE.MFC.Charting.Cycle3DXViewer cycle3DXViewer1;
         private System.Windows.Forms.ToolStrip toolStrip1;
         private System.Windows.Forms.ToolStripDropDownButton toolStripDropDownButtonSetup;
         private System.Windows.Forms.ToolStripMenuItem toolStripMenuItemChartSelect;
@@ -602,8 +602,8 @@ namespace Mibedor.ICE.UserForms.Diagnostics
         private System.Windows.Forms.ToolStripSplitButton toolStripSplitButtonCompareFile;
         private System.Windows.Forms.ToolStripMenuItem toolStripMenuItemResetFileList;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator4;
-        private Mibedor.ICE.Desktop.Geometrics.ToolStripNumericUpDown toolStripNumericUpDown1;
-        private Mibedor.ICE.Desktop.Geometrics.ToolStripNumericUpDown toolStripNumericUpDown2;
+        private Mibedor.ICE.MFC.Decorations.Geometrics.ToolStripNumericUpDown toolStripNumericUpDown1;
+        private Mibedor.ICE.MFC.Decorations.Geometrics.ToolStripNumericUpDown toolStripNumericUpDown2;
         private System.Windows.Forms.StatusStrip statusStrip2;
         private System.Windows.Forms.ToolStripStatusLabel toolStripStatusLabel1;
         private System.Windows.Forms.ToolStripStatusLabel toolStripStatusLabelMode;
@@ -617,8 +617,8 @@ namespace Mibedor.ICE.UserForms.Diagnostics
         private System.Windows.Forms.Splitter splitter1;
         private System.Windows.Forms.ToolStrip toolStrip2;
         private System.Windows.Forms.Splitter splitter3;
-        private Mibedor.ICE.Desktop.Geometrics.SectionGrid sectionGrid2;
+        private Mibedor.ICE.MFC.Decorations.Geometrics.SectionGrid sectionGrid2;
         private System.Windows.Forms.Splitter splitter2;
-        private Mibedor.ICE.Desktop.Geometrics.SectionGrid sectionGrid1;
+        private Mibedor.ICE.MFC.Decorations.Geometrics.SectionGrid sectionGrid1;
     }
 }

@@ -5,14 +5,11 @@ using System.IO;
 using System.Text;
 using System.Drawing;
 
-using Mibedor.ICE.Services;
-using Mibedor.ICE.Utilities;
-using Mibedor.ICE.Types;
-using Mibedor.ICE.Types.Base;
-using Mibedor.ICE.Types.Classes;
-using Mibedor.ICE.Types.Interfaces;
+using Mibedor.ICE.MFC.Services;
+using Mibedor.Devices.Utilities;
+using Mibedor.Devices;
 
-namespace Mibedor.ICE.Types
+namespace Mibedor.ICE.MFC.Charting
 {
     internal class MultiChannelChartRecorderX
     {
@@ -184,7 +181,7 @@ namespace Mibedor.ICE.Types
                 if ( cycle.TraceCount > 1 ) rec.adc16 = (ushort)cycle[ 1 ][ index ];
             }
 
-            public static void Parse( ref ADCRecord rec, uint timestamp, byte tsFrac, Mibedor.ICE.Types.Base.StripChartI.Cycle cycle, int index )
+            public static void Parse( ref ADCRecord rec, uint timestamp, byte tsFrac, StripChartI.Cycle cycle, int index )
             {
                 rec.timestamp = timestamp;
                 rec.adcIndex = tsFrac;
@@ -460,15 +457,15 @@ namespace Mibedor.ICE.Types
 
                 if ( rpt != null )
                 {
-                    if ( rpt.AllEvents.Count > 0 )
+                    if ( rpt.Events.Count > 0 )
                     {
                         int temp = int.MaxValue;
                         int sel = -1;
 
                         // Find cycle event on this position.
-                        for ( int ire = 0; ire < rpt.AllEvents.Count; ire++ )
+                        for ( int ire = 0; ire < rpt.Events.Count; ire++ )
                         {
-                            int between = Math.Abs( rpt.AllEvents[ ire ].Ticks - timeTicks );
+                            int between = Math.Abs( rpt.Events[ ire ].Ticks - timeTicks );
                             if ( between <= width && between < temp )
                             {
                                 temp = between;
@@ -478,13 +475,13 @@ namespace Mibedor.ICE.Types
 
                         if ( sel >= 0 )
                         {
-                            if ( rpt.AllEvents[ sel ].Code < 97 )
+                            if ( rpt.Events[ sel ].Code < 97 )
                             {
-                                edbAnalysisEventCode ec = (edbAnalysisEventCode)rpt.AllEvents[ sel ].Code;
+                                edbAnalysisEventCode ec = (edbAnalysisEventCode)rpt.Events[ sel ].Code;
 
-                                return new string[] { string.Format( "{0} @ {1}", ec.ToString(), DTAnalysisTicks.Format( (int)rpt.AllEvents[ sel ].Ticks ) ) };
+                                return new string[] { string.Format( "{0} @ {1}", ec.ToString(), DTAnalysisTicks15.Format( (int)rpt.Events[ sel ].Ticks ) ) };
                             }
-                            else return rpt.Results.GetInfo( rpt.AllEvents[ sel ].Ticks, rpt.AllEvents[ sel ].Ticks );
+                            else return rpt.Results.GetInfo( rpt.Events[ sel ].Ticks, rpt.Events[ sel ].Ticks );
                         }
                         else
                         {
@@ -504,15 +501,15 @@ namespace Mibedor.ICE.Types
 
                 if ( rpt != null )
                 {
-                    if ( rpt.AllEvents.Count > 0 )
+                    if ( rpt.Events.Count > 0 )
                     {
                         int temp = int.MaxValue;
                         int sel = -1;
 
                         // Find cycle event on this position.
-                        for ( int ire = 0; ire < rpt.AllEvents.Count; ire++ )
+                        for ( int ire = 0; ire < rpt.Events.Count; ire++ )
                         {
-                            int between = Math.Abs( rpt.AllEvents[ ire ].Ticks - timeTicks );
+                            int between = Math.Abs( rpt.Events[ ire ].Ticks - timeTicks );
                             if ( between <= width && between < temp )
                             {
                                 temp = between;
@@ -522,13 +519,13 @@ namespace Mibedor.ICE.Types
 
                         if ( sel >= 0 )
                         {
-                            if ( rpt.AllEvents[ sel ].Code < 97 )
+                            if ( rpt.Events[ sel ].Code < 97 )
                             {
-                                edbAnalysisEventCode ec = (edbAnalysisEventCode)rpt.AllEvents[ sel ].Code;
+                                edbAnalysisEventCode ec = (edbAnalysisEventCode)rpt.Events[ sel ].Code;
 
-                                return new string[] { string.Format( "{0} @ {1}", ec.ToString(), DTAnalysisTicks.Format( (int)rpt.AllEvents[ sel ].Ticks ) ) };
+                                return new string[] { string.Format( "{0} @ {1}", ec.ToString(), DTAnalysisTicks15.Format( (int)rpt.Events[ sel ].Ticks ) ) };
                             }
-                            else return rpt.Results.GetInfo( rpt.AllEvents[ sel ].Ticks, rpt.AllEvents[ sel ].Ticks );
+                            else return rpt.Results.GetInfo( rpt.Events[ sel ].Ticks, rpt.Events[ sel ].Ticks );
                         }
                         else
                         {
@@ -1030,7 +1027,7 @@ namespace Mibedor.ICE.Types
                 public AnalysisReportGroup GetReport( bool simulated, bool filter )
                 {
                     AnalysisReportGroup rpt = simulated ? this.rptSimulated : this.rptDevice;
-                    if ( rpt != null ) rpt.SetListMode( filter );
+                    if ( rpt != null ) rpt.RefreshEventList( );
 
                     return rpt;
                 }
@@ -1170,7 +1167,7 @@ namespace Mibedor.ICE.Types
                         this.rptDevice = cycle.DeviceReport;
                         this.rptSimulated = null;
 
-                        if ( rptDevice != null ) rptDevice.SetListMode( true );
+                        if ( rptDevice != null ) rptDevice.RefreshEventList( );
                     }
                 }
 
@@ -1183,12 +1180,12 @@ namespace Mibedor.ICE.Types
 
                 private static bool _get( byte flags, int flagIndex )
                 {
-                    return Misc.GetBitState( flags, flagIndex );
+                    return Miscellaneous.GetBitState( flags, flagIndex );
                 }
 
                 private static byte _set( byte flags, int flagIndex, bool state )
                 {
-                    return Misc.SetBitState( state, flags, flagIndex );
+                    Miscellaneous.SetBitState( state, flagIndex, flags, out flags ); return flags;
                 }
                 #endregion I/O
 
@@ -1483,7 +1480,7 @@ namespace Mibedor.ICE.Types
                 if ( fType != FTApplication ) throw new Exception( "File Format corrupted on Chart file load" );
 
                 if ( callback2 != null ) callback2( "Application", -1 );
-                this.iApp = FileSystem.ReadDeviceFile( stream.BaseStream );
+                this.iApp = ApplicationSerialization.DeviceFromStream( stream.BaseStream );
                 this.iObj = this.iApp[ SectionCode.Result_Analysis ];
                 for ( int it = 0; it < this.iApp.AnalysisTraceCount; it++ ) this.pens.Add( new TracePen( this.iApp, it, ColorManager.GetNextColor(), true ) );
                 
@@ -1495,7 +1492,7 @@ namespace Mibedor.ICE.Types
                 fPos = Serialization.ReadInt32( stream.BaseStream );
                 if ( fType != FTDeviceInfo ) throw new Exception( "File Format corrupted on Chart file load" );
 
-                this.iApp.CustomerData.Stream( stream );
+                this.iApp.CustomerData.Read( stream.BaseStream );
 
                 // Get to cycle space again.
                 stream.BaseStream.Seek( fPos, SeekOrigin.Begin );
@@ -1610,13 +1607,13 @@ namespace Mibedor.ICE.Types
             stream.Write( fileID.ToByteArray() );
 
             long pos = _createTypeInfoSpace( stream.BaseStream );
-            FileSystem.WriteDeviceToFile( stream.BaseStream, this.iApp );
+            ApplicationSerialization.DeviceToStream( stream.BaseStream, this.iApp );
             this.iApp.BeginAppUpdate();
             _addPadding( stream.BaseStream, 131072 ); // 2^17 == 131,072  -130kB
             _setTypeInfo( stream.BaseStream, pos, FTApplication );
 
             pos = _createTypeInfoSpace( stream.BaseStream );
-            this.iApp.CustomerData.Stream( stream ); // Must write the header first (if not before) in order to use this properly.
+            this.iApp.CustomerData.Write( stream.BaseStream ); // Must write the header first (if not before) in order to use this properly.
             _addPadding( stream.BaseStream, 131072 + 10000 );
             _setTypeInfo( stream.BaseStream, pos, FTDeviceInfo );
 

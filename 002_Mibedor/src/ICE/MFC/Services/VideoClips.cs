@@ -1,6 +1,6 @@
-namespace Mibedor.ICE.Services
+namespace Mibedor.ICE.MFC.Services
 {
-    using Mibedor.ICE.Properties;
+    using Mibedor.ICE.MFC.Properties;
 
     public class VideoClips
     {

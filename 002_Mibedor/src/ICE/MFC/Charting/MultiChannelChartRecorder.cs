@@ -4,19 +4,15 @@ using System.Text;
 using System.IO;
 using System.Drawing;
 
-using Mibedor.ICE.Types.Base;
-using Mibedor.ICE.Types.Interfaces;
-using Mibedor.ICE.Types.Classes;
-using Mibedor.ICE.Utilities;
-using Mibedor.ICE.Services;
+using Mibedor.Devices;
+using Mibedor.Devices.Utilities;
+using Mibedor.ICE.MFC.Services;
 
-namespace Mibedor.ICE.Types
+namespace Mibedor.ICE.MFC.Charting
 {
     class MultiChannelChartRecorder
     {
         #region Fields
-        public delegate void OnLoaderInit( int cycleCount );
-        public delegate void OnLoaderUpdate( string updateText, int cycleIndex );
 
         public const byte IORecFlag_C0_Start = 0x1;
         public const byte IORecFlag_C0_Stop = 0x2;
@@ -184,7 +180,7 @@ namespace Mibedor.ICE.Types
         #endregion
         #region Construction
 
-        public MultiChannelChartRecorder( string fName, IDeviceApplication pIApp, OnLoaderInit callback1, OnLoaderUpdate callback2 )
+        public MultiChannelChartRecorder( string fName, IDeviceApplication pIApp, ChartRecorder.OnLoaderInit callback1, ChartRecorder.OnLoaderUpdate callback2 )
         {
             filePath = fName;
             settings[0] = false;
@@ -305,7 +301,7 @@ namespace Mibedor.ICE.Types
             return count;
         }
 
-        private void _read( BinaryReader stream, OnLoaderInit callback1, OnLoaderUpdate callback2)
+        private void _read( BinaryReader stream, ChartRecorder.OnLoaderInit callback1, ChartRecorder.OnLoaderUpdate callback2)
         {
             adcRecords.Clear();
             channels.Clear();
@@ -322,7 +318,7 @@ namespace Mibedor.ICE.Types
                 if ( callback2 != null )
                     callback2( "Application", -1 );
 
-                iApp = FileSystem.ReadDeviceFile( stream.BaseStream );
+                iApp = ApplicationSerialization.DeviceFromStream( stream.BaseStream );
                 iObj = iApp[SectionCode.Result_Analysis];
                 for ( int idx = 0 ; idx < iApp.AnalysisTraceCount ; idx++ )
                     pens.Add( new TracePen(
@@ -336,7 +332,7 @@ namespace Mibedor.ICE.Types
                 if ( ft != FTDeviceInfo )
                     throw new Exception( "File Format corrupted on Chart file load" );
 
-                iApp.CustomerData.Stream( stream );
+                iApp.CustomerData.Read( stream.BaseStream );
                 stream.BaseStream.Seek( svpos, SeekOrigin.Begin );
                 iApp.BeginAppUpdate();
                 int cnt = 0;
@@ -426,7 +422,7 @@ namespace Mibedor.ICE.Types
             else      // Legacy deprecated file format
             {
                 stream.BaseStream.Seek( 0, SeekOrigin.Begin );
-                StripChartI f16 = new StripChartI( stream, iApp, false, callback1, callback2 );
+                StripChartI f16 = new StripChartI( stream.BaseStream, iApp, false, callback1, callback2 );
                 iApp = f16.App;
                 iObj = iApp[SectionCode.Result_Analysis];
                 for ( int idx = 0 ; idx < iApp.AnalysisTraceCount ; idx++ )
@@ -444,7 +440,7 @@ namespace Mibedor.ICE.Types
                         if ( idx == 0 )
                         {
                             long start = Convert.ToInt64( ts ) * 15;
-                            long max = start + Convert.ToInt64( cyc.DeviceReport.Results.TotalTicks.Value );
+                            long max = start + Convert.ToInt64( cyc.DeviceReport.Results.CycleSeconds * 15 );
                             long min = max - Convert.ToInt64( cyc.SampleCount ) + 1;
                             if ( min < start )
                                 min = start;
@@ -480,14 +476,14 @@ namespace Mibedor.ICE.Types
 
             long pos = _createTypeInfoSpace( stream.BaseStream );
 
-            FileSystem.WriteDeviceToFile( stream.BaseStream, iApp );
+            ApplicationSerialization.DeviceToStream( stream.BaseStream, iApp );
 
             iApp.BeginAppUpdate();
             _addPadding( stream.BaseStream, 128 * 1024 );
             _setTypeInfo( stream.BaseStream, pos, FTApplication );
 
             pos = _createTypeInfoSpace( stream.BaseStream );
-                     iApp.CustomerData.Stream( stream );
+                     iApp.CustomerData.Write( stream.BaseStream );
             _addPadding( stream.BaseStream, 141072 );
             _setTypeInfo( stream.BaseStream, pos, FTDeviceInfo );
 
@@ -705,13 +701,13 @@ namespace Mibedor.ICE.Types
                 Cycle cycle = this[selectedIndex];
                 AnalysisReportGroup rpt =
                     simulated ? cycle.SimReport : cycle.DeviceReport;
-                if ( rpt != null && rpt.AllEvents.Count > 0 )
+                if ( rpt != null && rpt.Events.Count > 0 )
                 {
                     int deviation = Int32.MaxValue;
                     int deIdx = -1;
-                    for ( int n = 0 ; n < rpt.AllEvents.Count ; n++ )
+                    for ( int n = 0 ; n < rpt.Events.Count ; n++ )
                     {
-                        int absDev = Math.Abs( rpt.AllEvents[n].Ticks - timeTicks );
+                        int absDev = Math.Abs( rpt.Events[n].Ticks - timeTicks );
                         if ( absDev <= width && absDev < deviation )
                         {
                             deviation = absDev;
@@ -720,16 +716,16 @@ namespace Mibedor.ICE.Types
                     }
                     if ( deIdx >= 0 )
                     {
-                        if ( rpt.AllEvents[deIdx].Code < 102 )
+                        if ( rpt.Events[deIdx].Code < 102 )
                         {
                             string[] res = new string[1];
-                            edbAnalysisEventCode code = (edbAnalysisEventCode) rpt.AllEvents[deIdx].Code;
+                            edbAnalysisEventCode code = (edbAnalysisEventCode) rpt.Events[deIdx].Code;
                             res[0] = string.Format( "{0} @ {1}", code,
-                                DTAnalysisTicks.Format( (int) rpt.AllEvents[deIdx].Ticks ) );
+                                DTAnalysisTicks15.Format( (int) rpt.Events[deIdx].Ticks ) );
                             return res;
                         }
                         else
-                            return rpt.Results.GetInfo( rpt.AllEvents[deIdx].Ticks, rpt.AllEvents[deIdx].Ticks );
+                            return rpt.Results.GetInfo( rpt.Events[deIdx].Ticks, rpt.Events[deIdx].Ticks );
                     }
                     else
                         return rpt.Results.GetInfo( timeTicks - width, timeTicks + width );
@@ -743,13 +739,13 @@ namespace Mibedor.ICE.Types
                 Cycle cycle = this[cycleIndex];
                 AnalysisReportGroup rpt =
                     simulated ? cycle.SimReport : cycle.DeviceReport;
-                if ( rpt != null && rpt.AllEvents.Count > 0 )
+                if ( rpt != null && rpt.Events.Count > 0 )
                 {
                     int deviation = Int32.MaxValue;
                     int deIdx = -1;
-                    for ( int n = 0 ; n < rpt.AllEvents.Count ; n++ )
+                    for ( int n = 0 ; n < rpt.Events.Count ; n++ )
                     {
-                        int absDev = Math.Abs( rpt.AllEvents[n].Ticks - timeTicks );
+                        int absDev = Math.Abs( rpt.Events[n].Ticks - timeTicks );
                         if ( absDev <= width && absDev < deviation )
                         {
                             deviation = absDev;
@@ -758,16 +754,16 @@ namespace Mibedor.ICE.Types
                     }
                     if ( deIdx >= 0 )
                     {
-                        if ( rpt.AllEvents[deIdx].Code < 102 )
+                        if ( rpt.Events[deIdx].Code < 102 )
                         {
                             string[] res = new string[1];
-                            edbAnalysisEventCode code = (edbAnalysisEventCode) rpt.AllEvents[deIdx].Code;
+                            edbAnalysisEventCode code = (edbAnalysisEventCode) rpt.Events[deIdx].Code;
                             res[0] = string.Format( "{0} @ {1}", code,
-                                DTAnalysisTicks.Format( (int) rpt.AllEvents[deIdx].Ticks ) );
+                                DTAnalysisTicks15.Format( (int) rpt.Events[deIdx].Ticks ) );
                             return res;
                         }
                         else
-                            return rpt.Results.GetInfo( rpt.AllEvents[deIdx].Ticks, rpt.AllEvents[deIdx].Ticks );
+                            return rpt.Results.GetInfo( rpt.Events[deIdx].Ticks, rpt.Events[deIdx].Ticks );
                     }
                     else
                         return rpt.Results.GetInfo( timeTicks - width, timeTicks + width );
@@ -845,7 +841,7 @@ namespace Mibedor.ICE.Types
             }
 
             public Channel( MultiChannelChartRecorder pParent, int pOrdinal, int cycleCount,
-                Stream stream, OnLoaderUpdate callback )
+                Stream stream, ChartRecorder.OnLoaderUpdate callback )
             {
                 recorder = pParent;
                 ordinal = pOrdinal;
@@ -1112,7 +1108,7 @@ namespace Mibedor.ICE.Types
                 {
                     AnalysisReportGroup rpt = simulated ? rptSimulated : rptDevice;
                     if ( rpt != null )
-                        rpt.SetListMode( filter );
+                        rpt.RefreshEventList( );
                     return rpt;
                 }
 
@@ -1213,7 +1209,7 @@ namespace Mibedor.ICE.Types
                         rptDevice = cycle.DeviceReport;
                         rptSimulated = null;
                         if ( rptDevice != null )
-                            rptDevice.SetListMode( true );
+                            rptDevice.RefreshEventList( );
                     }
                 }
                 #endregion
@@ -1229,12 +1225,12 @@ namespace Mibedor.ICE.Types
 
                 private static bool _get( byte flags, int flagIndex )
                 {
-                    return Misc.GetBitState( flags, flagIndex );
+                    return Miscellaneous.GetBitState( flags, flagIndex );
                 }
 
                 private static byte _set( byte flags, int flagIndex, bool state )
                 {
-                    return Misc.SetBitState( state, flags, flagIndex );
+                    Miscellaneous.SetBitState( state, flagIndex, flags, out flags ); return flags;
                 }
 
                 internal void AlignSamples( int first, int count )

@@ -1,10 +1,7 @@
-using Mibedor.ICE.Desktop;
-using Mibedor.ICE.Desktop.DXObjects;
-using Mibedor.ICE.Desktop.View3DX;
-using Mibedor.ICE.Types;
-using Mibedor.ICE.Types.Classes;
-using Mibedor.ICE.Types.Enumerations;
-using Mibedor.ICE.Types.Interfaces;
+using Mibedor.ICE.MFC.Desktop;
+using Mibedor.ICE.MFC.Decorations.DXObjects;
+using static Mibedor.ICE.MFC.View3DX;
+using Mibedor.Devices;
 using Microsoft.DirectX;
 using Microsoft.DirectX.Direct3D;
 using System;
@@ -12,7 +9,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
-namespace Mibedor.ICE.Charting
+namespace Mibedor.ICE.MFC.Charting
 {
     internal class ChartChannel3DX : Object3DX
     {
@@ -674,7 +671,7 @@ namespace Mibedor.ICE.Charting
             // initialised, rather than the samples received so far.
             if (focusCycle.Equals(source.LiveCycle))
                 if (focusCycle.IsInitialized)
-                    return focusCycle.GetReport(false).Results.TotalTicks.Value;
+                    return (int)(focusCycle.GetReport(false).Results.CycleSeconds * 15);
             return focusCycle.SampleCount;
         }
         return 0;
@@ -1153,7 +1150,10 @@ namespace Mibedor.ICE.Charting
           MultiChannelChartRecorder.Channel.Cycle.Trace t = owningChart.SelectedCycle.ChartCycle[pen.Ordinal];
           if (t != null)
           {
-            simulator.Process(t, owningChart.IApp);
+            // the simulator runs over a recorder cycle: the trace's samples are carried into one
+            ChartRecorder.AnalysisCycle ac = new ChartRecorder.AnalysisCycle(null, t.Cycle.DeviceReport, 0);
+            for (int n = 0; n < t.Length; n++) ac.AddSample(t[n], pen.Ordinal);
+            simulator.Process(ac[pen.Ordinal], owningChart.IApp);
             owningChart.SelectedCycle[pen.Ordinal].OnEventsChanged();
             r = true;
             // the default, zero, zero, is the bottom of the dx context area (needs to be offset left user side)
@@ -1407,7 +1407,7 @@ namespace Mibedor.ICE.Charting
           count = (j - i - 1);
           if (count > 0)
           {
-            Utilities.Misc.Statistics s = Utilities.Misc.CreateStatistics(values, i, j);
+            Mibedor.Devices.Utilities.Miscellaneous.Statistics s = Mibedor.Devices.Utilities.Miscellaneous.CreateStatistics(values, i, j);
             float a = 0.0f;
             float min = s.Minimum;
             float max = s.Maximum;
@@ -1532,8 +1532,8 @@ namespace Mibedor.ICE.Charting
     public AnalysisReportGroup GetReport(bool simulated, bool filtered)
     {
       AnalysisReportGroup r = simulated ? cycle.SimReport : cycle.DeviceReport;
-      if ((r != null) && (r.IsFiltered != filtered))
-        r.SetListMode(filtered);
+      if (r != null)
+        r.RefreshEventList();
       return r;
     }
 
@@ -1805,7 +1805,7 @@ namespace Mibedor.ICE.Charting
             if (artifacts != null)        // render the artifacts of the trace
             {
               for (int i = 0; i < artifacts.Count; i++)
-                artifacts[i].Render(dev, sprite);
+                artifacts[i].Render(cycle3D.chart3D.Context);
             }
 
             if (vertexBuffer == null || vertexBuffer.Disposed)   // put data into vertex Buffer
@@ -1987,9 +1987,9 @@ namespace Mibedor.ICE.Charting
 
           List<ITimedEvent> eventList = null;
           if (com)
-            eventList = obj.cycle3D.cycle.SimReport != null ? obj.cycle3D.cycle.SimReport.AllEvents : null;
+            eventList = obj.cycle3D.cycle.SimReport != null ? obj.cycle3D.cycle.SimReport.Events : null;
           else
-            eventList = obj.cycle3D.cycle.DeviceReport.AllEvents;
+            eventList = obj.cycle3D.cycle.DeviceReport.Events;
 
           obj.verticies = _createVerts(ui, z, obj.data, eventList, ai, is3D, true);
           obj.minRaw = ai.ConvertRaw(obj.data.Minimum);
@@ -2007,8 +2007,8 @@ namespace Mibedor.ICE.Charting
         TraceUI ui = obj.cycle3D.chart3D.traces[obj.data.Ordinal];
         AnalysisReportGroup list = com ? obj.cycle3D.cycle.SimReport : obj.cycle3D.cycle.DeviceReport;
         // An empty event list turns off the filtered list mode before the events are read.
-        if (list.AllEvents.Count < 1)
-          list.SetListMode(false);
+        if (list.Events.Count < 1)
+          list.RefreshEventList();
 
         // release the artifacts of the previous build
         if (obj.artifacts != null)
@@ -2029,12 +2029,12 @@ namespace Mibedor.ICE.Charting
         obj.screenGains = new List<ScreenGain>();
         Vector3 vLast = Vector3.Empty;
         bool vLastValid = false;
-        for (int i = 0; i < list.AllEvents.Count; i++)
+        for (int i = 0; i < list.Events.Count; i++)
         {
-          Vector3 v = obj.GetVector3((int)list.AllEvents[i].Ticks);
-          if (list.AllEvents[i].SensorIndex == obj.data.Ordinal)
+          Vector3 v = obj.GetVector3((int)list.Events[i].Ticks);
+          if (list.Events[i].SensorIndex == obj.data.Ordinal)
           {
-            switch (list.AllEvents[i].Code)
+            switch (list.Events[i].Code)
             {
               case 0xF0: // trigger cursor start
                 objLines.AddLineUp(v, iHeight);
@@ -2043,7 +2043,7 @@ namespace Mibedor.ICE.Charting
                 break;
               case 0xF1: // trigger cursor text
                 {
-                  string s = list.AllEvents[i].TicksText;
+                  string s = list.Events[i].TicksText;
                   v.X -= 0.5f;
                   obj.artifacts.Add(new Object3DXString(s, ui.GetColor2D(false), v, 1.5f));
                 }

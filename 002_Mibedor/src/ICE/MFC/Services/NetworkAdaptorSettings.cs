@@ -3,7 +3,7 @@ using System.Management;
 using System.IO;
 using System.Windows.Forms;
 
-namespace Mibedor.ICE.Services
+namespace Mibedor.ICE.MFC.Services
 {
     /// <summary>
     /// Applies address, gateway, DNS and WINS settings through the WMI

@@ -1,4 +1,4 @@
-namespace Mibedor.ICE
+namespace Mibedor.ICE.MFC
 {
   /// <summary>
   /// There is no generic member, so zero means an H2S analyzer.

@@ -5,21 +5,15 @@ using System.Text;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Data;
-using Mibedor.ICE.Types;
-using Mibedor.ICE.Types.Interfaces;
-using Mibedor.ICE.Types.Classes;
-using Mibedor.ICE.Charting;
-using Mibedor.ICE.Services;
-using Mibedor.ICE.Services.Files;
-using Mibedor.ICE.Services.Logs;
-using Mibedor.ICE.Desktop;
-using Mibedor.ICE.Desktop.View3DX;
-using Mibedor.ICE.Desktop.Geometrics;
-using Mibedor.ICE.Desktop.Controls;
-using Mibedor.ISEGLobal.Meta.Device;
-using Mibedor.ICE.Properties;
+using Mibedor.Devices;
+using Mibedor.ICE.MFC.Charting;
+using Mibedor.ICE.MFC.Services;
+using Mibedor.ICE.MFC.Desktop;
+using static Mibedor.ICE.MFC.View3DX;
+using Mibedor.ICE.MFC.Decorations.Geometrics;
+using Mibedor.ICE.MFC.Properties;
 
-namespace  Mibedor.ICE.UserForms.Diagnostics
+namespace Mibedor.ICE.MFC.UserForms.Diagnostics
 {
 	internal partial class FormViewCharts : UserControl
 	{
@@ -212,13 +206,13 @@ namespace  Mibedor.ICE.UserForms.Diagnostics
 				{
 					ITimedEventTable aTable = cycle.IApp[SectionCode.Setup_Events_Analysis] as ITimedEventTable;
 
-					sectionGrid1.OnContentLoad(aTable.Array);
+					sectionGrid1.OnContentLoad(aTable.Events);
 					
 					IMoleComponentCalTable cTable = cycle.IApp[SectionCode.Archive_Calibration_Tables] as IMoleComponentCalTable;
-					// ClassE devices hold hybrid calibration tables. Only the Type2 table is
+					// ClassE devices hold hybrid calibration tables. Only the TCD table is
 					// shown.
 					if (cycle.IApp.Link.Class == DeviceClass.ClassE)
-						cTable = ((IHybridMoleComponentCalTables)cTable).GetTable(edbSensorClass.Type2);
+						cTable = ((IHybridMoleComponentCalTable)cTable)[edbSensorClass.TCD];
 					sectionGrid2.OnContentLoad(cTable.Array);
 				}
 				else
@@ -227,10 +221,10 @@ namespace  Mibedor.ICE.UserForms.Diagnostics
 
 					if (rptGrp != null)
 					{
-						sectionGrid1.OnContentLoad(rptGrp.TimedEventTable.Array);
+						sectionGrid1.OnContentLoad(rptGrp.TimedEventTable.Events);
 						if (rptGrp.IApp.Link.Class == DeviceClass.ClassE)
 						{
-							IMoleComponentCalTable cTable = ((IHybridMoleComponentCalTables)rptGrp.CalibrationTable).GetTable(edbSensorClass.Type2);
+							IMoleComponentCalTable cTable = ((IHybridMoleComponentCalTable)rptGrp.CalibrationTable)[edbSensorClass.TCD];
 							sectionGrid2.OnContentLoad(cTable.Array);
 						}
 						else
@@ -365,7 +359,7 @@ namespace  Mibedor.ICE.UserForms.Diagnostics
 		{
 			// Editing an analysis tick re-sorts the owning timed event table. The owner is found
 			// by walking up the parents to the first ITimedEventTable.
-			if ((iObj is DTAnalysisTicks) && (iObj.Section.SectionID == SectionCode.Setup_Events_Analysis))
+			if ((iObj is DTAnalysisTicks15) && (iObj.Section.SectionID == SectionCode.Setup_Events_Analysis))
 			{
 				IDeviceObject parent = iObj.Parent;
 				while ((parent != null) && !(parent is ITimedEventTable))
@@ -482,7 +476,7 @@ namespace  Mibedor.ICE.UserForms.Diagnostics
 							AnalysisReportGroup rptGrp = cycle.GetReport(getSimulationMode());
 							if (rptGrp != null)
 							{
-								toolStripStatusLabelAnalysisTime.Text = rptGrp.Results.TotalTicks.Text;
+								toolStripStatusLabelAnalysisTime.Text = DTAnalysisTicks15.Format((int)(rptGrp.Results.CycleSeconds * 15));
 								toolStripStatusLabelStream.Text = rptGrp.IApp.GetStreamTextOnAnalysis(rptGrp.Results);
 								toolStripStatusLabelPrg.Text = string.Empty;
 								toolStripStatusLabelPurgingStream.Text = string.Empty;
@@ -504,7 +498,7 @@ namespace  Mibedor.ICE.UserForms.Diagnostics
 			}
 		}
 		/// <summary>
-		/// Reference streams show yellow, sample and process streams green, and all other types
+		/// Reference streams show yellow, process streams green, and all other types
 		/// cyan.
 		/// </summary>
 		private static System.Drawing.Color _streamColor(edbProductStreamType sType)
@@ -513,7 +507,6 @@ namespace  Mibedor.ICE.UserForms.Diagnostics
 			{
 				case edbProductStreamType.Reference:
 					return System.Drawing.Color.Yellow;
-				case edbProductStreamType.Sample:
 				case edbProductStreamType.Process:
 					return System.Drawing.Color.LawnGreen;
 				default:
@@ -542,7 +535,7 @@ namespace  Mibedor.ICE.UserForms.Diagnostics
 				// Loading runs on the UI thread. Application.DoEvents in the loader callbacks lets
 				// the status labels repaint between cycles.
 				initLoaderCallback();
-				MultiChannelChartRecorder recorder = new MultiChannelChartRecorder(fileName, iApp, null, new MultiChannelChartRecorder.OnLoaderUpdate(onLoaderCallback));
+				MultiChannelChartRecorder recorder = new MultiChannelChartRecorder(fileName, iApp, null, new ChartRecorder.OnLoaderUpdate(onLoaderCallback));
 				// Only the recorder's first channel is charted.
 				if (recorder.ChannelCount > 0)
 					return new ChartChannel3DX(cycle3DXViewer1.ViewContext, recorder[0]);
@@ -651,13 +644,13 @@ namespace  Mibedor.ICE.UserForms.Diagnostics
 			InitializeComponent();
 
 			// The viewer drives all menu and toolbar refreshes through these two callbacks.
-			cycle3DXViewer1.OnPrimaryChartChangedCallback += new Mibedor.ICE.Charting.Cycle3DXViewer.OnPrimaryChartChanged(onPrimaryChartChanged);
-			cycle3DXViewer1.OnCycleChangedCallback += new Mibedor.ICE.Charting.Cycle3DXViewer.OnCycleChanged(onCycleChanged);
+			cycle3DXViewer1.OnPrimaryChartChangedCallback += new Mibedor.ICE.MFC.Charting.Cycle3DXViewer.OnPrimaryChartChanged(onPrimaryChartChanged);
+			cycle3DXViewer1.OnCycleChangedCallback += new Mibedor.ICE.MFC.Charting.Cycle3DXViewer.OnCycleChanged(onCycleChanged);
 		}
 
 		/// <summary>
 		/// Presents an ITimedEventTables as an IDeviceArray by forwarding every member to its
-		/// Array.
+		/// Tables.
 		/// </summary>
 		private class EventTable : DeviceObject, IDeviceArray
 		{
@@ -669,28 +662,29 @@ namespace  Mibedor.ICE.UserForms.Diagnostics
 				iTbl = pITbl; 
 			}
 
-			public bool CanAddItem { get { return iTbl.Array.CanAddItem; } }
-			public bool CanChangeCount { get { return iTbl.Array.CanChangeCount; } }
-			public bool CanMoveItems { get { return iTbl.Array.CanMoveItems; }}
-			public bool CanRemoveItem { get { return iTbl.Array.CanRemoveItem;} }
-			public int Count { get { return iTbl.Array.Count; } set { iTbl.Array.Count = value; } }
-			public CountSerializationType CountSaveType { get { return iTbl.Array.CountSaveType; } }
-			public int ElementBitSize { get { return iTbl.Array.ElementBitSize; } }
-			public Type ElementType { get { return iTbl.Array.ElementType; } }
-			public int Length { get { return iTbl.Array.Length; } }
-			public object Add() { return iTbl.Array.Add(); }
-			public void Clear() { iTbl.Array.Clear(); }
-			public object CreateFloater() { return iTbl.Array.CreateFloater(); }
-			public object GetAbsObject(int index) { return iTbl.Array.GetAbsObject(index); }
-			public object GetMappedObject(int index) { return iTbl.Array.GetMappedObject(index); }
-			public void Insert(int index, object obj) { iTbl.Array.Insert(index, obj); }
-			public bool IsUsed(int index) { return iTbl.Array.IsUsed(index); }
-			public void RemoveAt(int index) { iTbl.Array.RemoveAt(index); }
-			public string RowName(int index) { return iTbl.Array.RowName(index); }
-			public void SetFlexMap(List<int> fMap) { iTbl.Array.SetFlexMap(fMap); }
-			public void Sort(System.Collections.IComparer comparer) { iTbl.Array.Sort(comparer); }
-			public void Swap(int index1, int index2) { iTbl.Array.Swap(index1, index2); }
-			public void Translate(int index, IDeviceObject value) { ((IDeviceArray)iTbl.Array).Translate(index, value); }
+			public bool CanAddItem { get { return iTbl.Tables.CanAddItem; } }
+			public bool CanChangeCount { get { return iTbl.Tables.CanChangeCount; } }
+			public bool CanMoveItems { get { return iTbl.Tables.CanMoveItems; }}
+			public bool CanRemoveItem { get { return iTbl.Tables.CanRemoveItem;} }
+			public int Count { get { return iTbl.Tables.Count; } set { iTbl.Tables.Count = value; } }
+			public CountSerializationType CountSaveType { get { return iTbl.Tables.CountSaveType; } }
+			public int ElementBitSize { get { return iTbl.Tables.ElementBitSize; } }
+			public Type ElementType { get { return iTbl.Tables.ElementType; } }
+			public int Length { get { return iTbl.Tables.Length; } }
+			public object Add() { return iTbl.Tables.Add(); }
+			public void Clear() { iTbl.Tables.Clear(); }
+			public object CreateFloater() { return iTbl.Tables.CreateFloater(); }
+			public object GetAbsObject(int index) { return iTbl.Tables.GetAbsObject(index); }
+			public object GetMappedObject(int index) { return iTbl.Tables.GetMappedObject(index); }
+			public void Insert(int index, object obj) { iTbl.Tables.Insert(index, obj); }
+			public bool IsUsed(int index) { return iTbl.Tables.IsUsed(index); }
+			public void RemoveAt(int index) { iTbl.Tables.RemoveAt(index); }
+			public string RowName(int index) { return iTbl.Tables.RowName(index); }
+			public void SetFlexMap(List<int> fMap) { iTbl.Tables.SetFlexMap(fMap); }
+			public void Sort(System.Collections.IComparer comparer) { iTbl.Tables.Sort(comparer); }
+			public void Swap(int index1, int index2) { iTbl.Tables.Swap(index1, index2); }
+			public void Translate(int index, IDeviceObject value) { ((IDeviceArray)iTbl.Tables).Translate(index, value); }
+			public System.Reflection.PropertyInfo[] Visibility { get { return iTbl.Tables.Visibility; } set { iTbl.Tables.Visibility = value; } }
 			
 			/// <summary>
 			/// Forwards every ITimedEvent member to the wrapped event. It is registered in the
@@ -705,8 +699,9 @@ namespace  Mibedor.ICE.UserForms.Diagnostics
 					public byte Code { get { return iEvt.Code; } set { iEvt.Code = value; } }
 					public bool IsValid { get { return iEvt.IsValid; } }
 					public int SensorIndex { get { return iEvt.SensorIndex; } set { iEvt.SensorIndex = value; } }
-					public ushort Ticks { get { return iEvt.Ticks; } set { iEvt.Ticks = value; } }
+					public int Ticks { get { return iEvt.Ticks; } set { iEvt.Ticks = value; } }
 					public string TicksText { get { return iEvt.TicksText; } set { iEvt.TicksText = value; } }
+					public bool IsFiltered { get { return iEvt.IsFiltered; } }
 				
 			}
 		}

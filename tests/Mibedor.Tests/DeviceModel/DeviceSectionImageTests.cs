@@ -189,7 +189,8 @@ namespace Mibedor.Tests.DeviceModel
 			MemoryStream ms = new MemoryStream();
 			BinaryWriter w = new BinaryWriter(ms);
 			w.Write(2);                                       // count
-			for (int i = 0; i < 3; i++) { w.Write(0.5f * i); w.Write((ushort)i); }
+			for (int i = 0; i < 2; i++) { w.Write(0.5f * i); w.Write((ushort)i); }
+			w.Write(new byte[] { 0xFF, 0xFF, 0xFF, 0xFF, 0xFF, 0xFF });   // the unused slot, padded
 			w.Write((byte)0x5A);
 			byte[] image = ms.ToArray();
 

@@ -1,12 +1,13 @@
 #region usings
 
-using Mibedor.ICE.Desktop;
-using Mibedor.ICE.Desktop.DXObjects;
-using static Mibedor.ICE.Desktop.View3DX;
-using Mibedor.ICE.Services;
-using Mibedor.ICE.Types.Interfaces;
-using Mibedor.ICE.UserForms.Attributes;
-using Mibedor.ICE.Utilities;
+using Mibedor.ICE.MFC.Desktop;
+using Mibedor.ICE.MFC.Decorations.DXObjects;
+using static Mibedor.ICE.MFC.View3DX;
+using Mibedor.ICE.MFC.Services;
+using Mibedor.Devices;
+using Mibedor.ICE.MFC.UserForms.Attributes;
+using Mibedor.ICE.MFC.UserForms.Decorations;
+using Mibedor.Devices.Utilities;
 using Microsoft.DirectX;
 using Microsoft.DirectX.Direct3D;
 using System;
@@ -16,12 +17,11 @@ using System.Drawing;
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
-using Mibedor.ICE.Properties;
-using Mibedor.ICE.Types.Classes;
+using Mibedor.ICE.MFC.Properties;
 
 #endregion
 
-namespace Mibedor.ICE.Charting
+namespace Mibedor.ICE.MFC.Charting
 {
     /// <summary>
     /// Viewer for recorded cycles. channels[0] is always the primary chart; cycle navigation,
@@ -126,7 +126,7 @@ namespace Mibedor.ICE.Charting
             sbCsrTime = context3D.AddSideBar(Color.Cyan);
 
             // Dump, test and report items are offered only on the master computer.
-            if(!UserOptions.IsMasterComputer)
+            if(!BaseUserOptions.IsMasterComputer)
             {
                 toolStripSeparatorMasterOptions.Visible = false;
                 toolStripMenuItemDumpSamples.Visible = false;
@@ -187,7 +187,7 @@ namespace Mibedor.ICE.Charting
             // BottomToolStripPanel
             // 
             this.BottomToolStripPanel.BackColor = System.Drawing.Color.Black;
-            this.BottomToolStripPanel.BackgroundImage = global::Mibedor.ICE.Properties.Resources.background;
+            this.BottomToolStripPanel.BackgroundImage = global::Mibedor.ICE.MFC.Properties.Resources.background;
             this.BottomToolStripPanel.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
             // 
             // ContentPanel
@@ -249,7 +249,7 @@ namespace Mibedor.ICE.Charting
             // 
             // toolStripMenuItemBestFit
             // 
-            this.toolStripMenuItemBestFit.Image = global::Mibedor.ICE.Properties.Resources.window_fullscreen;
+            this.toolStripMenuItemBestFit.Image = global::Mibedor.ICE.MFC.Properties.Resources.window_fullscreen;
             this.toolStripMenuItemBestFit.Name = "toolStripMenuItemBestFit";
             this.toolStripMenuItemBestFit.Size = new System.Drawing.Size(210, 22);
             this.toolStripMenuItemBestFit.Text = "Best Fit";
@@ -257,7 +257,7 @@ namespace Mibedor.ICE.Charting
             // 
             // toolStripMenuItemResetView
             // 
-            this.toolStripMenuItemResetView.Image = global::Mibedor.ICE.Properties.Resources.reset;
+            this.toolStripMenuItemResetView.Image = global::Mibedor.ICE.MFC.Properties.Resources.reset;
             this.toolStripMenuItemResetView.Name = "toolStripMenuItemResetView";
             this.toolStripMenuItemResetView.Size = new System.Drawing.Size(210, 22);
             this.toolStripMenuItemResetView.Text = "Reset All";
@@ -279,7 +279,7 @@ namespace Mibedor.ICE.Charting
             // 
             // toolStripMenuItemOnOffPopups
             // 
-            this.toolStripMenuItemOnOffPopups.Image = global::Mibedor.ICE.Properties.Resources.disable;
+            this.toolStripMenuItemOnOffPopups.Image = global::Mibedor.ICE.MFC.Properties.Resources.disable;
             this.toolStripMenuItemOnOffPopups.Name = "toolStripMenuItemOnOffPopups";
             this.toolStripMenuItemOnOffPopups.Size = new System.Drawing.Size(210, 22);
             this.toolStripMenuItemOnOffPopups.Text = "Popups";
@@ -738,7 +738,7 @@ namespace Mibedor.ICE.Charting
             set { context3D.LayoutMode = value; }
         }
         public bool GridEnabled { get { return config.GridEnable; } }
-        public Mibedor.ICE.Desktop.DXObjects.Object3DXContext ViewContext
+        public Mibedor.ICE.MFC.Decorations.DXObjects.Object3DXContext ViewContext
         {
             get { return context3D;}
         }
@@ -788,7 +788,7 @@ namespace Mibedor.ICE.Charting
                 if (old != SelectedChart) changeChart(SelectedChart);
             }
         }
-        public void Remove(Types.MultiChannelChartRecorder.Channel channel)
+        public void Remove(MultiChannelChartRecorder.Channel channel)
         {
             Remove(get3DWrapper(channel));
         }
@@ -826,7 +826,7 @@ namespace Mibedor.ICE.Charting
                 }
             }
         }
-        public void SelectChart(Types.MultiChannelChartRecorder.Channel channel)
+        public void SelectChart(MultiChannelChartRecorder.Channel channel)
         {
             SelectChart(get3DWrapper(channel));
         }
@@ -1045,7 +1045,7 @@ namespace Mibedor.ICE.Charting
             if(csrTime != float.MinValue)
             {
                 int csrTicks = (int)csrTime;
-                sbCsrTime.Text = String.Format("t:{0}",DTAnalysisTicks.Format(csrTicks));
+                sbCsrTime.Text = String.Format("t:{0}",DTAnalysisTicks15.Format(csrTicks));
 
                 for (int i = 0; i < sbTraces.Count; ++i) sbTraces[i].Text = sbTraces[i].TraceRef.YAtTicks.ToString("F4");
             }
@@ -1187,13 +1187,13 @@ namespace Mibedor.ICE.Charting
                     {
                         if (sideBar[i].TraceRef.Enabled)
                         {
-                            Object3DXString.Render(dev, sprite, x, y, sideBar[i].Text, sideBar[i].TextColor);
+                            Object3DXString.Render(dev, x, y, sideBar[i].Text, sideBar[i].TextColor);
                             y += 12;
                         }
                     }
                     else if (sideBar[i].Enabled)
                     {
-                        Object3DXString.Render(dev, sprite, x, y, sideBar[i].Text, sideBar[i].TextColor);
+                        Object3DXString.Render(dev, x, y, sideBar[i].Text, sideBar[i].TextColor);
                         y += 12;
                     }
                 }
@@ -1277,7 +1277,7 @@ namespace Mibedor.ICE.Charting
                     float centerY = minY + (totalY * 0.5f);
 
                     CameraPositionZ = (totalT + (totalT * 0.0625f)) / aspectRatioW;
-                    Mibedor.ICE.Desktop.View3DX.RegionF cr = ViewRegion;                    
+                    Mibedor.ICE.MFC.View3DX.RegionF cr = ViewRegion;                    
                     // Vertical scale that makes the Y range plus 1/16 fill the view height.
                     float alpine = cr.Height / (totalY + (0.0625f * totalY));
                     ScaleTo(1f, alpine);
@@ -1347,7 +1347,7 @@ namespace Mibedor.ICE.Charting
             public override void CameraZoomBestFit()
             {
                 ScaleTo(1f, 1f);
-                Mibedor.ICE.Desktop.View3DX.RegionF cr = this.ViewRegion;
+                Mibedor.ICE.MFC.View3DX.RegionF cr = this.ViewRegion;
                 foreach (I3DXObject obj in objects)
                 {
                     if (obj.Enabled && obj is ChartChannel3DX)
@@ -1412,7 +1412,7 @@ namespace Mibedor.ICE.Charting
 
 
                     CameraPositionZ = (totalX + (0.0625f * totalX)) / aspectRatioW;
-                    Mibedor.ICE.Desktop.View3DX.RegionF cr = ViewRegion;
+                    Mibedor.ICE.MFC.View3DX.RegionF cr = ViewRegion;
                     float alpine = cr.Height / ((totalY + (0f * totalY)));
                     ScaleTo(1f, alpine);
 
@@ -1426,7 +1426,7 @@ namespace Mibedor.ICE.Charting
             /// </summary>
             public override bool MouseMove(Microsoft.DirectX.Direct3D.Device dev, System.Windows.Forms.MouseEventArgs e)
             {
-                Mibedor.ICE.Desktop.View3DX.RegionF cr = ViewRegion;
+                Mibedor.ICE.MFC.View3DX.RegionF cr = ViewRegion;
 
                 this.mousePoint = e.Location;
                                 
@@ -1939,7 +1939,7 @@ namespace Mibedor.ICE.Charting
         /// <summary>
         /// Returns null when the recorder channel is null or not loaded in this viewer.
         /// </summary>
-        private ChartChannel3DX get3DWrapper(Types.MultiChannelChartRecorder.Channel channel)
+        private ChartChannel3DX get3DWrapper(MultiChannelChartRecorder.Channel channel)
         {
             if (channel != null)
             {
