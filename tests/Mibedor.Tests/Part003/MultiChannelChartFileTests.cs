@@ -1,0 +1,43 @@
+using System.IO;
+using System.Linq;
+using Mibedor.Devices;
+using Mibedor.Devices.Hardware;
+using Mibedor.ICE.MFC.Charting;
+using Xunit;
+
+namespace Mibedor.Tests.Part003
+{
+	public class MultiChannelChartFileTests
+	{
+		/// <summary>
+		/// A recorded cycle saved as a multi-channel chart file loads back with its channel, its
+		/// cycle and its samples.
+		/// </summary>
+		[Fact]
+		public void RecordedCycleSavesAndLoads()
+		{
+			IDeviceApplication iApp = Service.CreateApplication(Service.ProductList.First(d => d.DeviceLink.Class == DeviceClass.ClassE));
+			iApp.EndAppUpdate();
+			MultiChannelChartRecorder recorder = new MultiChannelChartRecorder(iApp);
+			MultiChannelChartRecorder.IADCRecord[] records = new MultiChannelChartRecorder.IADCRecord[5];
+			for (int n = 0; n < records.Length; n++)
+				records[n] = new MultiChannelChartRecorder.ADCRecord();
+			recorder.AddCycle(new AnalysisReportGroup(iApp, iApp[SectionCode.Result_Analysis]), records);
+
+			string fName = Path.GetTempFileName();
+			try
+			{
+				Assert.True(recorder.SaveAs(fName));
+				MultiChannelChartRecorder loaded = new MultiChannelChartRecorder(fName, iApp, null, null);
+
+				Assert.Equal(1, loaded.ChannelCount);
+				Assert.Equal(1, loaded[0].CycleCount);
+				Assert.Equal(5, loaded.SampleCount);
+			}
+			finally
+			{
+				File.Delete(fName);
+			}
+		}
+	}
+}
