@@ -146,6 +146,19 @@ namespace DeviceStandIn
                 bodyLength[iSec.NativeCode] = (int)ms.Length;
             }
 
+            // Class F: the installed I/O cards as the IOCards section holds them, an int32 count
+            // (an empty section holds -1) and 16 card types.
+            IDeviceSection ioCards = cls == DeviceClass.ClassF ? app[SectionCode.Setup_IOChannels] : null;
+            byte[] ioImage;
+            if (ioCards != null && areas.TryGetValue(ioCards.NativeCode, out ioImage) && ioImage.Length >= 16)
+            {
+                byte[] ioCounts = new byte[40];
+                Array.Copy(BitConverter.GetBytes(Math.Max(0, BitConverter.ToInt32(ioImage, 0))), ioCounts, 4);
+                for (int l = 4; l < 20; l++)
+                    ioCounts[l] = l < 16 ? ioImage[l] : (byte)0xFF;
+                _store((uint)F.OSAccessCode.Device_IO_Counts, 0, ioCounts);
+            }
+
             // Application identification: GUID and 32 characters of the revision.
             byte[] id = new byte[16 + Discovery.DescriptionLength];
             Array.Copy(app.DiscoveryInfo.ApplicationUID.ToByteArray(), id, 16);

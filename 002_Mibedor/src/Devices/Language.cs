@@ -1969,7 +1969,7 @@ namespace Mibedor.Devices
         this.VersionID = vid;
         this.SoftwareVersion = swver;
         this.ContextItemCount = Language._defContextCount;
-        this.LanguageName = "English";
+        this.LanguageName = langName;
         this.Items = items;
         this.EItems = eItems;
       }

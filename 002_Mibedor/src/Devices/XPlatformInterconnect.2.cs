@@ -56,6 +56,7 @@ namespace Mibedor.Devices
         /// </summary>
         void PostExcpetion(Exception ex, bool showMasterComputerOnly);
         Stream GetViewConfigurationStream();
+        IPortManager GetPortManager(PortDescription info, string options);
 
     }
 }

@@ -126,6 +126,8 @@ namespace Mibedor.Devices
         {
             return iXHandler.GetViewConfigurationStream();
         }
+        public static IPortManager GetPortManager( PortDescription info, string options )
+        { return iXHandler.GetPortManager( info, options ); }
 
         //=================================================================================
         #region Private Declarations

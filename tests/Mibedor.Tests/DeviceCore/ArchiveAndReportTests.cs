@@ -86,6 +86,7 @@ namespace Mibedor.Tests.DeviceCore
         public void ProgressUpdate(CommProgressType typ, int value, string message) { }
         public void PostExcpetion(Exception ex, bool showMasterComputerOnly) { Posted.Add(ex); }
         public Stream GetViewConfigurationStream() { return null; }
+        public IPortManager GetPortManager(PortDescription info, string options) { return null; }
     }
 
     public class ArchiveReaderTests

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 namespace Mibedor.Devices.Communications
 {
     /// <summary>OSI Layer 7</summary>
-    internal class OSIApplicationLayer : IDisposable
+    internal partial class OSIApplicationLayer : IDisposable
     {
         /// <summary>
         /// Counts checksum health: successes raise the count and checksum errors lower it, kept

@@ -219,6 +219,11 @@ namespace Mibedor.ICE.MFC
 			return Services.FileSystem.GetStream(Services.FileSystem.ViewConfigurationPath);
 		}
 
+		public IPortManager GetPortManager(PortDescription info, string options)
+		{
+			return Communications.IO.IODeviceManager.GetDeviceManager(info, options);
+		}
+
 		#endregion
 	}
 

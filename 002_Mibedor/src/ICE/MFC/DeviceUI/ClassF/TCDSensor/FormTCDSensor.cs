@@ -58,7 +58,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassF.TCDSensor
         protected override void OnLoad(EventArgs e)
         {
             base.OnLoad(e);
-            iApp = Hardware.ClassE.Hybrid.CreateTestApp();
+            iApp = Devices.Hardware.ClassE.Hybrid.CreateTestApp();
         }
 
         /// <summary>
