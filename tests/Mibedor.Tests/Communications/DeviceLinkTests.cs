@@ -179,35 +179,30 @@ namespace Mibedor.Tests.Communications
         #region Helpers
 
         private static Form form;
-        private static MFCInterconnect host;
 
         /// <summary>
         /// The program's link as the main window sets it up: the interconnect and CommAPI's queue,
-        /// whose callbacks run on a window thread of their own. Other tests put hosts of their own
-        /// in the device library, so the program's is put back before each test.
+        /// whose callbacks run on a window thread of their own.
         /// </summary>
         private static void _initialize()
         {
             lock (typeof(DeviceLinkTests))
             {
-                if (form == null)
+                if (form != null) return;
+                ManualResetEvent ready = new ManualResetEvent(false);
+                Thread ui = new Thread(() =>
                 {
-                    ManualResetEvent ready = new ManualResetEvent(false);
-                    Thread ui = new Thread(() =>
-                    {
-                        form = new Form();
-                        IntPtr h = form.Handle;
-                        host = new MFCInterconnect((t, v, m) => { });
-                        CommAPI.Initialize(form, (t, v, m) => { });
-                        ready.Set();
-                        Application.Run();
-                    });
-                    ui.IsBackground = true;
-                    ui.SetApartmentState(ApartmentState.STA);
-                    ui.Start();
-                    ready.WaitOne(Wait);
-                }
-                XPlatformInterconnect.Initialize(host);
+                    form = new Form();
+                    IntPtr h = form.Handle;
+                    new MFCInterconnect((t, v, m) => { });
+                    CommAPI.Initialize(form, (t, v, m) => { });
+                    ready.Set();
+                    Application.Run();
+                });
+                ui.IsBackground = true;
+                ui.SetApartmentState(ApartmentState.STA);
+                ui.Start();
+                ready.WaitOne(Wait);
             }
         }
 
