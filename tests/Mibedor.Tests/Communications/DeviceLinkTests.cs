@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using DeviceStandIn;
@@ -188,7 +189,20 @@ namespace Mibedor.Tests.Communications
         {
             lock (typeof(DeviceLinkTests))
             {
-                if (form != null) return;
+                // A main window closed by an earlier test disposed CommAPI, as the program does at
+                // exit: the link is set up again on the same UI thread.
+                FieldInfo doRun = typeof(CommAPI).GetField("doRun", BindingFlags.NonPublic | BindingFlags.Static);
+                if (form != null && (bool)doRun.GetValue(null)) return;
+                doRun.SetValue(null, true);
+                if (form != null)
+                {
+                    form.Invoke((MethodInvoker)(() =>
+                    {
+                        new MFCInterconnect((t, v, m) => { });
+                        CommAPI.Initialize(form, (t, v, m) => { });
+                    }));
+                    return;
+                }
                 ManualResetEvent ready = new ManualResetEvent(false);
                 Thread ui = new Thread(() =>
                 {

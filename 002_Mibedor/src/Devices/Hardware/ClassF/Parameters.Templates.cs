@@ -163,7 +163,7 @@ namespace Mibedor.Devices.Hardware.ClassF
 					{
 						// The first card starts right after the 16-byte header of count plus
 						// cardMap. Each later card starts after the ones before it, for example
-						// header 16 + H2SSensor 428 gives 444 for the second card.
+						// header 16 + H2SModule 428 gives 444 for the second card.
 						UInt32 offset = 16;
 
 						foreach (IAcanthaIOCard hCfg in items) offset += (UInt32)(hCfg.BitSize / 8);
@@ -179,9 +179,7 @@ namespace Mibedor.Devices.Hardware.ClassF
 							case edbCardType.TCDSensor: card = new IOCardCfg_TCDSensor(this, 884, offset, items.Count, null); break;
 							case edbCardType.Retrofit: card = new IOCardCfg_Retrofit(this, 886, offset, items.Count, null); break;
 							case edbCardType.OvenController: card = new IOCardCfg_OvenController(this, 887, offset, items.Count, null); break;
-							// H2SModule shares object id 885 with H2SSensor but has no entry in
-							// _sz_card, which returns 0 for it. The size check below compares
-							// against that 0.
+							// H2SModule shares object id 885 with H2SSensor.
 							case edbCardType.H2SModule: card = new IOCardCfg_H2SModule(this, 885, offset, items.Count, null); break;
 							case edbCardType.ADFIO: card = new IOCardCfg_ADFIO(this, 930, offset, items.Count, null); break;
 						}
@@ -237,7 +235,7 @@ namespace Mibedor.Devices.Hardware.ClassF
 
 				/// <summary>
 				/// Gives the size of a record with recordCount cards described by map, for example
-				/// a header of 16 + 428 + 308 = 752 for an H2SSensor and a ValveDriver. The ushort
+				/// a header of 16 + 428 + 308 = 752 for an H2SModule and a ValveDriver. The ushort
 				/// sum wraps if the total goes past 65535.
 				/// </summary>
 				public ushort AccessSize(int recordCount, byte[] map)
@@ -380,7 +378,8 @@ namespace Mibedor.Devices.Hardware.ClassF
 				{
 					switch (cType)
 					{
-						case edbCardType.H2SSensor: return 428;
+						case edbCardType.H2SSensor: return 184;
+						case edbCardType.H2SModule: return 428;
 						case edbCardType.OvenController: return 240;
 						case edbCardType.Retrofit: return 1508;
 						case edbCardType.TCDSensor: return 228;

@@ -407,12 +407,12 @@ namespace Mibedor.ICE.MFC.Desktop
                 else
                 {
                     // else case a.2, create the internal view ourselves
-                    // case a.2.1 diagnostics UserControl is supplied by the device class
-                    if (isSectionCode && (SectionCode)code == SectionCode.OS_Diagnostics)
+                    // case a.2.1 diagnostics and dashboard UserControls are supplied by the device class
+                    if (isSectionCode && ((SectionCode)code == SectionCode.OS_Diagnostics || (SectionCode)code == SectionCode.Results_Core_System))
                     {
-                        // Diagnostics come from GetDiagnostics and not from the registry, so they
-                        // are created here even when no viewer type is registered.
-                        dsk = GetDiagnostics(parent.App);
+                        // Diagnostics and the dashboard come from GetDiagnostics and GetDashboard and
+                        // not from the registry, so they are created here even when no viewer type is registered.
+                        dsk = (SectionCode)code == SectionCode.OS_Diagnostics ? GetDiagnostics(parent.App) : GetDashboard(parent.App);
                         // We need to register the stock content that will be displayed by the BasketDevice as MFC's internal window
                         if (dsk != null)
                             dsk.RegisterOwner(parent);

@@ -221,9 +221,6 @@ namespace Mibedor.ICE.MFC.Communications.IO
   					// instance are not carried over.
   					port = new SerialPort(portName);
   					port.ReadBufferSize = 2048;
-  					// With a threshold of 256, the DataReceived event fires only once 256 bytes
-  					// have arrived.
-  					port.ReceivedBytesThreshold = 256;
             port.WriteTimeout = 500;
             port.ReadTimeout = (int)LayerSession.ByteArrivalTimeOut;
   				}

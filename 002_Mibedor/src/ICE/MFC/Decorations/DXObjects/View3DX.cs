@@ -16,6 +16,10 @@ namespace Mibedor.ICE.MFC {
             // Set up a 3D graphics region, and redraw style
             this.SetStyle(ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint, true);
         }
+        protected override void Dispose(bool disposing) {
+            if (disposing) this.mouseHoverTimer.Dispose();
+            base.Dispose(disposing);
+        }
         public void MoveBy(float distX, float distY, float distZ) {
             if (this.context != null)
                 this.context.CameraMoveBy(distX, distY, distZ);

@@ -59,13 +59,13 @@ namespace Mibedor.ICE.MFC.UserForms.Reports
             base.OnContentLoad();
 
             // populate cal tables from the device ... if it is present
-            IMoleComponentCalTable calTable = DeviceApp[SectionCode.Archive_Calibration_Tables] as IMoleComponentCalTable;
+            IMoleComponentCalTables calTable = DeviceApp[SectionCode.Archive_Calibration_Tables] as IMoleComponentCalTables;
             if (calTable != null)
             {
                 // Replaces the designer placeholders with one item per device table, numbered from
                 // 1.
                 this.toolStripComboBox1.Items.Clear();
-                for (int i = 0; i < calTable.Array.Count; i++ )
+                for (int i = 0; i < calTable.Tables.Count; i++ )
                     this.toolStripComboBox1.Items.Add(string.Format("Table #{0}",i+1));
 
                 this.toolStripComboBox1.SelectedIndex = 0;

@@ -33,6 +33,18 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
             }
         }
 
+        /// <summary>
+        /// A table binds its end events in OnLoad, which runs only once its tab has been shown;
+        /// a table never shown has nothing to commit.
+        /// </summary>
+        public override bool DoCommit()
+        {
+            foreach (TabPage page in tabControlTables.TabPages)
+                foreach (Control c in page.Controls)
+                    if (c.Created && c is IGCUserControl) ((IGCUserControl)c).DoCommit();
+            return true;
+        }
+
         private void tabControlTables_SelectedIndexChanged(object sender, EventArgs e)
         {
             if (tabControlTables.SelectedTab != null)

@@ -62,7 +62,8 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
 		/// <summary>  Setting up user security access levels  </summary>
 		private void UpdateUserAccess()
 		{
-			AccessLevel userLvl = dg.UserAccess.GetUserAccessLevel();
+			// UserAccess is set only on connect; offline (none set) every level is open, as in MainFormGC.
+			AccessLevel userLvl = (dg.UserAccess != null) ? dg.UserAccess.GetUserAccessLevel() : AccessLevel.Special;
 			// Operator, Technician and NoAccess cannot change the protocol. Factory, Special and
 			// any unlisted level can.
 			switch (userLvl)
@@ -288,7 +289,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
 
         private void TreeView_DeviceDatabase_ItemDrag(object sender, ItemDragEventArgs e)
 		{
-            AccessLevel userLvl = dg.UserAccess.GetUserAccessLevel();
+            AccessLevel userLvl = (dg.UserAccess != null) ? dg.UserAccess.GetUserAccessLevel() : AccessLevel.Special;
 
             // Dragging is allowed only at access levels whose numeric value is 2 or higher.
             // Double-click and Delete use the same check.
@@ -303,7 +304,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
 
 		private void TreeView_DeviceDatabase_DoubleClick(object sender, TreeNodeMouseClickEventArgs e)
 		{
-            AccessLevel userLvl = dg.UserAccess.GetUserAccessLevel();
+            AccessLevel userLvl = (dg.UserAccess != null) ? dg.UserAccess.GetUserAccessLevel() : AccessLevel.Special;
             if ((int)userLvl >= 2)
             {
             AddOnDoubleClick(e.Node);
@@ -360,7 +361,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
 
         private void TreeView1_KeyDown(object sender, KeyEventArgs e)
         {
-            AccessLevel userLvl = dg.UserAccess.GetUserAccessLevel();
+            AccessLevel userLvl = (dg.UserAccess != null) ? dg.UserAccess.GetUserAccessLevel() : AccessLevel.Special;
             if (this.treeView1.SelectedNode != null)
             {
                 // A leaf that has a parent is an entry. An empty category also has no children but

@@ -1104,11 +1104,12 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
                 updateUserAccess();
             }
             /// <summary>
-            /// Unlike the page and the discrete row, this runs whether or not the port is online.
+            /// Like the page and the discrete row, this acts only while the port is online.
             /// It has no default case, so a level not listed leaves every control as it was.
             /// </summary>
             private void updateUserAccess()
             {
+                if (!CommAPI.PortIsOnline) return;
                 LocalEnums.LocalEnums.AccessLevel mUserAccessLvl = myWin.dg.UserAccess.GetUserAccessLevel();
                 switch (mUserAccessLvl)
                 {

@@ -23,13 +23,16 @@ namespace Mibedor.Tests.DeviceUI.ClassCF
     {
         private static string writeHexFile(byte[] data)
         {
-            // Intel hex: data records of 16 bytes from address 0, then the end record.
+            // Intel hex: data records of 16 bytes from address 0, an extended address record at
+            // each 64K, then the end record.
             StringBuilder sb = new StringBuilder();
             for (int ofs = 0; ofs < data.Length; ofs += 16)
             {
+                if (ofs > 0 && (ofs & 0xFFFF) == 0)
+                    sb.AppendFormat(":02000004{0:X4}{1:X2}\r\n", ofs >> 16, (-(6 + (ofs >> 24) + ((ofs >> 16) & 0xFF))) & 0xFF);
                 int n = Math.Min(16, data.Length - ofs);
-                int sum = n + (ofs >> 8) + (ofs & 0xFF);
-                sb.AppendFormat(":{0:X2}{1:X4}00", n, ofs);
+                int sum = n + ((ofs >> 8) & 0xFF) + (ofs & 0xFF);
+                sb.AppendFormat(":{0:X2}{1:X4}00", n, ofs & 0xFFFF);
                 for (int i = 0; i < n; i++) { sb.AppendFormat("{0:X2}", data[ofs + i]); sum += data[ofs + i]; }
                 sb.AppendFormat("{0:X2}\r\n", (-sum) & 0xFF);
             }
@@ -106,6 +109,67 @@ namespace Mibedor.Tests.DeviceUI.ClassCF
 
                 s1.Checked = false;
                 Assert.False(card.Detector1Enable);
+            }
+        }
+        /// <summary>
+        /// ClassF I/O cards: each card type is added with the record size the card table gives
+        /// it, and the cards written with the configuration are read back in their order.
+        /// </summary>
+        [Fact]
+        public void EveryCardTypeIsAddedAndTheCardsReadBack()
+        {
+            Discovery product = Service.ProductList.First(d => d.DeviceLink.Class == DeviceClass.ClassF);
+            IDeviceApplication iApp = Service.CreateApplication(product);
+            IAcanthaIOCards cards = (IAcanthaIOCards)iApp[SectionCode.Setup_IOChannels];
+            edbCardType[] types = { edbCardType.ValveDriver, edbCardType.TCDSensor, edbCardType.H2SSensor, edbCardType.Retrofit,
+                                    edbCardType.OvenController, edbCardType.H2SModule, edbCardType.ADFIO };
+            foreach (edbCardType t in types)
+                Assert.NotNull(cards.AddCard(t));
+
+            MemoryStream image = new MemoryStream();
+            ((IDeviceSection)cards).Write(image);
+            image.Seek(0, SeekOrigin.Begin);
+            IAcanthaIOCards read = (IAcanthaIOCards)Service.CreateApplication(product)[SectionCode.Setup_IOChannels];
+            ((IDeviceSection)read).Read(image);
+
+            Assert.Equal(types, read.Array.Select(c => c.CardType).ToArray());
+            Assert.Equal(image.Length, image.Position);
+        }
+        /// <summary>
+        /// Firmware burn: a hex file with the kernel's version text and the configuration block of
+        /// a known ClassE application passes the first phase, shows the application's revision and turns
+        /// Start on.
+        /// </summary>
+        [Fact]
+        public void FirmwareBurnAcceptsAHexFileOfAKnownApplication()
+        {
+            // The image: the kernel text low, the configuration address at 0x10028, and there the
+            // application's id and revision text.
+            byte[] image = new byte[0x10200];
+            byte[] kernel = Encoding.ASCII.GetBytes("Mibedor ARM OSX1 Version 1.2.3\0");
+            Array.Copy(kernel, 0, image, 0x100, kernel.Length);
+            BitConverter.GetBytes(0x10100).CopyTo(image, 0x10028);
+            new Guid("8B81FCEF-1058-4E64-B17F-630672697147").ToByteArray().CopyTo(image, 0x10100);
+            Encoding.ASCII.GetBytes("Rev. 4.0.0").CopyTo(image, 0x10110);
+            string path = writeHexFile(image);
+            DialogHexBurner dlg = new DialogHexBurner();
+            try
+            {
+                HexBurner burner = new HexBurner(Service.GetLink(DeviceClass.ClassE), dlg);
+                MethodInfo parse = typeof(HexBurner).GetMethod("_parseRecords", BindingFlags.NonPublic | BindingFlags.Instance);
+                parse.Invoke(burner, new object[] { Mibedor.Devices.Utilities.IntelHexFile.GetRecords(path) });
+
+                TableLayoutPanel phases = find<TableLayoutPanel>(dlg);
+                // The configuration block carries the id and revision (not the title).
+                string found = phases.GetControlFromPosition(2, 0).Text;
+                Assert.StartsWith("Found - ", found);
+                Assert.EndsWith("<Rev. 4.0.0>", found);
+                Assert.True(dlg.StartEnabled);
+            }
+            finally
+            {
+                dlg.Close();
+                File.Delete(path);
             }
         }
     }

@@ -28,6 +28,10 @@ namespace Mibedor.Tests.Program
         public StartupKeyTests()
         {
             Directory.CreateDirectory(dir);
+            // xunit runs a shadow copy of the program; Mono looks for the iphlpapi stand-in
+            // (libiphlpapi.so, built beside the program) next to the assembly that imports it.
+            string shadow = Path.Combine(Path.GetDirectoryName(typeof(UserOptions).Assembly.Location), "libiphlpapi.so");
+            if (!File.Exists(shadow)) File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "libiphlpapi.so"), shadow);
         }
 
         public void Dispose()
@@ -80,6 +84,8 @@ namespace Mibedor.Tests.Program
             foreach (Mibedor.Devices.Hardware.Discovery d in Mibedor.Devices.Hardware.Service.ProductList)
                 if ((app = Mibedor.Devices.Hardware.Service.CreateApplication(d)) != null) break;
             Assert.NotNull(app);
+            // File ▸ New ends the update phase of a created application before it is used.
+            app.EndAppUpdate();
 
             string first = Path.Combine(dir, "first" + FileSystem.GetExtension(FileSystem.DirectoryOfType.DeviceFiles));
             string second = Path.Combine(dir, "second.device");

@@ -121,16 +121,25 @@ namespace Mibedor.Tests.Pages
         [Fact]
         public void SerialTimingIsAppliedOnOK()
         {
-            using (DialogSerialTiming dlg = new DialogSerialTiming())
+            uint timeOut = LayerSession.ByteArrivalTimeOut, gap = LayerSession.ByteArrivalGap;
+            try
             {
-                dlg.Show();
-                List<NumericUpDown> numbers = _all<NumericUpDown>(dlg).ToList();
-                numbers[0].Value = 250;
-                numbers[1].Value = 30;
-                _all<Button>(dlg).First(b => b.Text == "OK").PerformClick();
+                using (DialogSerialTiming dlg = new DialogSerialTiming())
+                {
+                    dlg.Show();
+                    List<NumericUpDown> numbers = _all<NumericUpDown>(dlg).ToList();
+                    numbers[0].Value = 250;
+                    numbers[1].Value = 30;
+                    _all<Button>(dlg).First(b => b.Text == "OK").PerformClick();
+                }
+                Assert.Equal(250u, LayerSession.ByteArrivalTimeOut);
+                Assert.Equal(30u, LayerSession.ByteArrivalGap);
             }
-            Assert.Equal(250u, LayerSession.ByteArrivalTimeOut);
-            Assert.Equal(30u, LayerSession.ByteArrivalGap);
+            finally
+            {
+                LayerSession.ByteArrivalTimeOut = timeOut;
+                LayerSession.ByteArrivalGap = gap;
+            }
         }
 
         [Fact]

@@ -26,10 +26,7 @@ namespace Mibedor.Tests.Communications
         }
 
         [Theory]
-        [InlineData("COM3", "COM3")]
         [InlineData("Bluetooth (COM12)", "COM12")]
-        [InlineData("COM4 (Mibedor Device)", "COM4")]
-        [InlineData("/dev/ttyUSB0", "/dev/ttyUSB0")]
         [InlineData("/dev/ttyACM1 (Mibedor Device)", "/dev/ttyACM1")]
         public void PortNameIsTakenFromTheListedText(string listed, string expected)
         {

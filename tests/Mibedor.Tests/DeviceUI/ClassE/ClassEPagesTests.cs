@@ -1,9 +1,12 @@
+using System;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 
 using Mibedor.Devices;
 using Mibedor.Devices.Hardware;
 using Mibedor.ICE.MFC.Desktop;
+using Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR.Callbacks;
 using Mibedor.ICE.MFC.DeviceUI.ClassE;
 using Mibedor.ICE.MFC.DeviceUI.ClassE.Decorations;
 using Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR;
@@ -96,6 +99,65 @@ namespace Mibedor.Tests.DeviceUI.ClassE
             finally
             {
                 host.Close();
+            }
+        }
+        /// <summary>
+        /// The change log page of the GC window lists the configuration changes made since the
+        /// configuration was loaded, and Clear empties the log.
+        /// </summary>
+        [Fact]
+        public void ChangeLogListsAChangeAndClears()
+        {
+            foreach (string ev in new[] { "FileTypeSelectionEvent", "CycleEndSyncEvent", "ContFlagsSyncEvent", "AccessLvlChangedEvent" })
+                typeof(TORRADOR_Callbacks).GetField(ev, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+            MainFormGC form = new MainFormGC();
+            try
+            {
+                form.Show();
+                Discovery product = Service.ProductList.First(d => d.DeviceLink.Class == DeviceClass.ClassE && d.Major >= 7 && d.ApplicationOptionCode == "GPA");
+                IDeviceApplication iApp = Service.CreateApplication(product);
+                iApp.EndAppUpdate();
+                typeof(MainFormGC).GetMethod("loadDevice", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { iApp });
+                iApp.ChangeLogger.Items.Clear();
+
+                IUserArchive archive = ((IUserArchives)iApp[SectionCode.Setup_Archives_User]).Array[0];
+                archive.MaxRecordCount = archive.MaxRecordCount + 10;
+
+                typeof(MainFormGC).GetMethod("changeLogsToolStripMenuItem_Click", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(form, new object[] { new ToolStripMenuItem("Change Log"), EventArgs.Empty });
+                Application.DoEvents();
+                UserControl_ChangeLog page = form.panelOfUserControls.Controls.OfType<UserControl_ChangeLog>().Single();
+                ListBox list = page.Controls.Find("listBox1", true).OfType<ListBox>().Single();
+
+                typeof(UserControl_ChangeLog).GetMethod("button_Refresh_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(page, new object[] { null, EventArgs.Empty });
+                Assert.NotEmpty(list.Items);
+                Assert.Equal(iApp.ChangeLogger.Items.Count, list.Items.Count);
+
+                typeof(UserControl_ChangeLog).GetMethod("button_Clear_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(page, new object[] { null, EventArgs.Empty });
+                Assert.Empty(list.Items);
+                Assert.Empty(iApp.ChangeLogger.Items);
+            }
+            finally
+            {
+                form.Close();
+                form.Dispose();
+            }
+        }
+        /// <summary>
+        /// The manual and drawings viewers open the PDF files that ship beside the program.
+        /// </summary>
+        [Fact]
+        public void ManualAndDrawingsViewersOpenTheFilesBesideTheProgram()
+        {
+            // A missing file would stop on a message box: the files are checked first.
+            Assert.True(System.IO.File.Exists(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Mibedor Comming Soon Manual_PDF.pdf")));
+            Assert.True(System.IO.File.Exists(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Test Drawing_PDF.pdf")));
+            using (MainFormGC form = new MainFormGC())
+            {
+                Control manual = new UserControl_PDF_Reader(form, "Manual");
+                Control drawings = new UserControl_DrawingsViewer(form, "Drawings");
+                Assert.NotNull(manual.Controls.OfType<PdfiumViewer.PdfViewer>().Single().Document);
+                Assert.NotNull(drawings.Controls.OfType<PdfiumViewer.PdfViewer>().Single().Document);
             }
         }
     }

@@ -89,23 +89,36 @@ namespace Mibedor.Tests.Pages
             }
         }
 
+        /// <summary>
+        /// Answers the modal popup T once it opens; a popup the answer leaves open is closed, so the
+        /// handler that shows it always returns.
+        /// </summary>
+        private static Timer _answer<T>(Action<T> answer) where T : Form
+        {
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                T popup = Application.OpenForms.OfType<T>().FirstOrDefault();
+                if (popup == null) return;
+                timer.Stop();
+                try { answer(popup); }
+                finally { if (popup.Visible) popup.Close(); }
+            };
+            timer.Start();
+            return timer;
+        }
+
         [Fact]
         public void FileNewLoadsTheChosenProduct()
         {
             Discovery product = _gcProduct();
-            Timer answer = new Timer { Interval = 50 };
-            answer.Tick += (s, e) =>
+            using (_answer<FileTypeSelect_Popup>(popup =>
             {
-                FileTypeSelect_Popup popup = Application.OpenForms.OfType<FileTypeSelect_Popup>().FirstOrDefault();
-                if (popup == null) return;
-                answer.Stop();
                 ListBox list = _all<ListBox>(popup).Single();
                 list.SelectedItem = list.Items.Cast<object>().First(o => ((Discovery)o).Equals(product));
                 _all<Button>(popup).First(b => b.Text == "Create").PerformClick();
-            };
-            answer.Start();
-
-            _call("newToolStripMenuItem_Click", null, EventArgs.Empty);
+            }))
+                _call("newToolStripMenuItem_Click", null, EventArgs.Empty);
 
             Assert.NotNull(form.IApp);
             Assert.True(form.IApp.DiscoveryInfo.Equals(product));
@@ -121,21 +134,16 @@ namespace Mibedor.Tests.Pages
             int announced = 0;
             TORRADOR_Callbacks.PreferencesChangedDelegate handler = () => announced++;
             TORRADOR_Callbacks.PreferencesChangedEvent += handler;
-            Timer answer = new Timer { Interval = 50 };
-            answer.Tick += (s, e) =>
-            {
-                PreferencesPopup popup = Application.OpenForms.OfType<PreferencesPopup>().FirstOrDefault();
-                if (popup == null) return;
-                answer.Stop();
-                CheckBox upload = (CheckBox)typeof(Mibedor.ICE.MFC.UserForms.Dialogs.DialogUserPreferences)
-                    .GetField("checkBoxCalTableUpload", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(popup);
-                upload.Checked = !upload.Checked;
-                _all<Button>(popup).First(b => b.Text == "OK").PerformClick();
-            };
             try
             {
-                answer.Start();
-                _call("preferencesToolStripMenuItem_Click", null, EventArgs.Empty);
+                using (_answer<PreferencesPopup>(popup =>
+                {
+                    CheckBox upload = (CheckBox)typeof(Mibedor.ICE.MFC.UserForms.Dialogs.DialogUserPreferences)
+                        .GetField("checkBoxCalTableUpload", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(popup);
+                    upload.Checked = !upload.Checked;
+                    _all<Button>(popup).First(b => b.Text == "OK").PerformClick();
+                }))
+                    _call("preferencesToolStripMenuItem_Click", null, EventArgs.Empty);
                 Assert.Equal(!before, BaseUserPreferences.CalTableUpload);
                 Assert.Equal(1, announced);
             }

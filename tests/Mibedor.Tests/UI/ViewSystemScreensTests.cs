@@ -1,0 +1,233 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Linq;
+using System.Windows.Forms;
+
+using Mibedor.Devices;
+using Mibedor.Devices.Hardware;
+using Mibedor.ICE.MFC;
+using Mibedor.ICE.MFC.Desktop;
+using Mibedor.ICE.MFC.Decorations.Geometrics;
+using Mibedor.ICE.MFC.UserForms.Reports;
+using Mibedor.Tests.DeviceCore;
+using Xunit;
+
+namespace Mibedor.Tests.UI
+{
+    /// <summary>
+    /// The screens the view system finds by their [Section]/[Report] attribute, opened from the
+    /// device tree of a loaded configuration (an application created for a product), without a
+    /// device.
+    /// </summary>
+    [Collection("WinForms")]
+    public class ViewSystemScreensTests
+    {
+        private static IEnumerable<T> _all<T>(Control parent) where T : Control
+        {
+            foreach (Control c in parent.Controls)
+            {
+                if (c is T) yield return (T)c;
+                foreach (T t in _all<T>(c)) yield return t;
+            }
+        }
+
+        /// <summary>
+        /// The view system registers the screens from Service.SystemTypes, which takes the
+        /// program's types from the entry assembly; under the test host that is not the program.
+        /// </summary>
+        internal static void UseProgramTypes()
+        {
+            Assembly prg = typeof(ViewSystem).Assembly;
+            List<Type> types = (List<Type>)typeof(Service).GetField("systemTypes", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+            if (types == null) { Service.Initialize(); types = (List<Type>)typeof(Service).GetField("systemTypes", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null); }
+            if (!types.Contains(typeof(ViewSystem))) types.AddRange(prg.GetTypes());
+            ViewSystem.Initialize();
+        }
+
+        /// <summary>
+        /// Every entry of the device tree (configuration screens, dashboard, chart, diagnostics,
+        /// reports and archives) opens its screen on the section or report it names, with nothing
+        /// posted as an error.
+        /// </summary>
+        [Theory]
+        [InlineData(DeviceClass.ClassE)]
+        [InlineData(DeviceClass.ClassC)]
+        public void EveryTreeEntryOpensItsScreenOnTheSection(DeviceClass cls)
+        {
+            UseProgramTypes();
+            Discovery product = Service.ProductList.First(d => d.DeviceLink.Class == cls && (cls != DeviceClass.ClassE || d.Major >= 4));
+            IDeviceApplication iApp = Service.CreateApplication(product);
+            // As File > New hands a configuration to its page.
+            iApp.EndAppUpdate();
+            ArchiveRingHost posted = new ArchiveRingHost();
+            XPlatformInterconnect.Initialize(posted);
+            // A device keeps one to ten calibration tables; a new configuration has none yet: the
+            // first is made as the device side would.
+            IHybridMoleComponentCalTables tables = iApp[SectionCode.Archive_Calibration_Tables] as IHybridMoleComponentCalTables;
+            if (tables != null && tables.TablesCount == 0) tables.CreateNewCalTable(false);
+            BasketDevice basket = new BasketDevice(iApp, "test", 150, 100, 100);
+            using (Form host = _host(basket))
+            {
+                basket.ContentsLoad();
+                ListView tree = _all<ListView>(basket).First(l => l.Parent is BasketDeviceMenu || l.Parent.Parent is BasketDeviceMenu);
+                List<string> failed = new List<string>();
+                int opened = 0;
+                foreach (ListViewItem item in tree.Items.Cast<ListViewItem>().ToList())
+                {
+                    object code = item.Tag;
+                    // The change log entry has no screen: none carries [Report(ChangeLog)].
+                    if (ReportDocumentType.ChangeLog.Equals(code)) continue;
+                    try
+                    {
+                        // A section entry opens on its section; a report entry on its report type.
+                        DeskContent page = (code is SectionCode) ? basket.ShowWindow((SectionCode)code) as DeskContent : ViewSystem.LoadViewer(basket, code);
+                        Application.DoEvents();
+                        if (page == null) { failed.Add(code + ": none"); continue; }
+                        if (code is SectionCode && !ReferenceEquals(iApp[(SectionCode)code], page.Tag)) failed.Add(code + ": tag");
+                        if (code is ReportDocumentType && page.ReportType != (ReportDocumentType)code) failed.Add(code + ": report type");
+                        opened++;
+                    }
+                    catch (Exception ex) { failed.Add(code + ": " + ex); }
+                }
+                failed.AddRange(posted.Posted.Select(ex => "posted: " + ex));
+                Assert.True(failed.Count == 0, cls + " opened " + opened + ", failed:\n" + string.Join("\n", failed));
+                Assert.True(opened > 0);
+            }
+        }
+
+        /// <summary>Shows the device page on a form, as the main window's tab shows it.</summary>
+        private static Form _host(BasketDevice basket)
+        {
+            Form form = new Form();
+            form.ClientSize = new System.Drawing.Size(1000, 700);
+            basket.Dock = DockStyle.Fill;
+            form.Controls.Add(basket);
+            form.Show();
+            Application.DoEvents();
+            return form;
+        }
+
+        private static object _get(object obj, string name)
+        {
+            const BindingFlags all = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+            PropertyInfo pi = obj.GetType().GetProperty(name, all);
+            return pi != null ? pi.GetValue(obj) : obj.GetType().GetField(name, all).GetValue(obj);
+        }
+
+        /// <summary>
+        /// The alarms screen edits its section through the grid: a text cell's editor writes the
+        /// typed text into the alarm.
+        /// </summary>
+        [Fact]
+        public void GridCellEditWritesTheSection()
+        {
+            UseProgramTypes();
+            Discovery product = Service.ProductList.First(d => d.DeviceLink.Class == DeviceClass.ClassE && d.Major >= 4);
+            IDeviceApplication iApp = Service.CreateApplication(product);
+            iApp.EndAppUpdate();
+            ArchiveRingHost posted = new ArchiveRingHost();
+            XPlatformInterconnect.Initialize(posted);
+            BasketDevice basket = new BasketDevice(iApp, "test", 150, 100, 100);
+            using (Form host = _host(basket))
+            {
+                basket.ContentsLoad();
+                DeskContent page = (DeskContent)basket.ShowWindow(SectionCode.Setup_Alarms);
+                SectionGrid sg = _all<SectionGrid>(page).First();
+                IDeviceArray alarms = sg.CurrentArray;
+                Assert.Same(((IAlarms)iApp[SectionCode.Setup_Alarms]).AlarmSetups, alarms);
+                if (alarms.Count == 0) alarms.Add();
+
+                object grid = _get(sg, "grid");
+                object column = ((Array)_get(grid, "Columns")).Cast<object>()
+                    .First(c => (DeviceDataTable.EditType)_get(c, "EType") == DeviceDataTable.EditType.Text);
+                DeviceDataTable.Column src = (DeviceDataTable.Column)_get(column, "src");
+                object row = alarms.GetMappedObject(0);
+                column.GetType().GetMethod("BeginEdit", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(column, new object[] { row, new System.Drawing.Rectangle(0, 0, 100, 14), '\0', false });
+                ((Control)_get(column, "FocusControl")).Text = "Edited";
+                column.GetType().GetMethod("EndEdit", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(column, null);
+
+                Assert.Equal("Edited", src.GetValue(row).ToString());
+                Assert.Empty(posted.Posted);
+            }
+        }
+        /// <summary>
+        /// The calibration report screen formats the configuration's calibration results into a
+        /// report, saves it to a report file and opens that file again.
+        /// </summary>
+        [Fact]
+        public void CalibrationReportOfTheResultsIsSavedAndOpened()
+        {
+            UseProgramTypes();
+            Discovery product = Service.ProductList.First(d => d.DeviceLink.Class == DeviceClass.ClassE && d.Major >= 4);
+            IDeviceApplication iApp = Service.CreateApplication(product);
+            iApp.EndAppUpdate();
+            ArchiveRingHost posted = new ArchiveRingHost();
+            XPlatformInterconnect.Initialize(posted);
+            // A device keeps one to ten calibration tables; the first is made as the device side would.
+            ((IHybridMoleComponentCalTables)iApp[SectionCode.Archive_Calibration_Tables]).CreateNewCalTable(false);
+            // A collection of one calibration record, as a read of the device's archive fills it.
+            IAnalysisResults results = iApp.CreateResultsCollection(SectionCode.Results_Calibration, 1);
+            ((IDeviceArray)results.Array).Add();
+            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".rpt");
+            BasketDevice basket = new BasketDevice(iApp, "test", 150, 100, 100);
+            using (Form host = _host(basket))
+            {
+                basket.ContentsLoad();
+                FormReportCalibration page = Assert.IsType<FormReportCalibration>(ViewSystem.LoadViewer(basket, ReportDocumentType.Calibration));
+                page.RxAnalysisData(results);
+                ReportDocument doc = page.Document;
+                Assert.NotNull(doc);
+                Assert.Contains(doc.Title, t => t.Contains(iApp.WordReplaceDevice));
+                try
+                {
+                    // What the Save and Open buttons do with the file their dialogs give.
+                    typeof(FormReportBase).GetMethod("_saveToFile", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(page, new object[] { file });
+                    ReportDocument read = (ReportDocument)typeof(FormReportBase).GetMethod("_loadFromFile", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(page, new object[] { file });
+                    Assert.NotNull(read);
+                    Assert.Equal(doc.Title, read.Title);
+                    Assert.Equal(doc.Info, read.Info);
+                }
+                finally
+                {
+                    System.IO.File.Delete(file);
+                }
+                Assert.Empty(posted.Posted);
+            }
+        }
+        /// <summary>
+        /// The user archive screen reads an archive's records from the device by index and lists
+        /// them; the device here is a host that answers from a ring of records.
+        /// </summary>
+        [Fact]
+        public void UserArchiveScreenReadsAndListsTheRecords()
+        {
+            UseProgramTypes();
+            IDeviceApplication iApp = Mibedor.Devices.Hardware.ClassE.Hybrid.CreateTestApp();
+            IUserArchive archive = ((IUserArchives)iApp[SectionCode.Setup_Archives_User]).Array[0];
+            archive.Array.Add();
+            archive.Array.Add();
+            archive.MaxRecordCount = 10;
+            ArchiveRingHost ring = new ArchiveRingHost { Newest = 2, Capacity = 10, RecordSize = archive.SizeOfRecord };
+            XPlatformInterconnect.Initialize(ring);
+            BasketDevice basket = new BasketDevice(iApp, "test", 150, 100, 100);
+            using (Form host = _host(basket))
+            {
+                basket.ContentsLoad();
+                FormArchive page = Assert.IsType<FormArchive>(ViewSystem.LoadViewer(basket, SectionCode.Result_UserArchive));
+                TabControl pages = (TabControl)_get(page, "tabControl1");
+                Assert.Same(archive, pages.TabPages[0].Tag);
+                pages.SelectedIndex = 0;
+                ((TextBox)_get(page, "dbTextBoxOffset")).Text = "0";
+                ((TextBox)_get(page, "dbTextBoxCount")).Text = "5";
+                typeof(FormArchive).GetMethod("buttonRead_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(page, new object[] { null, EventArgs.Empty });
+                Application.DoEvents();
+
+                ListView list = _all<ListView>(pages.TabPages[0]).First();
+                Assert.Equal(5, list.Items.Count);
+                Assert.Empty(ring.Posted);
+            }
+        }
+    }
+}
