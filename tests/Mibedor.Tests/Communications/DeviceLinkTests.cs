@@ -26,7 +26,7 @@ namespace Mibedor.Tests.Communications
     /// readers and writers) against the device stand-in on a free loopback port, and the reply
     /// rules the link rests on against a bare TCP peer.
     /// </summary>
-    public class DeviceLinkTests
+    public class DeviceLinkTests : IClassFixture<DeviceLinkTests.WindowThread>
     {
         private const int Wait = 20000;
 
@@ -180,6 +180,29 @@ namespace Mibedor.Tests.Communications
         #region Helpers
 
         private static Form form;
+
+        /// <summary>
+        /// Ends the window thread once this class's tests are done: a second thread pumping X events
+        /// takes the NoExpose event that Mono's ScrollWindow waits for on the test thread, and a later
+        /// window test hangs.
+        /// </summary>
+        public sealed class WindowThread : IDisposable
+        {
+            public void Dispose()
+            {
+                lock (typeof(DeviceLinkTests))
+                {
+                    if (form == null) return;
+                    form.Invoke((MethodInvoker)(() =>
+                    {
+                        CommAPI.Dispose();
+                        form.Dispose();
+                        Application.ExitThread();
+                    }));
+                    form = null;
+                }
+            }
+        }
 
         /// <summary>
         /// The program's link as the main window sets it up: the interconnect and CommAPI's queue,

@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.IO;
+using System.Reflection;
 using System.Security.Principal;
 using System.Windows.Forms;
 using Mibedor.Devices;
@@ -159,6 +160,24 @@ namespace Mibedor.Tests.Program
                 Assert.Equal(place, form.Bounds);
                 form.Close();
             }
+        }
+
+        /// <summary>
+        /// Closing the device window saves its settings (Printer.config among them), and the next
+        /// window reads them back. The test begins behind the login the window asks for when shown.
+        /// </summary>
+        [Fact]
+        public void DeviceWindowSavesItsSettingsOnCloseAndOpensAgain()
+        {
+            BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Instance;
+            string printerConfig = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "Printer.config");
+            if (File.Exists(printerConfig)) File.Delete(printerConfig);
+            for (int i = 0; i < 2; i++)
+                using (var form = new MainFormICE(new string[0]))
+                {
+                    typeof(MainFormICE).GetMethod("OnLoad", flags).Invoke(form, new object[] { EventArgs.Empty });
+                    typeof(MainFormICE).GetMethod("OnFormClosing", flags).Invoke(form, new object[] { new FormClosingEventArgs(CloseReason.UserClosing, false) });
+                }
         }
 
         private static void ThreadExceptionHandler(Action<Exception> onError, Action body)

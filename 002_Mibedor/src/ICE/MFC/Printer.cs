@@ -62,13 +62,21 @@ namespace Mibedor.ICE.MFC
 
         public void SaveSettings()
         {
-            // OpenOrCreate does not truncate, so if the new data is shorter than the old file, old
-            // bytes stay after it; the reader only consumes the first two objects.
-            FileStream fs = new FileStream(fileName, FileMode.OpenOrCreate);
+            // The settings are serialized before the file is opened: Mono's PrinterSettings holds a
+            // collection that is not serializable, and a failed write left an empty file that the
+            // next start could not read. There the settings are not kept between runs.
+            MemoryStream fs = new MemoryStream();
             System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bf = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-            bf.Serialize(fs, printerSettings);
-            bf.Serialize(fs, pageSettings);
-            fs.Close();
+            try
+            {
+                bf.Serialize(fs, printerSettings);
+                bf.Serialize(fs, pageSettings);
+            }
+            catch (SerializationException)
+            {
+                return;
+            }
+            File.WriteAllBytes(fileName, fs.ToArray());
         }
 
         public void PrinterSetup(IWin32Window owner)

@@ -4,45 +4,11 @@ using System.Collections.Generic;
 namespace Mibedor.Devices.Hardware.ClassC
 {
     /// <summary>
-    /// Single-choice list of analysis event codes (dictionary 0 of the ClassC applications). Only
-    /// the codes in the map are offered; exactly one item is checked.
+    /// Single-choice list of analysis event codes (dictionary 0 of the ClassC applications): the
+    /// ClassD list, offered with the code sets of the ClassC firmware.
     /// </summary>
-    class DictionaryAnalysisEvents : ADeviceDictionary
+    class DictionaryAnalysisEvents : ClassD.DictionaryAnalysisEvents
     {
-        public override bool IsAppDictionary { get { return false; } }
-
-        public override void XRef(IDeviceObject pIObj)
-        {
-            if (pIObj == null)
-            {
-                for (int i = 0; i < items.Length; i += 1)
-                    items[i].Name = Language.EnumGetValue(typeof(edbAnalysisEventCode), (edbAnalysisEventCode)(byte)items[i].Key, iApp);
-                isDirty = true;
-            }
-        }
-
-        public override void SetValue(object obj)
-        {
-            int key = Convert.ToInt32(obj);
-            for (int i = 0; i < items.Length; i += 1)
-                items[i].Checked = items[i].Key == key;
-        }
-
-        public override object GetValue()
-        {
-            // With nothing checked the first item's code is returned.
-            int key = items[0].Key;
-            for (int i = 0; i < items.Length; i += 1)
-                if (items[i].Checked)
-                {
-                    key = items[i].Key;
-                    break;
-                }
-            return Convert.ToByte(key);
-        }
-
-        public override string Format(object obj) { return _formatSingleton(Convert.ToInt32(obj)); }
-
         /// <summary>
         /// Every analysis event code below INVALID.
         /// </summary>
@@ -57,22 +23,8 @@ namespace Mibedor.Devices.Hardware.ClassC
         }
 
         protected DictionaryAnalysisEvents(IDeviceApplication pIApp, int[] vMap, int defaultCode)
-            : base(pIApp, false)
+            : base(pIApp, vMap, defaultCode)
         {
-            string[] names = Language.EnumGetValues(typeof(edbAnalysisEventCode), pIApp);
-            Array codes = Enum.GetValues(typeof(edbAnalysisEventCode));
-            List<DictionaryItem> list = new List<DictionaryItem>();
-            for (int i = 0; i < names.Length; i += 1)
-            {
-                int code = Convert.ToInt32(codes.GetValue(i));
-                if (Array.IndexOf(vMap, code) >= 0)
-                {
-                    list.Add(new DictionaryItem(this, names[i], code));
-                    list[list.Count - 1].Checked = code == defaultCode;
-                }
-            }
-            items = list.ToArray();
-            isDirty = true;
         }
 
         protected static int[] _codesBelow(edbAnalysisEventCode limit)
@@ -150,99 +102,5 @@ namespace Mibedor.Devices.Hardware.ClassC
         }
 
         public override string Format(object obj) { return _formatSingleton(Convert.ToInt32(obj)); }
-    }
-
-    /// <summary>
-    /// Multiple-choice list of the monitored events (dictionary 2), set and read as an array of
-    /// TrapOnly entries.
-    /// </summary>
-    class DictionaryEventsTrapOnly : ADeviceDictionary
-    {
-        private DeviceEvents.TrapOnly[] myList;
-        private int totalListCount;
-
-        public DictionaryEventsTrapOnly(IDeviceApplication pIApp)
-            : base(pIApp, true)
-        {
-            XRef(null);
-        }
-
-        public override bool IsAppDictionary { get { return true; } }
-
-        public override void XRef(IDeviceObject pIObj)
-        {
-            if (pIObj == null || pIObj.Section.SectionID == SectionCode.Setup_Monitored_Events)
-            {
-                List<DictionaryItem> list = new List<DictionaryItem>();
-                IMonitoredEvents iME = iApp[SectionCode.Setup_Monitored_Events] as IMonitoredEvents;
-                totalListCount = 0;
-                if (iME != null)
-                {
-                    totalListCount = iME.Array.Count;
-                    // The key is the event's position in the monitored-event array.
-                    for (int i = 0; i < iME.Array.Count; ++i)
-                        list.Add(new DictionaryItem(this, iME.Array[i].ToString(), i));
-                }
-                items = list.ToArray();
-                isDirty = true;
-            }
-        }
-
-        public override void SetValue(object obj)
-        {
-            if (obj is DeviceEvents.TrapOnly[])
-            {
-                myList = obj as DeviceEvents.TrapOnly[];
-                if (items != null)
-                {
-                    _clear();
-                    for (int i = 0; i < myList.Length; ++i)
-                        for (int j = 0; j < items.Length; ++j)
-                            if (items[j].Key == myList[i].EventIndex)
-                            {
-                                items[j].Checked = true;
-                                break;
-                            }
-                }
-            }
-        }
-
-        public override object GetValue()
-        {
-            if (myList != null)
-            {
-                int n = 0;
-                for (int i = 0; i < items.Length && n < myList.Length; ++i)
-                {
-                    if (items[i].Checked)
-                    {
-                        myList[n].EventIndex = Convert.ToByte(items[i].Key);
-                        myList[n].Secondary = 0;
-                        ++n;
-                    }
-                }
-                // Unused slots carry the firmware's unused-event marker 0xFF.
-                for (; n < myList.Length; ++n)
-                {
-                    myList[n].EventIndex = 0xFF;
-                    myList[n].Secondary = 0;
-                }
-            }
-            return myList;
-        }
-
-        public override string Format(object obj)
-        {
-            if (obj is DeviceEvents.TrapOnly[])
-            {
-                DeviceEvents.TrapOnly[] oX = obj as DeviceEvents.TrapOnly[];
-                int count = 0;
-                for (int i = 0; i < oX.Length; ++i)
-                    if (oX[i].EventIndex < totalListCount)
-                        ++count;
-                return _formatMulti(count);
-            }
-            return _formatMulti();
-        }
     }
 }

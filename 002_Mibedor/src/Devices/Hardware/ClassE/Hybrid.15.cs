@@ -1113,7 +1113,7 @@ namespace Mibedor.Devices.Hardware.ClassE
         /// <summary>
         /// 
         /// </summary>
-        class DictionaryEventsTrapOnly : ADeviceDictionary
+        internal class DictionaryEventsTrapOnly : ADeviceDictionary
         {
             public DictionaryEventsTrapOnly(IDeviceApplication pIApp)
               : base(pIApp, true)

@@ -5,6 +5,8 @@ using System.IO;
 using System.Reflection;
 using Mibedor.Devices.Communications;
 using Mibedor.Devices.Utilities;
+// The stream lockout record, the same as Valnoria's.
+using StreamLockout = Mibedor.Devices.Hardware.ClassD.Valnoria.Rev1_0.StreamLockouts.Record;
 
 namespace Mibedor.Devices.Hardware.ClassC.GC
 {
@@ -223,10 +225,10 @@ namespace Mibedor.Devices.Hardware.ClassC.GC
         /// </summary>
         private class StreamLockouts : DeviceSection, ILockouts
         {
-            internal const int Sz = 4 + (DeviceCore.StreamLockout.Sz * MAX_STREAM_LOCKOUT);
+            internal const int Sz = 4 + (StreamLockout.Sz * MAX_STREAM_LOCKOUT);
 
             [ObjectID(426)]
-            [DeviceArray(typeof(DeviceCore.StreamLockout), MAX_STREAM_LOCKOUT, true, true, true)]
+            [DeviceArray(typeof(StreamLockout), MAX_STREAM_LOCKOUT, true, true, true)]
             [InheritLvlUp]
             [AddByKeyOnly]
             DTArray<ILockout> items;
@@ -235,7 +237,7 @@ namespace Mibedor.Devices.Hardware.ClassC.GC
 
             public StreamLockouts(IDeviceApplication pIApp) : base(pIApp, 426, SectionCode.Setup_Stream_Lockout, 29, 0) { }
 
-            public override ushort AccessSize(int recordCount) { return (ushort)(4 + (recordCount * DeviceCore.StreamLockout.Sz)); }
+            public override ushort AccessSize(int recordCount) { return (ushort)(4 + (recordCount * StreamLockout.Sz)); }
         }
 
         /// <summary>

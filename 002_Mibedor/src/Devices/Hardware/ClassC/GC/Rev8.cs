@@ -3,6 +3,14 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+// ClassC sections whose layout is the Valnoria one.
+using CalculationBlockR = Mibedor.Devices.Hardware.ClassD.Valnoria.Rev1_0.CalculationBlocksR;
+using DeviceControl = Mibedor.Devices.Hardware.ClassD.Valnoria.Rev1_0.DeviceControl;
+using EventMonitors = Mibedor.Devices.Hardware.ClassD.Valnoria.Rev1_0.EventMonitors;
+using ModbusSlave = Mibedor.Devices.Hardware.ClassD.Valnoria.Rev1_0.ModbusSlave;
+using PeriodicSampleR = Mibedor.Devices.Hardware.ClassD.Valnoria.Rev1_0.PeriodicSampleR;
+using PeriodicSamples = Mibedor.Devices.Hardware.ClassD.Valnoria.Rev1_0.PeriodicSamples;
+using SystemBasicsTCD = Mibedor.Devices.Hardware.ClassD.Valnoria.Rev1_0.SystemBasics;
 
 namespace Mibedor.Devices.Hardware.ClassC.GC
 {

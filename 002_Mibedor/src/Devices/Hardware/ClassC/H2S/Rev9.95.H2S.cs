@@ -4,6 +4,19 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Xml.Serialization;
+// ClassC sections whose layout is the Valnoria one.
+using Alarms1 = Mibedor.Devices.Hardware.ClassD.Valnoria.Rev1_0.Alarms;
+using CalculationBlockR = Mibedor.Devices.Hardware.ClassD.Valnoria.Rev1_0.CalculationBlocksR;
+using DeviceControl = Mibedor.Devices.Hardware.ClassD.Valnoria.Rev1_0.DeviceControl;
+using EventMonitors = Mibedor.Devices.Hardware.ClassD.Valnoria.Rev1_0.EventMonitors;
+using ModbusSlave = Mibedor.Devices.Hardware.ClassD.Valnoria.Rev1_0.ModbusSlave;
+using PeriodicSampleR = Mibedor.Devices.Hardware.ClassD.Valnoria.Rev1_0.PeriodicSampleR;
+using PeriodicSamples = Mibedor.Devices.Hardware.ClassD.Valnoria.Rev1_0.PeriodicSamples;
+using ProcessStreamR = Mibedor.Devices.Hardware.ClassD.Valnoria.Rev1_0.ProcessStreamR;
+using SystemBasics = Mibedor.Devices.Hardware.ClassD.Valnoria.Rev1_0.SystemBasics;
+using StreamLockouts = Mibedor.Devices.Hardware.ClassD.Valnoria.Rev1_0.StreamLockouts;
+// The monitored-events list, the same as the Hybrid one.
+using DictionaryEventsTrapOnly = Mibedor.Devices.Hardware.ClassE.Hybrid.DictionaryEventsTrapOnly;
 
 namespace Mibedor.Devices.Hardware.ClassC.H2S
 {

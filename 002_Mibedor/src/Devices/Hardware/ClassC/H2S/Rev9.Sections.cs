@@ -9,26 +9,6 @@ namespace Mibedor.Devices.Hardware.ClassC.H2S
     internal partial class Rev9
     {
         /// <summary>
-        /// Stream lockouts, MAX_STREAM_LOCKOUT records behind a 4-byte count.
-        /// </summary>
-        class StreamLockouts : DeviceSection, ILockouts
-        {
-            internal const int Sz = 4 + (DeviceCore.StreamLockout.Sz * MAX_STREAM_LOCKOUT);
-
-            [ObjectID(426)]
-            [DeviceArray(typeof(DeviceCore.StreamLockout), MAX_STREAM_LOCKOUT, true, true, true)]
-            [InheritLvlUp]
-            [AddByKeyOnly]
-            DTArray<ILockout> items;
-
-            public TDeviceArray<ILockout> Array { get { return items; } }
-
-            public StreamLockouts(IDeviceApplication pIApp) : base(pIApp, 426, SectionCode.Setup_Stream_Lockout, 29, 0) { }
-
-            public override ushort AccessSize(int recordCount) { return (ushort)(4 + (recordCount * DeviceCore.StreamLockout.Sz)); }
-        }
-
-        /// <summary>
         /// Component properties, MAX_CONSTANT_COLUMNS columns behind a 4-byte count.
         /// </summary>
         class PhysicalProperties : DeviceSection, IPhysicalProperties

@@ -1281,7 +1281,7 @@ namespace Mibedor.Devices.Hardware.ClassD.Valnoria
 			public override ushort AccessSize(int recordCount) { return Sz; }
 		}
 
-		class EventMonitors : DeviceSection, IMonitoredEvents
+		internal class EventMonitors : DeviceSection, IMonitoredEvents
 		{
 			#region Device Data Types
 
@@ -1603,7 +1603,7 @@ namespace Mibedor.Devices.Hardware.ClassD.Valnoria
 			public override ushort AccessSize(int recordCount) { return (ushort)(Header + (recordCount * 4)); }
 		}
 
-		class Alarms : DeviceSection, IAlarms
+		internal class Alarms : DeviceSection, IAlarms
 		{
 			#region Device Data Types
 			/// <summary>
@@ -2259,7 +2259,7 @@ namespace Mibedor.Devices.Hardware.ClassD.Valnoria
 			public override ushort AccessSize(int recordCount) { return Sz; }
 		}
 
-		class SystemBasics : DeviceSection, IAdvancedControls, IRowNaming
+		internal class SystemBasics : DeviceSection, IAdvancedControls, IRowNaming
 		{
 			#region Device Data Types
 			/// <summary>
@@ -2955,7 +2955,7 @@ namespace Mibedor.Devices.Hardware.ClassD.Valnoria
 			public override ushort AccessSize(int recordCount) { return (ushort)(4 + (recordCount * Record.Sz)); }
 		}
 
-		class PeriodicSamples : DeviceSection, IPeriodSamples
+		internal class PeriodicSamples : DeviceSection, IPeriodSamples
 		{
 			#region Device Data Types
 			class Record : DeviceObject, IPeriodSample
@@ -3144,7 +3144,7 @@ namespace Mibedor.Devices.Hardware.ClassD.Valnoria
 			public override ushort AccessSize(int recordCount) { return Sz; }
 		}
 
-		class ModbusSlave : DeviceSection, IModbusSlave
+		internal class ModbusSlave : DeviceSection, IModbusSlave
 		{
 			#region constants
 			public const int MaxCategories = 8;// needs relational remote read data item should really be in the xms pak  + 2 for serial 1 & 2 protocols
@@ -3433,7 +3433,7 @@ namespace Mibedor.Devices.Hardware.ClassD.Valnoria
 			public override ushort AccessSize(int recordCount) { return (ushort)(HeaderSz + (recordCount * Record.Sz)); }
 		}
 
-		class ProcessStreamR : DeviceSection
+		internal class ProcessStreamR : DeviceSection
 		{
 			#region Device Data Types
 			/// <summary>
@@ -3529,7 +3529,7 @@ namespace Mibedor.Devices.Hardware.ClassD.Valnoria
 			public override ushort AccessSize(int recordCount) { return (ushort)(recordCount * 160); }
 		}
 
-		class PeriodicSampleR : DeviceSection
+		internal class PeriodicSampleR : DeviceSection
 		{
 			#region Device Data Types
 			/// <summary>
@@ -3604,7 +3604,7 @@ namespace Mibedor.Devices.Hardware.ClassD.Valnoria
 			public override ushort AccessSize(int recordCount) { return (ushort)(recordCount * Record.Sz); }
 		}
 
-		class CalculationBlocksR : DeviceSection
+		internal class CalculationBlocksR : DeviceSection
 		{
 			#region Device Data Types
 			public class Record : DeviceObject
@@ -3671,7 +3671,7 @@ namespace Mibedor.Devices.Hardware.ClassD.Valnoria
 			public override ushort AccessSize(int recordCount) { return (ushort)(recordCount * 36); }
 		}
 
-		class StreamLockouts : DeviceSection, ILockouts
+		internal class StreamLockouts : DeviceSection, ILockouts
 		{
 			#region Device Data Types
 			/// <summary>
@@ -3761,7 +3761,7 @@ namespace Mibedor.Devices.Hardware.ClassD.Valnoria
 		/// The live system results block, 562 bytes. The Modbus master data blob starts at
 		/// DataBlobOffset, and the registers mapped into it are added as extra children.
 		/// </summary>
-		class CoreResults : DeviceSection, ICoreResults
+		internal class CoreResults : DeviceSection, ICoreResults
 		{
 			private const int MaxAIs = MAX_ANALOG_INPUT;
 			/// <summary>
@@ -3979,7 +3979,7 @@ namespace Mibedor.Devices.Hardware.ClassD.Valnoria
 			/// One queue byte: the low 3 bits hold the stream ID (0..7) and the upper 5 bits hold
 			/// the event index. For example, 0x1A gives stream 2, event 3.
 			/// </summary>
-			class DTStreamQueueItem : DeviceObject, IStreamQueueItem
+			internal class DTStreamQueueItem : DeviceObject, IStreamQueueItem
 			{
 				byte value;
 				public override string Text
@@ -4031,7 +4031,7 @@ namespace Mibedor.Devices.Hardware.ClassD.Valnoria
 			/// <summary>
 			/// Result pair for one input channel, 8 bytes: the unscaled value and the scaled value.
 			/// </summary>
-			class RecordIRes : DeviceObject, IIOResult
+			internal class RecordIRes : DeviceObject, IIOResult
 			{
 				internal const int Sz = 8;
 
@@ -4053,7 +4053,7 @@ namespace Mibedor.Devices.Hardware.ClassD.Valnoria
 			/// Result pair for one output channel. Its layout is the same 8 bytes as an input
 			/// result.
 			/// </summary>
-			class RecordORes : DeviceObject, IIOResult
+			internal class RecordORes : DeviceObject, IIOResult
 			{
 				internal const int Sz = 8;
 
@@ -4073,7 +4073,7 @@ namespace Mibedor.Devices.Hardware.ClassD.Valnoria
 			}
 		}
 
-		class DeviceControl : DeviceSection
+		internal class DeviceControl : DeviceSection
 		{
 			#region Device Data Types
 			/// <summary>
