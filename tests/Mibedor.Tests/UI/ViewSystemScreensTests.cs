@@ -53,6 +53,7 @@ namespace Mibedor.Tests.UI
         [Theory]
         [InlineData(DeviceClass.ClassE)]
         [InlineData(DeviceClass.ClassC)]
+        [InlineData(DeviceClass.ClassF)]
         public void EveryTreeEntryOpensItsScreenOnTheSection(DeviceClass cls)
         {
             UseProgramTypes();

@@ -25,7 +25,11 @@ namespace Mibedor.ICE.MFC.Printing
     protected override void OnQueryPageSettings (QueryPageSettingsEventArgs e)
     {
       base.OnQueryPageSettings (e);
-      var grfx  = e.PageSettings.PrinterSettings.CreateMeasurementGraphics ();
+      Graphics grfx;
+      // Mono has no CreateMeasurementGraphics: there the text is measured on a bitmap in
+      // hundredths of an inch, the unit of the page settings.
+      try { grfx = e.PageSettings.PrinterSettings.CreateMeasurementGraphics (); }
+      catch (System.NotImplementedException) { grfx = Graphics.FromImage (new Bitmap (1, 1)); grfx.PageUnit = GraphicsUnit.Inch; grfx.PageScale = 0.01f; }
 
       // Built once and reused, so a later page-settings query only repaginates instead of
       // rebuilding the layout.
@@ -34,7 +38,9 @@ namespace Mibedor.ICE.MFC.Printing
 
       // The body area handed to pagination is the printable height minus the fixed header band, so
       // content never overlaps the header drawn on every page.
-      this.pageCount = this.gDoc.Paginate1 (grfx, e.PageSettings.PrintableArea.Height - Utilities.HeaderSize);
+      // Mono leaves PrintableArea empty; there the page's bounds stand for it.
+      float printable = e.PageSettings.PrintableArea.IsEmpty ? e.PageSettings.Bounds.Height : e.PageSettings.PrintableArea.Height;
+      this.pageCount = this.gDoc.Paginate1 (grfx, printable - Utilities.HeaderSize);
     }
     protected override void OnBeginPrint (PrintEventArgs e)
     {

@@ -1,0 +1,325 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing.Printing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+
+using Mibedor.Devices;
+using Mibedor.Devices.Communications;
+using Mibedor.Devices.Hardware;
+using Mibedor.ICE.MFC.Decorations.Geometrics;
+using Mibedor.ICE.MFC.Desktop;
+using Mibedor.ICE.MFC.Modcom;
+using Mibedor.ICE.MFC.Services;
+using Mibedor.ICE.MFC.UserForms.Decorations;
+using Mibedor.ICE.MFC.UserForms.Dialogs;
+using Mibedor.ICE.MFC.UserForms.Editors;
+using Xunit;
+
+namespace Mibedor.Tests.UI
+{
+    /// <summary>
+    /// The device window's Options and View menus, run through the window's own handlers on a
+    /// device file it was started with, as far as this machine's user permissions show them.
+    /// </summary>
+    [Collection("WinForms")]
+    public class MainFormICEMenuTests : IDisposable
+    {
+        private readonly string path;
+        private readonly MainFormICE form;
+
+        public MainFormICEMenuTests()
+        {
+            Service.Initialize();
+            IDeviceApplication app = Service.CreateApplication(Service.ProductList.First(d => d.DeviceLink.Class == DeviceClass.ClassE && d.Major >= 4));
+            app.EndAppUpdate();
+            path = Path.Combine(Path.GetTempPath(), "ice-" + Guid.NewGuid().ToString("N") + ".device");
+            Assert.True(FileSystem.Write(path, app));
+            form = new MainFormICE(new[] { path });
+            // The window's services take the types from the entry assembly, which under the test
+            // host is not the program.
+            ViewSystemScreensTests.UseProgramTypes();
+            // The tests begin behind the login the window asks for when it is shown: the window is
+            // created and loaded, and loads its file as it does once the login has passed.
+            form.CreateControl();
+            Reflect.Call(form, "OnLoad", EventArgs.Empty);
+            typeof(MainFormICE).GetMethod("loadDevice", BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(string) }, null).Invoke(form, new object[] { path });
+            Application.DoEvents();
+        }
+
+        public void Dispose()
+        {
+            foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != form).ToList())
+                f.Close();
+            form.Close();
+            form.Dispose();
+            File.Delete(path);
+        }
+
+        private void _click(string handler)
+        {
+            typeof(MainFormICE).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { null, EventArgs.Empty });
+            Application.DoEvents();
+        }
+
+        private CustomTabControl Tabs { get { return Reflect.Field<CustomTabControl>(form, "tabControlApps"); } }
+
+        private BasketDevice Device { get { return Tabs.Controls.OfType<BasketDevice>().Single(); } }
+
+        private static T _open<T>() where T : Form
+        {
+            return Application.OpenForms.OfType<T>().Single();
+        }
+
+        private static object _get(object obj, string name)
+        {
+            const BindingFlags all = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+            PropertyInfo pi = obj.GetType().GetProperty(name, all);
+            return pi != null ? pi.GetValue(obj) : obj.GetType().GetField(name, all).GetValue(obj);
+        }
+
+        private static IEnumerable<T> _all<T>(Control parent) where T : Control
+        {
+            foreach (Control c in parent.Controls)
+            {
+                if (c is T) yield return (T)c;
+                foreach (T t in _all<T>(c)) yield return t;
+            }
+        }
+
+        /// <summary>
+        /// Answers the modal dialog T once it opens; a dialog the answer leaves open is closed, so
+        /// the handler that shows it always returns.
+        /// </summary>
+        private static Timer _answer<T>(Action<T> answer) where T : Form
+        {
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                T dlg = Application.OpenForms.OfType<T>().FirstOrDefault();
+                if (dlg == null) return;
+                timer.Stop();
+                try { answer(dlg); }
+                finally { if (dlg.Visible) dlg.Close(); }
+            };
+            timer.Start();
+            return timer;
+        }
+
+        /// <summary>
+        /// The Options menu offers the key editor only to a user who may edit keys; the editor
+        /// lists the configuration sections of each device context, and a permission chosen in
+        /// the list is the section's permission in the key.
+        /// </summary>
+        [Fact]
+        public void KeyEditorSetsASectionPermission()
+        {
+            ToolStripMenuItem options = Reflect.Field<MenuStrip>(form, "menuStrip1").Items.OfType<ToolStripMenuItem>().Single(i => i.Name == "user options");
+            Assert.Equal(BaseUserOptions.CanEditUserKeys, options.DropDownItems.Cast<ToolStripItem>().Any(i => i.Text == "Edit User Keys"));
+
+            _click("keyEdit_click");
+            FormKeyEditor editor = Assert.IsType<FormKeyEditor>(Tabs.SelectedTab);
+            // Behind the login the window is not shown, so the page's Load, which lists the
+            // sections, is called as showing the tab calls it.
+            Reflect.Call(editor, "OnLoad", EventArgs.Empty);
+            ContextPermissionGroup group = Reflect.Field<List<ContextPermissionGroup>>(editor, "groups").Single(g => g.DevContext == Device.App.Context);
+            int alarms = Array.FindIndex(group.Options, o => o.Section == SectionCode.Setup_Alarms);
+            Assert.True(alarms >= 0);
+
+            DataGridView grid = _all<DataGridView>(editor).Single(g => g.Parent is UserControlContextOptions && ((UserControlContextOptions)g.Parent).Parent.Text == group.DevContext.ToString());
+            grid.Rows[alarms].Cells[1].Value = Permission.ReadOnly.ToString();
+            Assert.Equal(Permission.ReadOnly, group.Options[alarms].Permit);
+        }
+
+        /// <summary>
+        /// View ▸ Serial Port Setup: the byte timing set in its dialog is used by the serial link
+        /// and kept in the window's settings for the next start.
+        /// </summary>
+        [Fact]
+        public void SerialTimingIsKeptForTheNextStart()
+        {
+            uint timeOut = LayerSession.ByteArrivalTimeOut, gap = LayerSession.ByteArrivalGap;
+            try
+            {
+                _click("serialPortSetupToolStripMenuItem_Click");
+                DialogSerialTiming dlg = _open<DialogSerialTiming>();
+                List<NumericUpDown> numbers = _all<NumericUpDown>(dlg).ToList();
+                numbers[0].Value = 240;
+                numbers[1].Value = 35;
+                _all<Button>(dlg).First(b => b.Text == "OK").PerformClick();
+                Application.DoEvents();
+                Assert.Equal(240u, LayerSession.ByteArrivalTimeOut);
+                Assert.Equal(35u, LayerSession.ByteArrivalGap);
+
+                // The window closes, and the next start loads its settings (behind the login, as
+                // the constructor does for this window).
+                Reflect.Call(form, "OnFormClosing", new FormClosingEventArgs(CloseReason.UserClosing, false));
+                LayerSession.ByteArrivalTimeOut = timeOut;
+                LayerSession.ByteArrivalGap = gap;
+                using (MainFormICE next = new MainFormICE(new[] { path }))
+                {
+                    next.CreateControl();
+                    Reflect.Call(next, "OnLoad", EventArgs.Empty);
+                    Assert.Equal(240u, LayerSession.ByteArrivalTimeOut);
+                    Assert.Equal(35u, LayerSession.ByteArrivalGap);
+                    LayerSession.ByteArrivalTimeOut = timeOut;
+                    LayerSession.ByteArrivalGap = gap;
+                    Reflect.Call(next, "OnFormClosing", new FormClosingEventArgs(CloseReason.UserClosing, false));
+                }
+            }
+            finally
+            {
+                LayerSession.ByteArrivalTimeOut = timeOut;
+                LayerSession.ByteArrivalGap = gap;
+            }
+        }
+
+        /// <summary>
+        /// View ▸ Reporting (Options ▸ Formatting runs the same): the viewing options list the
+        /// grids shown so far; a column hidden there is hidden in its grid's layout, which is then
+        /// saved on shutdown.
+        /// </summary>
+        [Fact]
+        public void FormattingHidesAGridColumn()
+        {
+            // The grids' tables are kept for the process, as for one run of the program; a window
+            // started afresh (as here, after other windows of earlier tests) starts with none.
+            ((System.Collections.IList)typeof(DeviceDataTable).GetField("tables", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Clear();
+            // Behind the login the window is not shown: the device page gets its window handle,
+            // on which it loads its menu, as showing the tab gives it.
+            Assert.NotEqual(IntPtr.Zero, Device.Handle);
+            Control page = Device.ShowWindow(SectionCode.Setup_Alarms);
+            Application.DoEvents();
+            SectionGrid grid = _all<SectionGrid>(page).First();
+            object rows = Reflect.Field<object>(grid, "grid");
+            DeviceDataTable tbl = (DeviceDataTable)_get(rows, "Tbl");
+            DeviceDataTable.SerializationInfo si = (DeviceDataTable.SerializationInfo)typeof(DeviceDataTable).GetField("serialization", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(tbl);
+            int columns = ((Array)_get(rows, "Columns")).Length;
+
+            _click("reportingToolStripMenuItem_Click");
+            DialogViewingOptions dlg = _open<DialogViewingOptions>();
+            ListBox grids = Reflect.Field<ListBox>(dlg, "listGrids");
+            Assert.Equal(DeviceDataTable.ViewConfiguration.Count, grids.Items.Count);
+            grids.SelectedIndex = DeviceDataTable.ViewConfiguration.IndexOf(si);
+            Application.DoEvents();
+
+            UserControlViewingOptions options = _all<UserControlViewingOptions>(dlg).Single();
+            Assert.Same(si, options.Value);
+            ListBox shown = Reflect.Field<ListBox>(options, "listBoxView");
+            shown.SelectedIndex = 0;
+            DeviceDataTable.SerializationInfo.Column column = (DeviceDataTable.SerializationInfo.Column)shown.SelectedItem;
+            Reflect.Call(options, "pictureBox1_MouseClick", null, null);
+            try
+            {
+                Assert.False(column.Visible);
+                Assert.DoesNotContain(column, shown.Items.Cast<object>());
+                Assert.Equal(columns - 1, ((Array)_get(rows, "Columns")).Length);
+            }
+            finally
+            {
+                // The column is shown again and the grids built without it are let go, so that
+                // later windows of this process build them whole.
+                column.Visible = true;
+                ((System.Collections.IList)typeof(DeviceDataTable).GetField("tables", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Clear();
+            }
+        }
+
+        /// <summary>
+        /// Options ▸ Modcom opens the Modcom page; a device added there gets a poll of registers.
+        /// </summary>
+        [Fact]
+        public void ModcomPageAddsADeviceWithAPoll()
+        {
+            string last = DataTypes.LastFileName;
+            DataTypes.LastFileName = null;
+            try
+            {
+                _click("modcom_click");
+                FormModcom page = Assert.IsType<FormModcom>(Tabs.SelectedTab);
+                ToolStrip tools = _all<ToolStrip>(page).First(t => t.Parent == page);
+                TreeView tree = _all<TreeView>(page).Single();
+                Assert.Equal(0, tree.Nodes.Count);
+
+                tools.Items.Cast<ToolStripItem>().Single(i => i.Text == "Add Device").PerformClick();
+                tree.SelectedNode = tree.Nodes[0];
+                tools.Items.Cast<ToolStripItem>().Single(i => i.Text == "Add Poll").PerformClick();
+
+                DataTypes.Device dev = Assert.IsType<DataTypes.Device>(tree.Nodes[0].Tag);
+                DataTypes.Poll poll = Assert.Single(dev.Array);
+                Assert.Equal(1, tree.Nodes[0].Nodes.Count);
+                Assert.Equal(poll.Array.Count, tree.Nodes[0].Nodes[0].Nodes.Count);
+            }
+            finally
+            {
+                DataTypes.LastFileName = last;
+            }
+        }
+
+        /// <summary>
+        /// View ▸ Preferences: a pressure unit chosen in the dialog is the user's unit once OK is
+        /// pressed.
+        /// </summary>
+        [Fact]
+        public void PreferencesSetThePressureUnit()
+        {
+            int before = BaseUserPreferences.GetOption(Units.Category.Pressure);
+            int chosen = (before + 1) % Units.GetNamedOptions(Units.Category.Pressure).Length;
+            try
+            {
+                using (_answer<DialogUserPreferences>(dlg =>
+                {
+                    Reflect.Field<ComboBox>(dlg, "comboBox2").SelectedIndex = chosen;
+                    _all<Button>(dlg).First(b => b.Text == "OK").PerformClick();
+                }))
+                    _click("preferencesToolStripMenuItem_Click");
+                Assert.Equal(chosen, BaseUserPreferences.GetOption(Units.Category.Pressure));
+            }
+            finally
+            {
+                BaseUserPreferences.SetOption(Units.Category.Pressure, before);
+            }
+        }
+
+        /// <summary>
+        /// The device tab's Print Preview shows the configuration report; its Print, on a file
+        /// printer, writes the report's pages to the file.
+        /// </summary>
+        [Fact]
+        public void ConfigurationReportPrintsToAFile()
+        {
+            Assert.True(PrinterSettings.InstalledPrinters.Count > 0, "no printer: a file printer (CUPS PDF) is needed");
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".ps");
+            try
+            {
+                // The report's title starts with the customer's name, as Device > Customer sets it.
+                Device.App.CustomerData.Name = "Plant 7";
+                // The tab menu acts on the tab button under the point where it opened.
+                Panel buttons = Reflect.Field<Panel>(Tabs, "panel1");
+                Button tab = buttons.Controls.OfType<Button>().Single(b => b.Tag == Device);
+                Reflect.Field<ContextMenuStrip>(Tabs, "tabContextMenuStrip").Location = buttons.PointToScreen(new System.Drawing.Point(tab.Left + 2, tab.Top + 2));
+                Reflect.Call(Tabs, "tabToolStripMenuItemPrintPreview_Click", null, EventArgs.Empty);
+                Application.DoEvents();
+                PrintPreviewDialog preview = _open<PrintPreviewDialog>();
+                PrintDocument doc = preview.Document;
+                Assert.Equal(Device.App.CustomerData.Name, ((ReportDocument)typeof(Mibedor.ICE.MFC.Printing.PrintedReportDocument).GetField("rDoc", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(doc)).Title[0]);
+
+                // What the preview's Print button does, on a printer set to print to a file.
+                doc.PrintController = new StandardPrintController();
+                doc.PrinterSettings.PrintToFile = true;
+                doc.PrinterSettings.PrintFileName = file;
+                doc.Print();
+                preview.Close();
+
+                string text = File.ReadAllText(file);
+                Assert.StartsWith("%!PS", text);
+                Assert.True(text.Split(new[] { "%%Page:" }, StringSplitOptions.None).Length > 2, "one page only");
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+    }
+}
