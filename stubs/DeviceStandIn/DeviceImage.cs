@@ -62,6 +62,22 @@ namespace DeviceStandIn
         public string KernelText { get { return kernelText; } }
         public byte[] BoardUID { get { return (byte[])uid.Clone(); } }
 
+        /// <summary>The customer name held in the customer block, as last written.</summary>
+        public string CustomerName
+        {
+            get
+            {
+                lock (sync)
+                {
+                    byte[] area;
+                    if (!areas.TryGetValue(customer, out area)) return null;
+                    Customer c = new Customer();
+                    c.ReadCustomer(new MemoryStream(_slice(area, 0, Customer.SzCustomerInfo)));
+                    return c.Name;
+                }
+            }
+        }
+
         /// <summary>Loads a device file (ApplicationSerialization V2/V3) saved by the program.</summary>
         public static DeviceImage Load(string path)
         {
@@ -280,6 +296,9 @@ namespace DeviceStandIn
                 long records = (byteOfs + count + a.RecordSize - 1) / a.RecordSize;
                 if (length >= hdr + 8)
                     records = Math.Min(records, BitConverter.ToUInt32(rq, hdr + 4));
+                // Only the records stored: nothing comes back from past the oldest one.
+                long back = a.Count == 0 ? 0 : ((long)a.Newest - abs % a.Capacity + a.Capacity) % a.Capacity;
+                records = Math.Min(records, Math.Max(0, a.Count - back));
                 MemoryStream ms = new MemoryStream();
                 for (uint k = 0; k < records; k++)
                     ms.Write(a.Get(_ring(a, (long)abs - k)), 0, a.RecordSize);
@@ -297,6 +316,38 @@ namespace DeviceStandIn
                 for (uint k = 0; ms.Length < count; k++)
                     ms.Write(rec.Get(_ring(rec, index + k)), 0, rec.RecordSize);
                 return _slice(ms.ToArray(), 0, count);
+            }
+
+            // Class E CRC query (the command in offset bits 22-23, the byte count below): the
+            // CRC32 of the application text area, in flash from 0x10000 (erased flash reads 0xFF).
+            if (cls == DeviceClass.ClassE && native == (uint)E.OSAccessCode.OS_LCDRemoteControl && (ofs >> 22) == (uint)E.CRCRemoteCommand.AppTxtArea)
+            {
+                byte[] flash, text = new byte[ofs & 0x3FFFFF];
+                areas.TryGetValue((uint)E.OSAccessCode.HW_In_Chip_Flash, out flash);
+                for (int l = 0; l < text.Length; l++)
+                    text[l] = flash != null && 0x10000 + l < flash.Length ? flash[0x10000 + l] : (byte)0xFF;
+                MemoryStream ms = new MemoryStream();
+                Serialization.Write(Serialization.CRC32OnBuffer(text, 0, text.Length), ms);
+                return _fit(ms.ToArray(), count);
+            }
+
+            // Class E chart headers: 16 bytes each by index (bit 16 picks the calibration ring of
+            // 20, else the standard ring of 1520), read going back from the index asked.
+            if (cls == DeviceClass.ClassE && native == (uint)E.OSAccessCode.Chart_Headers)
+            {
+                uint ring = (ofs & 0x10000) != 0 ? 20u : 1520u;
+                byte[] headers;
+                areas.TryGetValue(native, out headers);
+                MemoryStream ms = new MemoryStream();
+                for (long k = 0; k < count / 16; k++)
+                {
+                    byte[] header = new byte[16];
+                    long at = _chartHeader(ofs & 0x10000, ((ofs & 0xFFFF) - k % ring + ring) % ring);
+                    if (headers != null && at < headers.Length)
+                        Array.Copy(headers, at, header, 0, Math.Min(16, headers.Length - at));
+                    ms.Write(header, 0, 16);
+                }
+                return _fit(ms.ToArray(), count);
             }
 
             if (!codes.Contains(native))
@@ -342,8 +393,26 @@ namespace DeviceStandIn
                 return true;
             }
 
+            if (cls == DeviceClass.ClassE && native == (uint)E.OSAccessCode.Chart_Headers)
+            {
+                _store(native, (uint)_chartHeader(ofs & 0x10000, ofs & 0xFFFF), data);
+                return true;
+            }
+
             if (!codes.Contains(native))
                 return false;
+            // A bit address (bit 24 of the offset, as CreateBitKey makes it): the first data byte
+            // sets or clears the bit at the bit offset below it.
+            if ((ofs & 0x01000000) != 0 && data.Length > 0)
+            {
+                uint bit = ofs & 0xFFFFFF;
+                byte[] area;
+                areas.TryGetValue(native, out area);
+                int was = area != null && bit / 8 < area.Length ? area[bit / 8] : 0;
+                int mask = 1 << (int)(bit % 8);
+                _store(native, bit / 8, new[] { (byte)(data[0] != 0 ? was | mask : was & ~mask) });
+                return true;
+            }
             _store(native, ofs, data);
             return true;
         }
@@ -359,6 +428,12 @@ namespace DeviceStandIn
                 return _archive((byte)(6 + (ofs >> userShift)));
             }
             return archiveCodes.TryGetValue(native, out id) ? _archive(id) : null;
+        }
+
+        /// <summary>Where a chart header of a group (0 or 0x10000) is kept.</summary>
+        private static long _chartHeader(uint group, long index)
+        {
+            return (group + index) * 16;
         }
 
         private Archive _archive(byte id)
@@ -383,6 +458,9 @@ namespace DeviceStandIn
             if (area == null || area.Length < end)
             {
                 byte[] grown = new byte[end];
+                // Flash not yet written is erased.
+                if (cls == DeviceClass.ClassE && native == (uint)E.OSAccessCode.HW_In_Chip_Flash)
+                    for (long l = 0; l < end; l++) grown[l] = 0xFF;
                 if (area != null) Array.Copy(area, grown, area.Length);
                 areas[native] = area = grown;
             }

@@ -184,7 +184,7 @@ namespace DeviceStandIn
             rec.FixedIPAddress = address.ToString();
             rec.IPMask = "255.0.0.0";
             rec.HostName = "standin";
-            string name = image.App.CustomerData != null ? image.App.CustomerData.Name : null;
+            string name = image.CustomerName;
             rec.DeviceName = string.IsNullOrEmpty(name) ? image.App.DiscoveryInfo.ApplicationTitle : name;
 
             byte[] telegram = rec.ToArray();

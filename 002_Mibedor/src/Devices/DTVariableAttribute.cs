@@ -194,6 +194,9 @@ namespace Mibedor.Devices
 			: base(pIObj, -1, offset, index, (FieldInfo)null)
 		{
 		}
+
+		/// <summary>The column holds the event text the alarm archive gives for each record.</summary>
+		public override ushort Attribute { get { return App.GetAttributes(edbDataTypeCode.String); } set { } }
 	}
 
 	/// <summary>

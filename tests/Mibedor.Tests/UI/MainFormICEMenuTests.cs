@@ -53,7 +53,10 @@ namespace Mibedor.Tests.UI
         {
             foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != form).ToList())
                 f.Close();
-            form.Close();
+            // A window that never got its handle is closed as its close runs, which stops the
+            // services it started (CommAPI's threads among them).
+            if (form.IsHandleCreated) form.Close();
+            else Reflect.Call(form, "OnFormClosing", new FormClosingEventArgs(CloseReason.UserClosing, false));
             form.Dispose();
             File.Delete(path);
         }

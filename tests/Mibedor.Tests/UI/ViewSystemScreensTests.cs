@@ -140,16 +140,22 @@ namespace Mibedor.Tests.UI
                 if (alarms.Count == 0) alarms.Add();
 
                 object grid = _get(sg, "grid");
-                object column = ((Array)_get(grid, "Columns")).Cast<object>()
-                    .First(c => (DeviceDataTable.EditType)_get(c, "EType") == DeviceDataTable.EditType.Text);
-                DeviceDataTable.Column src = (DeviceDataTable.Column)_get(column, "src");
                 object row = alarms.GetMappedObject(0);
-                column.GetType().GetMethod("BeginEdit", BindingFlags.Instance | BindingFlags.NonPublic)
-                    .Invoke(column, new object[] { row, new System.Drawing.Rectangle(0, 0, 100, 14), '\0', false });
-                ((Control)_get(column, "FocusControl")).Text = "Edited";
-                column.GetType().GetMethod("EndEdit", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(column, null);
+                // The alarm's name is one of the text columns (times, with some user preferences,
+                // are edited as text too): typed into each, it lands in the name's.
+                bool written = false;
+                foreach (object column in ((Array)_get(grid, "Columns")).Cast<object>()
+                    .Where(c => (DeviceDataTable.EditType)_get(c, "EType") == DeviceDataTable.EditType.Text))
+                {
+                    DeviceDataTable.Column src = (DeviceDataTable.Column)_get(column, "src");
+                    column.GetType().GetMethod("BeginEdit", BindingFlags.Instance | BindingFlags.NonPublic)
+                        .Invoke(column, new object[] { row, new System.Drawing.Rectangle(0, 0, 100, 14), '\0', false });
+                    ((Control)_get(column, "FocusControl")).Text = "Edited";
+                    column.GetType().GetMethod("EndEdit", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(column, null);
+                    written |= src.GetValue(row).ToString() == "Edited";
+                }
 
-                Assert.Equal("Edited", src.GetValue(row).ToString());
+                Assert.True(written);
                 Assert.Empty(posted.Posted);
             }
         }

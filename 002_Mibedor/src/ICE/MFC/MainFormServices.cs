@@ -40,7 +40,21 @@ namespace Mibedor.ICE.MFC
 				ToolStripMenuItem sourceTool = sender as ToolStripMenuItem;
 				sourceTool = sourceTool.OwnerItem as ToolStripMenuItem;
 				if(sourceTool.Tag is Mibedor.Devices.Communications.DiscoveryTelegrams.Record)
-					Misc.CenterWindow(new FormNetDeviceConfig(sourceTool.Tag as Mibedor.Devices.Communications.DiscoveryTelegrams.Record));
+				{
+					FormNetDeviceConfig form = new FormNetDeviceConfig(sourceTool.Tag as Mibedor.Devices.Communications.DiscoveryTelegrams.Record);
+					// The window is modeless: edits kept with OK are saved to both list files and
+					// the menu is rebuilt when it closes, as Delete does.
+					form.FormClosed += (s, a) =>
+					{
+						if (form.DialogResult == DialogResult.OK)
+						{
+							MFC.Services.NetDiscovery.GetDiscoveries().Save(FileSystem.GetStream(FileSystem.ScanNetworkListFilePath),
+																			FileSystem.GetStream(FileSystem.UserNetworkListFilePath));
+							PopulateNetworkDeviceList();
+						}
+					};
+					Misc.CenterWindow(form);
+				}
 			}
 		}
 

@@ -48,7 +48,7 @@ namespace Mibedor.Devices.Hardware.ClassE
                 return (ushort)(4 + Record.Sz * recordCount);
             }
 
-            private class Record : DeviceObject, IPivotItemFlex
+            private class Record : DeviceObject, IPivotItemFlex, Mibedor.Devices.Calculations.MonEmulation.IDatatableRecord
             {
                 internal const int Sz = 140;
 

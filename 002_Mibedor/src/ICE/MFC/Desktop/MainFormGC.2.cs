@@ -117,11 +117,13 @@ namespace Mibedor.ICE.MFC.Desktop
 
         /// <summary>
         /// The current device is unloaded first, so it is cleared even when offline. When offline,
-        /// nothing is read.
+        /// nothing is read. Unloading closes the port; the same connection is opened again.
         /// </summary>
         private void fromDeviceToolStripMenuItem_Click(object sender, EventArgs e)
         {
+            string connection = CommAPI.PortCurrentName;
             unloadDevice();
+            MainFormServices.ConnectAbrev(connection);
             if (CommAPI.PortIsOnline)
             {
                 // Buttons stay disabled until onReadComplete runs at the end of the read.

@@ -110,8 +110,9 @@ namespace Mibedor.ICE.MFC.Services
                     for (int i = 0; i < doc.Title.Length; i++)
                     {
                         // Title entries may contain line breaks. Each line becomes its own row and
-                        // blank rows are dropped.
-                        string[] l = doc.Title[i].Split('\r', '\n');
+                        // blank rows are dropped; so is an entry with no text (a configuration
+                        // with no customer name).
+                        string[] l = (doc.Title[i] ?? "").Split('\r', '\n');
                         //	we do not want empty lines
                         foreach (string t in l)
                             if (t.Length > 0) lines.Add(t);

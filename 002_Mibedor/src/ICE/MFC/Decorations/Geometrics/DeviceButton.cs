@@ -141,6 +141,16 @@ namespace Mibedor.ICE.MFC.Decorations.Geometrics
                 OnUserPress();
         }
 
+        /// <summary>
+        /// The panels that paint their buttons themselves (the buttons hidden) hand each press
+        /// here: the same rule as a click on the button.
+        /// </summary>
+        public override void DoMouseDown(MouseEventArgs e, bool isPolling, DeviceContext ctx)
+        {
+            if (e.Button == MouseButtons.Left && !isLockedOut && OnUserPress != null)
+                OnUserPress();
+        }
+
         protected override void OnResize(EventArgs e)
         {
             base.OnResize(e);

@@ -50,9 +50,10 @@ namespace Mibedor.ICE.MFC.Decorations.Geometrics
         //
 		public override void Paint ( Graphics gr, int left, int top )
 		{
-			// Nothing is drawn until _buildGraphic has produced a background layer, which also
-			// means bText exists.
-			if( BackgroundImage != null ) 
+			// Nothing is drawn until _buildGraphic has produced a background layer and bText; the
+			// designer's background image alone (a paint while the panel is still being built) is
+			// not enough.
+			if( BackgroundImage != null && bText != null ) 
 			{
 				float x = left ;
 				float y = top + yOfs ;

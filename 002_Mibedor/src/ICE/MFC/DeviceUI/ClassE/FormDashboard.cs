@@ -59,6 +59,22 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE
             else
                 DeviceApp.RemoveCoreDataListener(onReceiveAnalysisCodeDataUIpdate);
         }
+        /// <summary>
+        /// The dashboard polls the live results while it is shown and the port is open.
+        /// </summary>
+        public override void OnPrepareShow()
+        {
+            base.OnPrepareShow();
+            if (CommAPI.PortIsOnline) SetPollingState(true);
+        }
+        public override void OnPrepareHide()
+        {
+            SetPollingState(false);
+        }
+        public override void OnCommLinkStatusChanged(bool newState)
+        {
+            SetPollingState(newState);
+        }
         public override void OnPrepareShutdown()
         {
             base.OnPrepareShutdown();

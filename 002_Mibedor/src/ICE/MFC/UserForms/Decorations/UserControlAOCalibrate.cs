@@ -113,11 +113,8 @@ namespace Mibedor.ICE.MFC.UserForms.Decorations
                 else
                 {
                     IAcanthaIOChannelCfg aif = ctrl.channel as IAcanthaIOChannelCfg;
-                    // Channels that are not IAcanthaIOChannelCfg are not driven.
-                    if (aif != null)
-                    {
-                        ctrl.channel.App.SetAnalogOutput(aif.Routing, raw);
-                    }
+                    // Board outputs (not IAcanthaIOChannelCfg) are driven by their ordinal, as the frequency outputs are.
+                    ctrl.channel.App.SetAnalogOutput(aif != null ? aif.Routing : (uint)ctrl.channel.Ordinal, raw);
                 }
                 ctrl.labelEUFrac1.Text = DTSingle.Format(euFrac);
                 ctrl.labelRawFrac1.Text = DTSingle.Format(raw);

@@ -98,6 +98,12 @@ namespace Mibedor.ICE.MFC.UserForms.Decorations
             {
                 if (pollImout < 10)
                     pollImout++;
+                else
+                {
+                    // The port's socket in the serial API area, access code 107 in every device class.
+                    pollImout = 0;
+                    CommAPI.Read(iApp.Link, null, iApp.CreateKey(107, areaOffset), socketsz, onRxData);
+                }
             }
         }
 

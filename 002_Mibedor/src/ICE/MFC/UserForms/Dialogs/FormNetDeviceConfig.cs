@@ -67,6 +67,8 @@ namespace Mibedor.ICE.MFC.UserForms.Dialogs
 			record.IPMask = mask.ToString();
 			record.Gateway = gateway.ToString();
 			record.HostName = textBoxHostName.Text.Trim();
+			if (record.CreatedBy == DiscoveryTelegrams.Record.Origin.User)
+				record.FixedIPAddress = ip.ToString();
 			DialogResult = DialogResult.OK;
 			Close();
 		}

@@ -55,6 +55,8 @@ namespace Mibedor.ICE.MFC.UserForms.Dialogs
 			DiscoveryTelegrams.Record rec = new DiscoveryTelegrams.Record(DiscoveryTelegrams.Record.Origin.User);
 			rec.DeviceName = textBoxName.Text.Trim();
 			rec.AssignedIPAddress = ip.ToString();
+			// User records are told apart by their fixed address (DiscoveryTelegrams.Record.Equals).
+			rec.FixedIPAddress = ip.ToString();
 			discoveries.AddDiscovery(rec);
 			didChange = true;
 			DialogResult = DialogResult.OK;

@@ -134,6 +134,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
             Populate.Button_HookUpHoverEffect(button_ClearNote);
             Populate.Button_HookUpHoverEffect(button_SendToDevice);
             userControlScrollableReportView_MaintLogsDisplay.Dock = System.Windows.Forms.DockStyle.Fill;
+            textBox_LogsToLooad.Text = numberNotesToCollect.ToString();
             initialLogsLoad();
         }
 

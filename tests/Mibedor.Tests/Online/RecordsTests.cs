@@ -1,0 +1,500 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+
+using DeviceStandIn;
+using Mibedor.Devices;
+using Mibedor.Devices.Communications;
+using Mibedor.Devices.Hardware;
+using Mibedor.Devices.Utilities;
+using Mibedor.ICE.MFC;
+using Mibedor.ICE.MFC.Desktop;
+using Mibedor.ICE.MFC.Services;
+using Mibedor.ICE.MFC.DeviceUI.ClassE;
+using Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR;
+using Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR.Callbacks;
+using Mibedor.ICE.MFC.UserForms.Decorations;
+using Xunit;
+using ClassE = Mibedor.Devices.Hardware.ClassE;
+using ClassF = Mibedor.Devices.Hardware.ClassF;
+using Record = Mibedor.Devices.Communications.DiscoveryTelegrams.Record;
+
+namespace Mibedor.Tests.Online
+{
+    /// <summary>
+    /// Records and reports of a connected analyzer (the device stand-in on a free loopback port):
+    /// the program's own screens read what the test puts in the stand-in's archives and write
+    /// into them. The main window lives on the test thread, which pumps its messages while the
+    /// link's callbacks come in.
+    /// </summary>
+    [Collection("WinForms")]
+    public class RecordsTests
+    {
+        private const int Wait = 20000;
+
+        #region Jobs
+
+        /// <summary>
+        /// The maintenance logs page reads the notes stored on the device when it opens, and a
+        /// note sent from it is kept by the device and shown on the next read.
+        /// </summary>
+        [Fact]
+        public void MaintenanceNotesAreReadAndWritten()
+        {
+            using (Session s = new Session(DeviceClass.ClassE))
+            {
+                uint notes = (uint)ClassE.OSAccessCode.Device_User_Notes;
+                s.Write(notes, 0, _note(new DateTime(2024, 3, 1, 8, 0, 0), 5, "Replaced carrier gas bottle"));
+                s.Write(notes, 1, _note(new DateTime(2024, 2, 1, 9, 30, 0), 0, "Column oven checked"));
+
+                UserControl_MaintenanceLogs page = s.Open<UserControl_MaintenanceLogs>("maintenanceLogsToolStripMenuItem_Click", "Maintenance Logs");
+                UserControlScrollableReportView view = page.Controls.Find("userControlScrollableReportView_MaintLogsDisplay", true).OfType<UserControlScrollableReportView>().Single();
+                s.PumpUntil(() => view.Value != null);
+                Assert.Equal(new[] { "User: 5", "Replaced carrier gas bottle", "Column oven checked" },
+                    view.Value.Info.Where(l => !l.StartsWith("Date:") && l != "<areabreak>").ToArray());
+
+                page.Controls.Find("textBox1", true).Single().Text = "Detector cleaned";
+                ReportDocument before = view.Value;
+                _click(page, "button_SendToDevice_Click");
+                Label status = page.Controls.Find("label_CommStats", true).OfType<Label>().Single();
+                s.PumpUntil(() => view.Value != before || !string.IsNullOrEmpty(status.Text));
+                Assert.Equal("", status.Text ?? "");
+
+                byte[] stored = s.Read(notes, 0, 256);
+                Assert.Equal("Detector cleaned", _noteText(stored));
+                Assert.Contains("Detector cleaned", view.Value.Info);
+                Assert.Contains("Column oven checked", view.Value.Info);
+            }
+        }
+
+
+        /// <summary>
+        /// The analysis report of the GC window reads the newest five analyses of the device's
+        /// archive as it opens and sends the report to Excel; the report screen of the device
+        /// window reads the count asked for, and copies the report to the clipboard.
+        /// </summary>
+        [Fact]
+        public void AnalysisReportsReadTheDeviceArchive()
+        {
+            using (Session s = new Session(DeviceClass.ClassE, _serialNumber))
+            {
+                uint[] stamps = _putAnalyses(s, (uint)ClassE.OSAccessCode.Device_Analysis_Archive, 6);
+
+                UserControlAnalysisReportDisplay page = s.Open<UserControlAnalysisReportDisplay>("toolStripMenuItem_AnalysisReport_Click", "Analysis Report");
+                s.PumpUntil(() => page.ReportProp != null);
+                Assert.Equal(Enumerable.Reverse(stamps).Take(5).OrderBy(t => t), page.ReportProp.GetAllResults().Select(g => g.Results.Timestamp).OrderBy(t => t));
+                ReportDocument shown = (ReportDocument)typeof(UserControlAnalysisReportDisplay).GetField("rptDoc", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(page);
+                Assert.Equal(5, shown.Info.Count(l => l == "<areabreak>"));
+                _click(page, "button_CopyIntoExcel_Click");
+                Assert.NotEmpty(Clipboard.GetText());
+
+                FormReportAnalysis form = new FormReportAnalysis();
+                form.RegisterOwner(new BasketDevice(s.App, "test", 100, 100, 100));
+                s.Form.panelOfUserControls.Controls.Add(form);
+                form.BringToFront();
+                form.Controls.Find("toolStrip1", true).OfType<ToolStrip>().Single().Items["toolStripTextBoxCount"].Text = "3";
+                _click(form, "toolStripButtonReadDevice_Click");
+                TreeView tree = form.Controls.Find("treeView1", true).OfType<TreeView>().Single();
+                s.PumpUntil(() => tree.Nodes.Count > 0);
+                Assert.Equal(Enumerable.Reverse(stamps).Take(3).OrderBy(t => t), _reportOf(tree.Nodes[0]).GetAllResults().Select(g => g.Results.Timestamp).OrderBy(t => t));
+
+                Clipboard.Clear();
+                ContextMenuStrip menu = (ContextMenuStrip)typeof(FormReportAnalysis).GetField("contextMenuStripTreeView", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+                menu.Tag = tree.Nodes[0];
+                _click(form, "analysisToClipboardToolStripMenuItem_Click");
+                Assert.NotEmpty(Clipboard.GetText());
+            }
+        }
+
+        /// <summary>
+        /// The archives page lists the records of a user archive that logs a value (newest
+        /// first) and the alarm log, each in its own tab, read from the device's archives.
+        /// </summary>
+        [Fact]
+        public void ArchivesPageListsUserArchiveAndAlarmLog()
+        {
+            using (Session s = new Session(DeviceClass.ClassE, app =>
+            {
+                // The first user archive logs the first value of the system results.
+                IUserArchive ua = ((IUserArchives)app[SectionCode.Setup_Archives_User]).Array[0];
+                ua.Name = "Board";
+                ua.MaxRecordCount = 10;
+                IDeviceSection core = app[SectionCode.Results_Core_System];
+                IDeviceObject value = core.GetActiveChildren().SelectMany(o => o.GetActiveChildren()).First();
+                ua.Array.AddItem(app.CreateVariableAttribute(core, value));
+            }))
+            {
+                uint first = (uint)(new DateTime(2024, 5, 1, 6, 0, 0) - new DateTime(1970, 1, 1)).TotalSeconds;
+                IUserArchive archive = ((IUserArchives)s.App[SectionCode.Setup_Archives_User]).Array[0];
+                for (uint n = 0; n < 3; n++)
+                {
+                    MemoryStream rec = new MemoryStream();
+                    Serialization.Write(first + n * 60, rec);
+                    Serialization.Write(0u, rec);
+                    Serialization.Write(20.5f + n, rec);
+                    s.Write((uint)ClassE.OSAccessCode.Device_User_Archives, n, rec.ToArray());
+
+                    // An alarm log entry: discrete input 5 went on.
+                    MemoryStream alarm = new MemoryStream();
+                    Serialization.Write((ushort)0x0105, alarm);
+                    Serialization.Write((ushort)1, alarm);
+                    Serialization.Write(first + n * 60, alarm);
+                    Serialization.Write(0f, alarm);
+                    s.Write((uint)ClassE.OSAccessCode.Device_Alarm_Archive, n, alarm.ToArray());
+                }
+
+                UserControl_ArchivesPage page = s.Open<UserControl_ArchivesPage>("ToolStripMenuItem_Archives_Click", "Archives");
+                TabControl tabs = page.Controls.Find("tabControl1", true).OfType<TabControl>().Single();
+                ListView board = tabs.TabPages.Cast<TabPage>().Single(t => t.Text == "Board").Controls.OfType<ListView>().Single();
+                ListView alarms = tabs.TabPages.Cast<TabPage>().Last().Controls.OfType<ListView>().Single();
+                s.PumpUntil(() => board.Items.Count == 3 && alarms.Items.Count == 3,
+                    () => string.Join("/", board.Items.Cast<ListViewItem>().Select(i => i.Text)) + "|" + string.Join("/", alarms.Items.Cast<ListViewItem>().Select(i => i.Text)));
+
+                Assert.Equal(new uint[] { first + 120, first + 60, first }, board.Items.Cast<ListViewItem>().Select(i => (uint)i.Tag));
+                Assert.Equal(new object[] { 22.5f, 21.5f, 20.5f }, board.Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Tag));
+                Assert.Equal(new uint[] { first + 120, first + 60, first }, alarms.Items.Cast<ListViewItem>().Select(i => (uint)i.Tag));
+                Assert.All(alarms.Items.Cast<ListViewItem>(), i => Assert.EndsWith("Set", i.SubItems[1].Text));
+            }
+        }
+
+        /// <summary>
+        /// The calibration report of the GC window reads the newest three calibrations of the
+        /// device's calibration archive as it opens, shows them for the calibration stream and
+        /// sends the report to Excel.
+        /// </summary>
+        [Fact]
+        public void CalibrationReportReadsTheDeviceArchive()
+        {
+            using (Session s = new Session(DeviceClass.ClassE,
+                app => ((IProductStreams)app[SectionCode.Setup_Streams]).Array[0].StrType = edbProductStreamType.Calibration))
+            {
+                uint[] stamps = _putAnalyses(s, (uint)ClassE.OSAccessCode.Device_CalTable_ChangeLog, 4, SectionCode.Results_Calibration);
+
+                UserControlCalibrationReportDisplay page = s.Open<UserControlCalibrationReportDisplay>("toolStripMenuItem_CalReport_Click", "Calibration Report");
+                s.PumpUntil(() => page.iAnalysisResults != null);
+                Assert.Equal(Enumerable.Reverse(stamps).Take(3), page.iAnalysisResults.Array.Cast<IAnalysisResult>().Select(r => r.Timestamp));
+                Panel table = page.Controls.Find("panelTableDisplay", true).OfType<Panel>().Single();
+                UserControlReportViewer viewer = table.Controls.OfType<UserControlReportViewer>().Single();
+                Assert.NotEmpty(viewer.Value.Info);
+
+                Clipboard.Clear();
+                _click(page, "button_SendToExcel_Click");
+                Assert.NotEmpty(Clipboard.GetText());
+            }
+        }
+
+        /// <summary>
+        /// The archived chromatograms dialog lists the valid chart headers of the device's
+        /// standard and calibration rings, newest first, and a double-click hands the chosen run
+        /// to the chart and closes the dialog.
+        /// </summary>
+        [Fact]
+        public void ArchivedChromatogramsAreListedAndOneIsPicked()
+        {
+            using (Session s = new Session(DeviceClass.ClassE))
+            {
+                uint chartHeaders = (uint)ClassE.OSAccessCode.Chart_Headers;
+                uint first = (uint)(new DateTime(2024, 5, 1, 6, 0, 0) - new DateTime(1970, 1, 1)).TotalSeconds;
+                for (uint n = 0; n < 3; n++)
+                    s.Write(chartHeaders, n, _chartHeader(first + n * 900));
+                s.Write(chartHeaders, 0x10000 | 4, _chartHeader(first - 3600));
+                // The next free slots: standard 3, calibration 5.
+                s.Write((uint)ClassE.OSAccessCode.HW_On_Board_NVRAM, 0x50, new byte[] { 3, 0, 5, 0 });
+
+                ClassE.ArchivedChartInformation picked = null;
+                FormDialogGCArchive_TORRADOR dialog = new FormDialogGCArchive_TORRADOR(s.App, hdr => picked = hdr);
+                ListView std = dialog.Controls.Find("listViewStd", true).OfType<ListView>().Single();
+                ListView cal = dialog.Controls.Find("listViewCal", true).OfType<ListView>().Single();
+                try
+                {
+                    dialog.Show();
+                    s.PumpUntil(() => std.Items.Count == 3 && cal.Items.Count == 1);
+                    Assert.Equal(new uint[] { first + 1800, first + 900, first },
+                        std.Items.Cast<ListViewItem>().Select(i => ((ClassE.ArchivedChartInformation)i.Tag).Timestamp));
+                    Assert.Equal(first - 3600, ((ClassE.ArchivedChartInformation)cal.Items[0].Tag).Timestamp);
+
+                    std.Items[1].Selected = true;
+                    typeof(FormDialogGCArchive_TORRADOR).GetMethod("listView_MouseDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                        .Invoke(dialog, new object[] { std, new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0) });
+                    Assert.Same(std.Items[1].Tag, picked);
+                    Assert.True(dialog.IsDisposed || !dialog.Visible);
+                }
+                finally
+                {
+                    dialog.Dispose();
+                }
+            }
+        }
+
+        /// <summary>
+        /// The class F analysis report screen reads the count of analyses asked for from the
+        /// device's analysis archive (the class F repeat read, which also sends a record count).
+        /// </summary>
+        [Fact]
+        public void ClassFAnalysisReportReadsTheDeviceArchive()
+        {
+            using (Session s = new Session(DeviceClass.ClassF, app =>
+            {
+                // One analysis and one stream for the archive records.
+                ((IHybridAnalyses)app[SectionCode.Setup_Analyses]).Array.Add();
+                ((IProductStreams)app[SectionCode.Setup_Streams]).Array.Add();
+            }))
+            {
+                uint[] stamps = _putAnalyses(s, (uint)ClassF.OSAccessCode.Device_Analysis_Archive, 4);
+
+                Mibedor.ICE.MFC.DeviceUI.ClassF.FormReportAnalysis form = new Mibedor.ICE.MFC.DeviceUI.ClassF.FormReportAnalysis();
+                form.RegisterOwner(new BasketDevice(s.App, "test", 100, 100, 100));
+                s.Form.panelOfUserControls.Controls.Add(form);
+                form.BringToFront();
+                form.Controls.Find("toolStrip1", true).OfType<ToolStrip>().Single().Items["toolStripTextBoxCount"].Text = "3";
+                _click(form, "toolStripButtonReadDevice_Click");
+                TreeView tree = form.Controls.Find("treeView1", true).OfType<TreeView>().Single();
+                s.PumpUntil(() => tree.Nodes.Count > 0);
+                Assert.Equal(Enumerable.Reverse(stamps).Take(3).OrderBy(t => t), _reportOf(tree.Nodes[0]).GetAllResults().Select(g => g.Results.Timestamp).OrderBy(t => t));
+            }
+        }
+
+        #endregion
+
+        #region Helpers
+
+        /// <summary>A chart header of stream 1: start time, 60 s scheduled and run, no components.</summary>
+        private static byte[] _chartHeader(uint stamp)
+        {
+            MemoryStream ms = new MemoryStream();
+            Serialization.Write(stamp, ms);
+            Serialization.Write((ushort)900, ms);
+            Serialization.Write((ushort)900, ms);
+            ms.Write(new byte[8], 0, 8);
+            return ms.ToArray();
+        }
+
+        /// <summary>Gives the device a serial number (the calibration code block) before the connection.</summary>
+        private static void _serialNumber(Session s)
+        {
+            s.Write(s.Codes.CalCode, 0, new byte[] { 0x61, 0x98, 0x12, 0x34, 0x56, 0x78, 0x9A, 0xBC, 0xDE, 0xF0 });
+        }
+
+        /// <summary>
+        /// Puts analyses (or calibrations) of stream 1 into a device archive, an hour apart, the
+        /// newest last; gives their timestamps.
+        /// </summary>
+        private static uint[] _putAnalyses(Session s, uint archive, int count, SectionCode results = SectionCode.Result_Analysis)
+        {
+            uint first = (uint)(new DateTime(2024, 5, 1, 6, 0, 0) - new DateTime(1970, 1, 1)).TotalSeconds;
+            uint[] stamps = new uint[count];
+            for (int n = 0; n < count; n++)
+            {
+                IAnalysisResults col = s.StandIn.Image.App.CreateResultsCollection(results, 1);
+                IAnalysisResult r = (IAnalysisResult)col.Array.Add();
+                stamps[n] = first + (uint)n * 3600;
+                MemoryStream ms = new MemoryStream();
+                r.Write(ms);
+                // The record starts with its timestamp.
+                ms.Position = 0;
+                Serialization.Write(stamps[n], ms);
+                s.Write(archive, (uint)n, ms.ToArray());
+            }
+            return stamps;
+        }
+
+        private static ReportFormatting.EntireReport _reportOf(TreeNode root)
+        {
+            object page = root.Tag;
+            return (ReportFormatting.EntireReport)page.GetType().GetField("Report").GetValue(page);
+        }
+
+        /// <summary>A 256-byte maintenance note: seconds since 2000, user id, text (two bytes a character).</summary>
+        private static byte[] _note(DateTime time, uint user, string text)
+        {
+            MemoryStream ms = new MemoryStream();
+            Serialization.Write((uint)(time - new DateTime(2000, 1, 1)).TotalSeconds, ms);
+            Serialization.Write(user, ms);
+            Serialization.WriteANSI(text.ToCharArray(), ms);
+            ms.SetLength(256);
+            return ms.ToArray();
+        }
+
+        private static string _noteText(byte[] note)
+        {
+            return System.Text.Encoding.Unicode.GetString(note, 8, 248).TrimEnd('\0');
+        }
+
+        private static void _click(Control page, string handler)
+        {
+            page.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(page, new object[] { null, EventArgs.Empty });
+        }
+
+        /// <summary>
+        /// The GC main window on the test thread, connected (Add Connection 127.0.0.1, Connect) to
+        /// a stand-in serving a device file of the class, with the read configuration loaded.
+        /// </summary>
+        internal sealed class Session : IDisposable
+        {
+            public readonly StandIn StandIn;
+            public readonly MainFormGC Form;
+            public readonly IDeviceApplication App;
+            private readonly DeviceClass cls;
+
+            /// <summary>Access codes of the device class.</summary>
+            public struct AccessCodes { public uint CalCode; }
+            public AccessCodes Codes;
+
+            public Session(DeviceClass pCls, Action<Session> beforeConnect = null) : this(pCls, null, beforeConnect) { }
+
+            /// <summary>The device file is of a new application of the class, set up by configure first.</summary>
+            public Session(DeviceClass pCls, Action<IDeviceApplication> configure, Action<Session> beforeConnect = null)
+            {
+                cls = pCls;
+                // A main window closed earlier disposed CommAPI, as the program does at exit.
+                typeof(CommAPI).GetField("doRun", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, true);
+                foreach (string ev in new[] { "FileTypeSelectionEvent", "CycleEndSyncEvent", "ContFlagsSyncEvent", "AccessLvlChangedEvent" })
+                    typeof(TORRADOR_Callbacks).GetField(ev, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+
+                Form = new MainFormGC();
+                try
+                {
+                    Form.Show();
+                    StandIn = _startStandIn(cls, configure);
+                    Codes.CalCode = cls == DeviceClass.ClassE ? (uint)ClassE.OSAccessCode.HW_On_Board_CalCode : (uint)ClassF.OSAccessCode.HW_On_Board_CalCode;
+                    beforeConnect?.Invoke(this);
+                    App = _connectAndRead();
+                    if (cls == DeviceClass.ClassE)
+                        typeof(MainFormGC).GetMethod("loadDevice", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Form, new object[] { App });
+                    Pump(200);
+                }
+                catch
+                {
+                    Dispose();
+                    throw;
+                }
+            }
+
+            /// <summary>Opens a page of the GC window through its menu handler.</summary>
+            public T Open<T>(string handler, string text) where T : Control
+            {
+                typeof(MainFormGC).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(Form, new object[] { new ToolStripMenuItem(text), EventArgs.Empty });
+                Application.DoEvents();
+                return Form.panelOfUserControls.Controls.OfType<T>().Single();
+            }
+
+            public void Pump(int ms)
+            {
+                Stopwatch watch = Stopwatch.StartNew();
+                while (watch.ElapsedMilliseconds < ms)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(5);
+                }
+            }
+
+            public void PumpUntil(Func<bool> done, Func<string> state = null)
+            {
+                Stopwatch watch = Stopwatch.StartNew();
+                while (!done())
+                {
+                    Assert.True(watch.ElapsedMilliseconds < Wait, "no reply within the test's wait" + (state != null ? ": " + state() : ""));
+                    Application.DoEvents();
+                    Thread.Sleep(5);
+                }
+            }
+
+            /// <summary>Writes into the stand-in's image, as a write request of the protocol.</summary>
+            public void Write(uint native, uint ofs, byte[] data)
+            {
+                byte[] rq = _frame(9, native, ofs, data.Length).Concat(data).ToArray();
+                Assert.Equal(0, StandIn.Image.Answer(rq, rq.Length)[1] & 0x80);
+            }
+
+            /// <summary>Reads from the stand-in's image, as a read request of the protocol.</summary>
+            public byte[] Read(uint native, uint ofs, int count)
+            {
+                byte[] rq = _frame(10, native, ofs, count);
+                byte[] reply = StandIn.Image.Answer(rq, rq.Length);
+                Assert.Equal(0, reply[1] & 0x80);
+                return reply.Skip(9).ToArray();
+            }
+
+            private static byte[] _frame(byte code, uint native, uint ofs, int count)
+            {
+                uint key = (native << 25) | ofs;
+                return new byte[] { 1, code, (byte)(key >> 24), (byte)(key >> 16), (byte)(key >> 8), (byte)key, (byte)(count >> 8), (byte)count, 0 };
+            }
+
+            private static StandIn _startStandIn(DeviceClass cls, Action<IDeviceApplication> configure)
+            {
+                Discovery product = Service.ProductList.First(d => d.DeviceLink != null && d.DeviceLink.Class == cls
+                    && (cls != DeviceClass.ClassE || (d.Major >= 7 && d.ApplicationOptionCode == "GPA")));
+                IDeviceApplication app = Service.CreateApplication(product);
+                app.EndAppUpdate();
+                // One stream (with the timed event table it takes its cycle from) for the archive records.
+                if (cls == DeviceClass.ClassE)
+                {
+                    ((ITimedEventTables)app[SectionCode.Setup_Events_Analysis]).Tables.Add();
+                    GCStreamGen.CreateStream(app);
+                }
+                configure?.Invoke(app);
+                string path = Path.Combine(Path.GetTempPath(), "standin-" + Guid.NewGuid().ToString("N") + ".device");
+                Assert.True(FileSystem.Write(path, app));
+                StandIn standIn = new StandIn(DeviceImage.Load(path), "127.0.0.1");
+                File.Delete(path);
+                standIn.Start(0, -1, null);
+                return standIn;
+            }
+
+            private IDeviceApplication _connectAndRead()
+            {
+                Record rec = new Record(Record.Origin.User);
+                rec.AssignedIPAddress = "127.0.0.1";
+                rec.FixedIPAddress = "127.0.0.1";
+                Assert.Equal(CommPortError.None, CommAPI.PortOpen(new PortDescription(rec.ToString(), PortType.Ethernet, rec), StandIn.Port.ToString()));
+
+                IDeviceCommLink link = null;
+                bool found = false;
+                CommAPI.TestForDevice(l => { link = l; found = true; });
+                PumpUntil(() => found);
+                Assert.Equal(cls, link.Class);
+
+                Discovery disc = null;
+                bool read = false;
+                CommAPI.Execute(link, cls == DeviceClass.ClassE ? ClassE.Service.DiscoveryQuery : ClassF.Service.DiscoveryQuery, null, (c, list, o) =>
+                {
+                    if (c == CommResponseCode.Success) disc = cls == DeviceClass.ClassE ? ClassE.Service.OnDiscoveryRead(list) : ClassF.Service.OnDiscoveryRead(list);
+                    read = true;
+                });
+                PumpUntil(() => read);
+                Assert.NotNull(disc);
+
+                IDeviceApplication iApp = Service.CreateApplication(disc);
+                string error = "no reply";
+                bool done = false;
+                iApp.ConfigRead((app, msg, caption) => { error = msg; done = true; });
+                PumpUntil(() => done);
+                Assert.Null(error);
+                return iApp;
+            }
+
+            public void Dispose()
+            {
+                try
+                {
+                    CommAPI.PortClose();
+                    Form.Close();
+                    Form.Dispose();
+                    Application.DoEvents();
+                }
+                finally
+                {
+                    StandIn?.Stop();
+                }
+            }
+        }
+
+        #endregion
+    }
+}
