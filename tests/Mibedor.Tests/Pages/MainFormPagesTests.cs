@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -12,6 +13,7 @@ using Mibedor.ICE.MFC.Desktop;
 using Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR;
 using Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR.Callbacks;
 using Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR.Popups;
+using Mibedor.Tests.UI;
 using Xunit;
 
 namespace Mibedor.Tests.Pages
@@ -122,6 +124,61 @@ namespace Mibedor.Tests.Pages
 
             Assert.NotNull(form.IApp);
             Assert.True(form.IApp.DiscoveryInfo.Equals(product));
+        }
+
+        /// <summary>
+        /// File ▸ Save As writes the configuration to the file chosen in the dialog; Close unloads
+        /// it; Open reads it back, and Save then writes to the opened file without asking.
+        /// </summary>
+        [Fact]
+        public void SaveAsCloseOpenAndSaveADeviceFile()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "gc-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            try
+            {
+                IDeviceApplication app = _load();
+                string path = Path.Combine(dir, "saved.device");
+                FileDialogs.Answer(path, () => _call("saveAsToolStripMenuItem1_Click", null, EventArgs.Empty));
+                Assert.True(File.Exists(path));
+
+                _call("closeToolStripMenuItem_Click", null, EventArgs.Empty);
+                Assert.Null(form.IApp);
+
+                FileDialogs.Answer(path, () => _call("openToolStripMenuItem_Click", null, EventArgs.Empty));
+                Assert.True(form.IApp.DiscoveryInfo.Equals(app.DiscoveryInfo));
+
+                File.Delete(path);
+                FileDialogs.Answer(Path.Combine(dir, "asked.device"), () => _call("saveToolStripMenuItem1_Click", null, EventArgs.Empty));
+                Assert.True(File.Exists(path));
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
+        /// <summary>File ▸ Exit asks first; Cancel keeps the window open.</summary>
+        [Fact]
+        public void ExitAsksAndCancelKeepsTheWindow()
+        {
+            string asked = null;
+            using (Timer timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
+                    if (box == null) return;
+                    timer.Stop();
+                    asked = box.Text;
+                    _all<Button>(box).First(b => b.Text == "Cancel").PerformClick();
+                };
+                timer.Start();
+                _call("exitToolStripMenuItem_Click_1", null, EventArgs.Empty);
+            }
+            Assert.Equal("Do you want to proceed?", asked);
+            Application.DoEvents();
+            Assert.True(form.Visible);
         }
 
         /// <summary>

@@ -6,13 +6,16 @@ using System.Windows.Forms;
 using Mibedor.Devices;
 using Mibedor.ICE.MFC.Desktop;
 using Mibedor.ICE.MFC.Services;
+using Mibedor.ICE.MFC.UserForms.Editors;
+using Mibedor.Tests.UI;
 using Xunit;
 
 namespace Mibedor.Tests.Program
 {
     /// <summary>
-    /// The device window's File menu through its own handlers. The tests begin behind the login
-    /// the window asks for when it is shown: the window is loaded but not shown.
+    /// The device window's File menu through its own handlers, the file dialogs answered as a user
+    /// answers them. The tests begin behind the login the window asks for when it is shown: the
+    /// window is loaded but not shown.
     /// </summary>
     [Collection("ProgramStart")]
     public class MainFormICEFileTests : IDisposable
@@ -52,6 +55,32 @@ namespace Mibedor.Tests.Program
             return (BasketDevice)_call("_getActiveWindow");
         }
 
+        private void _clickWithFile(string handler, string path)
+        {
+            FileDialogs.Answer(path, () => _click(handler));
+        }
+
+        [Fact]
+        public void NewSaveAsOpenAndCloseADeviceFile()
+        {
+            _click("fileMenuItemNew_Click");
+            BasketDevice page = _page();
+            Assert.Equal(DeviceClass.ClassE, page.App.DiscoveryInfo.DeviceLink.Class);
+            Assert.False(page.HasFileName);
+
+            string path = Path.Combine(dir, "saved" + FileSystem.GetExtension(FileSystem.DirectoryOfType.DeviceFiles));
+            _clickWithFile("fileMenuItemSaveAs_Click", path);
+            Assert.True(File.Exists(path));
+            Assert.Equal(path, page.FileName);
+
+            _click("fileMenuItemClose_Click");
+            Assert.Null(_page());
+
+            _clickWithFile("fileMenuItemOpen_Click", path);
+            Assert.Equal(path, _page().FileName);
+            Assert.True(_page().App.DiscoveryInfo.Equals(page.App.DiscoveryInfo));
+        }
+
         /// <summary>
         /// Start with a device file: behind the login the window loads the files it was given; Save
         /// writes the page back to its own file.
@@ -72,6 +101,93 @@ namespace Mibedor.Tests.Program
             File.Delete(path);
             _click("fileMenuItemSave_Click");
             Assert.Equal(written, File.ReadAllBytes(path));
+        }
+
+        /// <summary>File ▸ Import merges the configuration of a chosen file into the open page.</summary>
+        [Fact]
+        public void ImportMergesAFileIntoTheOpenPage()
+        {
+            _click("fileMenuItemNew_Click");
+            IDeviceApplication other = Mibedor.Devices.Hardware.Service.CreateApplication(_page().App.DiscoveryInfo);
+            other.EndAppUpdate();
+            IParametersHybrid parameters = (IParametersHybrid)other[SectionCode.Setup_Application];
+            byte hour = (byte)((((IParametersHybrid)_page().App[SectionCode.Setup_Application]).RolloverHour + 5) % 24);
+            parameters.RolloverHour = hour;
+            string path = Path.Combine(dir, "other.device");
+            Assert.True(FileSystem.Write(path, other));
+
+            _clickWithFile("fileMenuItemImport_Click", path);
+            Assert.Equal(hour, ((IParametersHybrid)_page().App[SectionCode.Setup_Application]).RolloverHour);
+        }
+
+        /// <summary>
+        /// File ▸ Export Comms writes the page's Modbus slave setup to a file; Import Comms reads it
+        /// back into the page.
+        /// </summary>
+        [Fact]
+        public void CommsSetupIsExportedAndImported()
+        {
+            _click("fileMenuItemNew_Click");
+            IModbusSlave slave = (IModbusSlave)_page().App[SectionCode.Setup_Communications];
+            slave.Address = 17;
+            string path = Path.Combine(dir, "comms" + FileSystem.GetExtension(FileSystem.DirectoryOfType.CommsList));
+            _clickWithFile("fileMenuItemExportComms_Click", path);
+            Assert.True(File.Exists(path));
+
+            slave.Address = 3;
+            _clickWithFile("fileMenuItemImportComms_Click", path);
+            Assert.Equal(17, ((IModbusSlave)_page().App[SectionCode.Setup_Communications]).Address);
+        }
+    }
+    /// <summary>
+    /// Language: the language editor publishes saved language files as ice.lgf beside the
+    /// program; the device window then offers those languages in its Language menu.
+    /// </summary>
+    [Collection("ProgramStart")]
+    public class MainFormICELanguageTests
+    {
+        [Fact]
+        public void PublishedLanguageIsOfferedAndChosen()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "lng-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            string file = Path.Combine(dir, "test.lng");
+            try
+            {
+                Language.Initialize(null, "1.0");
+                FormLanguageEditor editor = new FormLanguageEditor();
+                using (Form host = Reflect.Host(editor, 800, 600))
+                {
+                    Reflect.Call(editor, "toolStripButtonDefaut_Click", null, EventArgs.Empty);
+                    Reflect.Field<ToolStripTextBox>(editor, "toolStripTextBoxTitle").Text = "Test Language";
+                    Reflect.Call(editor, "save", file);
+                    FileDialogs.Answer(file, () => Reflect.Call(editor, "toolStripButtonPublish_Click", null, EventArgs.Empty));
+                }
+                Assert.True(File.Exists(FileSystem.LanguageFilePath));
+
+                Mibedor.Devices.Hardware.Service.Initialize();
+                using (MainFormICE form = new MainFormICE(new string[0]))
+                {
+                    Reflect.Call(form, "OnLoad", EventArgs.Empty);
+                    try
+                    {
+                        ToolStripMenuItem menu = Reflect.Field<ToolStripMenuItem>(form, "toolStripMenuItemLanguage");
+                        ToolStripItem test = menu.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == "Test Language");
+                        test.PerformClick();
+                        Assert.Equal("Test Language", Language.CurrentLanguageName);
+                    }
+                    finally
+                    {
+                        Reflect.Call(form, "OnFormClosing", new FormClosingEventArgs(CloseReason.UserClosing, false));
+                    }
+                }
+            }
+            finally
+            {
+                File.Delete(FileSystem.LanguageFilePath);
+                Language.Initialize(null, "1.0");
+                Directory.Delete(dir, true);
+            }
         }
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 
@@ -49,6 +50,41 @@ namespace Mibedor.Tests.UI
             form.Show();
             System.Windows.Forms.Application.DoEvents();
             return form;
+        }
+    }
+
+    static class FileDialogs
+    {
+        /// <summary>
+        /// Runs show, whose open or save dialog is answered with this path as a user types it.
+        /// Mono's dialog opens in the desktop folder when the folder it was given (the last one
+        /// used, an earlier test's) is gone, and will not close while it is in a folder that does
+        /// not exist: a test machine may have no desktop folder. A message box the dialog shows is
+        /// closed and the answer given again; after a few tries the dialog is cancelled, so show
+        /// always returns.
+        /// </summary>
+        public static void Answer(string path, Action show)
+        {
+            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory));
+            Timer timer = new Timer { Interval = 100 };
+            int tries = 0;
+            timer.Tick += (s, e) =>
+            {
+                Form box = System.Windows.Forms.Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
+                if (box != null) { box.Close(); return; }
+                Form dialog = System.Windows.Forms.Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Controls.OfType<Button>().Any(b => b.Text == "Save" || b.Text == "Open"));
+                if (dialog == null) return;
+                // The click runs after this tick, so a box it shows is found by the next one.
+                bool cancel = ++tries > 5;
+                Button button = dialog.Controls.OfType<Button>().First(b => cancel ? b.Text == "Cancel" : b.Text == "Save" || b.Text == "Open");
+                dialog.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown && c.GetType() == typeof(ComboBox)).Text = path;
+                dialog.BeginInvoke((MethodInvoker)button.PerformClick);
+            };
+            using (timer)
+            {
+                timer.Start();
+                show();
+            }
         }
     }
 

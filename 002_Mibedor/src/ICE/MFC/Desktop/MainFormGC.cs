@@ -713,7 +713,7 @@ namespace Mibedor.ICE.MFC.Desktop
 
         protected override void OnLoad(EventArgs e)
         {
-            Stream lang = FileSystem.OpenStream(FileSystem.LanguageFilePath);
+            Stream lang = UserForms.Editors.Mangle.LoadEncrypted(FileSystem.LanguageFilePath);
             string version = Assembly.GetExecutingAssembly().GetName().Version.ToString();
 
             Mibedor.Devices.Language.Initialize(lang, version);

@@ -407,7 +407,7 @@ namespace Mibedor.ICE.MFC.Desktop
 
             // language init
             {
-                Stream langStream = FileSystem.OpenStream(FileSystem.LanguageFilePath);
+                Stream langStream = Mangle.LoadEncrypted(FileSystem.LanguageFilePath);
                 string version = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString();
                 Mibedor.Devices.Language.Initialize(langStream, version);
                 InitializeLanguageOptions();

@@ -54,7 +54,7 @@ namespace Mibedor.ICE.MFC.Decorations.Geometrics {
 			output = (input * 1.8f) + 32;
 		}
 		public override void Paint(Graphics gr, int left, int top) {
-			if (BackgroundImage != null)
+			if (BackgroundImage != null && iBrush != null)
 			{
 				int leftx = left;
 				int topx = top;
