@@ -39,6 +39,7 @@ namespace Mibedor.Tests.Online
         private readonly List<string> dialogs = new List<string>();
         private readonly System.Windows.Forms.Timer guard = new System.Windows.Forms.Timer { Interval = 50 };
         private readonly Dictionary<Type, Action<Form>> answers = new Dictionary<Type, Action<Form>>();
+        private readonly HashSet<Form> answering = new HashSet<Form>();
         private readonly List<Exception> thrown = new List<Exception>();
         private readonly ThreadExceptionEventHandler onThreadException;
         private StandIn standIn;
@@ -66,13 +67,21 @@ namespace Mibedor.Tests.Online
             {
                 foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
                 {
-                    if (f == form || f == host || !f.Modal || !f.Visible) continue;
+                    if (f == form || f == host || answering.Contains(f) || !f.Modal || !f.Visible) continue;
                     Action<Form> answer;
                     if (answers.TryGetValue(f.GetType(), out answer))
                     {
                         answers.Remove(f.GetType());
-                        answer(f);
-                        if (!f.IsDisposed && f.DialogResult == DialogResult.None) f.DialogResult = DialogResult.Cancel;
+                        // Answered from the window's own modal loop after this tick: Mono runs no
+                        // tick of a timer inside its own tick, so a modal window the answer opens
+                        // is answered by a later tick.
+                        answering.Add(f);
+                        f.BeginInvoke((Action)(() =>
+                        {
+                            answer(f);
+                            answering.Remove(f);
+                            if (!f.IsDisposed && f.DialogResult == DialogResult.None) f.DialogResult = DialogResult.Cancel;
+                        }));
                     }
                     else if (f.DialogResult == DialogResult.None)
                     {
@@ -140,8 +149,9 @@ namespace Mibedor.Tests.Online
         }
 
         /// <summary>
-        /// Run options of a stream: Run Once and Run Cont. write the stream's run byte; a forced
-        /// calibration of a calibration stream runs it once.
+        /// Run options of a stream, picked in the popup its Run Options... button opens: Run Once
+        /// and Run Cont. write the stream's run byte; a forced calibration of a calibration stream,
+        /// while halted from here, runs it once and releases the halt.
         /// </summary>
         [Fact]
         public void RunOptionsRunTheStreamOnceContinuouslyOrAsForcedCalibration()
@@ -153,19 +163,24 @@ namespace Mibedor.Tests.Online
             List<Button> options = _all<Button>(page).Where(b => b.Text == "Run Options...").ToList();
             Assert.Equal(2, options.Count);
 
-            // The popup the button opens (shown here without its modal loop).
+            // Run Once and Run Cont. of the process stream, picked in the popup its button opens.
             foreach (string choice in new[] { "Run Once", "Run Cont." })
-                using (UserControl_RunOptns_Popup popup = new UserControl_RunOptns_Popup(0, edbProductStreamType.Process, form, page))
-                {
-                    popup.Show();
-                    _all<Button>(popup).First(b => b.Text == choice).PerformClick();
-                    _pumpUntil(() => _control(8, 1)[0] == (choice == "Run Once" ? 0x02 : 0x82), choice);
-                }
+            {
+                answers[typeof(UserControl_RunOptns_Popup)] = f => _button(f, choice).PerformClick();
+                options[0].PerformClick();
+                _pumpUntil(() => _control(8, 1)[0] == (choice == "Run Once" ? 0x02 : 0x82), choice);
+            }
 
-            // Forced calibration, as the popup's Forced choice hands it to the main window: the
-            // calibration stream runs once.
-            form.ExecuteRunCommand(1, Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR.LocalEnums.LocalEnums.RunType.ForceCal);
-            _pumpUntil(() => _control(9, 1)[0] == 0x02);
+            // Forced calibration of the calibration stream, allowed while halted from here: the
+            // popup's Run Calibration asks how, Forced runs it once and releases the halt.
+            _button(page, "Halt").PerformClick();
+            _pumpUntil(() => _controlBit(4, 3));
+            _setResults(r => { _set(r, "haltStatusFlags", (byte)0x02); });
+            _pumpUntil(() => page.InterlockFeatureState == UserControlControl.InterlockFeatState.RemoteHost);
+            answers[typeof(UserControl_RunOptns_Popup)] = f => _button(f, "Run Calibration").PerformClick();
+            answers[typeof(UserControl_CustomMssgBox)] = f => _button(f, "Forced").PerformClick();
+            options[1].PerformClick();
+            _pumpUntil(() => _control(9, 1)[0] == 0x02 && !_controlBit(4, 3), "forced calibration");
             Assert.Empty(dialogs);
         }
 

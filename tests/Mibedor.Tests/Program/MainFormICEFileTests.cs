@@ -103,6 +103,32 @@ namespace Mibedor.Tests.Program
             Assert.Equal(written, File.ReadAllBytes(path));
         }
 
+        /// <summary>File ▸ Page Setup edits the window's page settings: Landscape, OK.</summary>
+        [Fact]
+        public void PageSetupChangesThePageSettings()
+        {
+            using (Timer timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => _all(f).OfType<RadioButton>().Any());
+                    if (dialog == null) return;
+                    timer.Stop();
+                    _all(dialog).OfType<RadioButton>().First(r => r.Text.Replace("&", "") == "Landscape").Checked = true;
+                    _all(dialog).OfType<Button>().First(b => b.Text == "OK").PerformClick();
+                };
+                timer.Start();
+                _click("fileMenuItemPageSetup_Click");
+            }
+            FieldInfo printer = typeof(MainFormICE).GetField("printer", Flags);
+            Assert.True(((System.Drawing.Printing.PageSettings)printer.FieldType.GetField("pageSettings", Flags).GetValue(printer.GetValue(form))).Landscape);
+        }
+
+        private static System.Collections.Generic.IEnumerable<Control> _all(Control parent)
+        {
+            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(_all(c)));
+        }
+
         /// <summary>File ▸ Import merges the configuration of a chosen file into the open page.</summary>
         [Fact]
         public void ImportMergesAFileIntoTheOpenPage()
