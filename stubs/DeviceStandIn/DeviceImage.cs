@@ -7,13 +7,14 @@ using Mibedor.Devices;
 using Mibedor.Devices.Communications;
 using Mibedor.Devices.Hardware;
 using Mibedor.Devices.Utilities;
+using C = Mibedor.Devices.Hardware.ClassC;
 using E = Mibedor.Devices.Hardware.ClassE;
 using F = Mibedor.Devices.Hardware.ClassF;
 
 namespace DeviceStandIn
 {
     /// <summary>
-    /// The memory of the stand-in analyzer (class E or F), built from a device file the program
+    /// The memory of the stand-in analyzer (class C, E or F), built from a device file the program
     /// saved: every section of the application at its key (section body at BaseKey), the
     /// application identification, customer block, password block, calibration code, board UID
     /// and section counts, the clock and the archives. It answers the program's requests from
@@ -61,6 +62,8 @@ namespace DeviceStandIn
         public DeviceClass Class { get { return cls; } }
         public string KernelText { get { return kernelText; } }
         public byte[] BoardUID { get { return (byte[])uid.Clone(); } }
+        /// <summary>The header of a request and its reply: 9 bytes with the packet id, class C's 8 (no packet id).</summary>
+        public int HeaderSize { get { return cls == DeviceClass.ClassC ? 8 : 9; } }
 
         /// <summary>The customer name held in the customer block, as last written.</summary>
         public string CustomerName
@@ -96,7 +99,22 @@ namespace DeviceStandIn
 
             int firstCount, countCount;
             string kernelPrefix;
-            if (cls == DeviceClass.ClassE)
+            if (cls == DeviceClass.ClassC)
+            {
+                osId = (uint)C.OSAccessCode.OS_Id; appId = (uint)C.OSAccessCode.Application_Identification;
+                uidCode = (uint)C.OSAccessCode.HW_On_Board_UID; calCode = (uint)C.OSAccessCode.HW_On_Board_CalCode;
+                customer = (uint)C.OSAccessCode.Device_Customer_Info; counts = (uint)C.OSAccessCode.Device_Section_Counts;
+                rtc = (uint)C.OSAccessCode.HW_On_Board_RTC;
+                // Class C has no archive index or repeat reader: no code is one of them. Each
+                // archive has its own code, its records at byte offsets (bit 24 asks for its index).
+                archIndex = archRepeat = userArchives = uint.MaxValue;
+                // ClassC.ConfigReader reads 22 counts, codes 10 to 31.
+                firstCount = (int)C.OSAccessCode.Device_AnalogInput_Setup;
+                countCount = 22;
+                kernelPrefix = C.Service.deviceKernelTextID;
+                foreach (C.OSAccessCode c in Enum.GetValues(typeof(C.OSAccessCode))) codes.Add((uint)c);
+            }
+            else if (cls == DeviceClass.ClassE)
             {
                 osId = (uint)E.OSAccessCode.OS_Id; appId = (uint)E.OSAccessCode.Application_Identification;
                 uidCode = (uint)E.OSAccessCode.HW_On_Board_UID; calCode = (uint)E.OSAccessCode.HW_On_Board_CalCode;
@@ -136,15 +154,16 @@ namespace DeviceStandIn
                 foreach (F.OSAccessCode c in Enum.GetValues(typeof(F.OSAccessCode))) codes.Add((uint)c);
             }
             else
-                throw new NotSupportedException("the stand-in answers class E and F devices only, not " + cls);
+                throw new NotSupportedException("the stand-in answers class C, E and F devices only, not " + cls);
 
             // The kernel text carries the revision numbers of the application ("Rev. 5.1.2-H" gives 5.1.2),
-            // then the hardware text in angle brackets that the links' kernel parser splits off.
+            // then the hardware text in angle brackets that the links' kernel parser splits off
+            // (class C's older kernel text has none: its link gives the hardware text itself).
             string rev = app.DiscoveryInfo.ApplicationRevision ?? string.Empty;
             int r = rev.ToUpper().IndexOf("REV.");
             rev = r >= 0 ? rev.Substring(r + 4).Trim() : "0.0.0";
             if (rev.IndexOf('-') >= 0) rev = rev.Substring(0, rev.IndexOf('-'));
-            kernelText = kernelPrefix + rev + "<StandIn>";
+            kernelText = kernelPrefix + rev + (cls == DeviceClass.ClassC ? string.Empty : "<StandIn>");
 
             // The board UID (and the MAC of the network announcement) comes from the device file's digest.
             using (MD5 md5 = MD5.Create())
@@ -211,11 +230,17 @@ namespace DeviceStandIn
             }
             _store(counts, 0, cnt.ToArray());
 
-            // Archives the application defines: the alarm archive and the user archives.
-            foreach (IDeviceObject obj in Service.FindInterfacedObjects(app, typeof(IUserArchive)))
+            // Archives the application defines: the alarm archive and the user archives (class C's
+            // alarm archive is in no section: the application gives its format).
+            List<IDeviceObject> archived = Service.FindInterfacedObjects(app, typeof(IUserArchive));
+            if (cls == DeviceClass.ClassC && app[SectionCode.Setup_Alarms] != null) archived.Add(app.GetAlarmFormat());
+            foreach (IDeviceObject obj in archived)
             {
                 IUserArchive ua = (IUserArchive)obj;
-                Archive a = _archive((byte)(ua.Ordinal < 0 ? 0 : 6 + ua.Ordinal));
+                byte ring = (byte)(ua.Ordinal < 0 ? 0 : 6 + ua.Ordinal);
+                if (cls == DeviceClass.ClassC)
+                    archiveCodes[(uint)(ua.Ordinal < 0 ? C.OSAccessCode.Device_Alarm_Archive : C.OSAccessCode.Device_User_Archive1 + ua.Ordinal)] = ring;
+                Archive a = _archive(ring);
                 a.RecordSize = app.GetArchiveRecordSize(ua);
                 if (ua.MaxRecordCount > 0) a.Capacity = (uint)ua.MaxRecordCount;
             }
@@ -223,8 +248,8 @@ namespace DeviceStandIn
 
         /// <summary>
         /// The answer to one request frame: [addr][code][key BE][count BE](+[packet id])(+data),
-        /// the reply echoes the header (9 bytes, with the packet id) and adds the data; an error
-        /// sets bit 7 of header byte 1. Null for a frame too short to be a request.
+        /// the reply echoes the header (9 bytes, with the packet id; class C's 8) and adds the
+        /// data; an error sets bit 7 of header byte 1. Null for a frame too short to be a request.
         /// </summary>
         public byte[] Answer(byte[] rq, int length)
         {
@@ -236,8 +261,8 @@ namespace DeviceStandIn
             int count = (rq[6] << 8) | rq[7];
             uint native = key >> 25;
             uint ofs = key & 0x1FFFFFF;
-            // The OS query is the one request sent without a packet id.
-            int hdr = length >= 9 ? 9 : 8;
+            // The OS query is the one request sent without a packet id (class C sends none).
+            int hdr = cls == DeviceClass.ClassC || length < 9 ? 8 : 9;
 
             lock (sync)
             {
@@ -249,12 +274,12 @@ namespace DeviceStandIn
                 else
                     data = null;
 
-                byte[] reply = new byte[9 + (data != null ? data.Length : 0)];
+                byte[] reply = new byte[HeaderSize + (data != null ? data.Length : 0)];
                 Array.Copy(rq, reply, hdr);
                 if (data == null)
                     reply[1] |= 0x80;
                 else
-                    Array.Copy(data, 0, reply, 9, data.Length);
+                    Array.Copy(data, 0, reply, HeaderSize, data.Length);
                 return reply;
             }
         }
@@ -304,6 +329,14 @@ namespace DeviceStandIn
                     ms.Write(a.Get(_ring(a, (long)abs - k)), 0, a.RecordSize);
                 byte[] all = ms.ToArray();
                 return byteOfs >= all.Length ? new byte[0] : _slice(all, (int)byteOfs, Math.Min(count, all.Length - (int)byteOfs));
+            }
+
+            // Class C archive index: the newest record's index.
+            if (cls == DeviceClass.ClassC && (ofs & 0x01000000) != 0 && archiveCodes.ContainsKey(native))
+            {
+                MemoryStream ms = new MemoryStream();
+                Serialization.Write(_archive(archiveCodes[native]).Newest, ms);
+                return _fit(ms.ToArray(), count);
             }
 
             uint index;
@@ -417,7 +450,7 @@ namespace DeviceStandIn
             return true;
         }
 
-        /// <summary>The archive of a record key (a record index in the offset), or null.</summary>
+        /// <summary>The archive of a record key (a record index in the offset, class C's a byte offset), or null.</summary>
         private Archive _recordArchive(uint native, uint ofs, out uint index)
         {
             byte id;
@@ -427,7 +460,12 @@ namespace DeviceStandIn
                 index = ofs & ((1u << userShift) - 1);
                 return _archive((byte)(6 + (ofs >> userShift)));
             }
-            return archiveCodes.TryGetValue(native, out id) ? _archive(id) : null;
+            if (!archiveCodes.TryGetValue(native, out id))
+                return null;
+            Archive a = _archive(id);
+            if (cls == DeviceClass.ClassC && a.RecordSize > 0)
+                index = ofs / (uint)a.RecordSize;
+            return a;
         }
 
         /// <summary>Where a chart header of a group (0 or 0x10000) is kept.</summary>

@@ -1,7 +1,7 @@
-// Stand-in for an analyzer (a class E or F device of this program), which is a device, not
+// Stand-in for an analyzer (a class C, E or F device of this program), which is a device, not
 // software to rebuild. It listens on 127.0.0.1 (TCP, port 9670 unless given; optionally a serial
 // port such as a pty made by socat) and answers the program's own protocol (OSIApplicationLayer /
-// LayerSession frames as CommAPI and the ClassE/ClassF Service links build and check them) from
+// LayerSession frames as CommAPI and the ClassC/ClassE/ClassF Service links build and check them) from
 // the image of a device file the program saved, loaded through the device library. It also
 // answers the program's network scan (UDP) with an Announce record.
 //

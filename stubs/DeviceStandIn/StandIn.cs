@@ -129,7 +129,7 @@ namespace DeviceStandIn
                     Stopwatch quiet = Stopwatch.StartNew();
                     while (n < buffer.Length)
                     {
-                        int need = (n >= 8 && buffer[1] == 9) ? 9 + ((buffer[6] << 8) | buffer[7]) : 0;
+                        int need = (n >= 8 && buffer[1] == 9) ? image.HeaderSize + ((buffer[6] << 8) | buffer[7]) : 0;
                         if (need > 0 && n >= need)
                             break;
                         if (available() > 0)

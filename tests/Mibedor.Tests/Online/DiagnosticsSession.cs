@@ -15,6 +15,7 @@ using Mibedor.ICE.MFC.Desktop;
 using Mibedor.ICE.MFC.Services;
 using Mibedor.Tests.UI;
 using Xunit;
+using ClassC = Mibedor.Devices.Hardware.ClassC;
 using ClassE = Mibedor.Devices.Hardware.ClassE;
 using ClassF = Mibedor.Devices.Hardware.ClassF;
 using Record = Mibedor.Devices.Communications.DiscoveryTelegrams.Record;
@@ -39,6 +40,7 @@ namespace Mibedor.Tests.Online
         public Form Host { get { return host; } }
         private readonly Form host;
         private readonly DeviceClass cls;
+        private readonly string revision;
         private bool? showDiagnostics;
 
         /// <summary>
@@ -54,9 +56,11 @@ namespace Mibedor.Tests.Online
         }
 
         /// <param name="setup">changes the device's configuration before it is saved for the stand-in</param>
-        public DiagnosticsSession(DeviceClass pCls, Action<IDeviceApplication> setup = null)
+        /// <param name="revision">the application's revision text, else the class's first application</param>
+        public DiagnosticsSession(DeviceClass pCls, Action<IDeviceApplication> setup = null, string revision = null)
         {
             cls = pCls;
+            this.revision = revision;
             onThreadException = (o, e) => ThreadExceptions.Add(e.Exception);
             Application.ThreadException += onThreadException;
             ViewSystemScreensTests.UseProgramTypes();
@@ -141,16 +145,16 @@ namespace Mibedor.Tests.Online
         /// <summary>Reads the stand-in's memory, as a read request of the protocol.</summary>
         public byte[] Read(uint native, uint ofs, int count)
         {
-            byte[] rq = _frame(10, native, ofs, count);
+            byte[] rq = _frame(10, native, ofs, count).Take(StandIn.Image.HeaderSize).ToArray();
             byte[] reply = StandIn.Image.Answer(rq, rq.Length);
             Assert.Equal(0, reply[1] & 0x80);
-            return reply.Skip(9).ToArray();
+            return reply.Skip(StandIn.Image.HeaderSize).ToArray();
         }
 
         /// <summary>Sets the stand-in's memory, as a write request of the protocol.</summary>
         public void Write(uint native, uint ofs, byte[] data)
         {
-            byte[] rq = _frame(9, native, ofs, data.Length).Concat(data).ToArray();
+            byte[] rq = _frame(9, native, ofs, data.Length).Take(StandIn.Image.HeaderSize).Concat(data).ToArray();
             Assert.Equal(0, StandIn.Image.Answer(rq, rq.Length)[1] & 0x80);
         }
 
@@ -188,7 +192,7 @@ namespace Mibedor.Tests.Online
         private StandIn _startStandIn(Action<IDeviceApplication> setup)
         {
             IDeviceApplication app = Service.ProductList
-                .Where(d => d.DeviceLink != null && d.DeviceLink.Class == cls)
+                .Where(d => d.DeviceLink != null && d.DeviceLink.Class == cls && (revision == null || d.ApplicationRevision == revision))
                 .Select(d => Service.CreateApplication(d)).First(a => a != null);
             app.EndAppUpdate();
             setup?.Invoke(app);
@@ -215,9 +219,9 @@ namespace Mibedor.Tests.Online
 
             Discovery disc = null;
             bool read = false;
-            CommAPI.Execute(link, cls == DeviceClass.ClassE ? ClassE.Service.DiscoveryQuery : ClassF.Service.DiscoveryQuery, null, (c, list, o) =>
+            CommAPI.Execute(link, cls == DeviceClass.ClassE ? ClassE.Service.DiscoveryQuery : cls == DeviceClass.ClassC ? ClassC.Service.DiscoveryQuery : ClassF.Service.DiscoveryQuery, null, (c, list, o) =>
             {
-                if (c == CommResponseCode.Success) disc = cls == DeviceClass.ClassE ? ClassE.Service.OnDiscoveryRead(list) : ClassF.Service.OnDiscoveryRead(list);
+                if (c == CommResponseCode.Success) disc = cls == DeviceClass.ClassE ? ClassE.Service.OnDiscoveryRead(list) : cls == DeviceClass.ClassC ? ClassC.Service.OnDiscoveryRead(list) : ClassF.Service.OnDiscoveryRead(list);
                 read = true;
             });
             PumpUntil(() => read);

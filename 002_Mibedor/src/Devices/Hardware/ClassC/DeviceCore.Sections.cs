@@ -1008,8 +1008,8 @@ namespace Mibedor.Devices.Hardware.ClassC
                 internal const int Sz = (2 * _nameLen) + 204;
 
                 [ObjectID(27)]
-                [DeviceArray(MaxRecords, true, true, false)]
-                DTArray<DTVariableAttribute> items;
+                [DeviceArray(typeof(DTVariableAttribute), MaxRecords, true, true, false)]
+                DTArray<IVariableAttribute> items;
                 [ObjectID(23)]
                 [FieldSize(2, _nameLen)]
                 DTANSIString name;

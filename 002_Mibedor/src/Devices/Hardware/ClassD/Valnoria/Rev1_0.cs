@@ -3026,8 +3026,8 @@ namespace Mibedor.Devices.Hardware.ClassD.Valnoria
 				internal const int Sz = 252;
 
 				[ObjectID(27)]
-				[DeviceArray(MaxRecords, true, true, false)]
-				DTArray<DTVariableAttribute> items;
+				[DeviceArray(typeof(DTVariableAttribute), MaxRecords, true, true, false)]
+				DTArray<IVariableAttribute> items;
 				[ObjectID(23)]
 				[FieldSize(2, _nameLen)]
 				DTANSIString name;

@@ -41,7 +41,7 @@ namespace Mibedor.ICE.MFC.Decorations.Geometrics
         public override void Paint(Graphics gr, int left, int top)
         {
             if (BackgroundImage == null) _buildGraphic();
-            if (BackgroundImage != null)
+            if (BackgroundImage != null && bText != null)
                 gr.DrawString(valueText ?? "--:--:--", Font, bText, left, top + yOfs);
         }
 

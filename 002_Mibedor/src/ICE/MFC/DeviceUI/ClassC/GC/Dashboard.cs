@@ -67,6 +67,22 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassC.GC
             else
                 DeviceApp.RemoveCoreDataListener(onReceiveAnalysisCoreDataUpdate);
         }
+        /// <summary>
+        /// The dashboard polls the live results while it is shown and the port is open.
+        /// </summary>
+        public override void OnPrepareShow()
+        {
+            base.OnPrepareShow();
+            if (CommAPI.PortIsOnline) SetPollingState(true);
+        }
+        public override void OnPrepareHide()
+        {
+            SetPollingState(false);
+        }
+        public override void OnCommLinkStatusChanged(bool newState)
+        {
+            SetPollingState(newState);
+        }
         #endregion 
 
         #region Internal Controls Constructor

@@ -108,6 +108,22 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassC.H2S
             this.ctrl1.SetPollingState(enable);
             this.ctrl2.SetPollingState(enable);
         }
+        /// <summary>
+        /// The dashboard polls the live results while it is shown and the port is open.
+        /// </summary>
+        public override void OnPrepareShow()
+        {
+            base.OnPrepareShow();
+            if (CommAPI.PortIsOnline) SetPollingState(true);
+        }
+        public override void OnPrepareHide()
+        {
+            SetPollingState(false);
+        }
+        public override void OnCommLinkStatusChanged(bool newState)
+        {
+            SetPollingState(newState);
+        }
         private void onReceiveAnalysisCoreDataUpdate(IDeviceSection dRec, object asyncObj)
         {
             // Sections that are not analysis results are ignored.
