@@ -195,9 +195,12 @@ namespace Mibedor.Tests.Communications
                     if (form == null) return;
                     form.Invoke((MethodInvoker)(() =>
                     {
-                        CommAPI.Dispose();
-                        form.Dispose();
-                        Application.ExitThread();
+                        try { CommAPI.Dispose(); }
+                        finally
+                        {
+                            form.Dispose();
+                            Application.ExitThread();
+                        }
                     }));
                     form = null;
                 }

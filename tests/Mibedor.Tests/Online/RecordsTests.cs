@@ -162,6 +162,36 @@ namespace Mibedor.Tests.Online
         }
 
         /// <summary>
+        /// The archives index reads its 250 newest analyses of the device's archive as it opens
+        /// and says when all are loaded (a message box from its reading thread, answered here);
+        /// the Analysis button of a stream then shows that stream's archived cycles, one row a cycle.
+        /// </summary>
+        [Fact]
+        public void ArchivedCyclesOfAStreamAreShown()
+        {
+            using (Session s = new Session(DeviceClass.ClassE, app => _calTable(app)))
+            {
+                _putAnalyses(s, (uint)ClassE.OSAccessCode.Device_Analysis_Archive, 250);
+
+                UserControlArchives page = s.Open<UserControlArchives>("ArchivestoolStripMenuItem_Click", "Archives");
+                Type boxType = typeof(MessageBox).GetNestedType("MessageBoxForm", BindingFlags.NonPublic);
+                Form box = null;
+                s.PumpUntil(() => (box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType() == boxType && f.Visible)) != null, null, 6 * Wait);
+                Assert.Equal("All Records loaded", boxType.GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box));
+                box.BeginInvoke((Action)(() => box.DialogResult = DialogResult.OK));
+                CheckBox loaded = page.Controls.Find("checkBox_AllRecsLoaded", true).OfType<CheckBox>().Single();
+                s.PumpUntil(() => loaded.Checked);
+
+                _allOf<Button>(page).Single(b => b.Text.EndsWith(" Analysis")).PerformClick();
+                UserControlArchivesDisplay display = s.Form.panelOfUserControls.Controls.OfType<UserControlArchivesDisplay>().Single();
+                TableLayoutPanel table = (TableLayoutPanel)typeof(UserControlArchivesDisplay).GetField("table", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(display);
+                s.PumpUntil(() => table.GetControlFromPosition(0, 2) != null);
+                Assert.Equal(251, table.RowCount);
+                Assert.Equal("Stream 1", table.GetControlFromPosition(1, 1).Text);
+            }
+        }
+
+        /// <summary>
         /// The calibration report of the GC window reads the newest three calibrations of the
         /// device's calibration archive as it opens, shows them for the calibration stream and
         /// sends the report to Excel.
@@ -184,6 +214,56 @@ namespace Mibedor.Tests.Online
                 Clipboard.Clear();
                 _click(page, "button_SendToExcel_Click");
                 Assert.NotEmpty(Clipboard.GetText());
+            }
+        }
+
+        /// <summary>
+        /// Trend RFs of the calibration report: the final calibration read from the device gives
+        /// the RF rows, which go through the clipboard into the RF macro workbook beside the
+        /// program, opened in Excel.
+        /// </summary>
+        [Fact]
+        public void CalibrationReportTrendsTheRFsInExcel()
+        {
+            // The workbook ships beside the program (a missing one would leave a message box up).
+            Assert.True(File.Exists(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "RF_MacroVer2")));
+            using (Session s = new Session(DeviceClass.ClassE, app =>
+            {
+                ((IProductStreams)app[SectionCode.Setup_Streams]).Array[0].StrType = edbProductStreamType.Calibration;
+                _calTable(app);
+            }))
+            {
+                uint archive = (uint)ClassE.OSAccessCode.Device_CalTable_ChangeLog;
+                _putAnalyses(s, archive, 3, SectionCode.Results_Calibration);
+                // The newest is the final report of the calibration (flag bit 2): a new RF for
+                // each of the nine TCD components of the table, the other item slots unused.
+                byte[] final = s.Read(archive, 2, 572);
+                final[6] |= 0x04;
+                for (int i = 0; i < 20; i++)
+                {
+                    MemoryStream item = new MemoryStream();
+                    item.WriteByte(0);
+                    item.WriteByte((byte)(i < 9 ? i : 0xFF));
+                    item.WriteByte((byte)edbSensorClass.TCD);
+                    item.WriteByte(0);
+                    Serialization.Write(10f + i, item);
+                    Serialization.Write(1000.0, item);
+                    Serialization.Write(1000.0 + i, item);
+                    Serialization.Write((ushort)0, item);
+                    Serialization.Write((ushort)0, item);
+                    item.ToArray().CopyTo(final, 12 + 28 * i);
+                }
+                s.Write(archive, 2, final);
+
+                UserControlCalibrationReportDisplay page = s.Open<UserControlCalibrationReportDisplay>("toolStripMenuItem_CalReport_Click", "Calibration Report");
+                s.PumpUntil(() => page.iAnalysisResults != null);
+                Clipboard.Clear();
+                _click(page, "button_TrendRFs_Click");
+                string[] rows = Clipboard.GetText().TrimEnd('\n').Split('\n');
+                Assert.Equal("Name\tComponent\tCal. Gas\tNew RF\tMol. Weight", rows[0]);
+                // The components the trend keeps, with their cal gas and new RF.
+                Assert.Equal(Enumerable.Range(0, 9).Select(i => (10f + i) + "\t" + (1000.0 + i)),
+                    rows.Skip(1).Select(r => string.Join("\t", r.Split('\t').Skip(2).Take(2))));
             }
         }
 
@@ -294,12 +374,39 @@ namespace Mibedor.Tests.Online
                 stamps[n] = first + (uint)n * 3600;
                 MemoryStream ms = new MemoryStream();
                 r.Write(ms);
+                // The archive holds whole records (a new calibration record writes no item slots).
+                ms.SetLength(Math.Max(ms.Length, ((IDeviceSection)col).AccessSize(1)));
                 // The record starts with its timestamp.
                 ms.Position = 0;
                 Serialization.Write(stamps[n], ms);
                 s.Write(archive, (uint)n, ms.ToArray());
             }
             return stamps;
+        }
+
+        /// <summary>
+        /// A calibration table of the device: nine TCD components on new pivots, of the component
+        /// table indexes the RF trend keeps. One analysis runs it.
+        /// </summary>
+        private static void _calTable(IDeviceApplication app)
+        {
+            TDeviceArray<IPivotItem> props = ((IPivotTable)app[SectionCode.Setup_Pivot_Table]).Properties;
+            int[] pivots = new[] { 10, 15, 26, 37, 39, 42, 51, 59, 72 }
+                .Select(t => { IPivotItemFlex p = (IPivotItemFlex)props.Add(); p.TableIndex = t; return p.Ordinal; }).ToArray();
+            // The TCD on analog input 2.
+            ((IAnalogIns)app[SectionCode.Setup_Analog_Input]).AnalogInputs[1].SensorClass = edbSensorClass.TCD;
+            IHybridMoleComponentCalTable table = ((IHybridMoleComponentCalTables)app[SectionCode.Archive_Calibration_Tables]).CreateNewCalTable(false);
+            foreach (int k in pivots)
+            {
+                IMoleComponentCalItem item = (IMoleComponentCalItem)table[edbSensorClass.TCD].Array.Add();
+                item.PivotID = (byte)k;
+                item.SensorIndex = 1;
+                item.Span = 10f;
+            }
+            IHybridAnalyses analyses = (IHybridAnalyses)app[SectionCode.Setup_Analyses];
+            if (analyses.Array.Count == 0) analyses.Array.Add();
+            // As the table page ends an edit: the analyses take the table's components.
+            app.Update(app[SectionCode.Archive_Calibration_Tables]);
         }
 
         private static ReportFormatting.EntireReport _reportOf(TreeNode root)
@@ -322,6 +429,15 @@ namespace Mibedor.Tests.Online
         private static string _noteText(byte[] note)
         {
             return System.Text.Encoding.Unicode.GetString(note, 8, 248).TrimEnd('\0');
+        }
+
+        private static System.Collections.Generic.IEnumerable<T> _allOf<T>(Control parent) where T : Control
+        {
+            foreach (Control c in parent.Controls)
+            {
+                if (c is T) yield return (T)c;
+                foreach (T t in _allOf<T>(c)) yield return t;
+            }
         }
 
         private static void _click(Control page, string handler)
@@ -393,12 +509,12 @@ namespace Mibedor.Tests.Online
                 }
             }
 
-            public void PumpUntil(Func<bool> done, Func<string> state = null)
+            public void PumpUntil(Func<bool> done, Func<string> state = null, int wait = Wait)
             {
                 Stopwatch watch = Stopwatch.StartNew();
                 while (!done())
                 {
-                    Assert.True(watch.ElapsedMilliseconds < Wait, "no reply within the test's wait" + (state != null ? ": " + state() : ""));
+                    Assert.True(watch.ElapsedMilliseconds < wait, "no reply within the test's wait" + (state != null ? ": " + state() : ""));
                     Application.DoEvents();
                     Thread.Sleep(5);
                 }

@@ -203,12 +203,18 @@ namespace Mibedor.Devices.Hardware.ClassE
 
                 public override void Read(Stream stream)
                 {
+                    // The fields take 134 of the record's Sz bytes: the rest is skipped.
+                    long end = stream.Position + Sz;
                     base.Read(stream);
+                    stream.Seek(end, SeekOrigin.Begin);
                 }
 
                 public override void Write(Stream stream)
                 {
+                    long end = stream.Position + Sz;
                     base.Write(stream);
+                    while (stream.Position < end)
+                        stream.WriteByte(0xff);
                 }
 
                 public override void Invalidate()

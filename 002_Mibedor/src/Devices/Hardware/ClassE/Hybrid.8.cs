@@ -404,7 +404,7 @@ namespace Mibedor.Devices.Hardware.ClassE
                 /// Standard sensor entries, up to 64 items.
                 /// </summary>
                 [ObjectID(761)]
-                [DeviceArray(typeof(ComponentStd), 64)]
+                [DeviceArray(typeof(ComponentStd), 64, false, true)]
                 private DTArray<IMoleComponentCalItem> _Items;
 
                 /// <summary>
@@ -757,7 +757,7 @@ namespace Mibedor.Devices.Hardware.ClassE
                 /// </summary>
                 [ObjectID(762)]
                 [AddByKeyOnly]
-                [DeviceArray(typeof(ComponentApp), 64)]
+                [DeviceArray(typeof(ComponentApp), 64, false, true)]
                 private DTArray<IMoleComponentCalItem> _Items;
 
                 /// <summary>
@@ -1117,7 +1117,7 @@ namespace Mibedor.Devices.Hardware.ClassE
                 }
 
                 [ObjectID(763)]
-                [DeviceArray(typeof(ComponentTCD), 64)]
+                [DeviceArray(typeof(ComponentTCD), 64, false, true)]
                 private DTArray<IMoleComponentCalItem> _Items;
 
                 /// <summary>
@@ -1559,7 +1559,7 @@ namespace Mibedor.Devices.Hardware.ClassE
                 }
 
                 [ObjectID(764)]
-                [DeviceArray(typeof(ComponentPD), 64)]
+                [DeviceArray(typeof(ComponentPD), 64, false, true)]
                 private DTArray<IMoleComponentCalItem> _Items;
 
                 /// <summary>

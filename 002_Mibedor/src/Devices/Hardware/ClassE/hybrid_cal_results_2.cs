@@ -133,7 +133,7 @@ namespace Mibedor.Devices.Hardware.ClassE
                 private DTByte              streamID;
 
                 [ObjectID(245)]
-                [DeviceArray(typeof(RItem), 20)]
+                [DeviceArray(typeof(RItem), 20, false, true)]
                 private DTArray<IAnalysisResultItem> items;
 
                 public bool                 IsFinal         { get { return calFlags[2]; } }

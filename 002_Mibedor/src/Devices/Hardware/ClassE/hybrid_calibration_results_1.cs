@@ -31,7 +31,7 @@ namespace Mibedor.Devices.Hardware.ClassE
                 private DTByte              streamID;
 
                 [ObjectID(245)]
-                [DeviceArray(typeof(RItem), 20)]
+                [DeviceArray(typeof(RItem), 20, false, true)]
                 private DTArray<IAnalysisResultItem> items;
 
                 /// <summary>

@@ -31,11 +31,11 @@ namespace Mibedor.Devices.Hardware.ClassF
                         items[i3].Write(stream);        //Write Items list
 
                     // Slots from items.Count up to the array's full length are filled with 0xFF
-                    // bytes, SzCmp bytes per slot, so the record always has the same size. For
-                    // example, with 3 of 8 slots used and SzCmp of 4, 20 bytes of 0xFF follow the
-                    // items.
+                    // bytes, SzCmpAndCal bytes per slot as Read skips an empty slot, so the record
+                    // always has the same size. For example, with 3 of 8 slots used and a slot of
+                    // 4 bytes, 20 bytes of 0xFF follow the items.
                     for (; i3 < items.Length; i3++) //Padd remaining array with 0xFF
-                        for (int i = 0; i < SzCmp; ++i)
+                        for (int i = 0; i < SzCmpAndCal; ++i)
                             stream.WriteByte((byte)0xFF);
                 }
 

@@ -54,6 +54,17 @@ namespace Mibedor.Devices.Hardware.ClassF
 						items[ix].Read(stream);
 				}
 				#endregion
+				#region + override void Read(Stream stream)
+				/// <summary>
+				/// Reads the layout Write gives: the item count, 20 bytes, then the items.
+				/// </summary>
+				public override void Read(Stream stream)
+				{
+					int count = Serialization.ReadInt32(stream);
+					Serialization.ReadBytes(stream, 20);
+					Read(stream, count);
+				}
+				#endregion
 				#region + virtual void Write(Stream stream)
 				public override void Write(Stream stream)
 				{
@@ -681,13 +692,19 @@ namespace Mibedor.Devices.Hardware.ClassF
 				#region + public override void Read(Stream stream)
 				public override void Read(Stream stream)
 				{
+					// The fields take 196 of the record's Sz bytes: the rest is skipped.
+					long end = stream.Position + Sz;
 					base.Read(stream);
+					stream.Seek(end, SeekOrigin.Begin);
 				}
 				#endregion
 				#region + public override void Write(Stream stream)
 				public override void Write(Stream stream)
 				{
+					long end = stream.Position + Sz;
 					base.Write(stream);
+					while (stream.Position < end)
+						stream.WriteByte(0xff);
 				}
 				#endregion
 				#region + public override void Invalidate()

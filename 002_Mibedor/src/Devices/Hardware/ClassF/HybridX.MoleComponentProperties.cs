@@ -477,7 +477,9 @@ namespace Mibedor.Devices.Hardware.ClassF
 
             public IMoleComponentCalTable GenerateCompatible(IDeviceObject iObj)
             {
-                return new MoleComponentCalibrations(App);
+                // A report group holds one table of the kind the report builds, which reads back
+                // what it writes.
+                return new Table(iObj, -1, 0, -1, new List<IMoleComponentCalItem>());
             }         
 
             /// <summary>

@@ -86,6 +86,17 @@ namespace Mibedor.ICE.MFC.Decorations.Geometrics
 
       return this.didChange;
     }
+
+    /// <summary>
+    /// Takes the value of the input or output at the stored ordinal from the polled results; an
+    /// ordinal past the results keeps the previous value.
+    /// </summary>
+    public override void RefreshOutput(ICoreResults res)
+    {
+      IIOResult[] values = isOutput ? res.AOs : res.AIs;
+      if (secIndex < values.Length)
+        val = values[secIndex].OutputValue;
+    }
     #endregion
 
     #region ___ PAINTING ___

@@ -220,16 +220,17 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassF
                     // The whole stream is parsed into the blob before any page is refreshed.
                     hResBlob.Read(stream);
                     IOCardDat module;
-                    for (int i = 0; i < blobVisuals.Count; i++)
+                    // The pages follow the H2S cards in card order; other cards have no page.
+                    for (int i = 0, page = 0; i < hResBlob.Length && page < blobVisuals.Count; i++)
                     {
                         module = hResBlob[i];
                         switch (module.CardType)
                         {
                             case edbCardType.Retrofit:
-                                ((UserControlIOResH2SModule)blobVisuals[i]).RefreshOutput1(((IOCardDat_Retrofit)module).H2SModule);
+                                ((UserControlIOResH2SModule)blobVisuals[page++]).RefreshOutput1(((IOCardDat_Retrofit)module).H2SModule);
                                 break;
                             case edbCardType.H2SModule:
-                                ((UserControlIOResH2SModule)blobVisuals[i]).RefreshOutput1(module as IOCardDat_H2SModule);
+                                ((UserControlIOResH2SModule)blobVisuals[page++]).RefreshOutput1(module as IOCardDat_H2SModule);
                                 break;
                         }
                     }

@@ -458,6 +458,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
             {
                 ReportProp = Mibedor.Devices.ReportFormatting.CreateReportObject(groupList, (Mibedor.Devices.Drawing.IPalette)new Palette(this.CreateGraphics(), this.Font, this.ForeColor));
                 this.creationInfo = new ReportCreationInfo(this, this.ReportProp, ticks);
+                panelTableDisplay.Controls.Clear();
                 UserControlReportViewer ucrv = createRvLayout();
                 ucrv.Value = ReportProp.BuildAnalysisForTORRADOR();
                 rptDoc = ucrv.Value;
