@@ -1,5 +1,34 @@
-using Xunit;
+using System;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit.Sdk;
 
 // The device library and the program keep static state (the host interconnect, the product
 // list, the language table) and WinForms needs one UI thread at a time: tests run one by one.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+[assembly: Mibedor.Tests.FreshProgramSettings]
+
+namespace Mibedor.Tests
+{
+    /// <summary>
+    /// Each run starts the program's settings from the same state: before the first test, the
+    /// files the program keeps beside itself (here beside the test host, outside the clone, where
+    /// earlier runs left them) are removed, as on a machine where it never ran.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Assembly)]
+    public sealed class FreshProgramSettingsAttribute : BeforeAfterTestAttribute
+    {
+        private static bool started;
+
+        public override void Before(MethodInfo methodUnderTest)
+        {
+            if (started) return;
+            started = true;
+            string dir = Path.GetDirectoryName(Application.ExecutablePath);
+            foreach (string name in new[] { "Desktop.config", "DesktopGC.config", "Printer.config", "preferences.edb", "viewconfig.edb",
+                "directories.edb", "netdiscovery.db", "usrdiscovery.db", "netscan.config", "ice.lgf" })
+                File.Delete(Path.Combine(dir, name));
+        }
+    }
+}

@@ -26,7 +26,7 @@ namespace Mibedor.Tests.Communications
     /// readers and writers) against the device stand-in on a free loopback port, and the reply
     /// rules the link rests on against a bare TCP peer.
     /// </summary>
-    public class DeviceLinkTests : IClassFixture<DeviceLinkTests.WindowThread>
+    public class DeviceLinkTests : IDisposable
     {
         private const int Wait = 20000;
 
@@ -179,71 +179,29 @@ namespace Mibedor.Tests.Communications
 
         #region Helpers
 
-        private static Form form;
-
-        /// <summary>
-        /// Ends the window thread once this class's tests are done: a second thread pumping X events
-        /// takes the NoExpose event that Mono's ScrollWindow waits for on the test thread, and a later
-        /// window test hangs.
-        /// </summary>
-        public sealed class WindowThread : IDisposable
-        {
-            public void Dispose()
-            {
-                lock (typeof(DeviceLinkTests))
-                {
-                    if (form == null) return;
-                    form.Invoke((MethodInvoker)(() =>
-                    {
-                        try { CommAPI.Dispose(); }
-                        finally
-                        {
-                            form.Dispose();
-                            Application.ExitThread();
-                        }
-                    }));
-                    form = null;
-                }
-            }
-        }
+        private readonly Form form;
 
         /// <summary>
         /// The program's link as the main window sets it up: the interconnect and CommAPI's queue,
-        /// whose callbacks run on a window thread of their own.
+        /// whose callbacks run on the window's thread, the test's own, pumped while a test waits.
         /// </summary>
-        private static void _initialize()
+        public DeviceLinkTests()
         {
-            lock (typeof(DeviceLinkTests))
-            {
-                // A main window closed by an earlier test disposed CommAPI, as the program does at
-                // exit: the link is set up again on the same UI thread.
-                FieldInfo doRun = typeof(CommAPI).GetField("doRun", BindingFlags.NonPublic | BindingFlags.Static);
-                if (form != null && (bool)doRun.GetValue(null)) return;
-                doRun.SetValue(null, true);
-                if (form != null)
-                {
-                    form.Invoke((MethodInvoker)(() =>
-                    {
-                        new MFCInterconnect((t, v, m) => { });
-                        CommAPI.Initialize(form, (t, v, m) => { });
-                    }));
-                    return;
-                }
-                ManualResetEvent ready = new ManualResetEvent(false);
-                Thread ui = new Thread(() =>
-                {
-                    form = new Form();
-                    IntPtr h = form.Handle;
-                    new MFCInterconnect((t, v, m) => { });
-                    CommAPI.Initialize(form, (t, v, m) => { });
-                    ready.Set();
-                    Application.Run();
-                });
-                ui.IsBackground = true;
-                ui.SetApartmentState(ApartmentState.STA);
-                ui.Start();
-                ready.WaitOne(Wait);
-            }
+            // A main window closed by an earlier test disposed CommAPI, as the program does at exit,
+            // but kept the core-data polls its pages registered: a new start has none.
+            typeof(CommAPI).GetField("doRun", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, true);
+            ((System.Collections.IList)typeof(CommAPI).GetField("sharedPolls", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
+            form = new Form();
+            IntPtr h = form.Handle;
+            new MFCInterconnect((t, v, m) => { });
+            CommAPI.Initialize(form, (t, v, m) => { });
+        }
+
+        /// <summary>Ends the link's threads and the window, as the main window does when it closes.</summary>
+        public void Dispose()
+        {
+            try { CommAPI.Dispose(); }
+            finally { form.Dispose(); }
         }
 
         /// <summary>
@@ -252,7 +210,6 @@ namespace Mibedor.Tests.Communications
         /// </summary>
         private static StandIn _startStandIn(DeviceClass cls = DeviceClass.ClassE)
         {
-            _initialize();
             IDeviceApplication app = Service.ProductList
                 .Where(d => d.DeviceLink != null && d.DeviceLink.Class == cls)
                 .Select(d => Service.CreateApplication(d)).First(a => a != null);
@@ -300,9 +257,15 @@ namespace Mibedor.Tests.Communications
 
         private static void _waitFor(Action<Action> start)
         {
-            ManualResetEvent finished = new ManualResetEvent(false);
-            start(() => finished.Set());
-            Assert.True(finished.WaitOne(Wait), "no reply within the test's wait");
+            bool finished = false;
+            start(() => finished = true);
+            Stopwatch watch = Stopwatch.StartNew();
+            while (!finished)
+            {
+                Assert.True(watch.ElapsedMilliseconds < Wait, "no reply within the test's wait");
+                Application.DoEvents();
+                Thread.Sleep(5);
+            }
         }
 
         private static byte[] _read(IDeviceCommLink link, uint key, ushort count)
@@ -362,7 +325,6 @@ namespace Mibedor.Tests.Communications
 
             public Peer(Func<byte[], byte[][]> handler)
             {
-                _initialize();
                 listener.Start();
                 Thread t = new Thread(() =>
                 {

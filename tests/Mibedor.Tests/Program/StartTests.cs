@@ -142,23 +142,30 @@ namespace Mibedor.Tests.Program
         {
             if (File.Exists(configPath)) File.Delete(configPath);
             Rectangle place = new Rectangle(40, 30, 900, 600);
-
-            using (var form = new MainFormGC())
+            try
             {
-                form.Show();
-                Application.DoEvents();
-                form.Bounds = place;
-                form.Close();
+                using (var form = new MainFormGC())
+                {
+                    form.Show();
+                    Application.DoEvents();
+                    form.Bounds = place;
+                    form.Close();
+                }
+                Assert.True(File.Exists(configPath));
+                Assert.Equal("41C021AE-25A0-4D55-A09E-4A397D69D739", File.ReadAllLines(configPath)[0]);
+
+                using (var form = new MainFormGC())
+                {
+                    form.Show();
+                    Application.DoEvents();
+                    Assert.Equal(place, form.Bounds);
+                    form.Close();
+                }
             }
-            Assert.True(File.Exists(configPath));
-            Assert.Equal("41C021AE-25A0-4D55-A09E-4A397D69D739", File.ReadAllLines(configPath)[0]);
-
-            using (var form = new MainFormGC())
+            finally
             {
-                form.Show();
-                Application.DoEvents();
-                Assert.Equal(place, form.Bounds);
-                form.Close();
+                // Later tests open the main window where a first start puts it, not in this place.
+                File.Delete(configPath);
             }
         }
 

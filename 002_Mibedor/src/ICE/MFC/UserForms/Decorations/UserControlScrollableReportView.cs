@@ -145,7 +145,7 @@ namespace Mibedor.ICE.MFC.UserForms.Decorations
 
         protected override void OnMouseEnter(EventArgs e)
         {
-            this.Parent.Focus();
+            this.Parent?.Focus();
             base.OnMouseEnter(e);
         }
 
