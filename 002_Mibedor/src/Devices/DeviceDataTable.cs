@@ -285,7 +285,6 @@ namespace Mibedor.Devices
 
             Stream stream = XPlatformInterconnect.GetViewConfigurationStream();
 
-            // The stream is closed only when it had data.
             if (stream != null && stream.Length > 0)
             {
                 viewInfo = new List<SerializationInfo>();
@@ -294,9 +293,9 @@ namespace Mibedor.Devices
 
                 for (int i = 0; i < count; i++)
                     viewInfo.Add(new SerializationInfo(stream));
-
-                stream.Close();
             }
+
+            if (stream != null) stream.Close();
 
             isSerializationDirty = false;
 

@@ -6,6 +6,7 @@ using System.Security.Principal;
 using System.Windows.Forms;
 using Mibedor.Devices;
 using Mibedor.ICE.Core;
+using Mibedor.ICE.MFC;
 using Mibedor.ICE.MFC.Desktop;
 using Mibedor.ICE.MFC.Services;
 using Xunit;
@@ -29,10 +30,6 @@ namespace Mibedor.Tests.Program
         public StartupKeyTests()
         {
             Directory.CreateDirectory(dir);
-            // xunit runs a shadow copy of the program; Mono looks for the iphlpapi stand-in
-            // (libiphlpapi.so, built beside the program) next to the assembly that imports it.
-            string shadow = Path.Combine(Path.GetDirectoryName(typeof(UserOptions).Assembly.Location), "libiphlpapi.so");
-            if (!File.Exists(shadow)) File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "libiphlpapi.so"), shadow);
         }
 
         public void Dispose()
@@ -185,6 +182,19 @@ namespace Mibedor.Tests.Program
                     typeof(MainFormICE).GetMethod("OnLoad", flags).Invoke(form, new object[] { EventArgs.Empty });
                     typeof(MainFormICE).GetMethod("OnFormClosing", flags).Invoke(form, new object[] { new FormClosingEventArgs(CloseReason.UserClosing, false) });
                 }
+        }
+
+        /// <summary>
+        /// On a first start (no viewconfig.edb) the grids' layouts can still be saved at shutdown:
+        /// loading the empty file lets it go again.
+        /// </summary>
+        [Fact]
+        public void ViewLayoutsCanBeSavedAfterAFirstStart()
+        {
+            File.Delete(FileSystem.ViewConfigurationPath);
+            MFCInterconnect link = new MFCInterconnect((t, v, m) => { });
+            using (Stream stream = link.GetViewConfigurationStream())
+                Assert.True(stream.CanWrite);
         }
 
         private static void ThreadExceptionHandler(Action<Exception> onError, Action body)
