@@ -51,7 +51,7 @@ namespace Mibedor.Devices
             Results = ((IAnalysisResults)obj.App[SectionCode.Result_Analysis]).GenerateCompatible(obj);
             CalibrationTable = ((IMoleComponentCalTables)obj.App[SectionCode.Archive_Calibration_Tables]).GenerateCompatible(obj);
             TimedEventTable = ((ITimedEventTables)obj.App[SectionCode.Setup_Events_Analysis]).GenerateCompatible(obj);
-            IApp.CancelUpdates();
+            IApp.CancelAppUpdate();
         }
 
         public AnalysisReportGroup(IDeviceObject iObj)
