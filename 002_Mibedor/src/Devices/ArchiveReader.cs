@@ -301,6 +301,15 @@ namespace Mibedor.Devices
                     // from the buffer that are outside the bracketed time so we can start
                     // out our read...
                     _showTermText(null);
+                    isComplete = true;
+                    try
+                    {
+                        ctrlCallback(this);
+                    }
+                    catch (Exception x)
+                    {
+                        XPlatformInterconnect.PostException(x, true);
+                    }
                 }
                 else
                 {
@@ -343,6 +352,7 @@ namespace Mibedor.Devices
                             _showTermText("Could not find time/date in current record set");
                         else
                             _showTermText(null);
+                        return;
                     }
 
                    
@@ -354,7 +364,7 @@ namespace Mibedor.Devices
 
                 // Once the window has closed the hunt stops, so it cannot run forever when no
                 // bracket exists.
-                if (hiSeekIndex <= loSeekIndex)
+                if (hiSeekIndex <= loSeekIndex + 1)
                 {
                     _showTermText("Could not find time/date in current record set");
                 }
@@ -497,6 +507,8 @@ namespace Mibedor.Devices
         /// </summary>
         private bool _isStartTimesBracketed()
         {
+            if (records.Count == 0)
+                return false;
             if (records[0].Timestamp < startTs)
                 // Can't do a proper bracket, this is the oldest record
                 // we have, yet it's younger than our starting search.
@@ -541,7 +553,7 @@ namespace Mibedor.Devices
         private uint _bracketDeviceIndex(uint currentIndex)
         {
             if (currentIndex >= iArchive.MaxRecordCount)
-                return (uint)(currentIndex % (iArchive.MaxRecordCount - 1));
+                return (uint)(currentIndex % iArchive.MaxRecordCount);
             else
                 return currentIndex;
         }
@@ -668,8 +680,7 @@ namespace Mibedor.Devices
         private uint _wrapIndex(uint index)
         {
             if (iArchive.MaxRecordCount > 0) // Rewrap...
-                if (index > iArchive.MaxRecordCount)
-                    return (uint)iArchive.MaxRecordCount;
+                return (uint)(index % iArchive.MaxRecordCount);
             return 0;
         }
     }

@@ -301,7 +301,10 @@ namespace Mibedor.ICE.Types
                     uint recInterval = _calculateAverageRecordInterval();
                     _purgeRecordsByTime(endTs, startTs);
                     if (_isEndTimeBracketed(0))
+                    {
+                        isComplete = true;
                         _showTermText(null);
+                    }
                     else
                     {
                         // Paging continues just past this page, clamped to the archive capacity.
@@ -330,6 +333,7 @@ namespace Mibedor.ICE.Types
                                 _showTermText("Could not find time/date in current record set");
                             else
                                 _showTermText(null);
+                            return;
                         }
                         // If the newest record in the page is still later than startTs, the target
                         // lies further back in the archive, so the low bound moves up.
@@ -339,7 +343,7 @@ namespace Mibedor.ICE.Types
                     // If the target seek index is close to the lo or the hi index, we
                     // can hit the bounds of the archive - throwing a -1 for record count
                     // on the next recursive hunt operation...
-                    if (hiSeekIndex <= loSeekIndex)
+                    if (hiSeekIndex <= loSeekIndex + 1)
                         _showTermText("Could not find time/date in current record set");
                     else
                     {
@@ -521,7 +525,7 @@ namespace Mibedor.ICE.Types
         uint _bracketDeviceIndex(uint currentIndex)
         {
             if (currentIndex >= iArchive.MaxRecordCount)
-                return (uint)(currentIndex % (iArchive.MaxRecordCount - 1));
+                return (uint)(currentIndex % iArchive.MaxRecordCount);
             return currentIndex;
         }
 
