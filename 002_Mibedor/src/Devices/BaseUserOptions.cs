@@ -133,6 +133,7 @@ namespace Mibedor.Devices
             if (!string.IsNullOrEmpty(password)) sb.AppendFormat("{0}{1}\n", eOptionPw, password );
             if (canEditLanguage) sb.AppendFormat("{0}\n", eOption1);
             if (canEditUserKeys) sb.AppendFormat("{0}\n", eOption2);
+            if (canSetDeviceCode) sb.AppendFormat("{0}\n", eOption3);
             foreach (ContextPermissionGroup group in groups) 
             {
                 string grpName = group.DevContext.ToString();
