@@ -92,16 +92,15 @@ namespace Mibedor.Devices
             oldRF = iCmp.Factor;
             newRF = iRef.Factor;
 
-            // For TCD sensors the recorded old and new values are retention ticks, not factors,
-            // when the item type allows. If only one side is TCD, the record mixes a factor with a
-            // tick count.
+            // For TCD sensors the old and new retention ticks are also recorded,
+            // when the item type allows. If only one side is TCD, the other tick count stays 0.
             if (sClass == edbSensorClass.TCD)
             {
                 IMoleComponentCalItemTCD iDelta = iCmp as IMoleComponentCalItemTCD;
-                if (iDelta != null) oldRF = iDelta.RetentionTicks;
+                if (iDelta != null) oldTm = iDelta.RetentionTicks;
 
                 IMoleComponentCalItemTCD iRefTCD = iRef as IMoleComponentCalItemTCD;
-                if (iRefTCD != null) newRF = iRefTCD.RetentionTicks;
+                if (iRefTCD != null) newTm = iRefTCD.RetentionTicks;
             }
         }
 
