@@ -42,6 +42,9 @@ namespace Mibedor.ICE.Calculations
 			"Compressibility Factor",
 			"Gross HV Fuel as Liquid",
 			"Gross HV Fuel as Liquid",
+			"Gross HV Fuel as Ideal gas",
+			"Gross HV Fuel as Ideal gas",
+			"Gross HV Fuel as Ideal gas",
 			"Net HV Fuel as Liquid",
 			"Net HV Fuel as Ideal gas",
 			"Air Vol./Ideal gas Vol. Ratio",
@@ -383,9 +386,9 @@ namespace Mibedor.ICE.Calculations
 			// gives 14.696 psia and a ratio of 1.0.
 			presRatio = KPaTable * 0.145038f / 14.696f ;
 
-			// Absolute stream temperature in Rankine over 32 F (491.67 R). For example, 15.556 C
-			// is 60 F, and 519.67 / 491.67 gives about 1.057.
-			tempRatio = ( tCStream * 1.8f + 32.0f + 459.67f ) / ( 32.0f + 459.67f ) ;
+			// 32 F (491.67 R) over the absolute stream temperature in Rankine. For example, 15.556 C
+			// is 60 F, and 491.67 / 519.67 gives about 0.946.
+			tempRatio = ( 32.0f + 459.67f ) / ( tCStream * 1.8f + 32.0f + 459.67f ) ;
 
 			xw = KPaStream * 0.145038f / 14.696f ;
 

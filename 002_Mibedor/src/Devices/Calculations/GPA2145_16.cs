@@ -387,9 +387,9 @@ namespace Mibedor.Devices.Calculations
                 //"Correction to 'real gas'" factor for Btu and SG calculations
                 float psiFactTab = KPaTable * 0.145038f / 14.73f;
                 float psiHvFac = psiFactTab;
-                // Stream °C is converted to Rankine and divided by 519.67 °R, which is 60 °F. At
-                // 15.56 °C the factor is (60 + 459.67) / 519.67 = 1.000.
-                float kvFacT = (tCStream * 1.8f + 32f + 459.67f) / 519.67004f;
+                // Stream °C is converted to Rankine, and 519.67 °R, which is 60 °F, is divided by
+                // it. At 15.56 °C the factor is 519.67 / (60 + 459.67) = 1.000.
+                float kvFacT = 519.67004f / (tCStream * 1.8f + 32f + 459.67f);
                 float psiHvFactWork = KPaStream * 0.145038f / 14.73f;
                 // This combines stream pressure relative to 14.73 psia with the temperature ratio
                 // above. It applies to the dry HVs and to every GPM value.
@@ -713,7 +713,8 @@ namespace Mibedor.Devices.Calculations
             "Critical Pressure", "Critical Density", "Acentric Factor", "Liquid Density Relative", "Liquid Density API Gravity",
             "Liquid Density Absolute", "Liquid Density Temp. Coeff. of density", "Ideal Gas Density Relative", "Ideal Gas Density Volume",
             "Ideal Gas Density", "Volume Liquid", "Volume Gas/Gallon liq.", "Volume Ratio ideal gas/liq.", "Summation Factor (Z=1-P*b^2)",
-            "Summation Factor (Z=1-p/p0*b^2)", "Compressibility Factor", "Gross HV Fuel as Liquid", "Gross HV Fuel as Liquid", "Net HV Fuel as Liquid",
+            "Summation Factor (Z=1-p/p0*b^2)", "Compressibility Factor", "Gross HV Fuel as Liquid", "Gross HV Fuel as Liquid",
+            "Gross HV Fuel as Ideal gas", "Gross HV Fuel as Ideal gas", "Gross HV Fuel as Ideal gas", "Net HV Fuel as Liquid",
             "Net HV Fuel as Ideal gas", "Air Vol./Ideal gas Vol. Ratio", "Heat of Vaporization", "Specific Heat Cp ideal gas",
             "Specific Heat Cy ideal gas", "Specific Heat C\uF073 sat. liquid", "Specific Heat k=Cp/Cv", "Refractive Index",
             "Flammability Lower Limit", "Flammability Upper Limit", "Octane Number Motor Method D-357", "Octane Number Research Method D-908"
