@@ -397,7 +397,13 @@ namespace Mibedor.Devices.Calculations
                     if (value != tt)
                     {
                         tt = value;
-                        Update(name);
+                        if (this is ComponentRecipe recipe)
+                        {
+                            foreach (var c in recipe.Constituents) c.Units = value;
+                            recipe.Calculate(101.325f, 15);
+                        }
+                        else
+                            Update(name);
                     }
                 }
             }
