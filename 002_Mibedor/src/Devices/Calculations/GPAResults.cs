@@ -154,9 +154,9 @@ namespace Mibedor.Devices.Calculations
                 //pb
                 double pb = ((kPaContract * 0.145038f) / 14.73f) * 1;
                 //tfpb
-                double tfpb = (farenheit + 459.67f) / 519.67f;
+                double tfpb = 519.67f / (farenheit + 459.67f);
                 // Combined base-condition factor applied to corrected heating values and GPM; with
-                // the two examples above pt = 0.9977 × 0.99808 ≈ 0.9958.
+                // the two examples above pt = 0.9977 × 1.00193 ≈ 0.9996.
                 double pt = pb * tfpb;
 
 
