@@ -292,14 +292,14 @@ namespace Mibedor.Devices.Calculations
 				totMolarMass += (float)_getValue( tMolar, row, 0 ) * molefrac;
 				totGrossBTU += GetGrossBTU( list[ii].id ) * molefrac;
 				totNetBTU += GetNetBTU( list[ii].id ) * molefrac;
-				// Plain sum of pure-component heating values, not weighted by mole fraction.
-				totGrossHV += (float)_getValue( tIdeal, row, 6 );
-				totNetHV += (float)_getValue( tIdeal, row, 7 );
+				// Sum of pure-component heating values weighted by mole fraction.
+				totGrossHV += (float)_getValue( tIdeal, row, 6 ) * molefrac;
+				totNetHV += (float)_getValue( tIdeal, row, 7 ) * molefrac;
 				// Adds up the square-root summation factors sqrt(|B|Pb/RTb) weighted by mole
 				// fraction. Z below is 1 minus the square of this sum.
 				totZSums += (float)_getValue( tSumm, row, 1 ) * molefrac;
-				// Adds the pure-component gallons per MCF without weighting by mole fraction.
-				totGasLiquid += (float)_calculateGPM( list[ii].id, this.pBase );
+				// Adds the pure-component gallons per MCF weighted by mole fraction.
+				totGasLiquid += (float)_calculateGPM( list[ii].id, this.pBase ) * molefrac;
 			}
 
 			// The extra slot sized in the constructor holds the totals. It is tagged with ID None.
@@ -361,7 +361,7 @@ namespace Mibedor.Devices.Calculations
 
 			gasRes.MethaneNumberMon2 = this.methaneNumberMon2 = 1.624f * this.mON2_CARB_Method - 119.1f;
 
-			// The mixture liquid content is the unweighted total corrected by Z.
+			// The mixture liquid content is the weighted total corrected by Z.
 			gasRes.GPM = this.gpm = ( totGasLiquid / this.zAtPbTb );
 
 			#endregion
@@ -556,8 +556,8 @@ namespace Mibedor.Devices.Calculations
 
 			float galPerMCF = 1000f * gLRatio;
 
-			// Base is in psia
-			float resultGPM = galPerMCF * ( Pb / 14.696f );
+			// Base is in kPa
+			float resultGPM = galPerMCF * ( Pb / 101.325f );
 
 			return resultGPM;
 		}
@@ -577,8 +577,8 @@ namespace Mibedor.Devices.Calculations
 				sum += list[ii].moleFrac * 1000f * gLRatio;
 			}
 
-			// Base is in psia
-			return sum * ( Pb / 14.696f );
+			// Base is in kPa
+			return sum * ( Pb / 101.325f );
 		}
 
 
