@@ -503,7 +503,7 @@ namespace Mibedor.Devices.Calculations
 			// Hydrogen (H2)
 			t.Rows.Add( new Object[] { 33.2f,1.2974113f ,-0.22f  });
 			// Carbon Monoxide (CO)
-			t.Rows.Add( new Object[] { 32.9f,3.4969287f ,0.049f  });
+			t.Rows.Add( new Object[] { 132.9f,3.4969287f ,0.049f  });
 			// Oxygen (O2)
 			t.Rows.Add( new Object[] { 154.6f,5.0477405f,0.021f  });
 			// n-Butane (C4H10)
