@@ -195,9 +195,8 @@ namespace Mibedor.Devices.Calculations
                 iRes.idealGas_GrossWobbeIndex = iRes.volume_GrossCalorificValue / sum;
                 iRes.idealGas_NetWobbeIndex = iRes.volume_NetCalorificValue / sum;
                 sum = _ISOTcodeToZAir(meteringTCode);
-                // Adjusts the tabulated air Z from 101.325 kPa to the metering pressure; when the
-                // combustion pressure is 0 this divides by zero.
-                iRes.zAir = 1 - ((meteringKpa / combustionKpa) * (1 - sum));
+                // Adjusts the tabulated air Z from 101.325 kPa to the metering pressure.
+                iRes.zAir = 1 - ((meteringKpa / 101.325) * (1 - sum));
                 // Real relative density is ideal × Z_air / Z_gas.
                 iRes.realGas_RelativeDensity = (iRes.idealGas_RelativeDensity * iRes.zAir) / (iRes.compressionFactorZ);
                 iRes.realGas_Density = iRes.idealGas_Density / iRes.compressionFactorZ;
