@@ -91,10 +91,9 @@ namespace Mibedor.Devices
 				int lCnt = changes.Count - 1;
 				if( lCnt < 0 ) return;
 
-				// Hands the value stored by the latest change to Translate; the record's
-				// pre-change value is never passed, so undoing the only change sends its new
-				// value, not the original.
-				iObj.Translate( changes[changes.Count - 1].ModifiedValue );
+				// Hands the value held before the latest change to Translate: the previous
+				// change's value, or the record's pre-change value when only one change exists.
+				iObj.Translate( lCnt > 0 ? changes[lCnt - 1].ModifiedValue : initialValue );
 
 				changes.RemoveAt( changes.Count - 1 );
 
