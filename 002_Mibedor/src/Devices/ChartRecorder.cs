@@ -958,7 +958,7 @@ namespace Mibedor.Devices
 
 			// Documentation & Data
 			pos1 = _createTypeInfoSpace(stream);
-			this.iAppEnv.CustomerData.Read(stream);
+			this.iAppEnv.CustomerData.Write(stream);
 			_setTypeInfo(stream, pos1, 0);
 
 			// Application List
