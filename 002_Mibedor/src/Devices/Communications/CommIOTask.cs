@@ -168,10 +168,12 @@ namespace Mibedor.Devices.Communications
         }
         public override bool Equals(object obj)
         {
-            // Equality is decided by the hash alone, so SCode plays no part. Key 3 with length 5
-            // and key 5 with length 3 both hash to 6 and compare equal.
+            // Equality compares the key, the current stream length and the section code.
             if (obj is CommSharedDataRegistryKey)
-                return (GetHashCode() == obj.GetHashCode());
+            {
+                CommSharedDataRegistryKey other = (CommSharedDataRegistryKey)obj;
+                return (Task.Key == other.Task.Key) && (Task.Stream.Length == other.Task.Stream.Length) && SCode.Equals(other.SCode);
+            }
             return false;
         }
         public override int GetHashCode()
