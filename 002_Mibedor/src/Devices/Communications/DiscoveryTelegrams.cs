@@ -494,8 +494,8 @@ namespace Mibedor.Devices.Communications
             get { return (selIndex >= 0) ? this[selIndex] : null; }
             set
             {
-                // The selection is stored as a position found by MAC, so removing items can shift
-                // it onto another record or past the end.
+                // The selection is stored as a position found by MAC; removing items keeps it on
+                // the same record.
                 selIndex = (value != null) ? GetListIndex(value.MACAddress) : -1;
                 isDirty = true;
             }
@@ -541,19 +541,25 @@ namespace Mibedor.Devices.Communications
         {
             // Keeps user-entered entries and removes the rest; i is stepped back so the item that
             // moves into the gap is still checked.
+            Record sel = Selected;
             for (int i = 0; i < list.Count; i++)
             { if (list[i].CreatedBy != Record.Origin.User) { list.RemoveAt(i); i--; } }
+            selIndex = list.IndexOf(sel);
         }
 
         public void RemoveAt(int itemIndex)
         {
             isDirty = true;
+            Record sel = Selected;
             list.RemoveAt(itemIndex);
+            selIndex = list.IndexOf(sel);
         }
         public void Remove(Record rec)
         {
             isDirty = true; 
+            Record sel = Selected;
             list.Remove(rec);
+            selIndex = list.IndexOf(sel);
         }
 
         /// <summary>Saves both items on file.</summary>
