@@ -444,7 +444,7 @@ namespace Mibedor.Devices
 				for (int ndx = 0; ndx < length; ndx++)
 					children[ndx].Translate(src[ndx]);
 				if (canChangeCount)
-					count = src.Count;
+					count = _clipCount(src.Count, children.Length);
 			}
 		}
 
@@ -518,7 +518,7 @@ namespace Mibedor.Devices
 				// previously at count is carried one slot further.
 				if (index >= 0 && index <= count && index < children.Length)
 				{
-					while (index <= count)
+					while (index <= count && index < children.Length)
 					{
 						object temp = children[index];
 						children[index] = obj as IDeviceObject;
@@ -526,7 +526,7 @@ namespace Mibedor.Devices
 						index++;
 					}
 					// When the array is already full the count stays the same and the last live
-					// item is pushed into the slot at count.
+					// item is pushed out of the array.
 					if (count < children.Length)
 						count += 1;
 				}
@@ -725,8 +725,8 @@ namespace Mibedor.Devices
 						{
 							// Each item goes through _setFlexRecord, which translates into an
 							// existing slot object rather than replacing it.
-							_setFlexRecord(count, items[ndx]);
 							count++;
+							_setFlexRecord(count - 1, items[ndx]);
 						}
 						else
 							break;
