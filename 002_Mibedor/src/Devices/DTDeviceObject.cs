@@ -744,10 +744,9 @@ namespace Mibedor.Devices
         if (fObj == null)
         {
           uint bytesFromStartOfSection = (uint)(totalBits >> 3);
-          // The mask 0x3 checks the two low bits, not all three bit-within-byte bits. A running
-          // count of 84 bits (byte 10, bit 4) is not rounded up. A count of 82 bits is rounded up
-          // to byte 11.
-          if ((totalBits & 0x3) != 0)
+          // The mask 0x7 checks all three bit-within-byte bits. A running count of 84 bits
+          // (byte 10, bit 4) or 82 bits is rounded up to byte 11.
+          if ((totalBits & 0x7) != 0)
             bytesFromStartOfSection++;
           int objectID = _getObjectID(fieldInfo);
           // The constructor is picked by the argument list (parent, id, offset, ordinal, field).
@@ -1026,8 +1025,8 @@ namespace Mibedor.Devices
           try
           {
             // Index 1 is taken as the element's distinguishing interface, and a missing one is
-            // posted rather than thrown. For a source array, however, it is compared against that
-            // element's interface at index 0.
+            // posted rather than thrown. For a source array, it is compared against that
+            // element's interface at the same index.
             propToMatch = (toMatch as IDeviceArray).ElementType.GetInterfaces()[1]; //1 -- already know zero is owning element
           }
           catch (Exception ex)
@@ -1051,7 +1050,7 @@ namespace Mibedor.Devices
                   else if (propToMatch != null)
                   {
                     Type[] interfaces = srcElementType.GetInterfaces();
-                    if (interfaces.Length > 0 && propToMatch.Equals(interfaces[0]))
+                    if (interfaces.Length > 1 && propToMatch.Equals(interfaces[1]))
                       return children[c];
                   }
                 }
