@@ -955,10 +955,8 @@ namespace Mibedor.Devices
                                 for (int k = 0; k < pivotTbl.Properties.Count; k++)
                                 {
                                     // Pivot table columns get one column per pivot property, and
-                                    // the array index passed is the running column count, not k,
-                                    // so the element read is at cols.Count; this only lines up
-                                    // when the pivot property is the first expanded column.
-                                    Column cie = new Column(tbl, pi, attrs, cols.Count, SectionCode.Setup_Pivot_Table);
+                                    // the array index passed is the pivot property number k.
+                                    Column cie = new Column(tbl, pi, attrs, k, SectionCode.Setup_Pivot_Table);
                                     cols.Add(cie);
                                 }
                                 isAdded = true;
@@ -973,10 +971,9 @@ namespace Mibedor.Devices
                                 int cnt = ((FieldSizeAttribute)o).ElementCount;
 
                                 // Fixed-size arrays expand into one column per element; the index
-                                // is cols.Count at the time of creation, so it equals the element
-                                // number only when no earlier property added columns.
+                                // is the element number.
                                 for (int i = 0; i < cnt; i++)
-                                    cols.Add(new Column(tbl, pi, attrs, cols.Count));
+                                    cols.Add(new Column(tbl, pi, attrs, i));
 
                                 isAdded = true;
                             }
