@@ -846,7 +846,7 @@ namespace Mibedor.Devices
 
 			internal edbDiscreteState diState
 			{
-				get { return (evt.Param2_16 == 0) ? edbDiscreteState.Off : edbDiscreteState.On; }
+				get { return (evt.Param2 == 0) ? edbDiscreteState.Off : edbDiscreteState.On; }
 				set 
 				{
 					evt.Param2_16 = (value == edbDiscreteState.Off) ? (ushort) 0 : (ushort) 1;
@@ -1018,8 +1018,8 @@ namespace Mibedor.Devices
 			{ 
 				// The alarm state here does not call Update, unlike the discrete-state setter in
 				// the base wrapper.
-				get { return (evt.Param2_16 == 0) ? edbDiscreteState.Off : edbDiscreteState.On; }
-				set { evt.Param2_16 = (value == edbDiscreteState.Off) ? (ushort)0 : (ushort)1; }
+				get { return (evt.Param2 == 0) ? edbDiscreteState.Off : edbDiscreteState.On; }
+				set { evt.Param2 = (value == edbDiscreteState.Off) ? (byte)0 : (byte)1; }
 			}
 
 			[ObjectID((int) edbDeviceObject.EvGenAlarmMode)]
