@@ -515,13 +515,14 @@ namespace Mibedor.Devices.Dictionaries
                 }
             }
             /// <summary>
-            /// A matching key is checked without clearing the other items. _clear runs only when no
-            /// item matches.
+            /// All items are cleared first, then the item with a matching key is checked. With no
+            /// match nothing stays checked.
             /// </summary>
             void _updateFields()
             {
                 if (items != null)
                 {
+                    _clear();
                     for (int i = 0; i < items.Length; i++)
                         if (items[i].Key == myItem.EventIndex)
                         {
@@ -606,6 +607,7 @@ namespace Mibedor.Devices.Dictionaries
             {
                 if (items != null)
                 {
+                    _clear();
                     for (int i = 0; i < items.Length; i++)
                     {
                         if (items[i].Key == myItem.EventIndex)
