@@ -60,9 +60,9 @@ namespace Mibedor.Devices.Dictionaries
 
         public override object GetValue()
         {
-            // If nothing is checked, the first item is returned. This fails when items is empty,
-            // and Convert.ToByte throws for keys above 255.
-            int number = items[0].Key;
+            // If nothing is checked, the first item is returned, or 0 when items is empty.
+            // Convert.ToByte throws for keys above 255.
+            int number = items.Length > 0 ? items[0].Key : 0;
             for (int x = 0; x < items.Length; x++)
                 if (items[x].Checked) { number = items[x].Key; break; }
 
