@@ -147,7 +147,7 @@ namespace Mibedor.Devices.Dictionaries
         public override object GetValue()
         {
             // When nothing is checked, the first item's key is returned as the default.
-            int aCT_Num = (int)items[0].Key;
+            int aCT_Num = items.Length > 0 ? (int)items[0].Key : 0;
             for (int i = 0; i < items.Length; ++i)
                 if (items[i].Checked)
                 {
@@ -204,6 +204,7 @@ namespace Mibedor.Devices.Dictionaries
            // Above 32 outputs the value is handled as a UInt64, and GetValue returns a UInt64.
            // Otherwise it is a uint, so the boxed type callers receive depends on the current
            // output count.
+           if (items == null) return;
            if (items.Length > 32)
            {
                 // 64-bit methods
@@ -226,6 +227,7 @@ namespace Mibedor.Devices.Dictionaries
         // bit mask methods
         public override object GetValue()
         {
+            if (items == null) return (uint)0;
             if (items.Length > 32)
             {
                 UInt64 aBits = (UInt64)0;
