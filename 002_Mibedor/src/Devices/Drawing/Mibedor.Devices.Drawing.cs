@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Windows.Forms;
 
@@ -766,8 +767,8 @@ namespace Mibedor.Devices.Drawing
             // the later fields.
             string[] arr = poppedInfo.Split(',');
             FamilyName = arr[0];
-            // Size is parsed with the current culture, the same culture ToString formats it with.
-            Size = float.Parse(arr[1]);
+            // Size is parsed with the invariant culture, the same culture ToString formats it with.
+            Size = float.Parse(arr[1], CultureInfo.InvariantCulture);
             Style = arr[2];
             // The colour is the signed packed argb. For example, "-16777216" restores opaque
             // black.
@@ -779,7 +780,7 @@ namespace Mibedor.Devices.Drawing
         /// </summary>
         public override string ToString()
         {
-            return string.Format("{0},{1},{2},{3}", 
+            return string.Format(CultureInfo.InvariantCulture, "{0},{1},{2},{3}", 
                 FamilyName, Size, Style, Color.Argb);
         }
 
