@@ -383,10 +383,11 @@ namespace Mibedor.ICE.Services
                 while (lineIndex < lines.Count)
                 {
                     rln = lines[lineIndex++];
-                    // A <gridender> or <areabreak> line that ends the grid is counted as consumed,
-                    // so lastLineIndex points past it.
+                    // A <gridender> line that ends the grid is counted as consumed, so
+                    // lastLineIndex points past it. An <areabreak> line is left for _parse.
                     if (rln == null || rln == "<gridender>" || rln == "<areabreak>")
                     {
+                        if (rln == "<areabreak>") lineIndex--;
                         break;
                     }
                     TextRow r = new TextRow(rln, pallete);

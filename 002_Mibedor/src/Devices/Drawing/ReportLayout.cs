@@ -138,15 +138,16 @@ namespace Mibedor.Devices.Drawing
                         {
                             page = addPage(pixelsPerPage);
                             // Each new page still reserves room for prevObj (the area header), but
-                            // only the title or Cont. label is added to the page. The reserved
-                            // header height is left empty.
+                            // it is added only to the page that holds the first row. On later
+                            // pages the reserved header height is left empty.
                             thisPageEmptySpace = page.Height + prevObj.Height + thisObj.Height + gGrid.ColumnHeaderHeight;
                             gridPageRoom = pixelsPerPage - thisPageEmptySpace;
                             // Math.Min stops the last page from asking for more rows than are
-                            // left. If a page has no room for even one row, fitRows is 0, firstRow
-                            // does not move, and the loop never ends.
-                            fitRows = Math.Min((int)(gridPageRoom / gGrid.RowHeight), rowCount - firstRow);
+                            // left. If a page has no room for even one row, one row is still
+                            // placed so that firstRow moves on.
+                            fitRows = Math.Max(1, Math.Min((int)(gridPageRoom / gGrid.RowHeight), rowCount - firstRow));
 
+                            if (firstRow == 0) page.Add(prevObj);
                             page.Add(thisObj);
                             page.Add(gGrid, firstRow, fitRows);
                             thisObj = new GraphicsString(contLabel, iPalette, gGrid);
@@ -192,7 +193,7 @@ namespace Mibedor.Devices.Drawing
                             page = addPage(pixelsPerPage);
                             thisPageEmptySpace = page.Height + prevObj.Height + gGrid.ColumnHeaderHeight;
                             gridPageRoom = pixelsPerPage - thisPageEmptySpace;
-                            fitRows = Math.Min((int)(gridPageRoom / gGrid.RowHeight), rowCount - firstRow);
+                            fitRows = Math.Max(1, Math.Min((int)(gridPageRoom / gGrid.RowHeight), rowCount - firstRow));
 
                             page.Add(prevObj);
                             page.Add(gGrid, firstRow, fitRows);
@@ -1084,7 +1085,12 @@ namespace Mibedor.Devices.Drawing
                 while (lineIndex < lines.Count)
                 {
                     tLine = lines[lineIndex++];
-                    if (tLine == null || tLine == "<gridender>" || tLine == "<areabreak>") break;
+                    if (tLine == null || tLine == "<gridender>") break;
+                    if (tLine == "<areabreak>")
+                    {
+                        lineIndex--;
+                        break;
+                    }
                     TextRow row = new TextRow(tLine, palette);
                     if (row.Values.Length == columns.Length)
                     {
