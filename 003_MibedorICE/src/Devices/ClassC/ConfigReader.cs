@@ -55,7 +55,7 @@ namespace Mibedor.ICE.Devices.ClassC
 
           // read all configuration sections from the unit
           CommAPI.Read(iApp.Link, "Scanning Config.", DeviceCore.CreateKey(OSAccessCode.Device_Section_Counts, 0),
-            22, _onReceiveCounts);
+            44, _onReceiveCounts);
         }
         catch (Exception ex)
         {
@@ -74,7 +74,7 @@ namespace Mibedor.ICE.Devices.ClassC
         IDeviceSection[] aSections;
 
         // The counts response holds 22 consecutive UInt16 sizes, one per section, so the loop
-        // bound must match the 22 bytes-pairs requested above.
+        // bound must match the 22 byte-pairs (44 bytes) requested above.
         for (int i = 0; i < 22; i++)
         {
           try

@@ -41,10 +41,10 @@ namespace Mibedor.ICE.Devices.ClassD
                     iApp.CustomerData.ReadCustomer(list[0].Stream);
                     iApp.CustomerData.ReadSN(list[1].Stream);
 
-                    // 22 bytes are requested for the section counts, and the loop below reads 22
+                    // 44 bytes are requested for the section counts, and the loop below reads 22
                     // UInt16 values from that stream.
                     CommAPI.Read(iApp.Link, "Scanning Config.", DeviceCore.CreateKey(OSAccessCode.Device_Section_Counts,0), 
-                        (UInt16)22, _onReceiveCounts);
+                        (UInt16)44, _onReceiveCounts);
                 }
                 catch (Exception ex) { Program.PostException(ex, true); }
             }

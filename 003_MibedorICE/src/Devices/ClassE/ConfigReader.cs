@@ -37,7 +37,7 @@ namespace Mibedor.ICE.Devices.ClassE
 
 					// First get the section counts
 					CommAPI.Read(this.iApp.Link, "Scanning Config.",
-						DeviceCore.CreateKey(OSAccessCode.Device_Section_Counts, 0), 22, this._onReceiveCounts);
+						DeviceCore.CreateKey(OSAccessCode.Device_Section_Counts, 0), 44, this._onReceiveCounts);
 				} catch (Exception err) {
 					// On a parse failure the callback is never invoked.
 					Program.PostException(err, true);
@@ -54,7 +54,7 @@ namespace Mibedor.ICE.Devices.ClassE
 			if (code == CommAPI.ResponseCode.Success) {
 				List<CommAPI.IOTask> togo = new List<CommAPI.IOTask>();
 				// The 22 section counts map to access codes 10 to 31, two bytes each, so the
-				// counts read is 22 bytes.
+				// counts read is 44 bytes.
 				const int SectCountsCnt = 22;
 				for (int i = 0; i < SectCountsCnt; ++i) {
 					OSAccessCode code2 = (OSAccessCode)(i + 10);

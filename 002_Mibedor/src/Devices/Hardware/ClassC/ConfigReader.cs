@@ -47,20 +47,21 @@ namespace Mibedor.Devices.Hardware.ClassC
                 {
                     // reset application customer and sn
                     iApp.CustomerData.ReadCustomer(list[0].Stream);
-                    // The 22-byte counts read must start only after customer and SN are reloaded,
+                    // The 44-byte counts read must start only after customer and SN are reloaded,
                     // so the count request is issued from inside this handler.
                     iApp.CustomerData.ReadSN(list[1].Stream);
 
                     // Read Counts follwed by Configuration
                     XPlatformInterconnect.Read(iApp.Link, "Scanning Config.", 
                         DeviceCore.CreateKey(OSAccessCode.Device_Section_Counts, 0),
-                        (ushort)22, _onReceiveCounts);
+                        (ushort)44, _onReceiveCounts);
                 }
                 catch (Exception e)
                 {
-                    // On an exception here the callback is never invoked, so the caller receives
-                    // no completion.
+                    // On an exception here the read is aborted and the callback gets the
+                    // application with no error text.
                     XPlatformInterconnect.PostException(e, true);
+                    _callback(iApp, null, null);
                 }
             }
             else
