@@ -92,12 +92,12 @@ namespace Mibedor.Devices.Hardware.ClassC.GC
 				       base1 = res.BitHeight;
 
             // A nonzero cutoff suppresses a peak by its bit height: a negative cutoff zeroes peaks
-            // above it, a positive cutoff zeroes peaks below it, zero disables the check.
+            // above its magnitude, a positive cutoff zeroes peaks below it, zero disables the check.
             if(calTblRec.Cutoff!= 0)
 			      {
 				      if(calTblRec.Cutoff<0)
 				      {
-                if(res.BitHeight>calTblRec.Cutoff)
+                if(res.BitHeight>-calTblRec.Cutoff)
                   base1 = 0;
 				      }
 				      else if(calTblRec.Cutoff>0)
@@ -566,7 +566,7 @@ namespace Mibedor.Devices.Hardware.ClassC.GC
     }
 
     /// <summary>
-    /// A failed index read ends retrieval silently; the callback is never called in that case.
+    /// A failed index read ends retrieval; the callback gets the empty collection.
     /// </summary>
     private void anaAllRxIndex(CommResponseCode code, System.IO.Stream stream, object asyncObj) {
       if(code == CommResponseCode.Success && anaCallback != null) {
@@ -575,6 +575,9 @@ namespace Mibedor.Devices.Hardware.ClassC.GC
         // An all-ones index is treated as "nothing written yet" and reading starts from record 0.
         if(anaIndex == uint.MaxValue) anaIndex = 0;
         anaAllGetNext();
+      } else if(anaCallback != null) {
+        anaCallback(anaCollection);
+        anaCallback = null;
       }
     }
 
@@ -600,7 +603,8 @@ namespace Mibedor.Devices.Hardware.ClassC.GC
 
     /// <summary>
     /// Each successful record is parsed into a new result of the collection's type, appended, and
-    /// the next read is chained; a failed response stops the chain without invoking the callback.
+    /// the next read is chained; a failed response stops the chain and the callback gets the
+    /// results read so far.
     /// </summary>
     private void anaAllRxData(CommResponseCode code, System.IO.Stream stream, object asyncObj) {
       if(code == CommResponseCode.Success && anaCallback != null) {
@@ -610,6 +614,9 @@ namespace Mibedor.Devices.Hardware.ClassC.GC
         anaCollection.Array.AddItem(ar);
 
         anaAllGetNext();
+      } else if(anaCallback != null) {
+        anaCallback(anaCollection);
+        anaCallback = null;
       }
     }
     #endregion
