@@ -225,12 +225,17 @@ namespace Mibedor.Devices.Hardware.ClassC.H2S
 					anaIndex = 0; // empty archive
 				anaAllGetNext( );
 			}
+			else if ( anaCallback != null )
+			{
+				anaCallback( anaCollection );
+				anaCallback = null;
+			}
 		}
 		void anaAllGetNext( )
 		{
 			// Reading stops once the collection holds as many records as were requested, even if
 			// the device has more. The loop only moves forward when a read succeeds, so a failed
-			// read ends the retrieval and the callback is never called.
+			// read ends the retrieval and the callback gets the records read so far.
 			if ( anaCollection.Array.Count < anaCollection.Array.Length )
 			{
 				ushort size = (ushort)( anaCollection.Array.ElementBitSize >> 3 );
@@ -268,6 +273,11 @@ namespace Mibedor.Devices.Hardware.ClassC.H2S
 				IAnalysisResult	pObj = anaCollection.Array.Add( ) as IAnalysisResult;
 				pObj.Read( stream );
 				anaAllGetNext( );
+			}
+			else if ( anaCallback != null )
+			{
+				anaCallback( anaCollection );
+				anaCallback = null;
 			}
 		}
 		public IVariableAttribute ArchiveKeyCreate( IDeviceSection iSec, IUserArchive aObj, int recordIndex, int fieldIndex, edbDataTypeCode dt )
