@@ -266,7 +266,7 @@ namespace Mibedor.Devices.Hardware.ClassC.H2S
                         /// <summary>
                         /// Example: accum 30, count 12 gives 2.5.
                         /// </summary>
-                        public decimal Average { get { return decimal.Divide(accum.Value, Convert.ToDecimal(sampleCount)); } }
+                        public decimal Average { get { return (sampleCount.Value == 0) ? 0m : decimal.Divide(accum.Value, Convert.ToDecimal(sampleCount)); } }
 
                         public RecordAnalog(IDeviceObject pIObj, int objId, uint ofs, int idx, FieldInfo fi)
                             : base(pIObj, objId, ofs, idx, fi)
