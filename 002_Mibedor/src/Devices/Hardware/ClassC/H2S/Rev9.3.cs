@@ -730,7 +730,7 @@ namespace Mibedor.Devices.Hardware.ClassC.H2S
 						/// <summary>
 						/// Average is the accumulator divided by the sample count.
 						/// </summary>
-						public decimal Average { get { return decimal.Divide(accum.Value, Convert.ToDecimal(sampleCount)); } }
+						public decimal Average { get { return sampleCount.Value == 0 ? 0m : decimal.Divide(accum.Value, Convert.ToDecimal(sampleCount.Value)); } }
 
 						public RecordAnalog(IDeviceObject pIObj, int objId, uint ofs, int idx, FieldInfo fi) : base(pIObj, objId, ofs, idx, fi) { }
 
