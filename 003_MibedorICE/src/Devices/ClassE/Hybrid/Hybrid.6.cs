@@ -176,9 +176,8 @@ namespace Mibedor.ICE.Devices.ClassE.Hybrid
 					public decimal Average
 					{
 						// Divides the accumulated sum by the sample count; with a count of zero,
-						// decimal division throws DivideByZeroException, so callers reading
-						// Average before any sample has been taken must expect it.
-						get { return decimal.Divide(accum.Value, Convert.ToDecimal(sampleCount)); }
+						// before any sample has been taken, it is 0.
+						get { return sampleCount.Value == 0 ? 0m : decimal.Divide(accum.Value, Convert.ToDecimal(sampleCount)); }
 					}
 
 					#endregion

@@ -230,7 +230,7 @@ namespace Mibedor.Devices.Hardware.ClassC.H2S
                         /// <summary>
                         /// Average is accumulator / count. Example: accum 250, count 100 gives 2.5.
                         /// </summary>
-                        public decimal Average { get { return decimal.Divide(accum.Value, Convert.ToDecimal(sampleCount)); } }
+                        public decimal Average { get { return sampleCount.Value == 0 ? 0m : decimal.Divide(accum.Value, Convert.ToDecimal(sampleCount.Value)); } }
 
                         public RecordAnalog(IDeviceObject pIObj, int objId, uint ofs, int idx, FieldInfo fi)
                             : base(pIObj, objId, ofs, idx, fi)

@@ -3566,10 +3566,9 @@ namespace Mibedor.Devices.Hardware.ClassD.Valnoria
 				public decimal Accum { get { return accum.Value; } }
 				public ulong SampleCount { get { return sampleCount.Value; } }
 				/// <summary>
-				/// Average = accum / sampleCount. A sample count of zero throws
-				/// DivideByZeroException.
+				/// Average = accum / sampleCount, or 0 while the sample count is zero.
 				/// </summary>
-				public decimal Average { get { return decimal.Divide(accum.Value, Convert.ToDecimal(sampleCount)); } }
+				public decimal Average { get { return sampleCount.Value == 0 ? 0m : decimal.Divide(accum.Value, Convert.ToDecimal(sampleCount)); } }
 
 				public Record(IDeviceObject pIObj, int objId, uint ofs, int idx, System.Reflection.FieldInfo fi)
 					: base(pIObj, objId, ofs, idx, fi) { }
