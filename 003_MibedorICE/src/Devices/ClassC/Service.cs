@@ -392,7 +392,7 @@ namespace Mibedor.ICE.Devices.ClassC
                     // RAELCBT ... V0.2+#" the parts are "1", " RAELCBT ... V0" and "2+#", and the
                     // second Parse throws.
                     string[] parser =
-                        str.Replace(l.hardwareVersion, "").Split(new char[] { '.', '\0' });
+                        str.Substring(0, j).Split(new char[] { '.', '\0' });
 
                     if (parser.Length > 2)
                     {

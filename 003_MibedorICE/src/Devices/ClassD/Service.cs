@@ -213,7 +213,7 @@ namespace Mibedor.ICE.Devices.ClassD
             l.hardwareVersion = str.Substring(index);
             // Version text is split on '.' or NUL; fewer than three parts leaves the version at
             // 0.0.0.
-            string[] substrs = str.Replace(l.hardwareVersion, "").Split(new char[] { '.', '\0' });
+            string[] substrs = str.Substring(0, index).Split(new char[] { '.', '\0' });
             if(substrs.Length > 2)
               {
               l.major = int.Parse(substrs[0]);

@@ -448,7 +448,7 @@ namespace Mibedor.ICE.Devices.ClassE
 						// Removes the hardware suffix and splits on '.' and NUL. Fewer than three
 						// parts leaves the version at 0.0.0, and non-numeric parts throw into the
 						// catch.
-						string[] vers = str.Replace(l.hardwareVersion, "").Split('.', '\0');
+						string[] vers = str.Substring(0, ndx).Split('.', '\0');
 						if (vers.Length > 2)
 						{
 							l.major = int.Parse(vers[0]);
@@ -904,11 +904,11 @@ namespace Mibedor.ICE.Devices.ClassE
 						}
 						else if (code >= instCodeDouble)
 						{
-							// The pair check reads the following byte; at the last input byte this
-							// reads one past incount.
-							code = (uint)inbuf[indext+1];
+							// The pair check reads the following byte; at the last input byte no
+							// pair is matched.
+							code = (indext + 1 < incount) ? (uint)inbuf[indext+1] : 0u;
 							tvPadCode = (code | (tv << 8));
-							if (tvPadCode == doubleValue) indext++;
+							if ((indext + 1 < incount) && tvPadCode == doubleValue) indext++;
 							else lastInstByte = (byte)(lookup >> 4);
 
 							lastInstByte++;

@@ -248,13 +248,13 @@ namespace Mibedor.Devices.Hardware.ClassC
                     int n;
                     // Mibedor ARM OSX Version 1.0.8.   
                     //Mibedor ARM OSX Version 1.0.1
-                    n = str.IndexOf(deviceKernelTextID);
-                    // Here the prefix is searched without the OSX form; when absent, n is -1 and
+                    n = str.IndexOf(deviceKernelTextID1);
+                    // Here the OSX prefix is searched; when absent, n is -1 and
                     // Substring throws into the catch.
-                    l.name = str.Substring(n, deviceKernelTextID.Length - 10);
+                    l.name = str.Substring(n, deviceKernelTextID1.Length - 10);
                     // Keeps the leading version digit, which the OSX prefix includes as its last
                     // character.
-                    str = str.Substring(n + deviceKernelTextID.Length - 1 );
+                    str = str.Substring(n + deviceKernelTextID1.Length - 1 );
                     n = 0;
                     // Scanning starts at index 1 and stops at the first control character or '<';
                     // the rest is the hardware version.
@@ -270,7 +270,7 @@ namespace Mibedor.Devices.Hardware.ClassC
 
                     // Removing the hardware version leaves only dotted version numbers, e.g.
                     // "1.0.8." gives 1, 0 and 8.
-                    string[] list = str.Replace(l.hardwareVersion, "").Split(new char[] { '.', '\x0' });
+                    string[] list = str.Substring(0, n).Split(new char[] { '.', '\x0' });
                     if (list.Length > 2)
                     {
                         l.major = int.Parse(list[0]);

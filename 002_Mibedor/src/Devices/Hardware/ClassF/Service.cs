@@ -451,7 +451,7 @@ namespace Mibedor.Devices.Hardware.ClassF {
                                 // Splits the version text on '.' and NUL. Major, minor and debug
                                 // are set only when at least three parts exist; otherwise they
                                 // stay 0.
-                                string[] values = str.Replace(l.hardwareVersion, "").Split(
+                                string[] values = str.Substring(0, nameIndex).Split(
                                     new char[] { '.', '\0' }
                                 );
                                 if (values.Length > 2) {
