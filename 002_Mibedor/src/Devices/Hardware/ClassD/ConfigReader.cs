@@ -36,7 +36,7 @@ namespace Mibedor.Devices.Hardware.ClassD
 					// read as the serial number.
 					iApp.CustomerData.ReadCustomer(list[0].Stream);
 					iApp.CustomerData.ReadSN(list[1].Stream);
-					XPlatformInterconnect.Read(iApp.Link, "Scanning Config.", DeviceCore.CreateKey(OSAccessCode.Device_Section_Counts, 0), 22, _onReceiveCounts);
+					XPlatformInterconnect.Read(iApp.Link, "Scanning Config.", DeviceCore.CreateKey(OSAccessCode.Device_Section_Counts, 0), 44, _onReceiveCounts);
 				}
 				catch (Exception ex) { XPlatformInterconnect.PostException(ex, true); }
 			else _callback(iApp, Language.Name(308, iApp), Language.Name(_msgErrTitle, iApp));
