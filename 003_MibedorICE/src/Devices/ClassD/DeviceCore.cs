@@ -419,10 +419,15 @@ namespace Mibedor.ICE.Devices.ClassD
             CommAPI.Read(myLink, string.Empty, key, 4, new CommAPI.OnReceiveData(onAnaLastRxData1));
         }
         /// <summary>
-        /// The response code is not checked here, so a failed read still reaches the stream parse.
+        /// A failed read ends the sequence before the stream is parsed.
         /// </summary>
         private void onAnaLastRxData1(CommAPI.ResponseCode code, MemoryStream stream, object asyncObj)
         {
+            if (code != CommAPI.ResponseCode.Success)
+            {
+                updateGroup = null;
+                return;
+            }
             stream.Seek(0, SeekOrigin.Begin);
             uint offset = Serialization.ReadUInt32(stream);
             // A pointer of all ones is read as record 0.

@@ -433,6 +433,11 @@ namespace Mibedor.Devices.Hardware.ClassD
 
         private void onAnaLastRxData1(CommResponseCode code, Stream stream, object asyncObj)
         {
+            if (code != CommResponseCode.Success)
+            {
+                updateGroup = null;
+                return;
+            }
             stream.Seek(0, SeekOrigin.Begin);
             uint lastIndex = Serialization.ReadUInt32(stream);
             // An all-ones index is read as an empty archive and is treated as record 0.
@@ -452,7 +457,7 @@ namespace Mibedor.Devices.Hardware.ClassD
                 stream.Seek(0, SeekOrigin.Begin);
                 updateGroup.Results.Read(stream);
                 int tableID = updateGroup.Results.CalibrationTableID;
-                var tev = _lookupBySection[13] as ITimedEventTables;
+                var tev = this[SectionCode.Setup_Events_Analysis] as ITimedEventTables;
                 updateGroup.TimedEventTable.Events.AddRange(tev.Tables[tableID].Events.ToArray());
             }
         }
