@@ -179,7 +179,7 @@ namespace Mibedor.Devices.Hardware.ClassD
 
 						// With text "1.2.3" and no trailer, the split gives 1, 2 and 3; fewer than
 						// three parts leaves all version numbers at zero.
-						string[] ver = str.Replace(l.hardwareVersion, "").Split(new char[] { '.', '\0' });
+						string[] ver = str.Substring(0, pos).Split(new char[] { '.', '\0' });
 						if (ver.Length > 2)
 						{
 							l.major = int.Parse(ver[0]);
