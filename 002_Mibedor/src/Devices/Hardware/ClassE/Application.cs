@@ -13,6 +13,7 @@ namespace Mibedor.Devices.Hardware.ClassE {
         protected const string AppTitle = "Hybrid Controller";
         private ATraceSimulator[] createdSims = new ATraceSimulator[2];
         private bool requestToTerminate = false;
+        private object activeRetrieval = null;
 
         public DeviceContext Context { get {
                 IAnalogIns pAns = (IAnalogIns)this[SectionCode.Setup_Analog_Input];
@@ -171,13 +172,14 @@ namespace Mibedor.Devices.Hardware.ClassE {
 
         private void procInit(CommOnRecieveAnalysisReportInfo callback, ArchiveID id, OSAccessCode osCode, int count) {
             // Cleared here so a cancel made by an earlier request does not stop a new retrieval;
-            // any pending handler checks the flag before continuing.
+            // any pending handler checks the flag and that its reader is still the active one.
             requestToTerminate = false;
             SectionCode scode = id == ArchiveID.Calibration ? SectionCode.Results_Calibration : SectionCode.Result_Analysis;
             // A count of zero or less falls back to a capacity of 10; the capacity is the Length
             // that ends the retrieval once that many records are read.
             IAnalysisResults obj = (IAnalysisResults)iApp.CreateResultsCollection(scode, count <= 0 ? 10 : count);
             ArchiveRepeatReader reader = new ArchiveRepeatReader(iApp, id, obj, callback);
+            activeRetrieval = reader;
 
             XPlatformInterconnect.Read(iLink, "Archive Index", reader.InitKey, reader.InitSize,
                 new Communications.CommOnReceiveData(procIndex), reader);
@@ -185,7 +187,7 @@ namespace Mibedor.Devices.Hardware.ClassE {
 
         private void procIndex(CommResponseCode code, Stream stream, object asyncObj) {
             // If the index read fails, nothing further happens and the callback is never invoked.
-            if (requestToTerminate) return;
+            if (requestToTerminate || asyncObj != activeRetrieval) return;
 
             if (code == CommResponseCode.Success) {
                 ArchiveRepeatReader reader = asyncObj as ArchiveRepeatReader;
@@ -195,7 +197,7 @@ namespace Mibedor.Devices.Hardware.ClassE {
             }
         }
         private void procGetNext(ArchiveRepeatReader reader) {
-            if (requestToTerminate) return;
+            if (requestToTerminate || reader != activeRetrieval) return;
 
             IAnalysisResults obj = reader.AsyncObject as IAnalysisResults;
             // Count doubles as the index of the next record to request, so records are fetched
@@ -210,7 +212,7 @@ namespace Mibedor.Devices.Hardware.ClassE {
             }
         }
         private void procReceiveData(CommResponseCode code, Stream stream, object asyncObj) {
-            if (requestToTerminate) return;
+            if (requestToTerminate || asyncObj != activeRetrieval) return;
 
             ArchiveRepeatReader reader = asyncObj as ArchiveRepeatReader;
             IAnalysisResults obj = reader.AsyncObject as IAnalysisResults;
