@@ -103,7 +103,7 @@ namespace Mibedor.Devices.Hardware.ClassE {
     IAnalogIn iAI=iAIs.AnalogInputs.GetAbsItem(calItem.SensorIndex);
     if(iAI!=null) {
      IPivotTable iPvt=calItem.App[SectionCode.Setup_Pivot_Table] as IPivotTable;
-     IPivotItem iPvtItem=iPvt.Properties[calItem.PivotID];
+     IPivotItem iPvtItem=calItem.PivotID<iPvt.Properties.Count?iPvt.Properties[calItem.PivotID]:null;
      if(iPvtItem!=null) return string.Format("{0} via {1} = {2}",iPvtItem.Name,iAI.Name,calItem.Span);
     }
     // This fallback is used when the sensor's analog input or the pivot entry is not found.
@@ -117,6 +117,7 @@ namespace Mibedor.Devices.Hardware.ClassE {
    }
    public override void Read(System.IO.Stream stream) {
     App.BeginUpdate();
+    try {
     items.Wipe();
     tables.Clear();
     int count=Mibedor.Devices.Utilities.Serialization.ReadInt32(stream);
@@ -141,7 +142,9 @@ namespace Mibedor.Devices.Hardware.ClassE {
      while(tables.Count<=tblIdx) tables.Add(new Table(this,180,0,tables.Count,null));
      tables[tblIdx].AddFromStream(ms,cls);
     }
+    } finally {
     App.CancelUpdates();
+    }
    }
    public override void Write(System.IO.Stream stream) {
     // The flat array is regenerated before writing, so the stream always reflects the current
