@@ -566,7 +566,8 @@ namespace Mibedor.Devices.Hardware.ClassE
 				for (int i = 0; i < items.Length; i++)
 					{
 					items.GetAbsItem(i).Read(stream);
-					absRegisterCount += items.GetAbsItem(i).CountRegisters;
+					if (i < items.Count)
+						absRegisterCount += items.GetAbsItem(i).CountRegisters;
 					}
 				// registers
 				for (int i = 0; i < regs.Length; i++)
@@ -720,8 +721,8 @@ namespace Mibedor.Devices.Hardware.ClassE
 					myAlias = reg.myAlias;
 					myValue = reg.myValue;
 					name.Value = reg.name.Value;
-					blobOffset = reg.blobOffset;
-					dType = reg.dType;
+					blobOffset.Value = reg.blobOffset.Value;
+					dType.Value = reg.dType.Value;
 					}
 				//..............................................................................
 				public override string ObjectName
@@ -1066,6 +1067,9 @@ namespace Mibedor.Devices.Hardware.ClassE
 					// A clone gets a fresh register list so it never shares one with the original
 					// poll.
 					reg.items = new List<IRegisterAlias>();
+					for (int i = 0; i < items.Count; i++)
+						reg.items.Add(new Register(reg, -1, 0, -1, items[i]));
+					reg.Renumber();
 					return reg;
 				}
 				internal int ConsumeItems(DTArray<IRegisterAlias> regs, int startAt)
