@@ -212,13 +212,12 @@ namespace Mibedor.Devices.Hardware.ClassE
                     int height = cmp.rawHeight.Value;
                     if ( t > 0 )
                     {
-                        // The slope is an integer division, so it truncates toward zero; a rise of
-                        // 30 over 40 ticks gives m = 0, and the baseline is then treated as flat
-                        // at the start value.
-                        int m = ( cmp.stopVl.Value - cmp.startVl.Value ) / ( cmp.stopTm.Value - cmp.startTm.Value );
+                        // The slope is computed in floating point, so a rise of 30 over 40 ticks
+                        // gives m = 0.75 rather than 0.
+                        float m = (float) ( cmp.stopVl.Value - cmp.startVl.Value ) / ( cmp.stopTm.Value - cmp.startTm.Value );
                         // This is the baseline value at the peak maximum; with start 100, m = 2
                         // and the max 10 ticks after the start, vl = 120.
-                        int vl = m * ( cmp.maxTm.Value - cmp.startTm.Value ) + cmp.startVl.Value;
+                        int vl = (int) ( m * ( cmp.maxTm.Value - cmp.startTm.Value ) ) + cmp.startVl.Value;
                         int l = cmp.startVl.Value < cmp.stopVl.Value ? cmp.startVl.Value : cmp.stopVl.Value;
                         // Adding the lower end value and then removing the baseline at the max
                         // shifts the height by how far the baseline at the max sits above the
@@ -983,10 +982,9 @@ namespace Mibedor.Devices.Hardware.ClassE
                     get { return (byte) ( this.normflagEvent.Value & EVENT_MASK ); }
                     set
                     {
-                        // Masking with EVENT_MASK keeps the low seven bits and clears the flag
-                        // bit, so the new event is OR'ed onto the old one rather than replacing
-                        // it.
-                        this.normflagEvent.Value &= EVENT_MASK;
+                        // Masking with NORM_FLAG keeps the flag bit and clears the low seven bits,
+                        // so the new event replaces the old one.
+                        this.normflagEvent.Value &= NORM_FLAG;
                         this.normflagEvent.Value |= value;
                     }
                 }
