@@ -369,6 +369,7 @@ namespace Mibedor.Devices.Hardware.ClassE
                 list.Add(new ModbusMasterRead(this));
                 list.Add(new ModbusMasterWrite(this));
                 list.Add(new CoreResultsV4(this));
+                list.Add(new Sim2251(this));
                 list.Add(new DeviceControlV5(this));
                 list.Add(new LogicDiagrams(this));
                 list.Add(new PeriodicSampleResults(this));
