@@ -126,8 +126,8 @@ namespace Mibedor.Devices.Hardware.ClassE
                 public bool IsValid => true;
 
                 /// <summary>
-                /// Lists the first numComponent slots. That count is never set by Read or
-                /// CreateCompatible in this class, so it can disagree with items.Count.
+                /// Lists the first numComponent slots. That count is set by CreateCompatible but
+                /// not by Read in this class, so it can disagree with items.Count.
                 /// </summary>
                 public IAnalysisResultItem[] Items
                 {
@@ -164,7 +164,10 @@ namespace Mibedor.Devices.Hardware.ClassE
                             break;
                     }
                     if (iItem != null)
+                    {
                         items.AddItem(iItem);
+                        numComponent.Value = (byte)items.Count;
+                    }
                     return iItem;
                 }
 
