@@ -638,6 +638,7 @@ namespace Mibedor.Devices.Hardware.ClassE
                     set
                     {
                         inputZero.Value = value;
+                        AnalogInsV4.Record.calcFactor( this );
                     }
                 }
 
