@@ -945,16 +945,16 @@ internal partial class Hybrid
                 int max = sh.Array.Count;
                 bool reset = true;
                 int streamCount = App.StreamCount;
-                // The reset flag ends up false when any slot, including a 0xff empty slot, is at
+                // The reset flag ends up false when any slot other than a 0xff empty slot is at
                 // or above the analysis count; in that case the whole sequence is refilled with
                 // 0xff.
-                for (int i = 0; i < 10; i++) if (stdAnalysisSequence[i] >= max) reset = false;
+                for (int i = 0; i < 10; i++) if (stdAnalysisSequence[i] != 0xff && stdAnalysisSequence[i] >= max) reset = false;
                 if (!reset)
                 {
                     for (int i = 0; i < 10; i++) stdAnalysisSequence[i] = 0xff;
                 }
                 reset = true;
-                for (int i = 0; i < 10; i++) if (auxAnalysisSequence[i] >= max) reset = false;
+                for (int i = 0; i < 10; i++) if (auxAnalysisSequence[i] != 0xff && auxAnalysisSequence[i] >= max) reset = false;
                 if (!reset)
                 {
                     for (int i = 0; i < 10; i++) auxAnalysisSequence[i] = 0xff;

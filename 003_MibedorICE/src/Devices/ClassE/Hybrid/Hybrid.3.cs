@@ -277,8 +277,8 @@ namespace Mibedor.ICE.Devices.ClassE.Hybrid
             }
             /// <summary>
             /// Each analysis sequence is checked against the current number of analyses. If any one
-            /// entry is not below that count, the whole sequence is set to 0xFF, not just the bad
-            /// entry.
+            /// entry other than an empty 0xFF slot is not below that count, the whole sequence is
+            /// set to 0xFF, not just the bad entry.
             /// </summary>
             public override void XRef(IDeviceObject pIObj)
             {
@@ -287,10 +287,10 @@ namespace Mibedor.ICE.Devices.ClassE.Hybrid
                 IHybridAnalyses pAnlss = App[SectionCode.Setup_Analyses] as IHybridAnalyses;
                 int n = pAnlss.Array.Count;
                 bool s1_ok = true;
-                for (int i = 0; i < 10; i++) if (stdAnalysisSequence[i] >= n) s1_ok = false;
+                for (int i = 0; i < 10; i++) if (stdAnalysisSequence[i] != 0xFF && stdAnalysisSequence[i] >= n) s1_ok = false;
                 if (!s1_ok) for (int i = 0; i < 10; i++) stdAnalysisSequence[i] = 0xFF;
                 bool s2_ok = true;
-                for (int i = 0; i < 10; i++) if (auxAnalysisSequence[i] >= n) s2_ok = false;
+                for (int i = 0; i < 10; i++) if (auxAnalysisSequence[i] != 0xFF && auxAnalysisSequence[i] >= n) s2_ok = false;
                 if (!s2_ok) for (int i = 0; i < 10; i++) auxAnalysisSequence[i] = 0xFF;
 
                 int ns = App.StreamCount;
