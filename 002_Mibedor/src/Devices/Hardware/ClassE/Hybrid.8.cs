@@ -32,6 +32,8 @@ namespace Mibedor.Devices.Hardware.ClassE
                 // the queued changes instead of applying them, since this is a fresh load.
                 App.BeginUpdate();
 
+                try
+                {
                 // Every read starts from an empty table list; tables not present in the incoming
                 // data disappear.
                 tables.Clear();
@@ -93,10 +95,12 @@ namespace Mibedor.Devices.Hardware.ClassE
                     // is why the item Read loops start at child 1.
                     tables[tableIndex].AddFromStream(buffer, sensorClass);
                 }
-
-                // Reached only if no read throws; an exception in the loop leaves the update state
-                // begun.
+                }
+                finally
+                {
+                // Reached whether or not a read throws, so the update state never stays begun.
                 App.CancelUpdates();
+                }
             }
 
             /// <summary>
