@@ -51,6 +51,11 @@ namespace Mibedor.Devices.Hardware.ClassE
          private static uint _getDiagramOffset(int index) {
             return (uint)(52 * index); }
 
+         private static int _leadRunLength(Gate gate) {
+            if (gate.FirstItemIndex >= 100 || gate.FirstItemIndex > gate.LastItemIndex) return 0;
+            return gate.LastItemIndex - gate.FirstItemIndex + 1;
+         }
+
          public LogicDiagrams(IDeviceApplication pIApp)
             : base(pIApp, 526, SectionCode.Setup_Logic_Diagrams, 26, 4) { }
 
@@ -98,7 +103,7 @@ namespace Mibedor.Devices.Hardware.ClassE
                   gateList.Add(g);
                   // Each gate likewise owns an inclusive run of leads, so the summed counts give
                   // the number of live lead slots.
-                  leadCount += (g.LastItemIndex - g.FirstItemIndex + 1);
+                  leadCount += _leadRunLength(g);
                } else {
                   stream.Seek(8, SeekOrigin.Current);
                }
@@ -117,7 +122,7 @@ namespace Mibedor.Devices.Hardware.ClassE
             // N-1's. This only holds if the gate runs were stored back to back from slot 0.
             for (int i0 = 0; i0 < gateList.Count; i0++) {
                Gate gate = gateList[i0];
-               int gateCnt = (gate.LastItemIndex - gate.FirstItemIndex + 1);
+               int gateCnt = _leadRunLength(gate);
                gate.AddLeads(leadList, 0, gateCnt);
                // This runs after AddLeads so that a stored count outside the type's limits is
                // trimmed or padded.
@@ -149,9 +154,11 @@ namespace Mibedor.Devices.Hardware.ClassE
                PreprocessOnCommit();
             }
 
-            // The header counts only the UI diagrams, so empty diagrams still count here even
-            // though PreprocessOnCommit does not store them in a slot.
-            Serialization.Write(uiElements.Count, stream);
+            // The header counts only the diagrams that PreprocessOnCommit stores in a slot, so
+            // empty diagrams are left out here.
+            int stored = 0;
+            foreach (ILogicDiagram d in uiElements) if (d.Array.Count > 0) stored++;
+            Serialization.Write(stored, stream);
 
             for (int i0 = 0; i0 < 20; i0++)
                diagrams[i0].Write(stream);
@@ -501,9 +508,9 @@ namespace Mibedor.Devices.Hardware.ClassE
 
             public override void Validate() {
                // A first index past the 100 lead slots, or after the last index, marks the gate as
-               // having no leads.
+               // having no leads; the range becomes 255/255, as Write stores it.
                if (indexFirstLead.Value >= 100 || indexFirstLead.Value > indexLastLead.Value) {
-                  indexFirstLead.Value = indexLastLead.Value = 0;
+                  indexFirstLead.Value = indexLastLead.Value = 255;
                   items.Clear();
                }
             }

@@ -22,9 +22,11 @@ namespace Mibedor.Devices.Hardware.ClassF
 				// edit, so PreprocessOnCommit runs first to renumber and pad them.
 				if (diagrams.Count < 12 || gates.Count < MAX_DEF_LOGIC_GATES || leads.Count < 200)
 					PreprocessOnCommit();
-				// The leading count is the number of diagrams the user has, empty ones included,
-				// and not the packed diagrams.Count.
-				Serialization.Write(uiElements.Count, stream);
+				// The leading count is the number of diagrams that PreprocessOnCommit stores in a
+				// slot, so empty diagrams are left out.
+				int stored = 0;
+				foreach (ILogicDiagram d in uiElements) if (d.Array.Count > 0) stored++;
+				Serialization.Write(stored, stream);
 				for (int forI = 0; forI < 12; forI++)
 					diagrams.GetAbsItem(forI).Write(stream);
 				for (int forI = 0; forI < MAX_DEF_LOGIC_GATES; forI++)
@@ -438,7 +440,7 @@ namespace Mibedor.Devices.Hardware.ClassF
 				{
 					if(indexFirstLead.Value >= 200 || indexFirstLead.Value > indexLastLead.Value)
 					{
-						indexFirstLead.Value = indexLastLead.Value = 0;
+						indexFirstLead.Value = indexLastLead.Value = 255;
 						items.Clear();
 					}
 				}
