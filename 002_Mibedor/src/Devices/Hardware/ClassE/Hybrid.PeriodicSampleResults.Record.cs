@@ -33,7 +33,7 @@ namespace Mibedor.Devices.Hardware.ClassE
                get
                {
                   IPeriodSamples samples = App[SectionCode.Setup_Periodic_Sampling] as IPeriodSamples;
-                  return samples.Array[Ordinal].ObjectName;
+                  return Ordinal < samples.Array.Count ? samples.Array[Ordinal].ObjectName : Language.Name(244);
                }
             }
 
@@ -61,7 +61,7 @@ namespace Mibedor.Devices.Hardware.ClassE
             }
 
             public override IDeviceObject[] GetActiveChildren() {
-               return objs != null ? objs[0].GetActiveChildren() : null;
+               return objs != null && objs[0] != null ? objs[0].GetActiveChildren() : null;
             }
 
             public void XRef(IPeriodSample config) {
@@ -141,8 +141,8 @@ namespace Mibedor.Devices.Hardware.ClassE
                }
 
                public decimal Average {
-                  // This throws when sampleCount is zero.
-                  get { return decimal.Divide(accum.Value, Convert.ToDecimal(sampleCount)); }
+                  // 0 while the sample count is zero.
+                  get { return sampleCount.Value == 0 ? 0m : decimal.Divide(accum.Value, Convert.ToDecimal(sampleCount)); }
                }
 
                public override string ObjectName {
