@@ -328,9 +328,9 @@ namespace Mibedor.Devices.Hardware.ClassE
             }
             public edbProductStreamState GetStreamState(int analysisID)
             {
-                // Analysis 1 is matched first, so if both analyses report the same ID, analysis
+                // Analysis 1 is matched first, so if both analyses report the same stream, analysis
                 // 1's state is returned.
-                if( analysisID == analysis1.AnalysisID )
+                if( analysisID == analysis1.StreamID )
                 {
                     // Purging is reported only while purge ticks remain and the machine is idle,
                     // switching streams or purging (states 0 to 2); a later state with ticks left
@@ -340,7 +340,7 @@ namespace Mibedor.Devices.Hardware.ClassE
                         return edbProductStreamState.Purging;
                     return edbProductStreamState.Running;
                 }
-                else if( analysisID == analysis2.AnalysisID )
+                else if( analysisID == analysis2.StreamID )
                 {
                     if( analysis2.PurgeTicksRemaining > 0 &&
                         analysis2.MachineState <= 2 )

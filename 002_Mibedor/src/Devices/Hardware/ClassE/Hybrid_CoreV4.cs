@@ -413,12 +413,12 @@ namespace Mibedor.Devices.Hardware.ClassE
             /// state is 2 or lower; otherwise it counts as running. Any other ID is queued or idle.
             /// </summary>
             public edbProductStreamState GetStreamState(int analysisID)
-            {   if(analysisID==analysis1.AnalysisID)
+            {   if(analysisID==analysis1.StreamID)
                 {   if((analysis1.PurgeTicksRemaining>0)&&(analysis1.MachineState<=2))
                         return edbProductStreamState.Purging;
                     return edbProductStreamState.Running;               // active & buffering
                 }
-                else if(analysisID==analysis2.AnalysisID)
+                else if(analysisID==analysis2.StreamID)
                 {   if((analysis2.PurgeTicksRemaining>0)&&(analysis2.MachineState<=2))
                         return edbProductStreamState.Purging;
                     return edbProductStreamState.Running;               // active & buffering
