@@ -93,9 +93,9 @@ namespace Mibedor.Devices.Hardware.ClassE
           foreach (string s in tokens)
           {
             byte b;
-            // Tokens that do not parse as a byte, or that are 10 or more, are skipped without
+            // Tokens that do not parse as a byte, or that are above 10, are skipped without
             // taking a slot, so later valid tokens still pack from the front.
-            if (byte.TryParse(s, out b) && b < 10)
+            if (byte.TryParse(s, out b) && b <= 10)
             {
               // convert to Zero based
               if (b > 0)
