@@ -114,6 +114,8 @@ namespace Mibedor.Devices.Hardware.ClassE
 					var available = new List<IDeviceObject>();
 					var hybridStream = App.GetStream(Ordinal) as IHybridProductStream;
 
+					if (hybridStream == null)
+						return available;
 					// Bit j of the stream's component mask enables component j, for j from 0 up to
 					// the AGA8 pivot limit.
 					var componentFlags = hybridStream.ComponentFlags;
