@@ -65,9 +65,9 @@ namespace Mibedor.Devices.Hardware.ClassE
                 DTSingle primaryCombustionKpa;
                 [ObjectID(793)]
                 DTSingle primaryMeteringKpa;
-                [ObjectID(794)]
+                [ObjectID(796)]
                 DTSingle secondaryCombustionKpa;
-                [ObjectID(795)]
+                [ObjectID(797)]
                 DTSingle secondaryMeteringKpa;
                 DTEnum<UnitSystem> unitSystem;
                 DTByte primaryTCodes;

@@ -1045,11 +1045,11 @@ namespace Mibedor.Devices.Hardware.ClassF
 				private DTSingle primaryMeteringKpa;
 				#endregion
 				#region + private DTSingle secondaryCombustionKpa;
-				[ObjectID(794)]
+				[ObjectID(796)]
 				private DTSingle secondaryCombustionKpa;
 				#endregion
 				#region + private DTSingle secondaryMeteringKpa;
-				[ObjectID(795)]
+				[ObjectID(797)]
 				private DTSingle secondaryMeteringKpa;
 				#endregion
 
