@@ -334,7 +334,7 @@ namespace Mibedor.Devices.Hardware.ClassE
                         // Removing the hardware text leaves "major.minor.debug". A trailing NUL
                         // also acts as a separator. With fewer than three parts the numbers stay
                         // 0, and non-numeric parts throw into the catch.
-                        string[] versions = str.Replace(l.hardwareVersion, "").Split(new char[] { '.', '\0' });
+                        string[] versions = str.Substring(0, startIndex).Split(new char[] { '.', '\0' });
                         if (versions.Length > 2)
                         {
                             l.major = int.Parse(versions[0]);
@@ -708,10 +708,10 @@ namespace Mibedor.Devices.Hardware.ClassE
                         else if (code >= cmprsCodeDualByte)
                         {
                             // This reads one byte past the current one. If the current byte is the
-                            // last valid one, the value read is whatever lies at index1+1.
-                            uint v1 = inbuf[index1 + 1];
+                            // last valid one, no pair is matched.
+                            uint v1 = (index1 + 1 < incount) ? inbuf[index1 + 1] : 0u;
                             uint v0 = (v1 | (vu << 8));
-                            if (v0 == tupleValue) index1++;
+                            if ((index1 + 1 < incount) && v0 == tupleValue) index1++;
                             else val = (byte)(instructionMap[vu] >> 4);
                             val = (byte)(val + 1);
                             cacheCount += val;
