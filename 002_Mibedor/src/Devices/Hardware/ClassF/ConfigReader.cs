@@ -154,7 +154,7 @@ namespace Mibedor.Devices.Hardware.ClassF
                 IAcanthaIOCards iCards = iApp[SectionCode.Setup_IOChannels] as IAcanthaIOCards;
                 // Adds cards from the scan only when the unit reported cards and none are
                 // configured yet.
-                if (cardInfo.Items.Length > 0 && iCards.Array.Count == 0)
+                if (iCards != null && cardInfo.Items.Length > 0 && iCards.Array.Count == 0)
                 {
                     for (int loop = 0; loop < cardInfo.Items.Length; loop++)
                     {
@@ -168,7 +168,7 @@ namespace Mibedor.Devices.Hardware.ClassF
                                 if (cardInfo.Items[loop + 1].isValid)
                                     iRetro.H2SCard.Detector1Enable = true;
                                 if (cardInfo.Items[loop + 2].isValid)
-                                    iRetro.H2SCard.Detector1Enable = true;
+                                    iRetro.H2SCard.Detector2Enable = true;
                                 loop += 2;
                                 break;
                             case edbCardType.H2SModule:
@@ -176,7 +176,7 @@ namespace Mibedor.Devices.Hardware.ClassF
                                 if (cardInfo.Items[loop + 1].isValid)
                                     iH2S.Detector1Enable = true;
                                 if (cardInfo.Items[loop + 2].isValid)
-                                    iH2S.Detector1Enable = true;
+                                    iH2S.Detector2Enable = true;
                                 loop += 2;
                                 break;
                         }
