@@ -941,7 +941,7 @@ namespace Mibedor.Devices.Hardware.ClassF
 				public edbCardType type;
 				public byte ordinalFirstSensorIndex;
 				/// <summary>
-				/// Nothing is read into this byte.
+				/// This byte is read from the stream but not otherwise used.
 				/// </summary>
 				private byte reserved;
 				public uint hConfig;
@@ -961,6 +961,7 @@ namespace Mibedor.Devices.Hardware.ClassF
 					this.cardAddress             = Serialization.ReadByte(stream);
 					this.type                    = (edbCardType)Serialization.ReadByte(stream);
 					this.ordinalFirstSensorIndex = Serialization.ReadByte(stream);
+					this.reserved                = Serialization.ReadByte(stream);
 					this.hConfig                 = Serialization.ReadUInt32(stream);
 					this.hData                   = Serialization.ReadUInt32(stream);
 					this.commFailConsec          = Serialization.ReadUInt32(stream);
