@@ -266,9 +266,9 @@ namespace Mibedor.Devices.Hardware.ClassF
             {
                 get
                 {
-                    // Enable reads true only for Signal mode, while the setter writes Control or
-                    // Disabled, so setting true does not make the getter return true.
-                    return (ais[0].Mode == edbAOTrackMode.Signal);
+                    // Enable reads true only for Control mode, matching what the setter writes
+                    // when set true.
+                    return (ais[0].Mode == edbAOTrackMode.Control);
                 }
                 set
                 {
