@@ -35,9 +35,9 @@ namespace Mibedor.Devices.Hardware.ClassF
                     int itemCount = items.Count;
                     // Record count is the whole stream length divided by the fixed record size; a
                     // trailing partial record is ignored. For example, 100 bytes at size 24 gives
-                    // 4 records and 4 leftover bytes. Size must be non-zero here, since Validate
+                    // 4 records and 4 leftover bytes. A zero size yields no records, since Validate
                     // and _getSize both can set it to 0.
-                    int recordCount = (int)(stream.Length / size.Value);
+                    int recordCount = (size.Value > 0) ? (int)(stream.Length / size.Value) : 0;
                     for (int rindex = 0; rindex < recordCount; rindex++)
                     {
                         long start = stream.Position;
@@ -97,7 +97,6 @@ namespace Mibedor.Devices.Hardware.ClassF
                                     break;
 
                                 case edbDataTypeCode.Float:
-                                case edbDataTypeCode.Average:
                                 case edbDataTypeCode.BoardTempF:
                                 case edbDataTypeCode.BoardTempC:
                                 case edbDataTypeCode.FixedFloat:
@@ -116,8 +115,10 @@ namespace Mibedor.Devices.Hardware.ClassF
                                     values[index] = Mibedor.Devices.Utilities.Serialization.ReadInt64(stream);
                                     break;
 
-                                // Unlisted types read nothing and yield 0f. The seek at the end of
-                                // the record keeps the following records aligned.
+                                // Average, which the layout does not store, and unlisted types read
+                                // nothing and yield 0f. The seek at the end of the record keeps the
+                                // following records aligned.
+                                case edbDataTypeCode.Average:
                                 default:
                                     values[index] = 0f;
                                     break;
@@ -245,7 +246,7 @@ namespace Mibedor.Devices.Hardware.ClassF
 
                 private static uint _getSize(Record rec)
                 {
-                    // An archive with no items has size 0, so Parse would divide by zero for it.
+                    // An archive with no items has size 0, so Parse finds no records for it.
                     if (rec.countItems.Value > 0)
                     {
                         // header: two 32-bit values precede the item data.
@@ -277,8 +278,8 @@ namespace Mibedor.Devices.Hardware.ClassF
 
                 /// <summary>
                 /// These widths must agree with the read widths in Parse, or Parse's per-record
-                /// seek masks the difference. Average is counted as 0 here, though Parse reads 4
-                /// bytes for it. Accum is counted as 12 but has no read case. Types not listed
+                /// seek masks the difference. Average is counted as 0 here, and Parse reads
+                /// nothing for it. Accum is counted as 12 but has no read case. Types not listed
                 /// count as 0.
                 /// </summary>
                 private static uint _getStorageSize(edbDataTypeCode type)
