@@ -1097,11 +1097,14 @@ namespace Mibedor.Devices.Hardware.ClassF
 				// system tables
 				tables.Wipe();
 				// Events were read as one flat list; each table takes the next ItemCount of them
-				// starting at lci, so tables are rebuilt in tableCounts order and a table whose
-				// count is zero consumes nothing and is not created.
+				// starting at lci, so tables are rebuilt in tableCounts order; a table whose
+				// count is zero consumes nothing and is created only if a later table has events,
+				// so each table keeps its header slot.
 				int lci = 0;
+				int last = -1;
 				for (int i = 0; i < tableCounts.Length; i++)
-					if (tableCounts[i].ItemCount > 0)
+					if (tableCounts[i].ItemCount > 0) last = i;
+				for (int i = 0; i <= last; i++)
 					{
 						var iMod = new Table(tables, 371, 0, i, null);
 						lci = iMod.ConsumeItems(tableCounts[i].ItemCount, lci, events);
