@@ -392,7 +392,7 @@ namespace Mibedor.Devices.Hardware.ClassF
                 {
                     firstTableIndex.Translate(startAt);
                     items.Clear();
-                    for (int j = 0; j < numRegisters.Value && startAt < MAX_MASTER_POLL_REGISTERS; j++)
+                    for (int j = 0; j < numRegisters.Value && startAt < MAX_MASTER_POLL_REGISTERS; j++, startAt++)
                         items.Add(new Register(Parent, 0, j, stream));
                     Renumber();
                     return startAt;
@@ -1217,7 +1217,7 @@ namespace Mibedor.Devices.Hardware.ClassF
 						gateElements.Add(gate);
 						// Lead counts are summed the same way, from each gate's inclusive lead
 						// range.
-						totalUsedLeads += (gate.LastItemIndex - gate.FirstItemIndex + 1);
+						totalUsedLeads += (gate.FirstItemIndex >= 200 || gate.FirstItemIndex > gate.LastItemIndex) ? 0 : (gate.LastItemIndex - gate.FirstItemIndex + 1);
 					}
 					else stream.Seek(8, SeekOrigin.Current);
 				}
@@ -1233,7 +1233,7 @@ namespace Mibedor.Devices.Hardware.ClassF
 				for (int j = 0; j < gateElements.Count; j++)
 				{
 					Gate g = gateElements[j];
-					int leadsHere = g.LastItemIndex - g.FirstItemIndex + 1;
+					int leadsHere = (g.FirstItemIndex >= 200 || g.FirstItemIndex > g.LastItemIndex) ? 0 : g.LastItemIndex - g.FirstItemIndex + 1;
 					g.AddLeads(leadElements, 0, leadsHere);
 					g.ValidateLeadCount();
 					// Removing the consumed leads makes index 0 the first lead of the next gate.
