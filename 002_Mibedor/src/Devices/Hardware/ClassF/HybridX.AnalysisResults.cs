@@ -940,8 +940,8 @@ namespace Mibedor.Devices.Hardware.ClassF
 				public void Initialize(uint startAt, byte calTblID, byte strID, byte totRuns, byte runIdx, ushort ticks)
 				{
 					timestamp.RawValue = startAt;
-					// Note that calTblID is written to the slot byte, not to analysisID.
-					vMachineID.Value = calTblID;
+					// Note that calTblID is written to analysisID, not to the slot byte.
+					analysisID.Value = calTblID;
 					streamID.Value = strID;
 					runTarget.Value = totRuns;
 					runIndex.Value = runIdx;
@@ -1001,9 +1001,9 @@ namespace Mibedor.Devices.Hardware.ClassF
 									item = new ComponentPD(this, sensorClass, stream);
 									break;
 
-								// An unknown class adds no item and does not advance past the slot
-								// body, so any later slots are read from the wrong position.
-								default: break;
+								// An unknown class adds no item, and the rest of its slot is skipped
+								// so the following slots stay aligned.
+								default: stream.Seek(0x7F, SeekOrigin.Current); break;
 							}
 
 							if (item != null)
