@@ -321,7 +321,7 @@ namespace Mibedor.Devices.Hardware.ClassF
             public TDeviceArray<IDiscreteIn> DiscreteInputs { get { return items; } }
 
             public DiscreteIns(IDeviceApplication pIApp)
-                : base(pIApp, 0x42, SectionCode.Setup_Discrete_Input, 12, 0)
+                : base(pIApp, 0xda, SectionCode.Setup_Discrete_Input, 12, 0)
             {
             }
 
