@@ -268,13 +268,13 @@ namespace Mibedor.Devices.Hardware.ClassF
                 public object Value { get { return this.value; } set { } }
 
                 /// <summary>
-                /// Event is the upper 4 bits of the byte.
+                /// Event is the upper 5 bits of the byte.
                 /// </summary>
-                public byte Event { get { return (byte)(value >> 4); } }
+                public byte Event { get { return (byte)(value >> 3); } }
                 /// <summary>
-                /// StreamID is the low 4 bits of the byte. IsQueued compares against this value.
+                /// StreamID is the low 3 bits of the byte. IsQueued compares against this value.
                 /// </summary>
-                public byte StreamID { get { return (byte)(value & (byte)0x0f); } }
+                public byte StreamID { get { return (byte)(value & (byte)0x07); } }
 
                 public override edbDataTypeCode DataType { get { return edbDataTypeCode.Byte; } }
                 public override int BitSize { get { return 8; } }
