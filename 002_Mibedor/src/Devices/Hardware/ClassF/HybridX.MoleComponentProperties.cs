@@ -661,12 +661,12 @@ namespace Mibedor.Devices.Hardware.ClassF
             }
 
             /// <summary>
-            /// A negative count, or one at or above MAX_DEF_CAL_ITEMS, is treated as zero records,
+            /// A negative count, or one above MAX_DEF_CAL_ITEMS, is treated as zero records,
             /// giving a size of just the 4-byte header.
             /// </summary>
             public override ushort AccessSize(int recordCount)
             {
-                if (recordCount < 0 || recordCount >= MAX_DEF_CAL_ITEMS)
+                if (recordCount < 0 || recordCount > MAX_DEF_CAL_ITEMS)
                     recordCount = 0;
 
                 return (ushort)(4 + RecordSz * recordCount);
