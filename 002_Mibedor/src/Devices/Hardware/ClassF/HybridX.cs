@@ -623,7 +623,7 @@ namespace Mibedor.Devices.Hardware.ClassF
             public override void Invalidate()
             {
                 routing[0] = 0x1F; // card address is unknown
-                routing[1] = 0x0F; // thread address is unknown
+                routing[1] = 0x07; // thread address is unknown
                 routing[2] = 0x0F; // I/O ordinal is unknown
             }
             #endregion
@@ -633,7 +633,7 @@ namespace Mibedor.Devices.Hardware.ClassF
             /// </summary>
             bool isValid
             {
-                get => !(routing[0] == 0x1F && routing[1] == 0x0F && routing[2] == 0x0F);
+                get => !(routing[0] == 0x1F && routing[1] == 0x07 && routing[2] == 0x0F);
             }
 
             IAcanthaIOChannelCfg getSelected(List<IAcanthaIOChannelCfg> list)
