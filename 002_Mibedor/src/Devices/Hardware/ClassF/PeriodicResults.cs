@@ -44,10 +44,9 @@ namespace Mibedor.Devices.Hardware.ClassF
 					public decimal Accum { get { return accum.Value; } }
 					public UInt64 SampleCount { get { return sampleCount.Value; } }
 					/// <summary>
-					/// Average is accumulated total divided by sample count; a zero count throws
-					/// DivideByZeroException.
+					/// Average is accumulated total divided by sample count, or 0 while the count is zero.
 					/// </summary>
-					public decimal Average { get { return decimal.Divide(accum.Value, Convert.ToDecimal(sampleCount)); } }
+					public decimal Average { get { return sampleCount.Value == 0 ? 0m : decimal.Divide(accum.Value, Convert.ToDecimal(sampleCount)); } }
 
 					public RecordAnalog(IDeviceObject pIObj, int objId, uint ofs, int idx, FieldInfo fi) : base(pIObj, objId, ofs, idx, fi)
 					{
@@ -172,7 +171,7 @@ namespace Mibedor.Devices.Hardware.ClassF
 
 				public override IDeviceObject[] GetActiveChildren()
 				{
-					return objs != null ? objs[0].GetActiveChildren() : null;
+					return objs != null && objs[0] != null ? objs[0].GetActiveChildren() : null;
 				}
 				public void XRef(IPeriodSample config)
 				{
