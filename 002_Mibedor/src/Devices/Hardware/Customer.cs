@@ -134,12 +134,14 @@ namespace Mibedor.Devices.Hardware
 		{
 			if (!string.IsNullOrEmpty(str))
 			{
-				// Direct assignment that truncates to 256 chars. Name and Desc are not updated,
-				// since parseCustInfo is not called here.
+				// Direct assignment that truncates to 256 chars. Name and Desc are then updated
+				// by parseCustInfo.
 				Array.Clear(custInfo, 0, custInfo.Length);
 
                 for (int l = (str.Length < custInfo.Length ? str.Length : custInfo.Length), c = 0; c < l; c++)
 					custInfo[c] = str[c];
+
+				parseCustInfo();
 			}
 		}
 
