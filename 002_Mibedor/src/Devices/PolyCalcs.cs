@@ -50,9 +50,9 @@ namespace Mibedor.Devices
 		/// <param name="independant"></param>
 		public static void UpdateAccum(double[] accum, double dependant, double independant)
 		{
-			// Adds x^1..x^5 to slots 0..4 and y*x^1..y*x^3 to slots 5..7. Slot 0 gets x, not a
-			// count of 1, so the fit has no proper constant term unless callers account for it.
-			double x = independant;
+			// Adds x^0..x^4 to slots 0..4 and y*x^0..y*x^2 to slots 5..7. Slot 0 gets a
+			// count of 1, giving the fit its constant term.
+			double x = 1.0;
 			for (int col=0; col < CoeffLoopNum; col++)
 			{
 				accum[col] += x;
@@ -69,14 +69,14 @@ namespace Mibedor.Devices
 		/// <param name="data"></param>
 		public static void UpdateAccum(double[] accum, int[] data)
 		{
-			// Replaces any previous contents; row index is x, so the first sample sits at x = 0,
-			// whose powers add nothing.
+			// Replaces any previous contents; row index is x, so the first sample sits at x = 0;
+			// powers start at x^0, a count of 1.
 			for (int i = 0; i < accum.Length; i++) accum[i] = 0.0;
 
 			for (int row=0; row < data.Length; row++)
 			{
 				int   value = data[row];
-				double  x = row;
+				double  x = 1.0;
 
 				for (int col=0; col < CoeffLoopNum; col++)
 				{
@@ -104,11 +104,11 @@ namespace Mibedor.Devices
 			for (int i = 0; i < accum.Length; i++) accum[i] = 0.0;
 
 			// Same accumulation as UpdateAccum(accum, data): the first sample has x = 0 and the
-			// constant-term sum starts at x, not 1.
+			// constant-term sum starts at 1.
 			for (int row=0; row < data.Length; row++)
 			{
 				int   value = data[row];
-				double  x = row;
+				double  x = 1.0;
 
 				for (int col=0; col < loopNum; col++)
 				{
