@@ -74,7 +74,7 @@ namespace Mibedor.Devices
 		/// <summary>
 		/// Default constructor
 		/// </summary>
-		public ReportDocument() { }
+		public ReportDocument() { Info = new List<string>(); }
 
 		/// <summary>
 		/// Constructor to create an instance from raw data.
@@ -102,8 +102,7 @@ namespace Mibedor.Devices
 		/// </summary>
 		/// <param name="title"></param>
 		public void AddAreaHeader(string title) {
-			// Info must already exist, as after reading from a stream; the default constructor
-			// leaves it null, and this call then throws.
+			// Info is created by the default constructor or by reading from a stream.
 			Info.Add(string.Format("{0}{1}>", AreaHeader, title));
 		}
 

@@ -64,6 +64,7 @@ namespace Mibedor.ICE.Types.Classes
 
 		public ReportDocument()
 		{
+			Info = new List<string>();
 		}
 
 		/// <summary>
@@ -79,10 +80,6 @@ namespace Mibedor.ICE.Types.Classes
 				Objects = new List<object>();
 			Objects.Add(obj);
 		}
-		/// <summary>
-		/// PushColor, PopColor, PushFont, PopFont and the instance grid methods all need Info to be
-		/// set first, either by assignment or by loading a stream.
-		/// </summary>
 		public void PushColor(System.Drawing.Color color)
 		{
 			// The colour is stored as a signed ARGB integer, for example "<colorpush:-16777216>".
