@@ -1043,6 +1043,13 @@ namespace Mibedor.Devices
                         maxTicks = new DateTime(dt.Year, dt.Month + 1, MonthlyRollover, DailyRollover, 0, 0).Ticks;
                     else
                         maxTicks = new DateTime(dt.Year + 1, 1, MonthlyRollover, DailyRollover, 0, 0).Ticks;
+                    // Before the rollover point the run still belongs to the previous reporting
+                    // month, so the window moves back one month.
+                    if (dt.Ticks < minTicks)
+                    {
+                        maxTicks = minTicks;
+                        minTicks = new DateTime(minTicks).AddMonths(-1).Ticks;
+                    }
                     break;
             }
         }
@@ -1170,9 +1177,10 @@ namespace Mibedor.Devices
                 if (MasterList.Count > 0)
                 {
                     DeviceDataTable ddt = _getMonISOStreamDDT(MasterList[0].RptGroup.IApp, iPalette);
-                    // The primary and secondary ISO stats share one array. The secondary loop
-                    // below writes over the primary values, so both end up holding secondary data.
-                    StatisticsPriISO = StatisticsSecISO = _createStatisticsFromDataTable(ddt, MasterList.Count);
+                    // The primary and secondary ISO stats use separate arrays built from the same
+                    // table.
+                    StatisticsPriISO = _createStatisticsFromDataTable(ddt, MasterList.Count);
+                    StatisticsSecISO = _createStatisticsFromDataTable(ddt, MasterList.Count);
                     ddt = _getMonGPAStreamDDT(MasterList[0].RptGroup.IApp, iPalette);
                     StatisticsMonGPA = _createStatisticsFromDataTable(ddt, MasterList.Count);
                 }
@@ -1181,15 +1189,15 @@ namespace Mibedor.Devices
                 foreach (AnalysisCycle rptMaster in MasterList)
                 {
                     bool normalized = false;
-                    // HybridFlex cycles index the mole arrays by column position i. Other cycles
-                    // index them by the component's AGA8 ID.
+                    // HybridFlex cycles index the mole arrays by the component's PivotID. Other
+                    // cycles index them by the component's AGA8 ID.
                     if (rptMaster.RptGroup.IsHybridFlex)
                     {
                         IProductStream iStream = rptMaster.RptGroup.IApp.GetStream(rptMaster.RptGroup.Results.StreamID);
                         if (iStream != null)
                             normalized = iStream.Normalize;
                         for (int i = 0; i < AllComponents.Count; i++)
-                            StatisticsComponents[i].Values[occur] = normalized ? rptMaster.Normalized[i] : rptMaster.Unnormalized[i];
+                            StatisticsComponents[i].Values[occur] = normalized ? rptMaster.Normalized[AllComponents[i].PivotID] : rptMaster.Unnormalized[AllComponents[i].PivotID];
                     }
                     else
                     {
@@ -1801,9 +1809,8 @@ namespace Mibedor.Devices
             public SearchResult[] DoSearch(SearchParam pParam)
             {
                 List<SearchResult> l = new List<SearchResult>();
-                // The search starts at index 1, so the first cycle in masterList is never
-                // searched.
-                for (int i = 1; i < masterList.Count; i++)
+                // Every cycle in masterList is searched.
+                for (int i = 0; i < masterList.Count; i++)
                 {
                     SearchResult sr = _searchAnalysisResults(masterList[i], i, pParam);
                     if (sr != null)
@@ -2786,7 +2793,7 @@ namespace Mibedor.Devices
                 case 732:
                     return new SearchResult(cycle, param, ordinal, cycle.GPAStreamData.RealGasRelativeDensity);
                 case 733:
-                    return new SearchResult(cycle, param, ordinal, cycle.GPAStreamData.RealLiquidRelativeDensities);
+                    return new SearchResult(cycle, param, ordinal, cycle.GPAStreamData.RealLiquidRelativeDensity);
                 case 734:
                     return new SearchResult(cycle, param, ordinal, cycle.GPAStreamData.GasDensity);
                 case 735:
@@ -2804,7 +2811,10 @@ namespace Mibedor.Devices
 
         private static SearchResult _getAnalysisComponentResult(AnalysisCycle cycle, int ordinal, ReportFormatting.SearchParam param, float[] data)
         {
-            // CmpID is used as the array index. Parameters built without a component carry None.
+            // CmpID is used as the array index. Parameters built without a component carry None
+            // and give no result.
+            if (param.CmpID == edbGlobalComponentID.None)
+                return null;
             float f = data[(int)param.CmpID];
             return new SearchResult(cycle, param, ordinal, f);
         }
@@ -3451,6 +3461,7 @@ namespace Mibedor.Devices
                         DTDouble.Format(stats.StatisticsComponents[i].Values[stats.StatisticsComponents[i].MaxIndex]),
                         DTDouble.Format(stats.StatisticsComponents[i].Error)));
                 }
+                if (stats.StatisticsMonGPA != null)
                 foreach (GroupStatistics.Stats i in stats.StatisticsMonGPA)
                     rDoc.Info.Add(string.Format("{0}\t{1}\t{2}\t{3}\t{4}", i.DDTColumn.HeaderText, DTDouble.Format(i.StdDev), 
                         DTDouble.Format(i.Values[i.MinIndex]),
@@ -3609,6 +3620,7 @@ namespace Mibedor.Devices
                         double v2 = Convert.ToDouble(vc[i].PInfo.GetValue(secData, null));
                         rDoc.Info.Add(string.Format("{0}\t{1}\t{2}", vc[i].HeaderText, DTDouble.Format(v1), DTDouble.Format(v2)));
                     }
+                    rDoc.AddGridTerminator();
                     return true;
                 }
             }

@@ -1630,7 +1630,7 @@ namespace Mibedor.ICE.Utilities
 			{
 				List<SearchResult>	items = new List<SearchResult>();
 
-				for( int i=1; i<this.masterList.Count; i++ )
+				for( int i=0; i<this.masterList.Count; i++ )
 				{
 					SearchResult	sResult = _searchAnalysisResults( this.masterList[i], i, pParam );
 					if( sResult != null )
