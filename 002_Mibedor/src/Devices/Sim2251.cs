@@ -50,7 +50,7 @@ namespace Mibedor.Devices
         /// </summary>
         public static string[] ComponentIDs =
             new string[] {
-                "Methane","Ethane\t","Propane","i-Butane","n-Butane","i-Pentane","n-Pentane","Neopentane","C6+ .47466/.3534/.17194",
+                "Methane","Ethane","Propane","i-Butane","n-Butane","i-Pentane","n-Pentane","Neopentane","C6+ .47466/.3534/.17194",
                 "C6+ .50/.50/0.0","C6+ Gpa 2261-99 .50/.25/.25","C6+ .57143/.28572/.14285","Hydrogen","Helium","Nitrogen",
                 "Carbon Monoxide","Oxygen","Carbon Dioxide","N2O","NO2","n-Octane","Ethylene","Acetylene","Propylene",
                 "Propadiene","Propyne","Air","i-Butene","Butene-1","C4=1","Trans-2-Butene","Cis-2-Butene","Butenes",
