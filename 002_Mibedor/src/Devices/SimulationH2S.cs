@@ -134,14 +134,18 @@ namespace Mibedor.Devices
                 // Past 375 ticks from zero or 10 mV of drop, the sample joins the curve fit with
                 // fx = ln(drop + 10), so fx is at least ln 20 once the drop threshold is met.
                 // Before that the accumulator is cleared every tick, so only samples past the
-                // threshold are fitted.
+                // threshold are fitted. A rise of 10 mV or more above zero leaves no log to take,
+                // and that step adds no sample.
                 if (spanTicks > 375 || delta_v >= 10f)
                 {
-                    lpChannel.fxMv = Math.Log (delta_v + 10f);
-                    // Completed channels stop adding samples, so the fit is frozen at the tick the
-                    // step ended.
-                    if (lpChannel.ComponentData.State < edbItemsStatePD.Completed)
-                        accumCollectSample (POLY_SIZE, lpChannel.dvdt, lpChannel.fxMv, lpChannel.AccumDeltaIdx);
+                    if (delta_v + 10f > 0)
+                    {
+                        lpChannel.fxMv = Math.Log (delta_v + 10f);
+                        // Completed channels stop adding samples, so the fit is frozen at the tick
+                        // the step ended.
+                        if (lpChannel.ComponentData.State < edbItemsStatePD.Completed)
+                            accumCollectSample (POLY_SIZE, lpChannel.dvdt, lpChannel.fxMv, lpChannel.AccumDeltaIdx);
+                    }
                 }
                 else Array.Clear (lpChannel.AccumDeltaIdx, 0, lpChannel.AccumDeltaIdx.Length);
 
@@ -176,15 +180,14 @@ namespace Mibedor.Devices
 
             /// <summary>
             /// Accumulates least-squares sums with fxMv as the power variable. For i below cLoops,
-            /// accum[i] gains y^(i+1). For i below cCols, accum[i + cLoops] gains x·y^(i+1). With
-            /// polySize 4 that is 9 + 5 = 14 slots, matching accumCreate. Powers start at the
-            /// first, not the zeroth.
+            /// accum[i] gains y^i. For i below cCols, accum[i + cLoops] gains x·y^i. With
+            /// polySize 4 that is 9 + 5 = 14 slots, matching accumCreate.
             /// </summary>
             private static void accumCollectSample (int polySize, double independantValue, double dependantValue, double[] accum)
             {
                 int                         cCols = polySize + 1,
                                             cLoops = (cCols * 2) - 1;
-                double                      tmp = dependantValue;
+                double                      tmp = 1;
 
                 for (int i = 0; i < cLoops; i++)
                 {
@@ -559,7 +562,7 @@ namespace Mibedor.Devices
                         // component value.
                         if (j == 0) results3 [(int) i] = (int) (pCM.StepDvdtPoly * RRAGAIN);
 
-                        if (i > 375 || deltaV >= 10f)
+                        if (ticks > 375 || deltaV >= 10f)
                         {
                             // TicksAtZero is taken from the first threshold tick only if it was
                             // still 0.
@@ -637,7 +640,7 @@ namespace Mibedor.Devices
                             // back, so Completed always carries start and end readings.
                             if (pCM.State == edbItemsStatePD.RRAOnly)
                             {
-                                pCM.ComponentData.TicksAtStart = (ushort) (i - RRA_WIDTH);
+                                pCM.ComponentData.TicksAtStart = (ushort) Math.Max (i - RRA_WIDTH, 0);
                                 pCM.ComponentData.SensorValueAtStart = pCM.GetMillivolts (pCM.ComponentData.TicksAtStart);
                             }
 
