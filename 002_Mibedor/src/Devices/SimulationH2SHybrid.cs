@@ -178,13 +178,16 @@ namespace Mibedor.Devices
                 {
                     // The +10 offset keeps the log argument at 20 or more whenever the drop test
                     // passes. When only the tick test passes, a rise above ZeroMv of 10 mV or more
-                    // makes the argument zero or negative, and the log becomes -Infinity or NaN.
-                    lpChannel.fxMv = Math.Log(deltaZeroMv + 10);
-                    // Sums stop growing once the component is Completed, so the fit ends at
-                    // completion.
-                    if (lpChannel.ComponentData.State < edbItemsStatePD.Completed)
+                    // makes the argument zero or negative, and the step adds no sample.
+                    if (deltaZeroMv + 10 > 0)
                     {
-                        accumCollectSample(POLY_SIZE, lpChannel.dvdt, lpChannel.fxMv, lpChannel.AccumDeltaIdx);
+                        lpChannel.fxMv = Math.Log(deltaZeroMv + 10);
+                        // Sums stop growing once the component is Completed, so the fit ends at
+                        // completion.
+                        if (lpChannel.ComponentData.State < edbItemsStatePD.Completed)
+                        {
+                            accumCollectSample(POLY_SIZE, lpChannel.dvdt, lpChannel.fxMv, lpChannel.AccumDeltaIdx);
+                        }
                     }
                 }
                 else
@@ -226,7 +229,7 @@ namespace Mibedor.Devices
             {
                 int coeffSize = polySize + 1;
                 int loopSize = coeffSize * 2 - 1;
-                double mcount = dependantValue;
+                double mcount = 1;
                 for (int i = 0; i < loopSize; i++)
                 {
                     accum[i] += mcount;

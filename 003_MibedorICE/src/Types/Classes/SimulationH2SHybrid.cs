@@ -363,13 +363,17 @@ namespace Mibedor.ICE.Types.Classes
 
                 // Samples feed the log fit only past tick 375 or once the drop reaches 10 mV; the
                 // +10 keeps the log argument at 10 or above. Below that, the accumulator is
-                // cleared, so a brief return under the threshold discards all earlier samples.
+                // cleared, so a brief return under the threshold discards all earlier samples. A
+                // rise of 10 mV or more above zero leaves no log to take, and adds no sample.
                 if (ticksFromZero > 375 || mv >= 10)
                 {
-                    lpChannel.fxMv = Math.Log(mv + 10);
-                    // dont keep collecting on consumat step
-                    if (lpChannel.ComponentData.State < edbItemsStatePD.Failed) // as long as we aren't failed or completed...
-                        accumCollectSample(2, lpChannel.dvdt, lpChannel.fxMv, lpChannel.AccumDeltaIdx);
+                    if (mv + 10 > 0)
+                    {
+                        lpChannel.fxMv = Math.Log(mv + 10);
+                        // dont keep collecting on consumat step
+                        if (lpChannel.ComponentData.State < edbItemsStatePD.Failed) // as long as we aren't failed or completed...
+                            accumCollectSample(2, lpChannel.dvdt, lpChannel.fxMv, lpChannel.AccumDeltaIdx);
+                    }
                 }
                 else Array.Clear(lpChannel.AccumDeltaIdx, 0, lpChannel.AccumDeltaIdx.Length);
 
@@ -405,12 +409,12 @@ namespace Mibedor.ICE.Types.Classes
             {
                 // internal defines
                 Int32 polysizePlusOne = polySize + 1;
-                // With polySize 2 this is 5 power sums of x (x up to x^5), plus 3 cross sums y*x,
-                // y*x^2 and y*x^3 starting at slot 5. The three cross sums need 8 slots in all,
+                // With polySize 2 this is 5 power sums of x (x^0 up to x^4), plus 3 cross sums y,
+                // y*x and y*x^2 starting at slot 5. The three cross sums need 8 slots in all,
                 // and accumCreate makes only 6.
                 Int32 doubletikSize = polysizePlusOne * 2 - 1;
 
-                Double xPower = dependantValue;
+                Double xPower = 1;
                 for (Int32 i = 0; i < doubletikSize; i++)
                 {
                     accum[i] += xPower;
