@@ -409,7 +409,7 @@ namespace Mibedor.Devices
 								}
 							}
 
-						if (lpSs.mV <= iParams.MinMvForTape)
+						if (lpSs.mV <= iParams.MinMvForTape && !cycleEnd)
 						{
 							cycleEnd = true;
 							// Setting 0 makes the loop's increment resume at channel 1, so a
@@ -529,7 +529,7 @@ namespace Mibedor.Devices
 
 				double y = lpSs.mV;
 				double fx = ioIndex - lpSs.lpCmp.TicksAtStart;
-				double x = fx;
+				double x = 1.0;
 
 				for (uint col=0; col < ANA1_ARRAYLOOPNUM; col++)
 				{
@@ -556,7 +556,7 @@ namespace Mibedor.Devices
 				lpSs.fx = Math.Log(lpSs.mVDeltaZero + 10.0);
 
 				double y = lpSs.dvdt;
-				double x = (double)lpSs.fx;
+				double x = 1.0;
 
 				for (uint col=0; col < RRA_ARRAYLOOPNUM; col++)
 				{
@@ -598,7 +598,7 @@ namespace Mibedor.Devices
 				lpSs.lpCmp.TicksAtStart += 5;
 				lpSs.lpCmp.TicksAtEnd -= 5;
 
-				int ticks = (ushort)(lpSs.lpCmp.TicksAtEnd - lpSs.lpCmp.TicksAtStart);
+				int ticks = (int)(lpSs.lpCmp.TicksAtEnd - lpSs.lpCmp.TicksAtStart);
 
 				// Despite the name this starts at half the span; the search then halves its step
 				// each pass, up to 50 passes, until the fit is within 0.1 of the midway level.
