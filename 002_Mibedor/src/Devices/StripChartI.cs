@@ -191,7 +191,8 @@ namespace Mibedor.Devices
 			iApp = pIApp;
 			// This constructor takes the analysis section from the given application before
 			// loading; InitFromFile assigns both fields again.
-			iObj = iApp[SectionCode.Result_Analysis];
+			if (iApp != null)
+				iObj = iApp[SectionCode.Result_Analysis];
 			InitFromFile(stream, pIApp, isFiltered, null, null);
 			finalize();
 		}
@@ -385,10 +386,11 @@ namespace Mibedor.Devices
 			// Clamps the selection first so the description never indexes past the end.
 			if (!(selectedIndex < CycleCount))
 				selectedIndex = CycleCount - 1;
+			Cycle cycle = _getCycleSafe(selectedIndex);
 			return string.Format("{0} #{1} [{2} {3:D2}:{4:D2}]",
 				System.IO.Path.GetFileNameWithoutExtension(filePath), selectedIndex + 1,
-				this[selectedIndex].StartTime.ToLongDateString(),
-				this[selectedIndex].StartTime.Hour, this[selectedIndex].StartTime.Minute);
+				cycle.StartTime.ToLongDateString(),
+				cycle.StartTime.Hour, cycle.StartTime.Minute);
 		}
 		/// <summary>
 		/// Describes the cycle at the specified index

@@ -291,7 +291,8 @@ namespace Mibedor.ICE.Types.Base
 			iApp = pIApp;
 			// iObj must be set before any Cycle is built, because Cycle constructors pass
 			// owner.iObj to AnalysisReportGroup.
-			iObj = this.iApp[SectionCode.Result_Analysis];
+			if (this.iApp != null)
+				iObj = this.iApp[SectionCode.Result_Analysis];
 			InitFromFile(stream, pIApp, isFiltered, null, null);
 			finalize();
 		}
@@ -510,12 +511,13 @@ namespace Mibedor.ICE.Types.Base
 			// The selection is clamped because deleting cycles can leave selectedIndex past the
 			// end.
 			if (selectedIndex >= CycleCount) selectedIndex = CycleCount - 1;
+			Cycle cycle = _getCycleSafe(selectedIndex);
 			return string.Format("{0} #{1} [{2} {3:D2}:{4:D2}]",
 				Path.GetFileNameWithoutExtension(filePath),
 				selectedIndex + 1,
-				this[selectedIndex].StartTime.ToLongDateString(),
-				this[selectedIndex].StartTime.Hour,
-				this[selectedIndex].StartTime.Minute);
+				cycle.StartTime.ToLongDateString(),
+				cycle.StartTime.Hour,
+				cycle.StartTime.Minute);
 		}
 
 		public string ToString(int index)
