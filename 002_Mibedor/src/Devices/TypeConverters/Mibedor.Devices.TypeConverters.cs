@@ -228,7 +228,7 @@ namespace Mibedor.Devices.TypeConverters
         /// <returns>type descriptor's events</returns>
         public EventDescriptorCollection GetEvents()
         {
-            return TypeDescriptor.GetEvents(this);
+            return TypeDescriptor.GetEvents(this, true);
         }
 
         

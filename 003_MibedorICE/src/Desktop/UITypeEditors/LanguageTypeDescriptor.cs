@@ -68,7 +68,7 @@ namespace Mibedor.ICE.Desktop.UITypeEditors
 
         public EventDescriptorCollection GetEvents()
         {
-            return TypeDescriptor.GetEvents(this);
+            return TypeDescriptor.GetEvents(this, true);
         }
 
         public object GetPropertyOwner(PropertyDescriptor pd)

@@ -66,7 +66,7 @@ namespace Mibedor.ICE.MFC.UITypeEditors
 
         public EventDescriptorCollection GetEvents()
         {
-            return TypeDescriptor.GetEvents(this);
+            return TypeDescriptor.GetEvents(this, true);
         }
 
         public object GetPropertyOwner(PropertyDescriptor pd)
