@@ -860,9 +860,9 @@ namespace Mibedor.Devices {
 			new Record("Cubic feet/second",1.0,28.316843963150000,false),
 			new Record("Cubic feet/minute",1.0/60.0,28.316843963150000,false),
 			new Record("Cubic feet/hour",1.0/3600.0,28.316843963150000,false),
-			new Record("Cubic yards/second",1.0,0.212333333333000,false),
-			new Record("Cubic yards/minute",1.0/60.0,0.212333333333000,false),
-			new Record("Cubic yards/hour",1.0/3600.0,0.212333333333000,false),
+			new Record("Cubic yards/second",1.0,764.554857984,false),
+			new Record("Cubic yards/minute",1.0/60.0,764.554857984,false),
+			new Record("Cubic yards/hour",1.0/3600.0,764.554857984,false),
 			new Record("Gallons/second (U.S.)",1.0,3.785411817791000,false),
 			new Record("Gallons/minute (U.S.)",1.0/60.0,3.785411817791000,false),
 			new Record("Gallons/hour (U.S.)",1.0/3600.0,3.785411817791000,false),
@@ -932,31 +932,31 @@ namespace Mibedor.Devices {
 
 		#region EngineeringPrefix (0x18)
 			/// <summary>
-			/// Convert divides by the target's factor. Converting 1 Kilo (10000) to One (1)
-			/// therefore yields 10000, as the table is written.
+			/// Convert divides by the target's factor. Converting 1 Kilo (1000) to One (1)
+			/// therefore yields 1000, as the table is written.
 			/// </summary>
 			private static Record[] engPrefix = new Record[] {
-				new Record("Yocto (Septillionth)",1E-23,1.0,true),
-				new Record("Zepto (Sextillionth)",1E-20,1.0,true),
-				new Record("Atto  (Quintillionth)",1E-17,1.0,true),
-				new Record("Femto (Quadrillionth)",1E-14,1.0,true),
-				new Record("Pico  (Trillionth)",1E-11,1.0,true),
-				new Record("Nano  (Billionth)",.00000001,1.0,true),
-				new Record("Micro (Millionth)",.00001,1.0,true),
-				new Record("Milli (Thousandth)",.01 ,1.0,true),
-				new Record("Centi (Hundredth)",.1,1.0,true),
-				new Record("Deci (Tenth)",1.0,1.0,true),
+				new Record("Yocto (Septillionth)",1E-24,1.0,true),
+				new Record("Zepto (Sextillionth)",1E-21,1.0,true),
+				new Record("Atto  (Quintillionth)",1E-18,1.0,true),
+				new Record("Femto (Quadrillionth)",1E-15,1.0,true),
+				new Record("Pico  (Trillionth)",1E-12,1.0,true),
+				new Record("Nano  (Billionth)",.000000001,1.0,true),
+				new Record("Micro (Millionth)",.000001,1.0,true),
+				new Record("Milli (Thousandth)",.001 ,1.0,true),
+				new Record("Centi (Hundredth)",.01,1.0,true),
+				new Record("Deci (Tenth)",.1,1.0,true),
 				new Record("One",1.0,1.0,true),
 				new Record("Deka (Ten)",10,1.0,true),
-				new Record("Hecto (Hundred)",1000,1.0,true),
-				new Record("Kilo (Thousand)",10000,1.0,true),
-				new Record("Mega (Million)",10000000,1.0,true),
-				new Record("Giga (Billion)",10000000000,1.0,true),
-				new Record("Tera (Trillion)",10000000000000,1.0,true),
-				new Record("Peta (Quadrillion)",10000000000000000,1.0,true),
-				new Record("Exa\t(Quintillion)",1E+19,1.0,true),
-				new Record("Zetta (Septillion)",1E+22,1.0,true),
-				new Record("Yotta (Sextillion)",1E+25,1.0,true)
+				new Record("Hecto (Hundred)",100,1.0,true),
+				new Record("Kilo (Thousand)",1000,1.0,true),
+				new Record("Mega (Million)",1000000,1.0,true),
+				new Record("Giga (Billion)",1000000000,1.0,true),
+				new Record("Tera (Trillion)",1000000000000,1.0,true),
+				new Record("Peta (Quadrillion)",1000000000000000,1.0,true),
+				new Record("Exa\t(Quintillion)",1E+18,1.0,true),
+				new Record("Zetta (Septillion)",1E+21,1.0,true),
+				new Record("Yotta (Sextillion)",1E+24,1.0,true)
 			};
 		#endregion EngineeringPrefix
 
