@@ -968,13 +968,13 @@ namespace Mibedor.ICE.Utilities
 					{
 						Int64 lArea = iRes.RawArea;
 
-						// Slope correction subtracts (larger end value - smaller end value / 2) *
-						// width. With StartVl 100, StopVl 40 and Tm 0 to 10, that is (100 - 20) *
-						// 11 = 880. A negative result is clamped to 0.
+						// Slope correction subtracts the area under the straight baseline from
+						// start to stop. With StartVl 100, StopVl 40 and Tm 0 to 10, that is
+						// (40 + 30) * 11 = 770. A negative result is clamped to 0.
 						Int64 pWidth = ( iRes.StopTm - iRes.StartTm ) + 1;
 						Int64 off = Math.Min ( iRes.StartVl , iRes.StopVl );
 						Int64 siz = Math.Max ( iRes.StartVl , iRes.StopVl );
-						Int64 correction = ( (Int64)( siz ) - ( off / 2 ) ) * pWidth;
+						Int64 correction = ( off + ( siz - off ) / 2 ) * pWidth;
 						lArea = lArea - correction;
 						if ( lArea < 0 )
 							lArea = 0;
@@ -994,9 +994,8 @@ namespace Mibedor.ICE.Utilities
 						Int64 lHeight = iRes.RawHeight;
 
 						// Baseline slope uses integer division, so fractional slopes truncate
-						// toward zero. StopTm must differ from StartTm or this throws
-						// DivideByZeroException.
-						Int64 PeakSlope = ( (Int64)(iRes.StopVl) - (Int64)(iRes.StartVl) ) / ( (Int64)(iRes.StopTm)-(Int64)(iRes.StartTm) );
+						// toward zero. When StopTm equals StartTm the slope is taken as 0.
+						Int64 PeakSlope = ( iRes.StopTm != iRes.StartTm ) ? ( (Int64)(iRes.StopVl) - (Int64)(iRes.StartVl) ) / ( (Int64)(iRes.StopTm)-(Int64)(iRes.StartTm) ) : 0;
 						// Baseline value at the peak maximum. Slope -6 from StartVl 100 at MaxTm 5
 						// gives 70. With a smaller end value of 40, the height becomes RawHeight +
 						// 40 - 70. Unlike the area path, this result is not clamped at zero.

@@ -1013,10 +1013,10 @@ namespace Mibedor.Devices.Utilities
                         long rangeOfPeak = iRes.StopTm - iRes.StartTm + 1;
                         long minVal = Math.Min(iRes.StartVl, iRes.StopVl);
                         long maxVal = Math.Max(iRes.StartVl, iRes.StopVl);
-                        // minVal / 2 is evaluated before the subtraction. For example, StartVl
-                        // 100, StopVl 60 and a 10-tick peak give (100 - 30) * 10 = 700 removed
-                        // from the raw area. A result below zero is clamped to 0.
-                        long rr = (maxVal - minVal / 2) * rangeOfPeak;
+                        // The area under the straight baseline from start to stop is removed. For
+                        // example, StartVl 100, StopVl 60 and a 10-tick peak give (60 + 20) * 10
+                        // = 800 removed from the raw area. A result below zero is clamped to 0.
+                        long rr = (minVal + (maxVal - minVal) / 2) * rangeOfPeak;
                         endArea -= rr;
                         if (endArea < 0)
                             endArea = 0;
@@ -1033,9 +1033,9 @@ namespace Mibedor.Devices.Utilities
                     {
                         long endHeight = iRes.BitHeight;
                         // This is integer division, so the slope truncates toward zero, e.g. a
-                        // 50-count rise over 100 ticks gives 0. When StopTm equals StartTm, long
-                        // division throws DivideByZeroException.
-                        long slope = (iRes.StopVl - iRes.StartVl) / (iRes.StopTm - iRes.StartTm);
+                        // 50-count rise over 100 ticks gives 0. When StopTm equals StartTm, the
+                        // slope is taken as 0.
+                        long slope = iRes.StopTm != iRes.StartTm ? (iRes.StopVl - iRes.StartVl) / (iRes.StopTm - iRes.StartTm) : 0;
                         // This is the baseline value at MaxTm on the line from the start point.
                         // For example, StartVl 100, StopVl 200, StartTm 0, StopTm 50 and MaxTm 20
                         // give slope 2 and 140. With minVal 100 added back, BitHeight ends up 40
