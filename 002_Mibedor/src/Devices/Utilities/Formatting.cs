@@ -828,7 +828,11 @@ namespace Mibedor.Devices.Utilities
 					IEventTrap et = a.GetMappedObject( i ) as IEventTrap;
 					ISystemEvent sev = me.Array[et.EventIndex];
 					if ( sev != null )
+					{
+						if ( sb.Length > 0 )
+							sb.Append( ',' );
 						sb.Append( sev.ToString() );
+					}
 					else
 					{
 						if ( terminateOnNull )
@@ -851,7 +855,11 @@ namespace Mibedor.Devices.Utilities
 					IEventTrap et = a.GetValue( i ) as IEventTrap;
 					ISystemEvent sev = me.Array[et.EventIndex];
 					if ( sev != null )
+					{
+						if ( sb.Length > 0 )
+							sb.Append( ',' );
 						sb.Append( sev.ToString() );
+					}
 					else
 					{
 						if ( terminateOnNull )
