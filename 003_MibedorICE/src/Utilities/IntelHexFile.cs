@@ -12,7 +12,7 @@ namespace Mibedor.ICE.Utilities
         public static List<Record> GetRecords(string fileName)
         {
             if (fileName != null && fileName != String.Empty)
-                if (File.Exists(fileName)) return _streamToRecords(new FileStream(fileName, FileMode.Open));
+                if (File.Exists(fileName)) return _streamToRecords(new FileStream(fileName, FileMode.Open, FileAccess.Read));
 
             return null;
         }

@@ -34,7 +34,7 @@ namespace Mibedor.Devices.Utilities
             if (fileName == String.Empty)
                 return null;
             if (File.Exists(fileName))
-                return _streamToRecords(new FileStream(fileName, FileMode.Open));
+                return _streamToRecords(new FileStream(fileName, FileMode.Open, FileAccess.Read));
             return null;
         }
 
