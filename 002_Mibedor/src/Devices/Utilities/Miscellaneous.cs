@@ -83,7 +83,7 @@ namespace Mibedor.Devices.Utilities
         }
         /// <summary>
         /// Reads bytes from the current position up to a zero byte or the end of the stream. The
-        /// stream is left just past the text, and the terminator itself is not re-read.
+        /// stream is left just past the terminator.
         /// </summary>
         public static String StreamToString(System.IO.Stream stream)
         {
@@ -101,6 +101,8 @@ namespace Mibedor.Devices.Utilities
                     char[] array = new char[count];
                     for (int i = 0; i < count; i++)
                         array[i] = (char)stream.ReadByte();
+                    if (stream.Position < stream.Length)
+                        stream.ReadByte();
                     return new string(array);
                 }
             }
@@ -404,10 +406,11 @@ namespace Mibedor.Devices.Utilities
                                                 break;
                                             iNumber--;
                                         }
-                                        // The scan stops at index 0 without checking it, so a
-                                        // leading digit at index 0 is included even if the scan
-                                        // ended early there.
-                                        string str = arr[iArr].Substring(iNumber, iChar - iNumber);
+                                        // The scan stops at a non-digit or at index 0, and a
+                                        // non-digit there is skipped.
+                                        if (!Char.IsDigit(arr[iArr][iNumber]))
+                                            iNumber++;
+                                        string str = arr[iArr].Substring(iNumber, iChar - iNumber + 1);
                                         if (!Single.TryParse(str, out hours))
                                             hours = 0;
                                     }
