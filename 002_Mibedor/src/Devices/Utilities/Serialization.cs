@@ -306,7 +306,7 @@ namespace Mibedor.Devices.Utilities
 		/// <returns></returns>
 		public static sbyte			ReadSByte(Stream stream)
 		{
-			return Convert.ToSByte(stream.ReadByte());
+			return (sbyte)stream.ReadByte();
 		}
 
 		/// <summary>
