@@ -236,7 +236,7 @@ namespace Mibedor.ICE.MFC.Charting
         {
             if(analysis != null)
             {
-                // A source of 8 characters or fewer leaves the label text as it was.
+                // A source of 8 characters or fewer is shown as it is.
                 String sz = analysis.Source.ToString();
                 if (sz.Length > 8)
                 {
@@ -277,6 +277,8 @@ namespace Mibedor.ICE.MFC.Charting
                     else
                         toolStripLabelFileName.Text = sz;
                 }
+                else
+                    toolStripLabelFileName.Text = sz;
             }
             else
                 toolStripLabelFileName.Text = null;
