@@ -51,7 +51,8 @@ namespace Mibedor.ICE.MFC.Charting {
                 int color = value.ToArgb();
                 if (this.verticiesRaw != null) {
                     for (int i = 0; i < this.verticiesRaw.Length; i += 1) {
-                        verticiesRaw[i].Color = color;
+                        if (verticiesRaw[i].Color != 0)
+                            verticiesRaw[i].Color = color;
                     }
                 }
                 if (this.verticiesAve != null) {
@@ -340,6 +341,7 @@ namespace Mibedor.ICE.MFC.Charting {
             CustomVertex.PositionColored[] pts = this.verticiesAve;
             float min = float.MaxValue;
             if (pts != null) {
+                r2 = Math.Min(r2, Math.Min(this.visualSampleCount, pts.Length));
                 for (int i = r1; i < r2; i += 1) {
                     if (pts[i].Y < min)
                         min = pts[i].Y;
@@ -354,6 +356,7 @@ namespace Mibedor.ICE.MFC.Charting {
             CustomVertex.PositionColored[] pts = this.verticiesAve;
             float max = float.MinValue;
             if (pts != null) {
+                r2 = Math.Min(r2, Math.Min(this.visualSampleCount, pts.Length));
                 for (int i = r1; i < r2; i += 1) {
                     if (pts[i].Y > max)
                         max = pts[i].Y;
