@@ -764,9 +764,9 @@ namespace Mibedor.ICE.Charting {
 				if (remaining == 0) recorder.DeleteCycle(cycle);
 				toolStripSingleFrame.OnTraceRemoved(trace);
 				toolStripMultiFrame.OnTraceRemoved(trace);
-				// When a trace at or after the selection is removed, the selection steps back one.
+				// When a trace at or before the selection is removed, the selection steps back one.
 				// This keeps the index inside the shorter list.
-				if (selectedTraceIndex >= 0 && index >= selectedTraceIndex) {
+				if (selectedTraceIndex >= 0 && index <= selectedTraceIndex) {
 					if (traces.Count < 1) updateSelectedTrace(-1);
 					else updateSelectedTrace(selectedTraceIndex - 1);
 				}

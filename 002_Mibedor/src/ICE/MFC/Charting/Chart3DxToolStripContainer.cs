@@ -508,6 +508,7 @@ namespace Mibedor.ICE.MFC.Charting
                         // index before recording starts again.
                         for (int index = 0; index < recorder.LiveCycles.Length; index++) recorder.TerminateCycle(index);
                     }
+                    iApp.AddCoreDataListener(new UICoreDevice.OnReceiveSharedData(onReceiveCoreDataUpdate), null);
                     iApp.StartRecordingData(recorder);
                 }
                 else
@@ -672,10 +673,10 @@ namespace Mibedor.ICE.MFC.Charting
                     toolStripMultiFrame.OnAnalysisRemoved(result);
                 }
 
-                // When the removed entry was at or after the selection, the selection steps back
+                // When the removed entry was at or before the selection, the selection steps back
                 // one. Example: 2 becomes 1, and 0 becomes -1 (none). When the list is empty it
                 // clears.
-                if (selectedAnalysisIndex >= 0 && index >= selectedAnalysisIndex)
+                if (selectedAnalysisIndex >= 0 && index <= selectedAnalysisIndex)
                 {
                     if (analyses.Count < 1) updateSelectedAnalysis(-1);
                     else updateSelectedAnalysis(selectedAnalysisIndex - 1);
@@ -894,7 +895,7 @@ namespace Mibedor.ICE.MFC.Charting
         {
             if (!isPolling)
             {
-                string fileName = openChartingFileDialog(false);
+                string fileName = openChartingFileDialog(true);
 
                 if (fileName != null)
                 {
