@@ -658,13 +658,13 @@ namespace Mibedor.ICE
                 this.sd = reg;
             }
             /// <summary>
-            /// Two different jobs match only if at least one of their callbacks is the same and
+            /// Two different jobs match only if both of their callbacks are the same and
             /// their tasks have the same types and keys in the same order.
             /// </summary>
             public bool IsEqual(ioJob proj)
             {
                 if (this != proj)
-                    if (callbackJob != proj.callbackJob && callbackPoll != proj.callbackPoll)
+                    if (callbackJob != proj.callbackJob || callbackPoll != proj.callbackPoll)
                         return false;
                 if (this.jobs != null)
                 {

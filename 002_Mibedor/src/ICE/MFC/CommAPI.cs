@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using System.IO;
 using System.IO.Ports;
 using System.Threading;
+using System.Text.RegularExpressions;
 using System.Management;
 using Mibedor.Devices;
 using Mibedor.Devices.Communications;
@@ -104,7 +105,7 @@ namespace Mibedor.ICE.MFC
 
                             for (int index = 0; index < ports.Length; index++)
                             {
-                                if (valString.Contains(ports[index]) == false)
+                                if (Regex.IsMatch(valString, @"\b" + Regex.Escape(ports[index]) + @"\b") == false)
                                     continue;
 
                                 ManagementObject moInner = mo;                
@@ -988,15 +989,16 @@ namespace Mibedor.ICE.MFC
             int errCount = 0;
             uint key = task.Key;
             uint bcount = (uint)task.Stream.Length;
-            // Writes above 20000 bytes throw before the try block, so the exception reaches the
-            // queue thread and is not turned into a response code.
-            if (bcount > 20000)
-                throw new SystemException("Stream Error");
 
             object[] objects = { CommProgressType.Update, 0, null };
             task.Stream.Seek(0L, SeekOrigin.Begin);
             try
             {
+                // Writes above 20000 bytes throw inside the try block, so the exception is
+                // posted and turned into a response code.
+                if (bcount > 20000)
+                    throw new SystemException("Stream Error");
+
                 while (bcount != 0)
                 {
                     _resetStreams();
@@ -1163,11 +1165,11 @@ namespace Mibedor.ICE.MFC
             //Added support for testing a user application registering multiple events 
             public bool IsEqual(ioJob proj)
             {
-                // Two different jobs count as equal when either of their callbacks matches, or
-                // when both callbacks are null, as with shared polls. Their task lists must also
+                // Two different jobs count as equal only when both of their callbacks match,
+                // including when both are null, as with shared polls. Their task lists must also
                 // match by type and key.
                 if (this != proj)
-                    if (this.callbackJob != proj.callbackJob &&
+                    if (this.callbackJob != proj.callbackJob ||
                            this.callbackPoll != proj.callbackPoll)
                         return false;
 
