@@ -339,7 +339,9 @@ namespace Mibedor.ICE.Communications.IO
 					{ 
 					//---------------------------------------------------------------------
 					// try and look it up
-					IPHostEntry		entry	= Dns.GetHostEntry( addr );
+					IPHostEntry		entry	= null;
+					try { entry						= Dns.GetHostEntry( addr ); }
+					catch { }
 	
 					if ( entry != null && entry.AddressList.Length > 0 )
 						ip						= entry.AddressList[ 0 ];

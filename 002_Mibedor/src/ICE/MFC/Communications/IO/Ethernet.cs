@@ -312,7 +312,9 @@ namespace Mibedor.ICE.MFC.Communications.IO
           {
               // Text that is not an IP address is treated as a host name and resolved by DNS; the
               // first address returned is used.
-              IPHostEntry remote =  Dns.GetHostEntry(addr);
+              IPHostEntry remote = null;
+              try {remote = Dns.GetHostEntry(addr);}
+              catch(Exception dnsEx){Program.PostException(dnsEx);}
               if (remote != null && remote.AddressList.Length > 0) ip = remote.AddressList[0];
               else Program.PostException(ex);
           }
