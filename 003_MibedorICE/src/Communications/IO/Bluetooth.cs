@@ -120,7 +120,7 @@ namespace Mibedor.ICE.Communications.IO
 
 				if ( bytes > 0 )
 					{
-					port.Read( inputTmp, 0, bytes );
+					bytes = port.Read( inputTmp, 0, bytes );
 
 					stream.Write( inputTmp, 0, bytes );
 					}
@@ -141,7 +141,7 @@ namespace Mibedor.ICE.Communications.IO
 
 				if ( bytes > 0 )
 					{
-					port.Read( inputTmp, 0, bytes );
+					bytes = port.Read( inputTmp, 0, bytes );
 
 					stream.Write( inputTmp, 0, bytes );
 					}

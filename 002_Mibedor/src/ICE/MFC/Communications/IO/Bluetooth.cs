@@ -59,9 +59,10 @@ namespace Mibedor.ICE.MFC.Communications.IO
       set
       {
         portOptions = value;
-        // Setup builds a new SerialPort each time; the previous instance is replaced without being
-        // closed here.
+        // Setup builds a new SerialPort each time; the previous instance is closed once replaced.
+        SerialPort old = port;
         port = Serial.Setup(port, pNames[0],portOptions);
+        if (old != null && old != port) { try { old.Close(); old.Dispose(); } catch { } }
       }
     }
 
@@ -134,7 +135,7 @@ namespace Mibedor.ICE.MFC.Communications.IO
         if (cnt > 0)
         {
           // The caller is expected to pass a count of at most 1024, the size of inputTmp.
-          port.Read(inputTmp, 0, cnt);
+          cnt = port.Read(inputTmp, 0, cnt);
           stream.Write(inputTmp,0,cnt);
         }
       }
@@ -150,7 +151,7 @@ namespace Mibedor.ICE.MFC.Communications.IO
         cnt = LayerSession.WaitForRxBytes(inputTmp.Length, this);
         if (cnt > 0)
         {
-          port.Read(inputTmp, 0, cnt);
+          cnt = port.Read(inputTmp, 0, cnt);
           stream.Write(inputTmp, 0, cnt);
         }
       }

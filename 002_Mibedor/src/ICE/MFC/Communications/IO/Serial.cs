@@ -48,7 +48,7 @@ namespace Mibedor.ICE.MFC.Communications.IO
     public string Settings
     {
       get { return settings; }
-      set { settings = value; port = Setup(port,portName, settings); }
+      set { settings = value; SerialPort old = port; port = Setup(port,portName, settings); if (old != null && old != port) { try { old.Close(); old.Dispose(); } catch { } } }
     }
 
     public void Open()
@@ -119,7 +119,7 @@ namespace Mibedor.ICE.MFC.Communications.IO
           if (cnt > 0)
           {
             // The caller is expected to pass a count of at most 2048, the size of inputTmp.
-            port.Read(inputTmp, 0, cnt);
+            cnt = port.Read(inputTmp, 0, cnt);
             stream.Write(inputTmp, 0, cnt);
           }
         }
@@ -137,7 +137,7 @@ namespace Mibedor.ICE.MFC.Communications.IO
         cnt = LayerSession.WaitForRxBytes(inputTmp.Length, this);
         if (cnt > 0)
         {
-          port.Read(inputTmp, 0, cnt);
+          cnt = port.Read(inputTmp, 0, cnt);
           stream.Write(inputTmp, 0, cnt);
         }
       }
