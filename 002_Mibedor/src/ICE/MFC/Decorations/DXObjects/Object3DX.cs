@@ -336,9 +336,8 @@ namespace Mibedor.ICE.MFC.Decorations.DXObjects
       /// <summary>
       /// Every mutator ends here, so Transform always matches the stored position, angles and
       /// scale, and any new setter must call it too. Angles map as yaw from Y, pitch from X and
-      /// roll from Z, each scaled by D2R. With row vectors a point is translated first and then
-      /// rotated, so rotation pivots about the context origin; scaling comes last and leaves Z at
-      /// 1.
+      /// roll from Z, each scaled by D2R. With row vectors a point is scaled first, leaving Z at
+      /// 1, then rotated about the object's own origin, and translated last.
       /// </summary>
       protected virtual void _changeTransform ()
       {
@@ -355,7 +354,7 @@ namespace Mibedor.ICE.MFC.Decorations.DXObjects
          // Build combined transforms. Remember DirectX uses row vectors (Point x Matrix), so order
          // of concatenation is in order of application.
 
-         mTransform = Matrix.Translation (vOrigin) * mRotation * Matrix.Scaling (scaleX, scaleY, 1.0f);
+         mTransform = Matrix.Scaling (scaleX, scaleY, 1.0f) * mRotation * Matrix.Translation (vOrigin);
       } // changeTransform
    } // Object3DX
 } // Mibedor.ICE.MFC.Decorations.DXObjects
