@@ -225,6 +225,7 @@ namespace Mibedor.ICE.MFC.Decorations.DXObjects
 		{
 			cameraPos.X = 0.0f;
 			cameraPos.Y = 0.0f;
+			_updatePosition();
 
 			// Resets both the object rotation passed to every held object and the camera's own
 			// rotation; camera Z is left unchanged.
