@@ -39,6 +39,7 @@ namespace Mibedor.ICE.MFC.Decorations
     private Type eTyp = null;
     private IDeviceApplication iApp = null;
     private TrapOnly myItem;
+    private bool itemStored = false;
 
     private Option[] options = null;
 
@@ -67,6 +68,7 @@ namespace Mibedor.ICE.MFC.Decorations
     public void SelectObject( TrapOnly value )
     {
       myItem = value;
+      itemStored = true;
       // Before the list is filled the item is only stored, and no selection is made.
       if ( ( options != null ) && ( Items.Count > 0 ) )
       {
@@ -140,6 +142,8 @@ namespace Mibedor.ICE.MFC.Decorations
       for ( int i = 0 ; i < this.options.Length ; i++ )
         this.Items.Add( this.options[i].Name );
       this.EndUpdate();
+      if ( itemStored )
+        SelectObject( myItem );
     }
   }
 }
