@@ -35,9 +35,10 @@ namespace Mibedor.ICE.Desktop.Geometrics
         public void Clear()
         {
             panel1.Controls.Clear();
-            // This keeps the first child of this control and removes every later one.
-            while (this.Controls.Count > 1)
-                this.Controls.RemoveAt(1);
+            // This keeps the tab strip panel and removes every other child.
+            for (int i = this.Controls.Count - 1; i >= 0; i--)
+                if (this.Controls[i] != panel1)
+                    this.Controls.RemoveAt(i);
 
             selIndex = -1;
         }

@@ -27,9 +27,10 @@ namespace Mibedor.ICE.MFC.Decorations.Geometrics
         public void Clear()
         {
             this.panel1.Controls.Clear();
-            // Keeps the control at index 0; selection resets to none.
-            while (this.Controls.Count > 1)
-                this.Controls.RemoveAt(1);
+            // Keeps the tab strip panel; selection resets to none.
+            for (int i = this.Controls.Count - 1; i >= 0; i--)
+                if (this.Controls[i] != this.panel1)
+                    this.Controls.RemoveAt(i);
             this.selIndex = -1;
         }
 
@@ -140,7 +141,15 @@ namespace Mibedor.ICE.MFC.Decorations.Geometrics
 
 				if (button != null)
 				{
+					int idx = this.panel1.Controls.GetChildIndex(button);
 					this.panel1.Controls.Remove(button);
+					if (idx < this.selIndex)
+						this.selIndex--;
+					else if (idx == this.selIndex)
+					{
+						this.selIndex = -1;
+						this.SelectedIndex = Math.Min(idx, this.panel1.Controls.Count - 1);
+					}
 	
 					// Any failure in hiding, shutdown, port close or dispose is swallowed, and the
 					// button is already gone by then.
