@@ -77,11 +77,12 @@ namespace Mibedor.ICE.MFC.Decorations.Geometrics {
 				Boolean state = Miscellaneous.GetBitState(res.Alarms, bitIndex);
 				Boolean latch = Miscellaneous.GetBitState(res.Latched, bitIndex);
 				// State and latch are written directly rather than through Value, so this path
-				// triggers no Invalidate.
+				// requests its own Invalidate.
 				if ((state != isAlarmActive) || ((latch != isLatched)))
 				{
 					isAlarmActive = state;
 					isLatched = latch;
+					Invalidate();
 				}
 				// Acknowledgement only holds while the alarm is on; once the bit clears, the next
 				// activation shows the active colours again.
@@ -98,6 +99,7 @@ namespace Mibedor.ICE.MFC.Decorations.Geometrics {
 			{
 				isAlarmActive = state;
 				isLatched = latched;
+				Invalidate();
 			}
 		}
 		// PAINT SECTION.
