@@ -525,6 +525,8 @@ namespace Mibedor.ICE.MFC.Decorations.Geometrics
                     path.AddLine(bw, bw, 0, 0);
 
                     g.FillPath(brIn1, path);
+                    brIn1.Dispose();
+                    path.Dispose();
 
                     // bottom
 
@@ -542,6 +544,8 @@ namespace Mibedor.ICE.MFC.Decorations.Geometrics
                     path.AddLine(0, bmp.Height, bw, bmp.Height - bw);
 
                     g.FillPath(brIn1, path);
+                    brIn1.Dispose();
+                    path.Dispose();
 
                     // left
 
@@ -559,6 +563,8 @@ namespace Mibedor.ICE.MFC.Decorations.Geometrics
                     path.AddLine(0, bmp.Height, 0, 0);
 
                     g.FillPath(brIn1, path);
+                    brIn1.Dispose();
+                    path.Dispose();
 
                     // right
 
@@ -576,6 +582,8 @@ namespace Mibedor.ICE.MFC.Decorations.Geometrics
                     path.AddLine(bmp.Width - bw, bw, bmp.Width, 0);
 
                     g.FillPath(brIn1, path);
+                    brIn1.Dispose();
+                    path.Dispose();
                 }
             }
 
