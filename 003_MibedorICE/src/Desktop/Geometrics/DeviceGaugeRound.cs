@@ -31,7 +31,7 @@ namespace Mibedor.ICE.Desktop.Geometrics
 		/// from them on every rebuild.
 		/// </summary>
 		private float		arcStartPrct = 10F;
-		private float		arcEndPrct = 90F;
+		private float		arcEndPrct = 10F;
 		private float		arcStart = -225F;
 		private float		arcEnd = 45F;
 		private int			centerNudge;

@@ -120,9 +120,9 @@ namespace Mibedor.ICE.MFC.Decorations.Geometrics {
     TickDirection dir = TickDirection.ClockWise;
     /// <summary>
     /// ArcStart and ArcEnd are percentages of the style's raw arc that get trimmed off each end, so
-    /// 10 and 90 do not mean "from 10% to 90%".
+    /// 10 and 10 keep the middle 80%.
     /// </summary>
-    float arcStartPrct = 10.0f, arcEndPrct = 90.0f;
+    float arcStartPrct = 10.0f, arcEndPrct = 10.0f;
     /// <summary>
     /// These hold degrees and are overwritten by _buildGraphic; the initial values only matter if
     /// Paint runs before a build.
