@@ -180,10 +180,10 @@ namespace Mibedor.ICE.MFC.Decorations.Geometrics
                     gr.DrawImageUnscaled(leds[0], r2);
                 }
 
-                int processLeft = left > 0 ? left + process.Bounds.Left : 0;
-                int processTop = top > 0 ? top + process.Bounds.Top : 0;
-                int outputLeft = left > 0 ? left + output.Bounds.Left : 0;
-                int outputTop = top > 0 ? top + output.Bounds.Top : 0;
+                int processLeft = left + process.Bounds.Left;
+                int processTop = top + process.Bounds.Top;
+                int outputLeft = left + output.Bounds.Left;
+                int outputTop = top + output.Bounds.Top;
 
                 process.Paint(gr, processLeft, processTop);
                 output.Paint(gr, outputLeft, outputTop);
@@ -265,10 +265,10 @@ namespace Mibedor.ICE.MFC.Decorations.Geometrics
                 float mx = process.AxisMaximum;
                 float mn = process.AxisMinimum;
                 float span = mx - mn;
-                // Both limits sit just above CaratValue, e.g. axis 0..100 with CaratValue 50 gives
-                // vOver 52 and vUnder 51.
+                // The limits sit just above and just below CaratValue, e.g. axis 0..100 with
+                // CaratValue 50 gives vOver 52 and vUnder 49.
                 vOver = process.CaratValue + span * 0.02f;
-                vUnder = process.CaratValue + span * 0.01f;
+                vUnder = process.CaratValue - span * 0.01f;
 
                 gr.Dispose();
 
