@@ -175,11 +175,11 @@ namespace Mibedor.ICE.Desktop.Geometrics
         gr.DrawImageUnscaled(leds[0], r2);
       }
 
-      // With a zero offset each gauge is painted at 0 rather than at its own bounds position.
-      int l1 = left > 0 ? left + process.Bounds.Left : 0;
-      int t1 = top > 0 ? top + process.Bounds.Top : 0;
-      int l2 = left > 0 ? left + output.Bounds.Left : 0;
-      int t2 = top > 0 ? top + output.Bounds.Top : 0;
+      // Each gauge is painted at its own bounds position plus the offset.
+      int l1 = left + process.Bounds.Left;
+      int t1 = top + process.Bounds.Top;
+      int l2 = left + output.Bounds.Left;
+      int t2 = top + output.Bounds.Top;
 
       process.Paint(gr, l1, t1);
       output.Paint(gr, l2, t2);
@@ -271,9 +271,9 @@ namespace Mibedor.ICE.Desktop.Geometrics
       float vMin = this.process.AxisMinimum;
       float vRange = vMax - vMin;
       // Both thresholds are offsets from the process caret, as a fraction of the axis span. An
-      // axis of 0..100 with the caret at 50 gives vOver 52 and vUnder 51.
+      // axis of 0..100 with the caret at 50 gives vOver 52 and vUnder 49.
       vOver = process.CaratValue + vRange * 0.02F;
-      vUnder = process.CaratValue + vRange * 0.01F;
+      vUnder = process.CaratValue - vRange * 0.01F;
 
       gr.Dispose();
       process.Invalidate();

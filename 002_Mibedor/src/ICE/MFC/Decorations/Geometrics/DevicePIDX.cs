@@ -196,12 +196,11 @@ namespace Mibedor.ICE.MFC.Decorations.Geometrics
           }
         }
 
-        // Offsets are added only when left or top is positive. With zero offsets the bars are
-        // painted at coordinate 0 on that axis.
-        int x1 = (left > 0 ? left + this.process.Bounds.Left : 0);
-        int y1 = (top > 0 ? top + this.process.Bounds.Top : 0);
-        int x2 = (left > 0 ? left + this.output.Bounds.Left : 0);
-        int y2 = (top > 0 ? top + this.output.Bounds.Top : 0);
+        // Offsets are added to each bar's bounds, so the bars keep their layout positions.
+        int x1 = left + this.process.Bounds.Left;
+        int y1 = top + this.process.Bounds.Top;
+        int x2 = left + this.output.Bounds.Left;
+        int y2 = top + this.output.Bounds.Top;
 
         process.Paint(gr, x1, y1);
         output.Paint(gr, x2, y2);
@@ -285,9 +284,9 @@ namespace Mibedor.ICE.MFC.Decorations.Geometrics
         // Over mark is the caret value plus 2% of the process axis range. With axis 0..100 and
         // caret 50 it is 52, so the top lamp lights blue above 52.
         this.vOver = this.process.CaratValue + vRng * 0.02f;
-        // Under mark is the caret value plus 1% of the range, 51 in the same example. Below it the
-        // lower lamp lights red, and from 51 to 52 both lamps stay black.
-        this.vUnder = this.process.CaratValue + vRng * 0.01f;
+        // Under mark is the caret value minus 1% of the range, 49 in the same example. Below it the
+        // lower lamp lights red, and from 49 to 52 both lamps stay black.
+        this.vUnder = this.process.CaratValue - vRng * 0.01f;
         gr.Dispose();
         this.process.Invalidate();
         this.output.Invalidate();
