@@ -165,13 +165,14 @@ namespace Mibedor.ICE.MFC.Decorations.Geometrics
                     inner = new Rectangle(inner.X, inner.Y + i, inner.Width, inner.Height - i);
                 }
 
-                // ensures square graphics with horizontal centering
+                // ensures square graphics centred on the longer axis
                 int min = Math.Min(inner.Height, inner.Width);
                 int max = Math.Max(inner.Height, inner.Width);
 
-                // This centres a square with side min on the longer axis, but only shifts X. For a
+                // This centres a square with side min on the longer axis. For a
                 // 100x60 area, X moves by 50-30=20.
-                inner.X = inner.X + (max / 2 - min / 2);
+                if (inner.Width >= inner.Height) inner.X = inner.X + (max / 2 - min / 2);
+                else inner.Y = inner.Y + (max / 2 - min / 2);
 
                 if(imgOff != null) bmpOff = new Bitmap(imgOff, min, min);
                 if (imgOn != null) bmpOn = new Bitmap(imgOn, min, min);
