@@ -237,6 +237,7 @@ namespace Mibedor.ICE.Desktop.Geometrics
 			if (grid.keyField != null)
 			{
 				_setRowHeaderWidth(this);
+				_adjustScrollPanel(this);
 				this.Invalidate();
 			}
 		}
@@ -823,13 +824,14 @@ namespace Mibedor.ICE.Desktop.Geometrics
 								if (pt.X > 0)
 								{
 									ma = eMouseAction.ColSplit;
-									sa.X = selX + grid.indexBarWidth;
+									newCol = pt.X - 1;
+									sa.X = selX - grid.Columns[newCol].Width + grid.indexBarWidth + ofsX;
 								}
 							}
 							else if (System.Math.Abs(selMax - x) < 2)
 							{
 								ma = eMouseAction.ColSplit;
-								sa.X = selX + grid.indexBarWidth;
+								sa.X = selX + grid.indexBarWidth + ofsX;
 							}
 							else
 								ma = eMouseAction.ColPress;
@@ -2271,13 +2273,13 @@ namespace Mibedor.ICE.Desktop.Geometrics
 						if (dict[i].ExtraDataType.IsEnum)
 						{
 							string[] eValues = Language.EnumGetValues(dict[i].ExtraDataType, ci.owner.Array.App);
-							System.Array ePalTypes = Enum.GetValues(typeof(edbInterval));
+							System.Array ePalTypes = Enum.GetValues(dict[i].ExtraDataType);
 							ToolStripMenuItem[] ts = new ToolStripMenuItem[eValues.Length];
 							for (int ii = 0; ii < eValues.Length; ii++)
 							{
 								ts[ii] = new ToolStripMenuItem(eValues[ii]);
-								// Tags come from edbInterval by position, so the i-th label is
-								// paired with the i-th edbInterval value.
+								// Tags come from the extra data enum by position, so the i-th label
+								// is paired with the i-th value.
 								ts[ii].Tag = Convert.ToByte(ePalTypes.GetValue(ii));
 								ts[ii].CheckOnClick = false;
 								ts[ii].ImageIndex = 0;
@@ -3693,9 +3695,9 @@ namespace Mibedor.ICE.Desktop.Geometrics
 							if ((iMoveFrom >= 0) && (iMoveFrom < iArray.Count) &&
 								(iMoveTo >= 0) && (iMoveTo < iArray.Count))
 							{
+								iArray.Swap(iMoveFrom, iMoveTo);
 								_setNewCellPosition(iMoveTo, cellAtXY.ColIndex);
 								selRows[0] = iMoveTo;
-								iArray.Swap(iMoveFrom, iMoveTo);
 							}
 
 						}
@@ -3714,8 +3716,11 @@ namespace Mibedor.ICE.Desktop.Geometrics
 			{
 				if (this.iArray.CanRemoveItem)
 				{
-					for (int i = 0; i < this.selRows.Count; i++)
-						this.iArray.RemoveAt(selRows[i]);
+					List<int> rows = new List<int>(this.selRows);
+					rows.Sort();
+					for (int i = rows.Count - 1; i >= 0; i--)
+						if (rows[i] < this.iArray.Count && (i == rows.Count - 1 || rows[i] != rows[i + 1]))
+							this.iArray.RemoveAt(rows[i]);
 
 					this.cellAtXY.RowData = null;
 					this.selRows.Clear();

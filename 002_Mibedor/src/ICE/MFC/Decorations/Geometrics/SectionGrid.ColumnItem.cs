@@ -639,7 +639,7 @@ namespace Mibedor.ICE.MFC.Decorations.Geometrics
                         if (dct[c].ExtraDataType.IsEnum)
                         {
                             string[] names = Language.EnumGetValues(dct[c].ExtraDataType, ci.owner.Tbl.App);
-                            Array values = Enum.GetValues(typeof(DeviceEvents.edbInterval));
+                            Array values = Enum.GetValues(dct[c].ExtraDataType);
 
                             ToolStripMenuItem[] itemList = new ToolStripMenuItem[names.Length];
                             for (int e1 = 0; e1 < names.Length; e1++)
