@@ -748,9 +748,9 @@ namespace Mibedor.ICE.MFC.Decorations.Geometrics
 
                             if (row >= 0 && row < Array.Count && newRow >= 0 && newRow < Array.Count)
                             {
+                                Array.Swap(row, newRow);
                                 _setNewCellPosition(newRow, cellAtXY.ColIndex);
                                 selRows[0] = newRow;
-                                Array.Swap(row, newRow);
                             }
                         }
                         finally
@@ -769,8 +769,11 @@ namespace Mibedor.ICE.MFC.Decorations.Geometrics
             {
                 if (Array.CanRemoveItem)
                 {
-                    for (int c = 0; c < selRows.Count; c++)
-                        Array.RemoveAt(selRows[c]);
+                    List<int> rows = new List<int>(selRows);
+                    rows.Sort();
+                    for (int c = rows.Count - 1; c >= 0; c--)
+                        if (rows[c] < Array.Count && (c == rows.Count - 1 || rows[c] != rows[c + 1]))
+                            Array.RemoveAt(rows[c]);
                     cellAtXY.RowData = null;
                     selRows.Clear();
                     return true;
