@@ -220,6 +220,7 @@ namespace Mibedor.ICE.MFC.Decorations.Geometrics
             if (grid.keyField != null)
             {
                 _setRowHeaderWidth(this);
+                _adjustScrollPanel(this);
                 Invalidate();
             }
         }
@@ -715,16 +716,17 @@ namespace Mibedor.ICE.MFC.Decorations.Geometrics
                                 // mouse is on boundry of selected column
                                 if (pt.X > 0)
                                 {
-                                    // The column's left edge is stored in this control's
-                                    // coordinates, ready for the width computation in OnMouseMove.
+                                    // The left edge of the column to the left is stored in this
+                                    // control's coordinates, ready for the width computation in OnMouseMove.
                                     action = eMouseAction.ColSplit;
-                                    sa.X = w + grid.indexBarWidth;
+                                    c = pt.X - 1;
+                                    sa.X = w - grid.Columns[c].Width + grid.indexBarWidth + ofsX;
                                 }
                             }
                             else if (Math.Abs(r2 - x) < 2.0f)
                             {
                                 action = eMouseAction.ColSplit;
-                                sa.X = w + grid.indexBarWidth;
+                                sa.X = w + grid.indexBarWidth + ofsX;
                             }
                             else action = eMouseAction.ColPress;
                         }
