@@ -205,19 +205,19 @@ namespace Mibedor.ICE.MFC.Decorations.Geometrics
             switch (streamState)
             {
                 case State.Running:
-                    graphics.DrawImage(bmpLedGreen, x, y, ledRect, GraphicsUnit.Pixel);
+                    graphics.DrawImage(bmpLedGreen, new RectangleF(x + ledRect.X, y + ledRect.Y, ledRect.Width, ledRect.Height));
                     break;
 
                 case State.Purging:
-                    graphics.DrawImage(bmpLedYellow, x, y, ledRect, GraphicsUnit.Pixel);
+                    graphics.DrawImage(bmpLedYellow, new RectangleF(x + ledRect.X, y + ledRect.Y, ledRect.Width, ledRect.Height));
                     break;
 
                 case State.InQueue:
-                    graphics.DrawImage(bmpLedRed, x, y, ledRect, GraphicsUnit.Pixel);
+                    graphics.DrawImage(bmpLedRed, new RectangleF(x + ledRect.X, y + ledRect.Y, ledRect.Width, ledRect.Height));
                     break;
 
                 default:
-                    graphics.DrawImage(bmpLedGray, x, y, ledRect, GraphicsUnit.Pixel);
+                    graphics.DrawImage(bmpLedGray, new RectangleF(x + ledRect.X, y + ledRect.Y, ledRect.Width, ledRect.Height));
                     break;
             }
 
@@ -301,8 +301,7 @@ namespace Mibedor.ICE.MFC.Decorations.Geometrics
 
         private static Bitmap _createLed(Color color)
         {
-            // The LED images are 32 x 32 and are drawn through ledRect, which takes that many
-            // pixels from the source image.
+            // The LED images are 32 x 32 and are scaled into ledRect when drawn.
             Bitmap bmp = new Bitmap(32, 32);
 
             using (Graphics gr = Graphics.FromImage(bmp))
