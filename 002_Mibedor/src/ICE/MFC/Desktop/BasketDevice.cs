@@ -81,6 +81,7 @@ namespace Mibedor.ICE.MFC.Desktop
         pIApp.Sync(this.iApp);
         this.iApp = pIApp;
         this.iApp.SetListener(new OnFieldValueChanged(this._callbackFieldChanged));
+        this.iApp.SetListener(new OnFieldUpdate(this._callBackFieldUpdate));
       }
       this.ContentsLoad();
       for (int i = 0; i < this.Controls.Count; i++)
