@@ -157,8 +157,8 @@ namespace Mibedor.ICE.Desktop
         protected void _scanControls(Control ctrl, string name)
         {
             // Branches are exclusive and checked in this order, so a control matching several
-            // types is tracked only as the first one; scanning still descends into every control,
-            // including nested DeskContent panels.
+            // types is tracked only as the first one; inside a nested DeskContent panel only
+            // splitters are collected, since the panel lists its own grids, children and controls.
             if (ctrl is Splitter)
                 splitters.Add(new splitterTracker(name, ctrl as Splitter));
             else if (ctrl is SectionGrid)
@@ -170,8 +170,20 @@ namespace Mibedor.ICE.Desktop
 
             foreach (Control child in ctrl.Controls)
             {
-                _scanControls(child, name);
+                if (ctrl is DeskContent)
+                    _scanSplitters(child, name);
+                else
+                    _scanControls(child, name);
             }
+        }
+
+        private void _scanSplitters(Control ctrl, string name)
+        {
+            if (ctrl is Splitter)
+                splitters.Add(new splitterTracker(name, ctrl as Splitter));
+
+            foreach (Control child in ctrl.Controls)
+                _scanSplitters(child, name);
         }
 
         private class splitterTracker

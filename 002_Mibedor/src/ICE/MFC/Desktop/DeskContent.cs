@@ -222,8 +222,8 @@ namespace Mibedor.ICE.MFC.Desktop {
         }//OnLoad
 
         /// <summary>
-        /// Controls inside a matched control are scanned too, so a grid inside a nested DeskContent
-        /// goes into both this list and the child's own list.
+        /// Controls inside a matched control are scanned too; inside a nested DeskContent only
+        /// splitters are collected, since the child lists its own grids, children and controls.
         /// </summary>
         protected void _scanControls(Control ctrl, string name) {
             if      (ctrl is Splitter         ) splitters.Add      (new splitterTracker(name, ctrl as Splitter));
@@ -231,8 +231,14 @@ namespace Mibedor.ICE.MFC.Desktop {
             else if (ctrl is DeskContent      ) contentChildren.Add(ctrl as DeskContent);
             else if (ctrl is IObjectDatabaseCompliant) dbObjects.Add(ctrl as IObjectDatabaseCompliant);
             foreach (Control cc in ctrl.Controls) {
-                _scanControls(cc, name);
+                if (ctrl is DeskContent) _scanSplitters(cc, name);
+                else _scanControls(cc, name);
             }
         }//_scanControls
+
+        private void _scanSplitters(Control ctrl, string name) {
+            if (ctrl is Splitter) splitters.Add(new splitterTracker(name, ctrl as Splitter));
+            foreach (Control cc in ctrl.Controls) _scanSplitters(cc, name);
+        }//_scanSplitters
     } // DeskContent   : UserControl
 }//namespace
