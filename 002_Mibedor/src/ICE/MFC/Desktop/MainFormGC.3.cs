@@ -624,8 +624,8 @@ namespace Mibedor.ICE.MFC.Desktop
 
         public void _uploadDevice()
         {
-            // IApp is indexed here before any null check, unlike iApp just below.
-            IPivotTable ipt = IApp[SectionCode.Setup_Pivot_Table] as IPivotTable;
+            // IApp is indexed here only when it is set, like iApp just below.
+            IPivotTable ipt = IApp != null ? IApp[SectionCode.Setup_Pivot_Table] as IPivotTable : null;
             if (CommAPI.PortIsOnline && iApp != null)
             {
                 compile();
