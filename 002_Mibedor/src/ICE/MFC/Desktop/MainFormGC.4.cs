@@ -520,7 +520,7 @@ namespace Mibedor.ICE.MFC.Desktop
                     if (mousePoint.Y <= 10) message.Result = (IntPtr)HTTOPLEFT;
                     else message.Result = (IntPtr)HTLEFT;
                 }
-                else
+                else if (mousePoint.X >= ClientRectangle.Width - 10)
                 {
                     if (mousePoint.Y <= 10) message.Result = (IntPtr)HTTOPRIGHT;
                     else message.Result = (IntPtr)HTRIGHT;
