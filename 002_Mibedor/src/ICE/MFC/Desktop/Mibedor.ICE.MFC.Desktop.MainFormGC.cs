@@ -820,7 +820,9 @@ namespace Mibedor.ICE.MFC.Desktop
 
         private void test(CommResponseCode code, Stream stream, object asyncObj)
         {
-            // The response code is not checked; the stream is parsed even when the read failed.
+            // The stream is parsed only when the read succeeded.
+            if (code != CommResponseCode.Success)
+                return;
             Password pass = new Password(1234567u, stream);
             IApp.DevicePasswordInfo = pass;
         }
