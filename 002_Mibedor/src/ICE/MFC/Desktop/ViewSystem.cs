@@ -253,7 +253,8 @@ namespace Mibedor.ICE.MFC.Desktop
                         // matched.
                         SectionAttribute[] attributes = type.GetCustomAttributes(typeof(SectionAttribute), true) as SectionAttribute[];
                         for (int j = 0; j < attributes.Length; j++)
-                            sectionViewers.Add(attributes[j].Codes[0], type);
+                            for (int k = 0; k < attributes[j].Codes.Length; k++)
+                                sectionViewers.Add(attributes[j].Codes[k], type);
                         ReportAttribute[] attributes2 = type.GetCustomAttributes(typeof(ReportAttribute), true) as ReportAttribute[];
                         for (int j = 0; j < attributes2.Length; j++)
                             for (int k = 0; k < attributes2[j].Codes.Length; k++)
@@ -574,11 +575,10 @@ namespace Mibedor.ICE.MFC.Desktop
             {
                 for (int j = 0; j < lvg.Items.Count; j++)
                 {
-                    // Direct cast: every item's Tag must be a SectionCode. A ReportDocumentType
-                    // tag would throw here, so this relies on report items never being reached
-                    // before a match.
-                    SectionCode s = (SectionCode)lvg.Items[j].Tag;
-                    if (s == sCode)
+                    // Only items whose Tag is exactly a SectionCode are compared; report items
+                    // are skipped.
+                    object tag = lvg.Items[j].Tag;
+                    if (tag != null && tag.GetType() == typeof(SectionCode) && (SectionCode)tag == sCode)
                         return lvg.Items[j];
                 }
             }
