@@ -17,6 +17,10 @@ namespace Mibedor.ICE.Devices.ClassE.UI
             {
                 components.Dispose();
             }
+            if (disposing && (calTimer != null))
+            {
+                calTimer.Dispose();
+            }
             base.Dispose(disposing);
         }
 

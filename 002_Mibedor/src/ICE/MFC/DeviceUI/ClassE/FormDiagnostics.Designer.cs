@@ -10,6 +10,10 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE
             {
                 components.Dispose();
             }
+            if (disposing && (calTimer != null))
+            {
+                calTimer.Dispose();
+            }
             base.Dispose(disposing);
         }
 

@@ -150,6 +150,10 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassC.AnalogEx
             {
                 components.Dispose();
             }
+            if (disposing && (calTimer != null))
+            {
+                calTimer.Dispose();
+            }
             base.Dispose(disposing);
         }
 
