@@ -29,6 +29,7 @@ namespace Mibedor.ICE.Devices.ClassC.AnalogEx
 
 		int streamMaxIndex = 0;
 		int streamPollIndex = 0;
+		bool streamReadPending = false;
 
 		private System.ComponentModel.IContainer components = null;
 
@@ -61,7 +62,7 @@ namespace Mibedor.ICE.Devices.ClassC.AnalogEx
 			Controls.Add(toolStrip1);
 			
 			// check / prepare polls
-			IModbusMasterRead instrument = DeviceApp[SectionCode.Setup_Master_Polls] as IModbusMasterRead;
+			IModbusMasterRead instrument = DeviceApp[SectionCode.Setup_Streams] as IModbusMasterRead;
 
 			if (instrument != null && v1 != null)
 			{
@@ -108,7 +109,7 @@ namespace Mibedor.ICE.Devices.ClassC.AnalogEx
 			// pass down results from control block (poll 1)
 			if (v1 != null) v1.ShowData(dRec as ICoreResults);
 			// A zero count means no poll instrument was found, so no stream is read.
-			if (v2 != null && streamMaxIndex > 0)
+			if (v2 != null && streamMaxIndex > 0 && !streamReadPending)
 			{
 				// update data in stream view within Register view tab
 				if (streamPollIndex >= streamMaxIndex) streamPollIndex = 0;
@@ -122,6 +123,7 @@ namespace Mibedor.ICE.Devices.ClassC.AnalogEx
 				uint key = DeviceCore.CreateKey(OSAccessCode.Device_Stream_Result, rm);
 				// initiate a response from device memory - this is enough to be able to correspond response data
 				// to a stream definition but use an async callback rather than waiting if from a thread
+				streamReadPending = true;
 				CommAPI.Read(DeviceApp.Link, null, key, sz, onReceiveStreamData);
 			}
 		}
@@ -134,6 +136,7 @@ namespace Mibedor.ICE.Devices.ClassC.AnalogEx
 			// Both success and failure advance the index, so a stream that fails to read does not
 			// stop the others from being read in turn.
 			streamPollIndex++;
+			streamReadPending = false;
 		}
 
         #endregion

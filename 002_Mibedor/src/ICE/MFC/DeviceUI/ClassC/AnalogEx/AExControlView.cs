@@ -29,6 +29,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassC.AnalogEx
         private bool isPolling = false;
         private int streamMaxIndex = 0;
         private int streamPollIndex = 0;
+        private bool streamReadPending = false;
 
         public AExControlView()
             : base()
@@ -54,9 +55,9 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassC.AnalogEx
             Controls.Add(v1);
             Controls.Add(toolStrip1);
 
-            var streams = DeviceApp[SectionCode.Setup_Master_Polls] as IModbusMasterRead;
+            var streams = DeviceApp[SectionCode.Setup_Streams] as IModbusMasterRead;
 
-            // Without a poll section the sub-views are not loaded and streamMaxIndex keeps its old
+            // Without a streams section the sub-views are not loaded and streamMaxIndex keeps its old
             // value, so stream reads stay off when it is 0.
             if (streams != null && v1 != null)
             {
@@ -107,7 +108,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassC.AnalogEx
             if (v2 != null)
             {
                 // stream devices
-                if (streamMaxIndex > 0)
+                if (streamMaxIndex > 0 && !streamReadPending)
                 {
                     // read stream data for each channel (stream)
                     if (streamPollIndex >= streamMaxIndex)
@@ -119,6 +120,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassC.AnalogEx
                     uint streamOffset = (uint)(streamSize * streamPollIndex);
                     uint streamKey = Hardware.ClassC.DeviceCore.CreateKey(Hardware.ClassC.OSAccessCode.Device_Stream_Result, streamOffset);
 
+                    streamReadPending = true;
                     CommAPI.Read(DeviceApp.Link, null, streamKey, streamSize, onReceiveStreamData);
                 }
             }
@@ -134,6 +136,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassC.AnalogEx
             // Advanced only when a response arrives, success or not, so the next core-data update
             // requests the following channel.
             streamPollIndex++;
+            streamReadPending = false;
         }
 
         #endregion
