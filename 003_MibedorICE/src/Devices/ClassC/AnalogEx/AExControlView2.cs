@@ -258,9 +258,9 @@ namespace Mibedor.ICE.Devices.ClassC.AnalogEx
 
                         // Start building the line...
                         this.strBuilder.Remove(0, this.strBuilder.Length);
-                        // The timestamp is one CSV field. It only splits correctly if the
-                        // culture's long date and time formats contain no comma.
-                        this.strBuilder.AppendFormat("{0} {1},", now.ToLongDateString(), now.ToLongTimeString());
+                        // The timestamp is one quoted CSV field, so commas in the culture's
+                        // long date and time formats do not split it.
+                        this.strBuilder.AppendFormat("\"{0} {1}\",", now.ToLongDateString(), now.ToLongTimeString());
 
                         // Go through each poll...
                         for (int i = 0; i < this.polls.Count; i++)

@@ -94,7 +94,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassC.AnalogEx
           {
             DateTime now = System.DateTime.Now;
             strBuilder.Remove(0, strBuilder.Length);
-            strBuilder.AppendFormat("{0} {1},", now.ToLongDateString(), now.ToLongTimeString());
+            strBuilder.AppendFormat("\"{0} {1}\",", now.ToLongDateString(), now.ToLongTimeString());
             // Each CSV row holds the current values of every group, not only the one just updated,
             // so the columns line up with the header written by StartLogger.
             for (int i = 0; i < polls.Count; i++)
