@@ -169,7 +169,7 @@ namespace Mibedor.ICE.Devices.ClassC.GC
                 }
             }
 
-            DeviceApp.CancelUpdates();
+            DeviceApp.EndUpdate(device);
         }
 
         public override string ToString()

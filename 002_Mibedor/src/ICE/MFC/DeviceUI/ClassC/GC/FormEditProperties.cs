@@ -168,7 +168,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassC.GC
                     }
 
                 }
-                DeviceApp.CancelUpdates();
+                DeviceApp.EndUpdate(rec);
             }
 
 
