@@ -93,9 +93,14 @@ namespace Mibedor.ICE.MFC.UserForms.Editors
             if (pISection != null)
             {
                 // NumericUpDown.Value throws if the value is outside Minimum..Maximum. The timeout
-                // allows 0..65, and the delay keeps the control's default range.
-                numericUpDownPollTmout.Value = Convert.ToDecimal(pISection.PollTmout);
-                numericUpDownPollDelay.Value = Convert.ToDecimal(pISection.PollInterval);
+                // allows 0..65, and the delay keeps the control's default range; Maximum is raised
+                // to fit a larger stored value.
+                decimal tmout = Convert.ToDecimal(pISection.PollTmout);
+                decimal delay = Convert.ToDecimal(pISection.PollInterval);
+                numericUpDownPollTmout.Maximum = Math.Max(numericUpDownPollTmout.Maximum, tmout);
+                numericUpDownPollDelay.Maximum = Math.Max(numericUpDownPollDelay.Maximum, delay);
+                numericUpDownPollTmout.Value = tmout;
+                numericUpDownPollDelay.Value = delay;
                 // Tabs are added in Polls order, so tab index equals poll index. Remove depends on
                 // this.
                 for (int i = 0; i < pISection.Polls.Count; i++) _addTabPage(pISection.Polls[i]);

@@ -65,10 +65,14 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassC.UI
                     // array change only calls OnContentLoad again.
                     sectionTab1.TabPages.Clear();
                     sectionTab1.OnContentLoad(cl.Polls);
-                    // Value must lie within the control's Minimum and Maximum (0 to 100 here,
-                    // since the designer sets neither), or the setter throws.
-                    numericUpDownTmout.Value = Convert.ToDecimal(cl.PollTmout);
-                    numericUpDownInterval.Value = Convert.ToDecimal(cl.PollInterval);
+                    // Value must lie within the control's Minimum and Maximum (0 to 100 by default,
+                    // since the designer sets neither), so Maximum is raised to fit a larger stored value.
+                    decimal tmout = Convert.ToDecimal(cl.PollTmout);
+                    decimal interval = Convert.ToDecimal(cl.PollInterval);
+                    numericUpDownTmout.Maximum = Math.Max(numericUpDownTmout.Maximum, tmout);
+                    numericUpDownInterval.Maximum = Math.Max(numericUpDownInterval.Maximum, interval);
+                    numericUpDownTmout.Value = tmout;
+                    numericUpDownInterval.Value = interval;
                 }
                 else if (pIObj.IsArray)
                     sectionTab1.OnContentLoad(cl.Polls);
