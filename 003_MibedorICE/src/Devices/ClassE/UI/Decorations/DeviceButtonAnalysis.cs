@@ -213,16 +213,16 @@ namespace Mibedor.ICE.Devices.ClassE.UI.Decorations
                 switch (streamState)
                 {
                     case State.Running:
-                        gr.DrawImage(bmpLedGreen, ofsX, ofsY, ledRect, GraphicsUnit.Pixel);
+                        gr.DrawImage(bmpLedGreen, new RectangleF(ofsX + ledRect.Left, ofsY + ledRect.Top, ledRect.Width, ledRect.Height));
                         break;
                     case State.Purging:
-                        gr.DrawImage(bmpLedYellow, ofsX, ofsY, ledRect, GraphicsUnit.Pixel);
+                        gr.DrawImage(bmpLedYellow, new RectangleF(ofsX + ledRect.Left, ofsY + ledRect.Top, ledRect.Width, ledRect.Height));
                         break;
                     case State.InQueue:
-                        gr.DrawImage(bmpLedRed, ofsX, ofsY, ledRect, GraphicsUnit.Pixel);
+                        gr.DrawImage(bmpLedRed, new RectangleF(ofsX + ledRect.Left, ofsY + ledRect.Top, ledRect.Width, ledRect.Height));
                         break;
                     default:
-                        gr.DrawImage(bmpLedGray, ofsX, ofsY, ledRect, GraphicsUnit.Pixel);
+                        gr.DrawImage(bmpLedGray, new RectangleF(ofsX + ledRect.Left, ofsY + ledRect.Top, ledRect.Width, ledRect.Height));
                         break;
                 }
 
@@ -436,7 +436,7 @@ namespace Mibedor.ICE.Devices.ClassE.UI.Decorations
 
         private static Bitmap _createLed(Color color)
         {
-            // Lamps are drawn at 32×32 and cut to ledRect's size when painted.
+            // Lamps are drawn at 32×32 and scaled into ledRect when painted.
             Bitmap bmp = new Bitmap(32, 32);
             using (Graphics g = Graphics.FromImage(bmp))
             {

@@ -152,16 +152,16 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.Decorations
                 switch (streamState)
                 {
                     case State.Running:
-                        gr.DrawImage(bmpLedGreen, x, y, ledRect, GraphicsUnit.Pixel);
+                        gr.DrawImage(bmpLedGreen, new RectangleF(x + ledRect.Left, y + ledRect.Top, ledRect.Width, ledRect.Height));
                         break;
                     case State.Purging:
-                        gr.DrawImage(bmpLedYellow, x, y, ledRect, GraphicsUnit.Pixel);
+                        gr.DrawImage(bmpLedYellow, new RectangleF(x + ledRect.Left, y + ledRect.Top, ledRect.Width, ledRect.Height));
                         break;
                     case State.InQueue:
-                        gr.DrawImage(bmpLedRed, x, y, ledRect, GraphicsUnit.Pixel);
+                        gr.DrawImage(bmpLedRed, new RectangleF(x + ledRect.Left, y + ledRect.Top, ledRect.Width, ledRect.Height));
                         break;
                     default:
-                        gr.DrawImage(bmpLedGray, x, y, ledRect, GraphicsUnit.Pixel);
+                        gr.DrawImage(bmpLedGray, new RectangleF(x + ledRect.Left, y + ledRect.Top, ledRect.Width, ledRect.Height));
                         break;
                 }
                 // When continuous running is on, a thick black X is drawn across the check box.
