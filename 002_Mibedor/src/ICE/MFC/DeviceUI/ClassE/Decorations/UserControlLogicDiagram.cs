@@ -190,7 +190,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.Decorations
                         // FirstGateIndex 2, GateIndex 5 resolves to gates[3]. An index outside the
                         // accepted range leaves the lead unfed, and it then takes its value from
                         // the referenced tag.
-                        if (lead.Lead.GateIndex < this.gates.Count &&
+                        if (lead.Lead.GateIndex - firstIndex < this.gates.Count &&
                             lead.Lead.GateIndex >= firstIndex)
                             lead.GateFeedingThisInput = this.gates[lead.Lead.GateIndex - firstIndex];
 
@@ -869,11 +869,11 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.Decorations
                     var output = this.iSecDiscreteOuts.DiscreteOutputs[i];
                     this.enabledOutputs.Add(output);
 
-                    // The int shift uses only the low five bits of the count, so for ordinals
+                    // The 32-bit shift uses only the low five bits of the count, so for ordinals
                     // above 31 it sets bit (Ordinal - 32), and the extra 32-bit shift below moves
                     // it up. For example, ordinal 40 gives 1 << 8 = 256, then << 32, which is bit
                     // 40. Ordinal 3 gives 8.
-                    ulong oChecked = (ulong)(1 << output.Ordinal);
+                    ulong oChecked = (ulong)(1u << output.Ordinal);
                     if (output.Ordinal > 31)
                         oChecked <<= 32;
                     outputs |= oChecked;

@@ -865,15 +865,15 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassF.Decorations
 					// use the item's position in the list, older classes use the output's Ordinal.
 					if (isClass6)
 					{
-						UInt64		val		= (ulong)(1 << i);
+						UInt64		val		= (ulong)(1u << i);
 						test		|= val;
 					}
 					else
 					{
-						// The int shift uses only the low five bits of its count, so for ordinal
+						// The 32-bit shift uses only the low five bits of its count, so for ordinal
 						// 33 the value 1 << 33 gives 2, and the extra shift by 32 below moves it
 						// up to bit 33.
-						UInt64		val		= (ulong)(1 << iDev.Ordinal);
+						UInt64		val		= (ulong)(1u << iDev.Ordinal);
 						if ((int)iDev.Ordinal > 31)
 							val	<<= 32;
 						test		|= val;
