@@ -138,7 +138,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.Decorations
             surfaceTop = toolStrip1.ClientRectangle.Bottom;
 
             int height = ClientRectangle.Height - surfaceTop;
-            Rectangle rect = new Rectangle(0, 0, ClientRectangle.Width, height);
+            Rectangle rect = new Rectangle(0, surfaceTop, ClientRectangle.Width, height);
 
             // Below 10 px in either direction, the old buffer and bitmap are kept and nothing is
             // rebuilt.
@@ -195,7 +195,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.Decorations
                 return;
 
             Point pt = PointToClient(Cursor.Position);
-            PointF fpt = new PointF(pt.X, pt.Y);
+            PointF fpt = new PointF(pt.X, pt.Y - surfaceTop);
 
             // The cell index j matches ModbusPoll.Array[j]. Controls never open a dialog. The
             // break ends the search only within the current group.
@@ -263,11 +263,12 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.Decorations
         {
             if (grafx != null && surface != null)
             {
-                grafx.Graphics.DrawImageUnscaled(surface, 0, 0);
+                grafx.Graphics.DrawImageUnscaled(surface, 0, surfaceTop);
 
                 if (iApp != null && groups != null)
                 {
                     TDeviceArray<IMasterPollStats> data = iRes.PollStats;
+                    grafx.Graphics.TranslateTransform(0, surfaceTop);
                     for (int i = 0; i < groups.Length; i++)
                     {
                         // Group i is drawn with PollStats[i]. The groups must therefore keep the
@@ -275,6 +276,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.Decorations
                         IMasterPollStats stats = data[i];
                         groups[i].Render(grafx.Graphics, Font, stats, iRes.Datablob);
                     }
+                    grafx.Graphics.TranslateTransform(0, -surfaceTop);
                 }
 
                 grafx.Render();
@@ -285,7 +287,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.Decorations
                     // The builder is shared with the header code, so it is cleared before every
                     // row.
                     strBuilder.Remove(0, strBuilder.Length);
-                    strBuilder.AppendFormat("{0} {1},", now.ToLongDateString(), now.ToLongTimeString());
+                    strBuilder.AppendFormat("\"{0} {1}\",", now.ToLongDateString(), now.ToLongTimeString());
 
                     for (int i = 0; i < groups.Length; i++)
                         if (groups[i].ModbusPoll != null)

@@ -62,7 +62,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassF.Decorations
 
             surfaceTop = toolStrip1.ClientRectangle.Bottom;
             int heightFix = ClientRectangle.Height-surfaceTop;
-            Rectangle renderRect = new Rectangle(0, 0, ClientRectangle.Width, heightFix);
+            Rectangle renderRect = new Rectangle(0, surfaceTop, ClientRectangle.Width, heightFix);
             // Example: a client height of 30 with a 25-pixel tool strip gives 5, which counts as
             // minimized.
             minimized = renderRect.Width < 10 || renderRect.Height < 10;
@@ -105,7 +105,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassF.Decorations
             {
                 // Only the static layout is copied here. Values are drawn on data updates, so
                 // after a repaint they stay blank until the next update.
-                grafx.Graphics.DrawImageUnscaled(surface, 0, 0);
+                grafx.Graphics.DrawImageUnscaled(surface, 0, surfaceTop);
                 grafx.Render();
             }
         }
@@ -117,10 +117,10 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassF.Decorations
             if (groups == null)
                 return;
 
-            // Converted to client coordinates to match the value rectangles, which are laid out
-            // from the control's origin.
+            // Converted to client coordinates, less the tool strip height, to match the value
+            // rectangles, which are laid out from the surface's origin.
             var mPt = PointToClient(Cursor.Position);
-            var fPt = new PointF(mPt.X, mPt.Y);
+            var fPt = new PointF(mPt.X, mPt.Y - surfaceTop);
 
             for (int i = 0; i < groups.Length; i++)
             {
@@ -174,23 +174,25 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassF.Decorations
         {
             if (grafx != null && surface != null)
             {
-                grafx.Graphics.DrawImageUnscaled(surface, 0, 0);
+                grafx.Graphics.DrawImageUnscaled(surface, 0, surfaceTop);
                 if (iApp != null && groups != null)
                 {
                     TDeviceArray<IMasterPollStats> aStats = iRes.PollStats;
 
+                    grafx.Graphics.TranslateTransform(0, surfaceTop);
                     for (int i = 0; i < groups.Length; i++)
                     {
                         IMasterPollStats pStat = aStats[i];
                         groups[i].Render(grafx.Graphics, Font, pStat, iRes.Datablob);
                     }
+                    grafx.Graphics.TranslateTransform(0, -surfaceTop);
                 }
                 grafx.Render();
                 if (loggerFile != null && iApp != null && groups != null)
                 {
                     DateTime dt = DateTime.Now;
                     strBuilder.Remove(0, strBuilder.Length);
-                    strBuilder.AppendFormat("{0} {1},", dt.ToLongDateString(), dt.ToLongTimeString());
+                    strBuilder.AppendFormat("\"{0} {1}\",", dt.ToLongDateString(), dt.ToLongTimeString());
 
                     // Only poll groups add values. Control groups add nothing, which matches the
                     // header, since it lists poll registers only.
