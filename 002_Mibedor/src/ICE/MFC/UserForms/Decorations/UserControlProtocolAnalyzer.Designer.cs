@@ -10,6 +10,11 @@ namespace Mibedor.ICE.MFC.UserForms.Decorations
             {
                 components.Dispose();
             }
+            if (disposing && (pollTimer != null))
+            {
+                pollTimer.Stop();
+                pollTimer.Dispose();
+            }
             base.Dispose(disposing);
         }
 

@@ -53,6 +53,11 @@ namespace Mibedor.ICE.Devices.ClassE.UI.Decorations
             {
                 components.Dispose();
             }
+            if (disposing && (pollTimer != null))
+            {
+                pollTimer.Stop();
+                pollTimer.Dispose();
+            }
             base.Dispose(disposing);
         }
 

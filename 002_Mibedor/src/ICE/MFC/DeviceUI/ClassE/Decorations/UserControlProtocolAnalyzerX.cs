@@ -171,6 +171,11 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.Decorations
             {
                 components.Dispose();
             }
+            if (disposing && (pollTimer != null))
+            {
+                pollTimer.Stop();
+                pollTimer.Dispose();
+            }
             base.Dispose(disposing);
         }
 
