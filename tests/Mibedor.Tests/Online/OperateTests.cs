@@ -258,8 +258,12 @@ namespace Mibedor.Tests.Online
             _pumpUntil(() => _controlBit(4, 5) && _controlBit(4, 3));
             _press(seq, "deviceButtonAbort2");
             _pumpUntil(() => _controlBit(4, 6));
+            // This product has no stepper: long tape run is disabled and not drawn, and a press on
+            // its place writes nothing (the unhalt written after it arrives, the bit stays clear).
             _press(seq, "deviceButtonLongTapeRun");
-            _pumpUntil(() => _controlBit(4, 4));
+            _press(seq, "deviceButtonUnhalt");
+            _pumpUntil(() => !_controlBit(4, 3));
+            Assert.False(_controlBit(4, 4));
 
             // Run sequence releases the halt and clears the ten queue bytes from byte 5.
             _poke(E.DeviceCore.CreateKey(E.OSAccessCode.Device_Control, 5), Enumerable.Repeat((byte)7, 10).ToArray());

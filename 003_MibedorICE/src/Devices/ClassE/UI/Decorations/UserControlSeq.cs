@@ -260,8 +260,8 @@ namespace Mibedor.ICE.Devices.ClassE.UI.Decorations
 				{
 					if (dbAnalysis[i].IsEnabled && dbAnalysis[i].LockoutState)
 					{
-						int iX = dbAnalysis[i].ClientRectangle.Right - (bmpLockout.Width + 8);
-						int iY = dbAnalysis[i].ClientRectangle.Top + 7;
+						int iX = dbAnalysis[i].Bounds.Right - (bmpLockout.Width + 8);
+						int iY = dbAnalysis[i].Bounds.Top + 7;
 						grafx.Graphics.DrawImageUnscaled(bmpLockout, iX, iY);
 					}
 				}

@@ -169,9 +169,9 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.Decorations
 			for (int i=0; i<allControls.Length; i++) {
 				if (this.allControls[i].Bounds.Contains(e.Location)) {
                     // The first control in Controls order whose bounds hold the point takes the
-                    // press. Long tape run and both aborts skip DoMouseDown and write a control
-                    // bit straight to the device.
-                    if (allControls[i] == deviceButtonLongTapeRun) _sendCommand(4u, true);
+                    // press. Long tape run (only when enabled) and both aborts skip DoMouseDown and
+                    // write a control bit straight to the device.
+                    if (allControls[i] == deviceButtonLongTapeRun) { if (deviceButtonLongTapeRun.IsEnabled) _sendCommand(4u, true); }
                     else if (allControls[i] == this.deviceButtonAbort1) {
 						// The analysis is halted before the abort bit is sent.
 						this.iApp.HaltAnalysis();
@@ -235,8 +235,8 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.Decorations
 
 				for (int i=0; i<dbAnalysis.Length; i++) {
 					if (dbAnalysis[i].IsEnabled && dbAnalysis[i].LockoutState) {
-						int x = dbAnalysis[i].ClientRectangle.Right - (bmpLockout.Width + 8);
-						int y = dbAnalysis[i].ClientRectangle.Top + 7;
+						int x = dbAnalysis[i].Bounds.Right - (bmpLockout.Width + 8);
+						int y = dbAnalysis[i].Bounds.Top + 7;
 						grafx.Graphics.DrawImageUnscaled(bmpLockout, x, y);
                     }
 				}
