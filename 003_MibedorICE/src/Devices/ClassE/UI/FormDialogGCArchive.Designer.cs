@@ -131,6 +131,7 @@ namespace Mibedor.ICE.Devices.ClassE.UI
             this.toolStripButtonLoad.Name = "toolStripButtonLoad";
             this.toolStripButtonLoad.Size = new System.Drawing.Size(37, 22);
             this.toolStripButtonLoad.Text = "Load";
+            this.toolStripButtonLoad.Click += new System.EventHandler(this.toolStripButtonLoad_Click);
             // 
             // listViewCal
             // 

@@ -263,6 +263,15 @@ namespace Mibedor.ICE.Devices.ClassE.UI
                         CommAPI.Read(iApp.Link, null, pos, size, new CommAPI.OnReceiveData(this.onRxAnalysis), hdr);
                         return;
                     }
+
+                    pos = hdr.NextAnalyisChunk(out size);
+
+                    if (size > 0)
+                        CommAPI.Read(iApp.Link, null, pos, size, new CommAPI.OnReceiveData(this.onRxAnalysis), hdr);
+                    else
+                        hdr.CreatePackage();
+
+                    return;
                 }
 
                 if (hdr.IsAnalysisJobDone == false)

@@ -302,6 +302,17 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE
 
                         return;
                     }
+
+                    // sample done, request first analysis chunk
+                    retAddr = hdr.NextAnalyisChunk(out bytes);
+
+                    if (bytes > 0)
+                        CommAPI.Read(iApp.Link, null, retAddr,
+                                        bytes, onRxAnalysis, hdr);
+                    else
+                        hdr.CreatePackage();
+
+                    return;
                 }
 
                 
@@ -444,6 +455,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE
             this.toolStripButtonLoad.Name = "toolStripButtonLoad";
             this.toolStripButtonLoad.Size = new System.Drawing.Size(37, 22);
             this.toolStripButtonLoad.Text = "Load";
+            this.toolStripButtonLoad.Click += new System.EventHandler(this.toolStripButtonLoad_Click);
             // 
             // listViewCal
             // 
