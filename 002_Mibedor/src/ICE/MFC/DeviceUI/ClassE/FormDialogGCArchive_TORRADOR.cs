@@ -244,6 +244,12 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE
             CommAPI.Read(iApp.Link, null, address, length, onRxAnalysis, hdr);
             return;
           }
+          address = hdr.NextAnalyisChunk(out length);
+          if (length > 0)
+            CommAPI.Read(iApp.Link, null, address, length, onRxAnalysis, hdr);
+          else
+            hdr.CreatePackage();
+          return;
         }
 
         if (!hdr.IsAnalysisJobDone)
@@ -408,7 +414,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE
         }
         else if(col == 3 || col == 4) // Date Time
         {
-          // A Date or Time cell that cannot be parsed rethrows out of the sort.
+          // A Date or Time cell that cannot be parsed falls back to a text comparison.
           try
           {
             DateTime cx = DateTime.Parse(((ListViewItem)x).SubItems[col].Text);
@@ -425,7 +431,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE
           {
             returnVal = string.Compare(((ListViewItem)x).SubItems[col].Text,
                                               ((ListViewItem)y).SubItems[col].Text);
-            throw;
+            return order == System.Windows.Forms.SortOrder.Descending ? -returnVal : returnVal;
           }
         }
         else
@@ -507,7 +513,6 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE
             this.listViewCal.View = System.Windows.Forms.View.Details;
             this.listViewCal.ColumnClick += new System.Windows.Forms.ColumnClickEventHandler(this.listViewCal_ColumnClick);
             this.listViewCal.Click += new System.EventHandler(this.listViews_Click);
-            this.listViewCal.DoubleClick += new System.EventHandler(this.toolStripButtonLoad_Click);
             this.listViewCal.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(this.listView_MouseDoubleClick);
             // 
             // columnHeader6
