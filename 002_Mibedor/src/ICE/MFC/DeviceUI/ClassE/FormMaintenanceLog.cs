@@ -223,7 +223,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE
                 Serialization.Write( thisTime, stream);
                 Serialization.Write(UserID, stream);
 
-                char[] chars = Text.ToCharArray();
+                char[] chars = Text.ToCharArray(0, Math.Min(Text.Length, packetSz / 2));
                 Serialization.WriteANSI(chars, stream);
 
                 // Pads the text area to packetSz, counting two bytes per char: 10 chars count as

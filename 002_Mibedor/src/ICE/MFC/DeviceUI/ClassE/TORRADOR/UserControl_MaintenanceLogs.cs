@@ -61,7 +61,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
                 UInt32 dt = Convert.ToUInt32((Timestamp.Ticks - baseTime.Ticks) / TimeSpan.TicksPerSecond);
                 EDU.Serialization.Write(dt, stream);
                 EDU.Serialization.Write(UserID, stream);
-                char[] ary = Text.ToCharArray();
+                char[] ary = Text.ToCharArray(0, Math.Min(Text.Length, packetSz / sizeof(char)));
                 EDU.Serialization.WriteANSI(ary, stream);
                 // Pads with zero bytes, counting from two bytes per character up to 248. For
                 // example, 10 characters start at 20 and add 228 zeros. At 124 characters or more,
