@@ -45,6 +45,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE
         private long fetchTicksNewestTime;
         private long fetchTicksOldestTime;
         private FetchType fetchType = FetchType.ByCount;
+        private int fetchSkippedCount = 0;
 
         private System.ComponentModel.IContainer components = null;
         protected System.Windows.Forms.ToolStrip toolStrip1;
@@ -283,6 +284,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE
                 if (iResults != null)
                 {
                     ArchiveRepeatReader reader = new ArchiveRepeatReader(DeviceApp, DeviceCore.ArchiveID.Analysis, iResults);
+                    fetchSkippedCount = 0;
                     // The archive index is read first; callbackProcIndex then starts the
                     // per-record chain.
                     CommAPI.Read(DeviceApp.Link, "Archive Index", reader.InitKey, reader.InitSize, callbackProcIndex, reader);
@@ -342,14 +344,14 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE
 
         /// <summary>
         /// Each call issues exactly one read, and procReceiveData calls back here, so records are
-        /// fetched one at a time in a chain. The key comes from the number collected so far.
+        /// fetched one at a time in a chain. The key comes from the number read so far, counting skipped records.
         /// </summary>
         private void procGetNext(ArchiveRepeatReader reader)
         {
             if (!requestToTerminate)
             {
                 string message = string.Format("Reading {0}", reader.CollectedCount + 1);
-                uint key = reader.GetNextKeyAndParameters(reader.CollectedCount);
+                uint key = reader.GetNextKeyAndParameters(reader.CollectedCount + fetchSkippedCount);
                 CommAPI.Read(DeviceApp.Link,
                     message, key, (ushort)reader.ArchiveRecordSize, procReceiveData,
                     reader, reader.Stream);
@@ -382,6 +384,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE
                     {
                         iResults.Array.RemoveAt(iResults.Array.Count - 1);
                         reader.CollectedCount--;
+                        fetchSkippedCount++;
                     }
                     else if (iResult.StartedAt.Ticks < fetchTicksOldestTime)
                     {
@@ -585,7 +588,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE
             long ticksOfSave = 0;
             List<AnalysisReportGroup> reportsFromFile = new List<AnalysisReportGroup>();
 
-            using (BinaryReader reader = new BinaryReader(new FileStream(fileName, FileMode.Open)))
+            using (BinaryReader reader = new BinaryReader(new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
             {
                 Guid read = new Guid(Serialization.ReadBytes(reader.BaseStream, 16));
 

@@ -376,6 +376,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassF
         /// newest.
         /// </summary>
         private long fetchTicksNewestTime, fetchTicksOldestTime;
+        private int fetchSkippedCount = 0;
         private List<TabPageReport> reports = new List<TabPageReport>();
 
         public FormReportAnalysis()
@@ -593,6 +594,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassF
             if (results != null)
             {
                 ArchiveRepeatReader reader = new ArchiveRepeatReader(DeviceApp, ArchiveID.Analysis, results);
+                fetchSkippedCount = 0;
                 CommAPI.Read(DeviceApp.Link, "Archive Index", reader.InitKey, reader.InitSize, new CommOnReceiveData(callbackProcIndex), reader);
                 // Array.Length is the size asked for when the collection was created. Passing
                 // Length + 1 makes the bar maximum equal Length, so the last record fills the bar.
@@ -653,7 +655,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassF
         }
 
         /// <summary>
-        /// This requests one record at position CollectedCount. The reply arrives in
+        /// This requests one record at position CollectedCount plus the records skipped. The reply arrives in
         /// procReceiveData through reader.Stream.
         /// </summary>
         private void procGetNext(ArchiveRepeatReader reader)
@@ -661,7 +663,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassF
             if (!requestToTerminate)
             {
                 String s = String.Format("Reading {0}", reader.CollectedCount + 1);
-                uint key = reader.GetNextKeyAndParameters(reader.CollectedCount, 1);
+                uint key = reader.GetNextKeyAndParameters(reader.CollectedCount + fetchSkippedCount, 1);
                 CommAPI.Read(DeviceApp.Link, s, key, (ushort)reader.ArchiveRecordSize, new CommOnReceiveData(procReceiveData), reader, reader.Stream);
             }
         }
@@ -689,6 +691,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassF
                     {
                         arAll.Array.RemoveAt(arAll.Array.Count - 1);
                         reader.CollectedCount--;
+                        fetchSkippedCount++;
                     }
                     else if (arItem.StartedAt.Ticks < fetchTicksOldestTime)
                     {
@@ -891,7 +894,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassF
         {
             long timeOfReport = 0;
             List<AnalysisReportGroup> list = new List<AnalysisReportGroup>();
-            using (BinaryReader readerX = new BinaryReader(new FileStream(fileName, FileMode.Open)))
+            using (BinaryReader readerX = new BinaryReader(new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
             {
                 Guid givenID = new Guid(Utilities.Serialization.ReadBytes(readerX.BaseStream, 16));
                 if (givenID.Equals(fileID))
