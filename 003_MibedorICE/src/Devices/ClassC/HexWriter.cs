@@ -328,7 +328,7 @@ namespace Mibedor.ICE.Devices.ClassC
           {
             if (currentPhaseStep > 10)
             {
-              dlg.AbortCycle(currentPhase, "Device did not enter program mode");
+              _abortCycle("Device did not enter program mode");
               break;
             }
             currentPhaseStep += 1;

@@ -326,7 +326,7 @@ namespace Mibedor.ICE.Devices.ClassD
             }
           else if(currentPhaseStep > 10)
             {
-            dlg.AbortCycle(currentPhase, "Device did not enter program mode");
+            _abortCycle("Device did not enter program mode");
             }
           else
             {

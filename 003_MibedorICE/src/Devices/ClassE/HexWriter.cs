@@ -173,6 +173,11 @@ namespace Mibedor.ICE.Devices.ClassE
 			}
 
 			fileKernel = Service.TryGetDeviceLink(kernelDescription);
+			if (fileKernel == null)
+			{
+				dlg.AbortCycle(0, "OS Version in hex file is not supported");
+				return false;
+			}
 
 			dlg.DisplayQuietMessage("Checking Application Type");
 
@@ -330,7 +335,7 @@ namespace Mibedor.ICE.Devices.ClassE
 					// about 10 times before giving up.
 					if (currentPhaseStep > 10)
 					{
-						dlg.AbortCycle(currentPhase, "Device did not enter program mode");
+						_abortCycle("Device did not enter program mode");
 						break;
 					}
 					++currentPhaseStep;
@@ -358,8 +363,7 @@ namespace Mibedor.ICE.Devices.ClassE
 						programDataIndex = 0;
 						// reset device to go into update mode
 						objectID = DeviceCore.CreateKey(OSAccessCode.OS_Id, 0);
-						// txStream is not cleared here, so it still holds the last request that
-						// phase 2 wrote.
+						this.txStream.SetLength(0);
 						Serialization.Write((uint)IAP_CRC_Base.Reset_IAP, this.txStream);
 						CommAPI.Write(iLink, "Resetting IAP", objectID, txStream, _onEraseComplete);
 					}
@@ -437,8 +441,8 @@ namespace Mibedor.ICE.Devices.ClassE
 						objectID = DeviceCore.CreateKey(OSAccessCode.HW_In_Chip_Flash, (uint)programDataIndex);
 						txStream.Write(programmingData, programDataIndex, length);
 						// A failed write does not advance: _onWriteComplete waits 500 ms and
-						// re-runs this step. programDataIndex has already moved on, though, so a
-						// failed chunk is not resent.
+						// re-runs this step, moving programDataIndex back so the failed chunk is
+						// resent.
 						CommAPI.Write(iLink, null, objectID, txStream, _onWriteComplete);
 						programDataIndex += length;
 						int updateValue = programDataIndex - minAppAddress;
@@ -615,8 +619,9 @@ namespace Mibedor.ICE.Devices.ClassE
 			else
 			{
 				// Write failures do not abort: after a 500 ms pause the current step is dispatched
-				// again.
+				// again, from the block still held in txStream.
 				Thread.Sleep(500);
+				programDataIndex -= (int)txStream.Length;
 				_dispatchPhase();
 			}
 		}

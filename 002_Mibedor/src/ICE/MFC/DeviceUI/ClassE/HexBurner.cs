@@ -134,6 +134,11 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE
 			}
 
 			fileKernel = Mibedor.Devices.Hardware.ClassE.Service.TryGetDeviceLink(kernel);
+			if (fileKernel == null)
+			{
+				dlg.AbortCycle(0, "OS Version in hex file is not supported");
+				return false;
+			}
 			dlg.DisplayQuietMessage("Checking Application Type");
 			fileDiscovery = _getDiscoveryFromHex(fileKernel, image);
 
@@ -307,7 +312,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE
 					else
 					{
 						if (currentPhaseStep > 10)
-							dlg.AbortCycle(currentPhase, "Device did not enter program mode");
+							_abortCycle("Device did not enter program mode");
 						else
 						{
 							currentPhaseStep++;
@@ -345,6 +350,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE
 						uint key0 = DeviceCore.CreateKey(OSAccessCode.OS_Id, 0);
 
 						// Set IAP Mode
+						txStream.SetLength(0);
 						Serialization.Write(0x0129C015u, txStream);
 
 						// Send IAP Mode
@@ -655,10 +661,11 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE
 					break;
 
 				// A failed write is not aborted: after a 500 ms pause the same step is dispatched
-				// again. programDataIndex was already advanced when the write was sent, so the
-				// retry sends the next block, not the failed one.
+				// again. programDataIndex was already advanced when the write was sent, so it is
+				// moved back by the block length still held in txStream and the retry resends it.
 				default:
 					System.Threading.Thread.Sleep(500);
+					programDataIndex -= (int)txStream.Length;
 					_dispatchPhase();
 					break;
 			}
