@@ -109,9 +109,9 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR.CustomControls
             // The threshold counts parsed values, not rows.
             if (data.Count >= 10)
             {
-                // The column index is reduced by one to skip the Timestamp column when picking the
-                // archive field.
-                UC_TrendArchData_Popup td = new UC_TrendArchData_Popup(this, mainform, IUserArch.Array[e.Column - 1], data, ts);
+                // The column index is reduced to skip the Timestamp column, and the Index column
+                // when present, when picking the archive field.
+                UC_TrendArchData_Popup td = new UC_TrendArchData_Popup(this, mainform, IUserArch.Array[e.Column - (hasIndexColumn ? 2 : 1)], data, ts);
                 Misc.CenterDialog(td);
             }
             else
