@@ -89,12 +89,12 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
                             // Link cycle time event to Events_Analysis table
                             var etables = iApp[SectionCode.Setup_Events_Analysis] as ITimedEventTables;
                             // Table 0 is used when any table exists; with none the index is 0xFF
-                            // and the lookup on the next lines indexes with 255.
+                            // and no table is looked up.
                             ha.TimedEventTableIndex = (byte)((etables.Tables.Count > 0) ? 0 : 0xFF);
                             ha.TargetStream = (byte)ps.Ordinal;
-                            var et = etables.Tables[ha.TimedEventTableIndex];
+                            var et = (etables.Tables.Count > 0) ? etables.Tables[ha.TimedEventTableIndex] : null;
                             var valid = false;
-                            for (int i = 0; i < et.Events.Count; ++i)
+                            for (int i = 0; et != null && i < et.Events.Count; ++i)
                             {
                                 var e1 = et.Events[i];
                                 // Event code 103 holds the cycle time; the last match wins if
@@ -110,9 +110,12 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
                             if (!valid)
                             {
                                 ha.CycleTime = "300"; // 5 minutes
-                                var e1 = et.Events.Add() as ITimedEvent;
-                                e1.Code = 103;
-                                e1.TicksText = "300";
+                                if (et != null)
+                                {
+                                    var e1 = et.Events.Add() as ITimedEvent;
+                                    e1.Code = 103;
+                                    e1.TicksText = "300";
+                                }
                             }
 
                             // Find discrete output ordinal and safety lock system variable.
