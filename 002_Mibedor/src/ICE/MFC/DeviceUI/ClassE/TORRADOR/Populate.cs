@@ -366,6 +366,8 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
         private static bool checkGateOne(ILogicDiagram iDgm)
         {
             bool result = false;
+            if (iDgm.Array.Count < 1)
+                return result;
             ILogicGate gate1 = iDgm.Array[0];
             if (gate1.LogicType == edbLogicType.Subtract &&
                 gate1.InputLeads[0] != null && gate1.InputLeads[1] != null)
@@ -377,6 +379,8 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
         private static bool checkGateTwo(ILogicDiagram iDgm)
         {
             bool result = false;
+            if (iDgm.Array.Count < 2)
+                return result;
             ILogicGate gate2 = iDgm.Array[1];
             if (gate2.LogicType == edbLogicType.Abs &&
                    gate2.InputLeads[0] != null)
@@ -388,6 +392,8 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
         private static bool checkGateThree(ILogicDiagram iDgm)
         {
             bool result = false;
+            if (iDgm.Array.Count < 3)
+                return result;
             ILogicGate gate3 = iDgm.Array[2];
             if (gate3.LogicType == edbLogicType.GT &&
                    gate3.InputLeads[0] != null && gate3.InputLeads[1] != null)
@@ -399,6 +405,8 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
         private static bool checkGateFour(ILogicDiagram iDgm)
         {
             bool result = false;
+            if (iDgm.Array.Count < 4)
+                return result;
             ILogicGate gate4 = iDgm.Array[3];
             if (gate4.LogicType == edbLogicType.OR &&
                    gate4.InputLeads[0] != null && gate4.InputLeads[1] != null)
@@ -1173,7 +1181,9 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
             cb.BeginUpdate();
             cb.Items.Clear();
             cb.Items.Add(Language.Name((int)MsgIndex.NrNone));
-            cb.Items.AddRange(iDOControls);
+            foreach (IDiscreteOut iDO in iDOControls)
+                if (iDO != null)
+                    cb.Items.Add(iDO);
 
             DefaultComboBox(cb, tempIndex);
             cb.EndUpdate();
@@ -1186,6 +1196,8 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
             for (int i = 0; i < iDOControls.Length; i++)
             {
                 IDiscreteOut item = iDOControls[i];
+                if (item == null)
+                    continue;
                 var snip = new CustomComboListBoxItem(item.Name, false, item, i);
                 clb.Items.Add(snip);
             }
@@ -1333,7 +1345,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
         }
         public static ulong GetControlOutput(CheckedListBox clb)
         {
-            if (clb.SelectedIndex > 0)
+            if (clb.SelectedIndex >= 0)
             {
                 CustomComboListBoxItem item = clb.SelectedItem as CustomComboListBoxItem;
                 IDiscreteOut iDO = item.Tag as IDiscreteOut;
@@ -1349,7 +1361,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
         public static ulong getPurgeOutputsPersistanceValue(CheckedListBox clb)
         {
             List<CustomComboListBoxItem> checkedItems = new List<CustomComboListBoxItem>();
-            CustomComboListBoxItem selectedItem = clb.Items[clb.SelectedIndex] as CustomComboListBoxItem;
+            CustomComboListBoxItem selectedItem = clb.SelectedIndex >= 0 ? clb.Items[clb.SelectedIndex] as CustomComboListBoxItem : null;
             for (int i = 0; i < clb.Items.Count; i++)
             {
                 CustomComboListBoxItem eachItem = clb.Items[i] as CustomComboListBoxItem;
