@@ -351,6 +351,8 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR.Popups
         /// </summary>
         private void buttonDelete_OnClick(object sender, EventArgs e)
         {
+            if (isecPivotTable.Properties.Count == 0)
+                return;
             IPivotItemFlex lastItem = isecPivotTable.Properties[isecPivotTable.Properties.Count - 1] as IPivotItemFlex;
             bool lastItemIsInUse = false;
             for (int i = 0; i < currCompIndexes_ParentForm.Count; i++)
