@@ -213,14 +213,14 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR.Popups
         }
 
         /// <summary>
-        /// Each branch closes the dialog only on its own success path. The exception is
-        /// PasswordSet, which always closes.
+        /// Each branch closes the dialog only on its own success path. PasswordSet stays open
+        /// when the fields are empty or differ.
         /// </summary>
         private void submit()
         {
 
-            // A password is stored only when it is non-empty and both fields match. Otherwise pass
-            // stays empty, but the callback still gets true and the dialog closes.
+            // A password is stored only when it is non-empty and both fields match. Otherwise the
+            // user is warned and the dialog stays open.
             if (this.passwordAction == LocalEnums.LocalEnums.PasswordAction.PasswordSet)
             {
                 string pass = string.Empty;
@@ -247,6 +247,12 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR.Popups
                         // callback below still runs with pass, even though nothing was stored.
                         MessageBox.Show("Error", "Error");
                     }
+                }
+                else
+                {
+                    this.label_UserMsg.ForeColor = Color.Red;
+                    this.label_UserMsg.Text = "● Invalid Password";
+                    return;
                 }
                 
                 passwordDelegate.Invoke(pass, true);
