@@ -867,7 +867,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR.Popups
                 }
                 else
                 {
-                    yBuffer = (float)(max * 0.04);
+                    yBuffer = (float)(Math.Abs(max) * 0.04);
                 }
             }
             else
@@ -887,7 +887,9 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR.Popups
             yPlotMax = 0;
 
             xMax = plotObjects[0].plotValues.Count;
-            yPlotMin = 1000;
+            yPlotMin = float.MaxValue;
+            yPlotMax = float.MinValue;
+            bool anyPrimary = false;
 
 
             // Plots moved to the secondary axis are left out of the primary range. Entries are
@@ -918,6 +920,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR.Popups
 
                             float val = po.plotValues[j];
                             CurrValueTest = val;
+                            anyPrimary = true;
 
                             if (val > yPlotMax)
                             {
@@ -931,6 +934,12 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR.Popups
                     }
 
                 }
+            }
+
+            if (!anyPrimary)
+            {
+                yPlotMin = 0;
+                yPlotMax = 0;
             }
 
             float yBuffer = getBufferSpaceForChart(yPlotMin, yPlotMax);
