@@ -50,10 +50,12 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR.Popups
             plots.Reverse();
             xAxisNames.Reverse();
 
-            chartYMax = 0;
+            chartYMax = plots[0];
             // This throws on an empty list, so plots must hold at least one value. It also means
             // calculateMedian never divides by a zero count.
             chartYMin = plots[0];
+            plotMin = plots[0];
+            plotMax = plots[0];
 
             float padding;
 
@@ -82,7 +84,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR.Popups
                 }
                 else
                 {
-                    padding = (float)(chartYMax * .04);
+                    padding = (float)(Math.Abs(chartYMax) * .04);
                 }
             }
             else
