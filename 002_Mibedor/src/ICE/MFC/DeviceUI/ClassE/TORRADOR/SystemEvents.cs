@@ -31,6 +31,8 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
                 var iArray = iSEs.Array;
 
                 iApp.BeginAppUpdate();
+                try
+                {
                 // The list is rebuilt from scratch, so trap indexes from earlier runs are
                 // reassigned below.
                 iArray.Clear();
@@ -44,6 +46,11 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
 
                 foreach (IEventTrap e in eventTraps)   // update each trap with index
                     _assign_event_index(e, iArray);
+                }
+                finally
+                {
+                    iApp.EndAppUpdate();
+                }
             }
         }
 
