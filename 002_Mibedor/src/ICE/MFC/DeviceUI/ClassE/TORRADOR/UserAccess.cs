@@ -331,6 +331,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
             {
                 case PasswordConfiguration.Passwordless:
                     resetUserPasswords();
+                    result = true;
                     TORRADOR_Callbacks.Raise_PassConfigChangedEvent(PasswordConfiguration.Passwordless);
                     break;
                 case PasswordConfiguration.SinglePoint:
@@ -346,9 +347,9 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
                         TORRADOR_Callbacks.Raise_PassConfigChangedEvent(PasswordConfiguration.MultiLevel);
                     break;
             }
-            // Returns true whatever happened; a rejected empty password shows up only as no change
-            // event being raised.
-            return true;
+            // Returns false when an empty password is rejected, in which case no change event is
+            // raised.
+            return result;
         }
 
         private bool ChangeToSinglePoint(string pass1)
