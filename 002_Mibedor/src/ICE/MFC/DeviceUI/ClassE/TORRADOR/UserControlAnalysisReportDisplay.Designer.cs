@@ -224,8 +224,8 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
 
             public ReportCreationInfo(UserControlAnalysisReportDisplay pOwner, object obj, long dt)
             {
-                this.TimeOfReport = DateTime.Now.Ticks;
-                this.IsFromAnalyzer = true;
+                this.TimeOfReport = dt;
+                this.IsFromAnalyzer = false;
             }
 
         }
@@ -430,7 +430,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
             long ticks = 0;
             List<Mibedor.Devices.AnalysisReportGroup> groupList = new List<Mibedor.Devices.AnalysisReportGroup>();
             using (System.IO.BinaryReader reader = new System.IO.BinaryReader(new System.IO.FileStream(fileName,
-                                                                                                        System.IO.FileMode.Open)))
+                                                                                                        System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite)))
             {
                 System.Guid idCheck = new System.Guid(Serialization.ReadBytes(reader.BaseStream, 16));
                 if (idCheck.Equals(fileID))
