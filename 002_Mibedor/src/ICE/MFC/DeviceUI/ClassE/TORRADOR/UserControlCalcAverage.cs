@@ -494,7 +494,9 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
             if (iItem != null)
             {
                 addRecord(new PseudoRecord(this, iItem), records, tableLayoutPanel1);
-                samples.Array.RemoveAt(iItem.Ordinal);
+                var ordinal = iItem.Ordinal;
+                if (ordinal >= 0 && ordinal < samples.Array.Count && samples.Array[ordinal] == iItem)
+                    samples.Array.RemoveAt(ordinal);
             }
 
         }
@@ -535,6 +537,8 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
                                     records.Add(new PseudoRecord(this, iItem));
                             }
                         val = dg.ProgressUpdate(val);
+                        if (i < samples.Array.Count && samples.Array[i] != iItem)
+                            i--;
                     }
                     updateTable(records, tableLayoutPanel1, val);
                     dg.ProgressVal = 0;
