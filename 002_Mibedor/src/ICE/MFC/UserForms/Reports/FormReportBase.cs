@@ -336,7 +336,7 @@ namespace Mibedor.ICE.MFC.UserForms.Reports
             if (!string.IsNullOrEmpty(fName) &&
                 System.IO.File.Exists(fName))
             {
-                using (BinaryReader reader = new BinaryReader(new FileStream(fName, FileMode.Open)))
+                using (BinaryReader reader = new BinaryReader(new FileStream(fName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
                 {
                     try
                     {

@@ -529,17 +529,15 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
 
                         //all calibration data     
                         ret.Add("Name"+ "\t" + "Component" + "\t" + "Cal. Gas" + "\t"+"New RF" + "\t" + "Mol. Weight");
-                        for (int j = 0; j < calResult.Array.Count; j++)
+                        for (int j = 0; resTCD != null && j < resTCD.Count; j++)
                         {
                             // actualy response results
                             // components count per unit is the same over all of the calibrations for each calresult
 
-                            ICalibrationResultItem item = calResult.Array[j] as ICalibrationResultItem;
+                            ICalibrationResultItem item = resTCD[j];
 
-                            // resTCD is indexed with the same j as calResult.Array. Each row takes
-                            // its pivot and new RF from the j-th valid TCD item, but its cal
-                            // standard from the j-th item of the array. The two lists must line up
-                            // one to one.
+                            // Each row takes its pivot, new RF and cal standard from the j-th
+                            // valid TCD item.
                             IPivotItemFlex pivit = pivots.Properties[resTCD[j].PivotID] as IPivotItemFlex;
 
                            if (filterComponentForExcel(pivit))
@@ -636,7 +634,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
             ReportDocument doc = null;
             if (!string.IsNullOrEmpty(fName) && File.Exists(fName))
             {
-                using (BinaryReader reader = new BinaryReader(new FileStream(fName, FileMode.Open)))
+                using (BinaryReader reader = new BinaryReader(new FileStream(fName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)))
                 {
                     try
                     {
