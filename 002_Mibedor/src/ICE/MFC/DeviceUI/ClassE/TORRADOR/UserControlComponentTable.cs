@@ -280,7 +280,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
                 int lpivot = -1;
                 // On an empty table lpivot stays -1, and both branches below then give PivotID 0.
                 // Otherwise the new item takes the last item's PivotID plus one, for example 5
-                // gives 6.
+                // gives 6, and goes back to 0 when that would pass the last pivot table entry.
                 if (cal_Table.Array.Count > 0)
                 {
                     lpivot = cal_Table.Array[cal_Table.Array.Count - 1].PivotID;
@@ -289,7 +289,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
                 IMoleComponentCalItemTCD item = cal_Table.Array.Add() as IMoleComponentCalItemTCD;
 
                 IPivotTable table = this.dg.IApp[SectionCode.Setup_Pivot_Table] as IPivotTable;
-                if ((lpivot > (table.Properties.Count - 2)) && (lpivot == -1))
+                if ((lpivot > (table.Properties.Count - 2)) || (lpivot == -1))
                 {
                     item.PivotID = 0;
                 }
@@ -335,7 +335,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
         private void toolStripButtonSort_Click(object sender, EventArgs e)
         {
             //SORT
-            this.performSort(this.pList, this.tableLayoutComponents, 4, this.isAscendingSort);
+            this.performSort(this.pList, this.tableLayoutComponents, (this.sortColumnIndex >= 0) ? this.sortColumnIndex : 4, this.isAscendingSort);
             // The direction flag alternates on each click. It goes back to false whenever a column
             // is picked.
             this.isAscendingSort = !this.isAscendingSort;
@@ -473,6 +473,12 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                TabEventClass.CDT_TabEvent -= new TabEventClass.CDT_Delegate(TabSelectSubscribingMth);
+                TORRADOR_Callbacks.ComponentSelectionEvent -= new TORRADOR_Callbacks.ComponentSelectDelegate(ComponentsChangedEvent_SubscribingMethod);
+                this.pList.Clear();
+            }
             if (disposing && (this.components != null))
             {
                 this.components.Dispose();
@@ -690,6 +696,11 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
 
             void TORRADOR_Callbacks_PreferencesChangedEvent()
             {
+                if (!this.myWin.pList.Contains(this))
+                {
+                    Callbacks.TORRADOR_Callbacks.PreferencesChangedEvent -= new TORRADOR_Callbacks.PreferencesChangedDelegate(TORRADOR_Callbacks_PreferencesChangedEvent);
+                    return;
+                }
                 _update(this);
             }
 
