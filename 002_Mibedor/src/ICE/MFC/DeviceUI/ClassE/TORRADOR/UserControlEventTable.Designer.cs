@@ -438,7 +438,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
             this.customLayoutTbl3.ColumnCount = 3;
             this.customLayoutTbl3.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 150F));
             this.customLayoutTbl3.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 80F));
-            this.customLayoutTbl3.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 12F));
+            this.customLayoutTbl3.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 112F));
             this.customLayoutTbl3.Controls.Add(this.label11, 2, 0);
             this.customLayoutTbl3.Controls.Add(this.label10, 1, 0);
             this.customLayoutTbl3.Controls.Add(this.label9, 0, 0);
