@@ -443,6 +443,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
         private void createEndOfAnalysisTimedEvent(ITimedEventTable iTblEvents, string newAnaTime)
         {
             ITimedEvent evt = iTblEvents.Events.Add() as ITimedEvent;
+            if (evt == null) return;
             evt.Code = (byte)edbAnalysisEventCode.Analysis_End;
             ChangeTimeAndDisplay(evt, textBoxAnalysisTime);
         }
@@ -485,7 +486,8 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
 
         /// <summary>
         /// Returns the Analysis_End time in seconds and adds an Analysis_End event when none
-        /// exists, so a read here can change the table. When several exist, the last one scanned
+        /// exists and the table has room (otherwise -1 is returned), so a read here can change the
+        /// table. When several exist, the last one scanned
         /// wins.
         /// </summary>
         private float getCurrentAnalysisEndTime(ITimedEvent lastEvt, ITimedEventTable iTblEvents)
@@ -526,6 +528,8 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
                 // again.
                 if (currentAnaEndTime == -1)
                 {
+                    if (!iTblEvents.Events.CanAddItem)
+                        break;
                     if (lastEvt == null)
                     {
                         handleEndOfAnalysisEvt("0");
@@ -924,12 +928,15 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
             foreach (IGCPseudoRecord iRcd in pListSpec)
                 iRcd.Commit();
 
-            iTevtAnalysisTime.TicksText = textBoxAnalysisTime.Text;
-            iTevtCycleTime.TicksText = textBoxCycleTime.Text;
-            iTblEvents.Events.Sort(new Devices.Utilities.LogicalLayout.TimedEventComparer());
+            if (iTevtAnalysisTime != null)
+                iTevtAnalysisTime.TicksText = textBoxAnalysisTime.Text;
+            if (iTevtCycleTime != null)
+                iTevtCycleTime.TicksText = textBoxCycleTime.Text;
+            if (iTblEvents != null)
+                iTblEvents.Events.Sort(new Devices.Utilities.LogicalLayout.TimedEventComparer());
             IHybridAnalyses iA = dg.IApp[SectionCode.Setup_Analyses] as IHybridAnalyses;
             for (int i = 0; i < iA.Array.Count; i++)
-                if (iA.Array[i].TimedEventTableIndex == this.tableIndex) iA.Array[i].CycleTime = iTevtCycleTime.TicksText;
+                if (iTevtCycleTime != null && iA.Array[i].TimedEventTableIndex == this.tableIndex) iA.Array[i].CycleTime = iTevtCycleTime.TicksText;
 
             return true;
         }
@@ -1301,7 +1308,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
                 comboBox3 = initDetectorComboBox();
                 comboBox3.MouseWheel += Populate.Control_MouseWheel;
                 // Set while df is true, so the detector handler does not write back.
-                comboBox3.SelectedIndex = pItem.SensorIndex;
+                comboBox3.SelectedIndex = (pItem.SensorIndex < comboBox3.Items.Count) ? pItem.SensorIndex : -1;
                 tbValveTime = initTimeTextBox();
                 tbValveTime.Text = iItem.TicksText;
                 tbValveTime.KeyPress += Populate.CtlLetterVal_OnKeyDown;
