@@ -72,6 +72,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
                     // each new tab.
                     textBox_NumOfRecsToLoad.Text = "20";
                     init();
+                    requestReloadNeeded = false;
                 }
                 else
                 {
