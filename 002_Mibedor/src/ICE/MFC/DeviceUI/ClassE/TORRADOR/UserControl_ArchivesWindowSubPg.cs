@@ -175,8 +175,8 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
             if (iUserArch != null)
             {
                 ArchiveReader readArchs;
-                // The -1 test reads the recsToLoad field set in the constructor, not the argument.
-                if (recsToLoad == -1)
+                // A value of -1 in the argument requests a default read of 20 records.
+                if (_recsToLoad == -1)
                 {
                     readArchs = new ArchiveReader(iUserArch, this.OnRecieveRecords, 0, 20, this.onProgressUpdate);
 
@@ -553,6 +553,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
 
 
 
+                    streamStatsIndexNum = -1;
                     //loop through StreamStats to find the stream that matches
                     for (Int32 index = 0; index < rptObject.StreamStats.Count; index++)
                     {
@@ -560,9 +561,8 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
                         if (stream.Stream.Ordinal == StreamIndex)
                         {
                             // There is no break, so if several statistics share the ordinal the
-                            // last one wins. If none match, the value from a previous read (or -1)
-                            // stays. refreshListView uses this same index both into StreamStats
-                            // and into the Setup_Streams array.
+                            // last one wins. If none match, the index stays -1. refreshListView
+                            // uses this index into StreamStats.
                             streamStatsIndexNum = index;
                         }
                     }
@@ -688,14 +688,22 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
         {
 
             IProductStreams streams = this.dg.IApp[SectionCode.Setup_Streams] as IProductStreams;
-            // This lookup runs before the empty-records check, so it needs a valid
-            // streamStatsIndexNum even when there is nothing to show.
-            IHybridProductStream stream = streams.Array[streamStatsIndexNum] as IHybridProductStream;
+            // The stream is found by the ordinal of the archive's associated stream.
+            IHybridProductStream stream = null;
+            Int32 streamOrdinal = getAssociatedStreamIndex(iUserArch);
+            for (Int32 index = 0; index < streams.Array.Count; index++)
+            {
+                if (streams.Array[index].Ordinal == streamOrdinal)
+                {
+                    stream = streams.Array[index] as IHybridProductStream;
+                    break;
+                }
+            }
 
             listView.BeginUpdate();
             listView.Items.Clear();
 
-            if (items != null && items.Length > 0)
+            if (items != null && items.Length > 0 && streamStatsIndexNum != -1)
             {
                 Cursor old = Cursor;
 
