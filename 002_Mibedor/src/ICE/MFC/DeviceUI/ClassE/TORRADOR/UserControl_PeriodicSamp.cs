@@ -541,9 +541,10 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
                     // The "No Reset" entry is a plain string, so it has to be matched here before
                     // the ISystemEvent cast below, which would throw on it. It is always the last
                     // item, and it stands for a null ClearOn generator.
-                    if ((rec.cb_Reset.Items[i]).ToString() == "No Reset" && obj.ClearOn.EventFlagGenerator == null)
+                    if ((rec.cb_Reset.Items[i]).ToString() == "No Reset")
                     {
-                        rec.cb_Reset.SelectedIndex = i;
+                        if (obj.ClearOn.EventFlagGenerator == null)
+                            rec.cb_Reset.SelectedIndex = i;
                         break;
                     }
                     ISystemEvent ise = (ISystemEvent)rec.cb_Reset.Items[i];
@@ -909,26 +910,8 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
             var delbut = (UserControl_NonSelectableButton)sender;
             var b = delbut.Focused;
 
-            var iSection = dg.IApp[SectionCode.Setup_Periodic_Sampling] as IPeriodSamples;
-
-            //fetch the row number of the currently focused cell, this allows us to delete the list of the current cell element
-            //even though the pList list is rebuilt when the user changes values that could alter the sort order in the list.
-            int rowNumToDelete = -1;
-            for (int i = 0; i < tableLayoutPanel1.Controls.Count; i++)
-            {
-                if (tableLayoutPanel1.Controls[i].ContainsFocus)
-                {
-                    // Row 0 of the table holds the Variable, Activation and Reset header labels,
-                    // so table row 3 maps to array index 2. When several controls report focus,
-                    // the last one found decides.
-                    rowNumToDelete = tableLayoutPanel1.GetCellPosition(tableLayoutPanel1.Controls[i]).Row - 1;
-                }
-            }
-            //Update the UI
+            //Update the UI; delRecord also removes the focused row's sample from the section
             delRecord(pList, tableLayoutPanel1);
-
-            //Update the Section                      
-            iSection.Array.RemoveAt(rowNumToDelete);
 
         }
 
