@@ -139,7 +139,10 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
         {
             setPasswordConfiguration(config, pass1Txt, pass2Txt);
 
-            MessageBox.Show("You have sucsussfully changed your password configuration.", "Success");
+            if (dg.UserAccess.GetUserPasswordConfig() == config)
+                MessageBox.Show("You have sucsussfully changed your password configuration.", "Success");
+            else
+                MessageBox.Show("Your password configuration could not be changed.", "Error");
             
         }
 
@@ -682,8 +685,12 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
             if (isSucess)
             {
                 PassConfigDelegate setPc = new PassConfigDelegate(passwordConfig_Callback);
+                LocalEnums.LocalEnums.PasswordConfiguration targetConfig =
+                    dg.UserAccess.GetUserPasswordConfig() == LocalEnums.LocalEnums.PasswordConfiguration.SinglePoint
+                        ? LocalEnums.LocalEnums.PasswordConfiguration.MultiLevel
+                        : LocalEnums.LocalEnums.PasswordConfiguration.SinglePoint;
                 UC_PasswordConfig uc_changePassConfig = new UC_PasswordConfig(dg, setPc,
-                    LocalEnums.LocalEnums.PasswordConfiguration.Passwordless, LocalEnums.LocalEnums.PasswordConfigAction.ChangeConfig);
+                    targetConfig, LocalEnums.LocalEnums.PasswordConfigAction.ChangeConfig);
                 Misc.CenterDialog(uc_changePassConfig);
             }
         }
