@@ -897,6 +897,8 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR {
                 CheckedListBox c = sender as CheckedListBox;
                 CustomControlListBox ccl = c.Tag as CustomControlListBox;
                 CustomComboListBoxItem selItem = c.SelectedItem as CustomComboListBoxItem;
+                if (selItem == null)
+                    return;
                 TrapAndInterval[] waitFor = tObj.WaitFor;
                 ISystemEvent tObjEvent = selItem.Tag as ISystemEvent;
 
