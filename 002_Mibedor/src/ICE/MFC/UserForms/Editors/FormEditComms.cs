@@ -502,8 +502,8 @@ namespace Mibedor.ICE.MFC.UserForms.Editors
 								// only their Tag and Text are rewritten from it.
 								if (app.Swap(pindex, index1, index2))
 								{
-									node1.Tag = app[pindex, index1];
-									node2.Tag = app[pindex, index2];
+									node1.Tag = app[pindex, index2];
+									node2.Tag = app[pindex, index1];
 									var cat = (ProtocolCategories.Item)pnode.Tag;
 									node1.Text = this.CreateCategoryItemName(cat, node1.Index, node1.Tag);
 									node2.Text = this.CreateCategoryItemName(cat, node2.Index, node2.Tag);

@@ -400,8 +400,8 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
                                     // the selection follows to the target position.
                                     if (iSec.Swap(category, row1, row2))
                                     {
-                                        node1.Tag = iSec[category, row1];
-                                        node2.Tag = iSec[category, row2];
+                                        node1.Tag = iSec[category, row2];
+                                        node2.Tag = iSec[category, row1];
                                         ProtocolCategories.Item cat = (ProtocolCategories.Item)parent.Tag;
                                         node1.Text = CreateCategoryItemName(cat, node1.Index, node1.Tag);
                                         node2.Text = CreateCategoryItemName(cat, node2.Index, node2.Tag);
