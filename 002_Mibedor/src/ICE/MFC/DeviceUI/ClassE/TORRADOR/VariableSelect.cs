@@ -334,7 +334,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
                         switch (gcV.OType)
                         {
                             case OptionType.Component:
-                                if (hVs.oType > OptionType.Component)
+                                if (hVs.oType >= OptionType.Component)
                                     _adjustListByOrdinal(hVs.optionList, iHstr.GetActiveComponents(), hVs.hIVar);
                                 else
                                     _adjustListAndReset(hVs.optionList, iHstr.GetActiveComponents());
@@ -499,7 +499,8 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
                         {
                             if (variableItems[i].IVa != null && hVs.hIVar.Equals(variableItems[i].IVa))
                             {
-                                hVs.variableList.SelectedIndex = i;
+                                if (hVs.variableList != null)
+                                    hVs.variableList.SelectedIndex = i;
                                 break;
                             }
                         }
@@ -541,25 +542,25 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
             private static void _updateIVar(cbVarSelect hVs)
             {
                 int vIdx = -1;
+                gcVariable gcV = null;
                 if (hVs.variableList != null)
                 {
                     vIdx = hVs.variableList.SelectedIndex;
+                    if (vIdx >= 0 && vIdx < hVs.variableList.Items.Count)
+                        gcV = hVs.variableList.Items[vIdx] as gcVariable;
                 }
                 else
                 {
-                    // With no variable list (the pSample case), index 4 is used into
-                    // sharedVariablesArr. That only points at the intended entry if the array last
-                    // set has its mole % item at that position.
-                    vIdx = 4;
+                    // With no variable list (the pSample case), the pSample variable is used.
+                    gcV = pSampAutoVariable;
                 }
 
                 // A hidden stream or option list counts as no selection, so a leftover index from
                 // an earlier choice is not written into the reference.
                 int sIdx = hVs.streamList.Visible ? hVs.streamList.SelectedIndex : -1;
                 int oIdx = hVs.optionList.Visible ? hVs.optionList.SelectedIndex : -1;
-                if (vIdx >= 0 && vIdx < sharedVariablesArr.Length)
+                if (gcV != null)
                 {
-                    gcVariable gcV = sharedVariablesArr[vIdx];
                     if (gcV.IVa != null)
                         hVs.hIVar.Translate(gcV.IVa);
                     else
@@ -733,7 +734,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
                     case 560: // MOL %
                         // C6PLUS contributes its LV and WT children first and then itself as the
                         // calculation entry, and this order sets the list positions that the item
-                        // counts and index 4 rely on.
+                        // counts rely on.
                         varItms.Add(new gcVariable(iConstituents.Children[i], OptionType.Component, "Comp Mole %"));
                         sampleAuto_variable = new gcVariable(iConstituents.Children[i], OptionType.Component, "Comp Mole %");
                         varItms1.Add(new gcVariable(iConstituents.Children[i], OptionType.Component, "Comp Mole %"));
