@@ -156,16 +156,16 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassF.Decorations
                 switch (this.streamState)
                 {
                     case State.Running:
-                        gr.DrawImage(bmpLedGreen, x, y, ledRect, GraphicsUnit.Pixel);
+                        gr.DrawImage(bmpLedGreen, x + ledRect.X, y + ledRect.Y, ledRect.Width, ledRect.Height);
                         break;
                     case State.Purging:
-                        gr.DrawImage(bmpLedYellow, x, y, ledRect, GraphicsUnit.Pixel);
+                        gr.DrawImage(bmpLedYellow, x + ledRect.X, y + ledRect.Y, ledRect.Width, ledRect.Height);
                         break;
                     case State.InQueue:
-                        gr.DrawImage(bmpLedRed, x, y, ledRect, GraphicsUnit.Pixel);
+                        gr.DrawImage(bmpLedRed, x + ledRect.X, y + ledRect.Y, ledRect.Width, ledRect.Height);
                         break;
                     default:
-                        gr.DrawImage(bmpLedGray, x, y, ledRect, GraphicsUnit.Pixel);
+                        gr.DrawImage(bmpLedGray, x + ledRect.X, y + ledRect.Y, ledRect.Width, ledRect.Height);
                         break;
                 }
 
@@ -344,8 +344,8 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassF.Decorations
 
         private static Bitmap _createLed(Color color)
         {
-            // Lamps are 32 by 32 and painted with ledRect as the source rectangle in pixels, so
-            // only the part inside ledRect is shown.
+            // Lamps are 32 by 32 and painted scaled into ledRect, so the whole lamp is shown
+            // there.
             Bitmap map = new Bitmap(32, 32);
             using (Graphics gr = Graphics.FromImage(map))
             {
