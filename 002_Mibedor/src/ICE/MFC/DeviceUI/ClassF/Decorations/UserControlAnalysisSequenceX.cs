@@ -289,8 +289,8 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassF.Decorations
 			   if ((dbAnalysis[i].IsEnabled) && dbAnalysis[i].LockoutState)
 			   {
 				  // The icon sits 8 px in from the slot's right edge and 7 px below its top.
-				  int x = dbAnalysis[i].ClientRectangle.Right - (bmpLockout.Width + 8);
-				  int y = dbAnalysis[i].ClientRectangle.Top + 7;
+				  int x = dbAnalysis[i].Bounds.Right - (bmpLockout.Width + 8);
+				  int y = dbAnalysis[i].Bounds.Top + 7;
 				  grafx.Graphics.DrawImageUnscaled(bmpLockout, x, y);
 			   }
 
