@@ -20,6 +20,7 @@ namespace Mibedor.ICE.Devices.ClassE.UI.Decorations
       #region x data
       // Offscreen grafx.
       BufferedGraphics grafx;
+      Graphics grafxTarget;
 
       // Control Display variables
       IAnalogIn[] channels = new IAnalogIn[2];
@@ -592,7 +593,10 @@ namespace Mibedor.ICE.Devices.ClassE.UI.Decorations
             // buffer.
             gxCtx.MaximumBuffer = rc.Size;
 
-            grafx = gxCtx.Allocate( this.CreateGraphics(), rc);
+            if( grafxTarget != null)
+               grafxTarget.Dispose();
+            grafxTarget = this.CreateGraphics();
+            grafx = gxCtx.Allocate( grafxTarget, rc);
             grafx.Graphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
 
             surface = new Bitmap( rc.Width, rc.Height);

@@ -21,6 +21,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.Decorations
         /// </summary>
         private bool							minimized   = true;
         private BufferedGraphics				grafx;
+        private Graphics						grafxTarget;
         public SolidBrush						backgroundBrush = new SolidBrush( Color.Black );
 
         private IMonitoredEvents                iSecEvents;
@@ -517,7 +518,10 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.Decorations
                 // Sized to the client area so the full buffer fits within the shared context's
                 // maximum.
                 context.MaximumBuffer = crect.Size;
-                grafx = context.Allocate(CreateGraphics(), crect);
+                if (grafxTarget != null)
+                    grafxTarget.Dispose();
+                grafxTarget = CreateGraphics();
+                grafx = context.Allocate(grafxTarget, crect);
                 grafx.Graphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
 
                 surface = new Bitmap(crect.Width, crect.Height);

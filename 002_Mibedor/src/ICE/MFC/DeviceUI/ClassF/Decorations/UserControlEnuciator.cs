@@ -14,6 +14,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassF.Decorations
     internal partial class UserControlEnuciator : UserControl
     {
         private BufferedGraphics grafx;
+        private Graphics grafxTarget;
         private IMonitoredEvents iSecEvents;
         private IAdvancedControl bypassCtrl;
         private IAdvancedControl haltCtrl;
@@ -430,7 +431,11 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassF.Decorations
                 // If the requested size is larger than MaximumBuffer, the context does not use its
                 // shared buffer for the allocation.
                 bgc.MaximumBuffer = r.Size;                                         // Only when the control is resized.
-                grafx = bgc.Allocate(this.CreateGraphics(), r);
+                if (grafxTarget != null)
+                    grafxTarget.Dispose();
+
+                grafxTarget = this.CreateGraphics();
+                grafx = bgc.Allocate(grafxTarget, r);
                 grafx.Graphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
 
                 surface = new Bitmap(r.Width, r.Height);        // Surface for the entire UI.
