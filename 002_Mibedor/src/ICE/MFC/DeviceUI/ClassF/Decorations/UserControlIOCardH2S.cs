@@ -100,6 +100,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassF.Decorations
                 checkBoxEnableS2.Checked = lCard.Detector2Enable;
 
                 dbCheckBoxAnalogLowTape.Checked = lCard.LowTapeIsAnalog;
+                dbTextBoxCardName.Text = lCard.Name;
 
                 // Sensor 1 is absolute index 0 and sensor 2 is index 1 in H2SSensors;
                 // OnContentCommit and the KeyDown handlers use the same mapping.
@@ -151,6 +152,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassF.Decorations
                 lP.InhibitStreamReset = checkBoxInhibitStreamReset.Checked;
                 lCard.Detector1ForceTapeMove = dbCheckBoxSensor1Sync.Checked;
                 lCard.Detector2ForceTapeMove = dbCheckBoxSensor2Sync.Checked;
+                lCard.LowTapeIsAnalog = dbCheckBoxAnalogLowTape.Checked;
             }
         }
 
