@@ -96,6 +96,19 @@ namespace Mibedor.Tests.Calculations
         }
 
         [Fact]
+        public void IsoRealRelativeDensityDoesNotDependOnTheCombustionPressure()
+        {
+            var atBase = new MonEmulation.ISOResults();
+            atBase.Calculate(new[] { 0.9f, 0.1f }, Records("Methane", "Ethane"), 101.325f,
+                edbISOTemperatureOptions.TCode_15C, 101.325f, edbISOTemperatureOptions.TCode_15C);
+            var other = new MonEmulation.ISOResults();
+            other.Calculate(new[] { 0.9f, 0.1f }, Records("Methane", "Ethane"), 110f,
+                edbISOTemperatureOptions.TCode_15C, 101.325f, edbISOTemperatureOptions.TCode_15C);
+
+            Assert.Equal(atBase.RealGas_RelativeDensity, other.RealGas_RelativeDensity, 6);
+        }
+
+        [Fact]
         public void IsoResultsOfAnEmptyCompositionHaveNoCalorificValue()
         {
             var iso = new MonEmulation.ISOResults();
@@ -120,6 +133,16 @@ namespace Mibedor.Tests.Calculations
             Assert.Equal(1088.45 / 0.99758, gpa.GrossDryCorrectedHv, 0);
             // Methane is left out of the liquid yield; ethane: 10 % × 2.6737 gal/1000 scf.
             Assert.Equal(0.26737 * 10, gpa.GPM, 2);
+        }
+
+        [Fact]
+        public void GpaLiquidYieldAtA0CContractIsScaledTo60F()
+        {
+            var gpa = new MonEmulation.GPAResults();
+            gpa.Calculate(new[] { 0.9f, 0.1f }, Records("Methane", "Ethane"), KpaBase, 0f);
+
+            // A cubic foot at 32 °F holds 519.67 / 491.67 times the gas of one at 60 °F.
+            Assert.Equal(0.26737 * 10 * 519.67 / 491.67, gpa.GPM, 2);
         }
 
         [Fact]

@@ -26,6 +26,8 @@ namespace Mibedor.Tests.DeviceCore
         public List<uint> RepeatIndexes = new List<uint>();
         public List<uint> RepeatKeys = new List<uint>();
         public List<Exception> Posted = new List<Exception>();
+        /// <summary>Reads without auxiliary data answered before the rest get no response.</summary>
+        public int GoodReads = int.MaxValue;
 
         public static uint Stamp(uint index) { return 1600000000u + index * 60u; }
 
@@ -56,6 +58,11 @@ namespace Mibedor.Tests.DeviceCore
         public void Read(IDeviceCommLink iLink, string pMsg, uint key, ushort count, CommOnReceiveData callback, object asyncObject)
         {
             InitKey = key;
+            if (GoodReads-- <= 0)
+            {
+                callback(CommResponseCode.NoResponse, null, asyncObject);
+                return;
+            }
             MemoryStream ms = new MemoryStream();
             Serialization.Write(Newest, ms);
             Serialization.Write(Capacity, ms);
@@ -123,6 +130,32 @@ namespace Mibedor.Tests.DeviceCore
         }
 
         /// <summary>
+        /// A read between two times that the first chunk read already holds completes with the
+        /// records of that span and calls back.
+        /// </summary>
+        [Fact]
+        public void RecordsBetweenTwoTimesInTheFirstChunkAreDelivered()
+        {
+            IDeviceApplication iApp = HybridApp.CreateTestApp();
+            IUserArchive archive = ((IUserArchives)iApp[SectionCode.Setup_Archives_User]).Array[0];
+            archive.Array.Add();
+            archive.MaxRecordCount = 1000;
+            ArchiveRingHost host = new ArchiveRingHost { Newest = 2, Capacity = 1000, RecordSize = archive.SizeOfRecord };
+            XPlatformInterconnect.Initialize(host);
+
+            int callbacks = 0;
+            ArchiveReader reader = new ArchiveReader(archive, r => callbacks++,
+                DTTimestamp.ConvertToDateTime(ArchiveRingHost.Stamp(1)), DTTimestamp.ConvertToDateTime(ArchiveRingHost.Stamp(0)), null);
+            reader.Launch();
+
+            Assert.Empty(host.Posted);
+            Assert.True(reader.IsComplete);
+            Assert.Equal(1, callbacks);
+            Assert.Equal(new uint[] { 1, 0 }.Select(ArchiveRingHost.Stamp).ToArray(),
+                Enumerable.Range(0, reader.Length).Select(i => reader[i].Timestamp).ToArray());
+        }
+
+        /// <summary>
         /// A record stamped 0 (never written) ends the records read from a reply.
         /// </summary>
         [Fact]
@@ -145,6 +178,23 @@ namespace Mibedor.Tests.DeviceCore
 
             Assert.Single(list);
             Assert.Equal(1600000060u, list[0].Timestamp);
+        }
+
+        /// <summary>
+        /// When an archive read of an H2S analyzer gets no answer while all analyses are
+        /// retrieved, the caller is still called back.
+        /// </summary>
+        [Fact]
+        public void UnansweredAnalysisReadStillCallsBack()
+        {
+            IDeviceApplication iApp = Mibedor.Devices.Hardware.Service.CreateApplication(Mibedor.Devices.Hardware.Service.ProductList.First(d => d.ToString().Contains("H2S Analyzer") && d.ToString().Contains("Rev. 9.8.0")));
+            ArchiveRingHost host = new ArchiveRingHost { GoodReads = 1 };
+            XPlatformInterconnect.Initialize(host);
+
+            int callbacks = 0;
+            iApp.RetrieveAllAnalysis(r => callbacks++, 5);
+
+            Assert.Equal(1, callbacks);
         }
     }
 
@@ -204,6 +254,19 @@ namespace Mibedor.Tests.DeviceCore
             ReportFormatting.GetTicksRange(new DateTime(2020, 3, 10, 3, 0, 0), ReportFormatting.GroupType.Overview, out min, out max);
             Assert.Equal(0, min);
             Assert.Equal(long.MaxValue, max);
+        }
+
+        /// <summary>
+        /// A run on the rollover day before the rollover hour belongs to the month before.
+        /// </summary>
+        [Fact]
+        public void ARunBeforeTheMonthlyRolloverBelongsToThePreviousMonth()
+        {
+            long min, max;
+
+            ReportFormatting.GetTicksRange(new DateTime(2020, 3, 1, 3, 0, 0), ReportFormatting.GroupType.Monthly, out min, out max);
+            Assert.Equal(new DateTime(2020, 2, 1, 6, 0, 0).Ticks, min);
+            Assert.Equal(new DateTime(2020, 3, 1, 6, 0, 0).Ticks, max);
         }
     }
 }

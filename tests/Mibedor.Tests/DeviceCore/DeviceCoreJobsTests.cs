@@ -61,6 +61,29 @@ namespace Mibedor.Tests.DeviceCore
         {
             Assert.Equal(42.0, Units.Convert(Units.Category.Pressure, 0, 200, 42.0));
         }
+
+        [Fact]
+        public void FlowRatesAndEngineeringPrefixesConvertByTheirFactors()
+        {
+            // Flow options: 0 liters/second, 6 cubic yards/second. A cubic yard is 764.55 liters.
+            Assert.Equal(764.554857984, Units.Convert(Units.Category.FlowRate, 6, 0, 1.0), 6);
+            // Prefix options: 7 Milli, 10 One, 13 Kilo.
+            Assert.Equal(1000.0, Units.Convert(Units.Category.EngineeringPrefix, 13, 10, 1.0), 6);
+            Assert.Equal(0.001, Units.Convert(Units.Category.EngineeringPrefix, 7, 10, 1.0), 9);
+        }
+    }
+
+    public class PolyCalcsTests
+    {
+        [Fact]
+        public void ThreeSamplesOfAQuadraticGiveItsCoefficients()
+        {
+            // y = 1 + x + x^2 at x = 0, 1, 2.
+            float[] coeff = new float[PolyCalcs.CoeffSz];
+            PolyCalcs.ModelLine(new int[] { 1, 3, 7 }, coeff);
+            for (int i = 0; i < coeff.Length; i++)
+                Assert.Equal(1.0, coeff[i], 4);
+        }
     }
 
     public class IntelHexFileTests
@@ -86,6 +109,34 @@ namespace Mibedor.Tests.DeviceCore
         {
             Assert.Null(IntelHexFile.GetRecords(Path.Combine(Path.GetTempPath(), "no-such-firmware.hex")));
             Assert.Null(IntelHexFile.GetRecords(string.Empty));
+        }
+    }
+
+    public class StreamAndTextTests
+    {
+        [Fact]
+        public void ANegativeSByteReadsBackAsWritten()
+        {
+            MemoryStream ms = new MemoryStream();
+            Serialization.Write((sbyte)-5, ms);
+            ms.Seek(0, SeekOrigin.Begin);
+
+            Assert.Equal((sbyte)-5, Serialization.ReadSByte(ms));
+        }
+
+        [Fact]
+        public void ZeroTerminatedStringsAreReadOneAfterAnother()
+        {
+            MemoryStream ms = new MemoryStream(Encoding.ASCII.GetBytes("GC\0H2S\0"));
+
+            Assert.Equal("GC", Miscellaneous.StreamToString(ms));
+            Assert.Equal("H2S", Miscellaneous.StreamToString(ms));
+        }
+
+        [Fact]
+        public void TwoDigitHoursAreReadWhole()
+        {
+            Assert.Equal(45015f, Miscellaneous.StringToSeconds("12:30:15"));
         }
     }
 }

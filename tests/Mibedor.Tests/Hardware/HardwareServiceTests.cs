@@ -112,5 +112,19 @@ namespace Mibedor.Tests.Hardware
             Assert.False(read.IsPasswordProtectEnabled);
             Assert.Equal(UserAccess.Invalid, read.CheckPassword("one"));
         }
+
+        /// <summary>
+        /// The kernel text gives the version numbers: the class C OSX text, and a class D text
+        /// with nothing after its version.
+        /// </summary>
+        [Fact]
+        public void KernelTextGivesTheVersionNumbers()
+        {
+            IDeviceCommLink c = Mibedor.Devices.Hardware.ClassC.Service.GetDeviceLink("Mibedor ARM OSX Version 1.0.8\0");
+            IDeviceCommLink d = Mibedor.Devices.Hardware.ClassD.Service.GetDeviceLink("Mibedor ARM OSX Version 2.1.5");
+
+            Assert.Equal(new[] { 1, 0, 8 }, new[] { c.Major, c.Minor, c.Debug });
+            Assert.Equal(new[] { 2, 1, 5 }, new[] { d.Major, d.Minor, d.Debug });
+        }
     }
 }

@@ -311,6 +311,49 @@ namespace Mibedor.Tests.Online
         }
 
         /// <summary>
+        /// A run double-clicked in the archived chromatograms dialog opened without a caller is
+        /// loaded there: its samples, then its analysis from the last kilobyte of its record.
+        /// </summary>
+        [Fact]
+        public void ArchivedChromatogramIsLoadedWithItsAnalysis()
+        {
+            using (Session s = new Session(DeviceClass.ClassE))
+            {
+                uint first = (uint)(new DateTime(2024, 5, 1, 6, 0, 0) - new DateTime(1970, 1, 1)).TotalSeconds;
+                s.Write((uint)ClassE.OSAccessCode.Chart_Headers, 0x10000 | 4, _chartHeader(first));
+                s.Write((uint)ClassE.OSAccessCode.HW_On_Board_NVRAM, 0x50, new byte[] { 0, 0, 5, 0 });
+
+                FormDialogGCArchive_TORRADOR dialog = new FormDialogGCArchive_TORRADOR(s.App);
+                ListView cal = dialog.Controls.Find("listViewCal", true).OfType<ListView>().Single();
+                try
+                {
+                    dialog.Show();
+                    s.PumpUntil(() => cal.Items.Count == 1);
+                    ClassE.ArchivedChartInformation hdr = (ClassE.ArchivedChartInformation)cal.Items[0].Tag;
+
+                    // The analysis block (results first) in the last four 256-byte chunks of the
+                    // calibration record (84 KB a record, from 0).
+                    IAnalysisResults col = s.App.CreateResultsCollection(SectionCode.Result_Analysis, 1);
+                    MemoryStream ms = new MemoryStream();
+                    ((IAnalysisResult)col.Array.Add()).Write(ms);
+                    ms.Position = 0;
+                    Serialization.Write(first, ms);
+                    s.Write((uint)ClassE.OSAccessCode.BlackBox_Chunk, hdr.AbsIndex * 84 * 1024 / 256 + 336 - 4, ms.ToArray());
+
+                    cal.Items[0].Selected = true;
+                    typeof(FormDialogGCArchive_TORRADOR).GetMethod("listView_MouseDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                        .Invoke(dialog, new object[] { cal, new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0) });
+                    s.PumpUntil(() => hdr.Package != null);
+                    Assert.Equal(first, hdr.Package.Report.Results.Timestamp);
+                }
+                finally
+                {
+                    dialog.Dispose();
+                }
+            }
+        }
+
+        /// <summary>
         /// The class F analysis report screen reads the count of analyses asked for from the
         /// device's analysis archive (the class F repeat read, which also sends a record count).
         /// </summary>

@@ -98,6 +98,33 @@ namespace Mibedor.Tests.Online
         }
 
         /// <summary>
+        /// The analysis report of the GC window opened from its file and saved again keeps the
+        /// time the file was first made.
+        /// </summary>
+        [Fact]
+        public void OpenedAnalysisReportKeepsItsTime()
+        {
+            Session s = session = new Session(DeviceClass.ClassE, _serialNumber);
+            _useFolder();
+            _putAnalyses(s, (uint)E.OSAccessCode.Device_Analysis_Archive, 2);
+            UserControlAnalysisReportDisplay page = s.Open<UserControlAnalysisReportDisplay>("toolStripMenuItem_AnalysisReport_Click", "Analysis Report");
+            s.PumpUntil(() => page.ReportProp != null);
+            string file = Path.Combine(dir, "analyses.raw");
+            fileName = file;
+            _button(page, "button_SaveAnalysisReport").PerformClick();
+            Assert.True(File.Exists(file), "not saved; messages: " + string.Join(" | ", messages));
+
+            fileName = file;
+            _button(page, "button_LoadSavedFile").PerformClick();
+            string again = Path.Combine(dir, "again.raw");
+            fileName = again;
+            _button(page, "button_SaveAnalysisReport").PerformClick();
+            Assert.True(File.Exists(again), "not saved; messages: " + string.Join(" | ", messages));
+            // The file starts with its 16-byte type id, then the time it was made.
+            Assert.Equal(BitConverter.ToInt64(File.ReadAllBytes(file), 16), BitConverter.ToInt64(File.ReadAllBytes(again), 16));
+        }
+
+        /// <summary>
         /// The analysis report screens of the device tree (class E and class F): a report read from
         /// the device is saved from its tree menu, and Load Report opens it as a second report
         /// holding the same analyses.

@@ -223,6 +223,28 @@ namespace Mibedor.Tests.Pages
             Assert.All(tabs.TabPages.Cast<TabPage>(), p => Assert.IsType<UserControlComponentTable>(p.Controls[0]));
         }
 
+        /// <summary>
+        /// A component added after one on the last pivot table entry starts again at the first
+        /// entry, and its row shows.
+        /// </summary>
+        [Fact]
+        public void ComponentAddedAfterTheLastPivotEntryWrapsToTheFirst()
+        {
+            IDeviceApplication app = _load();
+            IHybridMoleComponentCalTables tables = (IHybridMoleComponentCalTables)app[SectionCode.Archive_Calibration_Tables];
+            if (tables.TablesCount == 0) tables.CreateNewCalTable(false);
+            IHybridSensorMoleComponentCalTable calTable = tables.GetTable(0, edbSensorClass.TCD);
+            IMoleComponentCalItemTCD last = (IMoleComponentCalItemTCD)calTable.Array.Add();
+            last.SensorIndex = 0;
+            last.PivotID = (byte)(((IPivotTable)app[SectionCode.Setup_Pivot_Table]).Properties.Count - 1);
+            UserControlComponents page = _menu<UserControlComponents>("componentDataToolStripMenuItem_Click", "Component Data");
+            UserControlComponentTable table = _all<UserControlComponentTable>(page).First();
+
+            typeof(UserControlComponentTable).GetMethod("toolStripButtonAdd_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(table, new object[] { null, EventArgs.Empty });
+
+            Assert.Equal(0, calTable.Array[calTable.Array.Count - 1].PivotID);
+        }
+
         [Fact]
         public void TimedEventsShowsOneTabPerEventTable()
         {
@@ -317,6 +339,28 @@ namespace Mibedor.Tests.Pages
             Application.DoEvents();
 
             Assert.True(page.ContainsFocus);
+        }
+
+        [Fact]
+        public void PeriodicSamplesDeleteRemovesTheFocusedSample()
+        {
+            IDeviceApplication app = _load();
+            IPeriodSamples samples = (IPeriodSamples)app[SectionCode.Setup_Periodic_Sampling];
+            while (samples.Array.Count < 3) samples.Array.Add();
+            IPeriodSample first = samples.Array[0], third = samples.Array[2];
+            UserControl_PeriodicSamp page = _menu<UserControl_PeriodicSamp>("periodicSamplesToolStripMenuItem_Click", "Periodic Samples");
+            form.Activate();
+            TableLayoutPanel table = _all<TableLayoutPanel>(page).First(t => t.RowCount > 3);
+            Control cell = table.GetControlFromPosition(0, 2);
+            cell.Focus();
+            Application.DoEvents();
+
+            object delete = typeof(UserControl_PeriodicSamp).GetField("Button_DeleteRec", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(page);
+            typeof(UserControl_PeriodicSamp).GetMethod("Button_DeleteRec_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(page, new[] { delete, EventArgs.Empty });
+
+            Assert.Equal(2, samples.Array.Count);
+            Assert.Same(first, samples.Array[0]);
+            Assert.Same(third, samples.Array[1]);
         }
 
         [Fact]

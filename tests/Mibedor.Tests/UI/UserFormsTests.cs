@@ -233,6 +233,26 @@ namespace Mibedor.Tests.UI
                 Assert.True(top <= source.ConvertRaw(2100) + 0.001f);
             }
         }
+
+        [Fact]
+        public void SavedChartKeepsTheCustomerData()
+        {
+            Mibedor.Devices.Hardware.Service.Initialize();
+            IDeviceApplication iApp = null;
+            foreach (Mibedor.Devices.Hardware.Discovery d in Mibedor.Devices.Hardware.Service.ProductList)
+                if ((iApp = Mibedor.Devices.Hardware.Service.CreateApplication(d)) != null) break;
+            iApp.EndAppUpdate();
+            iApp.CustomerData.Name = "North Station";
+            iApp.CustomerData.Desc = "Meter run 2";
+            MemoryStream saved = new MemoryStream();
+            new ChartRecorder(iApp).Save(saved);
+
+            saved.Position = 0;
+            ChartRecorder loaded = new ChartRecorder(null, "chart", saved, null, null);
+
+            Assert.Equal("North Station", loaded.IAppEnv.CustomerData.Name);
+            Assert.Equal("Meter run 2", loaded.IAppEnv.CustomerData.Desc);
+        }
     }
 
     /// <summary>
@@ -270,6 +290,81 @@ namespace Mibedor.Tests.UI
 
                 view.Value = null;
                 Assert.Null(view.Value);
+            }
+        }
+
+        /// <summary>
+        /// A report that pushes a font of fractional size lays out under a culture that writes
+        /// decimals with a comma.
+        /// </summary>
+        [Fact]
+        public void FractionalFontLaysOutUnderCommaCulture()
+        {
+            System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            UserControlScrollableReportView view = new UserControlScrollableReportView();
+            using (Form host = Reflect.Host(view, 600, 400))
+            {
+                try
+                {
+                    System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+                    ReportDocument doc = Report(1);
+                    doc.PushFont(new Mibedor.Devices.Drawing.Font("Arial", 9.25f, "Bold", -16777216));
+                    doc.Info.Add("Subtitle");
+                    doc.PopFont();
+                    view.Value = doc;
+
+                    Assert.True(view.Format.Height > 0);
+                }
+                finally
+                {
+                    System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+                }
+            }
+        }
+
+        /// <summary>
+        /// An area break right after a grid's rows still starts the next area.
+        /// </summary>
+        [Fact]
+        public void AreaBreakAfterGridRowsIsKept()
+        {
+            UserControlScrollableReportView view = new UserControlScrollableReportView();
+            using (Form host = Reflect.Host(view, 600, 400))
+            {
+                ReportDocument doc = Report(0);
+                doc.AddGridHeader("Component\tValue");
+                doc.Info.Add("Methane\t1.000");
+                doc.Info.Add("Ethane\t2.000");
+                doc.Info.Add(ReportDocument.AreaBreak);
+                doc.Info.Add("Next area");
+                view.Value = doc;
+
+                Assert.True(view.Format.CalculateYAtAreaBreak(0) > 0);
+            }
+        }
+
+        /// <summary>
+        /// A page too short for even one grid row still ends pagination, one row a page.
+        /// </summary>
+        [Fact]
+        public void PageShorterThanAGridRowStillPaginates()
+        {
+            UserControlScrollableReportView view = new UserControlScrollableReportView();
+            using (Form host = Reflect.Host(view, 600, 400))
+            using (Bitmap bmp = new Bitmap(10, 10))
+            using (Graphics g = Graphics.FromImage(bmp))
+            {
+                ReportDocument doc = Report(0);
+                doc.Info.Add("Analysis");
+                doc.AddGridHeader("Component\tValue");
+                for (int i = 0; i < 3; i++)
+                    doc.Info.Add(string.Format("C{0}\t{1}", i, i));
+                doc.AddGridTerminator();
+                view.Value = doc;
+
+                System.Threading.Tasks.Task<int> pages = System.Threading.Tasks.Task.Run(() => view.Format.Paginate1(g, 1f));
+                Assert.True(pages.Wait(TimeSpan.FromSeconds(10)));
+                Assert.True(pages.Result >= 3);
             }
         }
     }

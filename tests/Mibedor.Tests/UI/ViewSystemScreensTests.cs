@@ -160,6 +160,91 @@ namespace Mibedor.Tests.UI
             }
         }
         /// <summary>
+        /// Delete on rows 1 and 2 of the alarms grid, selected top down, removes those two alarms
+        /// and keeps the others.
+        /// </summary>
+        [Fact]
+        public void DeletingSelectedGridRowsRemovesThoseRows()
+        {
+            UseProgramTypes();
+            Discovery product = Service.ProductList.First(d => d.DeviceLink.Class == DeviceClass.ClassE && d.Major >= 4);
+            IDeviceApplication iApp = Service.CreateApplication(product);
+            iApp.EndAppUpdate();
+            ArchiveRingHost posted = new ArchiveRingHost();
+            XPlatformInterconnect.Initialize(posted);
+            BasketDevice basket = new BasketDevice(iApp, "test", 150, 100, 100);
+            using (Form host = _host(basket))
+            {
+                basket.ContentsLoad();
+                DeskContent page = (DeskContent)basket.ShowWindow(SectionCode.Setup_Alarms);
+                SectionGrid sg = _all<SectionGrid>(page).First();
+                IDeviceArray alarms = sg.CurrentArray;
+                while (alarms.Count < 4) alarms.Add();
+                object[] before = Enumerable.Range(0, alarms.Count).Select(i => alarms.GetMappedObject(i)).ToArray();
+
+                object grid = _get(sg, "grid");
+                grid.GetType().GetMethod("SelectRows", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { 1, 2 });
+                Assert.True((bool)grid.GetType().GetMethod("_deleteSelected", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, null));
+
+                object[] after = Enumerable.Range(0, alarms.Count).Select(i => alarms.GetMappedObject(i)).ToArray();
+                Assert.Equal(before.Where((o, i) => i != 1 && i != 2), after);
+                Assert.Empty(posted.Posted);
+            }
+        }
+
+        /// <summary>
+        /// A configuration whose master polls wait 120 s between polls, with a timeout of 80 s,
+        /// opens on the master polls screen with both values shown.
+        /// </summary>
+        [Fact]
+        public void MasterPollsScreenShowsLongStoredTimes()
+        {
+            UseProgramTypes();
+            Discovery product = Service.ProductList.First(d => d.DeviceLink.Class == DeviceClass.ClassE && d.Major >= 4);
+            IDeviceApplication iApp = Service.CreateApplication(product);
+            iApp.EndAppUpdate();
+            IModbusMasterRead polls = (IModbusMasterRead)iApp[SectionCode.Setup_Master_Polls];
+            polls.PollInterval = 120f;
+            polls.PollTmout = 80f;
+            ArchiveRingHost posted = new ArchiveRingHost();
+            XPlatformInterconnect.Initialize(posted);
+            BasketDevice basket = new BasketDevice(iApp, "test", 150, 100, 100);
+            using (Form host = _host(basket))
+            {
+                basket.ContentsLoad();
+                DeskContent page = ViewSystem.LoadViewer(basket, SectionCode.Setup_Master_Polls);
+                Application.DoEvents();
+                Assert.NotNull(page);
+                decimal[] shown = _all<NumericUpDown>(page).Select(n => n.Value).ToArray();
+                Assert.Contains(120m, shown);
+                Assert.Contains(80m, shown);
+                Assert.Empty(posted.Posted);
+            }
+        }
+
+        /// <summary>
+        /// The streams screen edits the streams and their lockouts: the stream lockout entry of a
+        /// class C configuration opens it too.
+        /// </summary>
+        [Fact]
+        public void StreamLockoutEntryOpensTheStreamsScreen()
+        {
+            UseProgramTypes();
+            IDeviceApplication iApp = Service.ProductList.Where(d => d.DeviceLink.Class == DeviceClass.ClassC)
+                .Select(d => Service.CreateApplication(d)).First(a => a[SectionCode.Setup_Stream_Lockout] != null);
+            iApp.EndAppUpdate();
+            ArchiveRingHost posted = new ArchiveRingHost();
+            XPlatformInterconnect.Initialize(posted);
+            BasketDevice basket = new BasketDevice(iApp, "test", 150, 100, 100);
+            using (Form host = _host(basket))
+            {
+                basket.ContentsLoad();
+                Assert.IsType<Mibedor.ICE.MFC.UserForms.Editors.FormStream>(ViewSystem.LoadViewer(basket, SectionCode.Setup_Stream_Lockout));
+                Assert.Empty(posted.Posted);
+            }
+        }
+
+        /// <summary>
         /// The calibration report screen formats the configuration's calibration results into a
         /// report, saves it to a report file and opens that file again.
         /// </summary>

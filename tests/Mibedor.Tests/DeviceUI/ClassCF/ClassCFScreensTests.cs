@@ -112,6 +112,33 @@ namespace Mibedor.Tests.DeviceUI.ClassCF
             }
         }
         /// <summary>
+        /// ClassF I/O cards: committing the H2S module page keeps the card's name and writes the
+        /// analog low tape switch back to the card.
+        /// </summary>
+        [Fact]
+        public void H2SModuleCardPageCommitKeepsTheNameAndLowTape()
+        {
+            Discovery product = Service.ProductList.First(d => d.DeviceLink.Class == DeviceClass.ClassF);
+            IDeviceApplication iApp = Service.CreateApplication(product);
+            IAcanthaIOCards cards = iApp[SectionCode.Setup_IOChannels] as IAcanthaIOCards;
+            IAcanthaIOCardH2SModule card = cards.AddCard(edbCardType.H2SModule) as IAcanthaIOCardH2SModule;
+            card.Name = "H2S North";
+            card.LowTapeIsAnalog = false;
+
+            using (Form host = new Form())
+            {
+                UserControlIOCardH2S page = new UserControlIOCardH2S(card);
+                host.Controls.Add(page);
+                host.Show();
+
+                page.Controls.Find("dbCheckBoxAnalogLowTape", true).OfType<CheckBox>().Single().Checked = true;
+                page.OnContentCommit();
+
+                Assert.Equal("H2S North", card.Name);
+                Assert.True(card.LowTapeIsAnalog);
+            }
+        }
+        /// <summary>
         /// ClassF I/O cards: each card type is added with the record size the card table gives
         /// it, and the cards written with the configuration are read back in their order.
         /// </summary>

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 
@@ -75,6 +76,38 @@ namespace Mibedor.Tests.Hardware.ClassE
         }
 
         /// <summary>
+        /// Logic diagrams load back as saved: a diagram without gates takes no slot of its own,
+        /// and a gate without leads (stored as 255/255) takes none of the next gate's leads.
+        /// </summary>
+        [Fact]
+        public void LogicDiagramsLoadBackAsSaved()
+        {
+            ILogicDiagrams logic = (ILogicDiagrams)Hybrid.CreateTestApp()[SectionCode.Setup_Logic_Diagrams];
+            logic.CreateDiagram();
+            ILogicDiagram dgm = logic.CreateDiagram();
+            ILogicGate none = logic.CreateGate(edbLogicType.Invalid);
+            none.ScreenPosition = new System.Drawing.Point(10, 10);
+            dgm.Add(none);
+            ILogicGate not = logic.CreateGate(edbLogicType.NOT);
+            not.ScreenPosition = new System.Drawing.Point(200, 10);
+            not.SetLeadCount(1);
+            not.InputLeads[0].GateIndex = 0;
+            dgm.Add(not);
+            logic.PreprocessOnCommit();
+            MemoryStream image = new MemoryStream();
+            logic.Write(image);
+            image.Seek(0, SeekOrigin.Begin);
+
+            logic.Read(image);
+
+            Assert.Single(logic.UIElementDiagrams);
+            List<ILogicGate> gates = logic.UIElementDiagrams[0].Array;
+            Assert.Equal(2, gates.Count);
+            Assert.Empty(gates[0].InputLeads);
+            Assert.Equal(0, gates[1].InputLeads[0].GateIndex);
+        }
+
+        /// <summary>
         /// The repeat reader counts back from the newest record around the ring and sends that
         /// absolute index under the repeat key of its archive.
         /// </summary>
@@ -129,6 +162,25 @@ namespace Mibedor.Tests.Hardware.ClassE
             Assert.InRange(rise, 270, 299);
             Assert.InRange(fall, 301, 330);
             Assert.Same(trace.GetSimulator(), sim);
+        }
+
+        /// <summary>
+        /// Revision 3 parameters: an analysis sequence that names a configured analysis and leaves
+        /// its other slots empty (0xff) survives the cross-reference.
+        /// </summary>
+        [Fact]
+        public void AnalysisSequenceWithEmptySlotsSurvivesCrossReference()
+        {
+            IDeviceApplication iApp = _create("Rev. 3.0.0");
+            ((IHybridAnalyses)iApp[SectionCode.Setup_Analyses]).Array.Add();
+            IDeviceSection parameters = iApp[SectionCode.Setup_Application];
+            DTBytes sequence = (DTBytes)parameters.GetType().GetField("stdAnalysisSequence", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(parameters);
+            sequence[0] = 0;
+
+            parameters.XRef(null);
+
+            Assert.Equal(0, sequence[0]);
+            Assert.Equal(0xff, sequence[1]);
         }
 
         /// <summary>

@@ -84,6 +84,79 @@ namespace Mibedor.Tests.Hardware.ClassF
         }
 
         /// <summary>
+        /// The card table the unit reports is read entry by entry, 36 bytes each (the reserved
+        /// byte after the first sensor index included), so the second card keeps its own type
+        /// and configuration handle.
+        /// </summary>
+        [Fact]
+        public void CardTableReadsEachEntryWhole()
+        {
+            MemoryStream table = new MemoryStream();
+            Serialization.Write(0u, table);         // size word
+            Serialization.Write(2u, table);         // cards
+            _writeCard(table, edbCardType.H2SModule, 0x11111111u);
+            _writeCard(table, edbCardType.Controller, 0x22222222u);
+            table.Seek(0, SeekOrigin.Begin);
+
+            HybridX.IOCARDInfo cards = new HybridX.IOCARDInfo(table);
+
+            Assert.Equal(edbCardType.Controller, cards.Items[1].type);
+            Assert.Equal(0x22222222u, cards.Items[1].hConfig);
+            Assert.Equal(table.Length, table.Position);
+        }
+
+        private static void _writeCard(Stream table, edbCardType type, uint hConfig)
+        {
+            table.Write(new byte[12], 0, 12);       // uid
+            table.WriteByte(1);                     // card address
+            table.WriteByte((byte)type);
+            table.WriteByte(0);                     // first sensor index
+            table.WriteByte(0);                     // reserved
+            Serialization.Write(hConfig, table);
+            table.Write(new byte[16], 0, 16);       // data handle and comm counters
+        }
+
+        /// <summary>
+        /// An empty analysis event table before a filled one keeps its header slot when the
+        /// section is read and written back, so each table keeps its own count and times.
+        /// </summary>
+        [Fact]
+        public void TimedEventTablesKeepTheirHeaderSlots()
+        {
+            IDeviceSection events = _create()[SectionCode.Setup_Events_Analysis];
+            MemoryStream image = new MemoryStream();
+            Serialization.Write(1, image);          // events in all
+            for (uint i = 0; i < 20; i++)
+            {
+                Serialization.Write(0u, image);     // analysis time
+                Serialization.Write(i == 1 ? 300u : 0u, image);  // cycle time
+                Serialization.Write(i == 1 ? 1u : 0u, image);    // events of this table
+            }
+            image.Write(new byte[8], 0, 8);
+            image.Seek(0, SeekOrigin.Begin);
+            events.Read(image);
+
+            MemoryStream written = new MemoryStream();
+            events.Write(written);
+
+            Assert.Equal(image.ToArray().Take(244), written.ToArray().Take(244));
+        }
+
+        /// <summary>
+        /// A user archive that has no items (record size 0) parses to no records.
+        /// </summary>
+        [Fact]
+        public void EmptyUserArchiveParsesToNoRecords()
+        {
+            IUserArchives archives = (IUserArchives)_create()[SectionCode.Setup_Archives_User];
+            List<IArchiveRecord> records = new List<IArchiveRecord>();
+
+            archives.Array[0].Parse(new MemoryStream(new byte[64]), records);
+
+            Assert.Empty(records);
+        }
+
+        /// <summary>
         /// The repeat reader counts back from the newest record around the ring and sends that
         /// absolute index and the count under the repeat key of its archive.
         /// </summary>
