@@ -78,6 +78,10 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassF.Decorations
                 }
 
                 userControlIOCardH2S1.OnContentCommit();
+                sectionGridDiscreteInputs.OnContentCommit();
+                sectionGridDiscreteOutputs.OnContentCommit();
+                sectionGridAnalogOutputs.OnContentCommit();
+                sectionGridFrequencyOutputs.OnContentCommit();
             }
         }
     }

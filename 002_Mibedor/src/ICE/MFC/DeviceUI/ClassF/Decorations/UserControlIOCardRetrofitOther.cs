@@ -64,8 +64,8 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassF.Decorations
 		}
 		public override void OnContentCommit()
 		{
-			// Only direct children are visited, and commit is called on those that are SectionGrid
-			// or UserControlIOCardH2S.
+			// Commit is called on direct children that are SectionGrid or UserControlIOCardH2S,
+			// then on the four channel grids held inside their panels.
 			foreach (Control ctrl in this.Controls)
 			{
 				if (ctrl is SectionGrid)
@@ -73,6 +73,10 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassF.Decorations
 				else if(ctrl is UserControlIOCardH2S)
 					(ctrl as UserControlIOCardH2S).OnContentCommit();
 			}
+			sectionGridDiscreteInputs.OnContentCommit();
+			sectionGridDiscreteOutputs.OnContentCommit();
+			sectionGridAnalogOutputs.OnContentCommit();
+			sectionGridFrequencyOutputs.OnContentCommit();
 		}
 
 		protected override void Dispose(bool disposing)
