@@ -293,7 +293,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassF.Decorations
         {
             base.OnMouseDown(e);
 
-            for (int i = 0; i < allControls.Length; i++)
+            for (int i = 0; allControls != null && i < allControls.Length; i++)
                 if (allControls[i].Bounds.Contains(e.Location))
                 {
                     allControls[i].DoMouseDown(e, true, iApp.Context);
@@ -363,7 +363,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassF.Decorations
                 // Render copies the result to the screen.
                 grafx.Graphics.DrawImageUnscaled(surface, 0, 0);
 
-                for (int i = 0; i < allControls.Length; i++)
+                for (int i = 0; allControls != null && i < allControls.Length; i++)
                     if (allControls[i].IsEnabled)
                         allControls[i].Paint(grafx.Graphics);
 
