@@ -238,6 +238,9 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE
                 else
                     iResults = DeviceApp.CreateResultsCollection(SectionCode.Result_Analysis, 25000);
 
+                // The hour-of-day choices take a count outside 0 to 23 as hour 0.
+                if (toolStripComboBox1.SelectedIndex >= 3 && (count < 0 || count > 23))
+                    count = 0;
                 switch (toolStripComboBox1.SelectedIndex)
                 {
                     case 0: break;
@@ -250,8 +253,8 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE
                         break;
                     case 2: ReportFormatting.GetTicksRange(ReportFormatting.GroupType.Daily, out fetchTicksOldestTime, out fetchTicksNewestTime); break;
                     case 3:
-                        // Last Day uses count as an hour of day, so it must be 0–23 or the
-                        // DateTime constructor throws. If that hour is not yet reached today, the
+                        // Last Day uses count as an hour of day; a count outside 0–23 is taken as
+                        // 0. If that hour is not yet reached today, the
                         // window ends at that hour yesterday. Example: at 09:30 with count 10 the
                         // window runs from 10:00 two days back to 10:00 yesterday.
                         if (time.Hour >= count)
@@ -265,8 +268,8 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE
                         break;
                     case 4:
                         fetchTicksNewestTime = time.Ticks;
-                        // Monthly runs from the first of this month at hour count up to now. Count
-                        // must be 0–23 here too.
+                        // Monthly runs from the first of this month at hour count up to now, with
+                        // the same hour rule.
                         fetchTicksOldestTime = new DateTime(time.Year, time.Month, 1, count, 0, 0).Ticks;
                         break;
                     case 5:

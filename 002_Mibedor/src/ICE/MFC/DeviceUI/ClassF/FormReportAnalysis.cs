@@ -543,6 +543,9 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassF
             else
                 results = DeviceApp.CreateResultsCollection(SectionCode.Result_Analysis, 25000);
 
+            // The hour-of-day choices take a count outside 0 to 23 as hour 0.
+            if (toolStripComboBox1.SelectedIndex >= 3 && (count < 0 || count > 23))
+                count = 0;
             switch (toolStripComboBox1.SelectedIndex)
             {
                 case 0: // Count
@@ -560,8 +563,8 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassF
                 // The number box is read here as the hour of day at which the 24-hour window ends,
                 // even though the box is hidden for this choice. At 14:30 with a count of 6, the
                 // window runs from yesterday 06:00 to today 06:00. With a count of 20 it runs from
-                // the day before yesterday 20:00 to yesterday 20:00. The count must be 0 to 23 or
-                // the DateTime constructor throws.
+                // the day before yesterday 20:00 to yesterday 20:00. A count outside 0 to 23 is
+                // taken as 0.
                 case 3: // The last twenty four hours
                     if (dtCurrent.Hour >= count)
                         fetchTicksNewestTime = new DateTime(dtCurrent.Year, dtCurrent.Month, dtCurrent.Day, count, 0, 0).Ticks;
@@ -572,8 +575,8 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassF
                     }
                     fetchTicksOldestTime = fetchTicksNewestTime - TimeSpan.TicksPerDay;
                     break;
-                // The window runs from the first of this month at hour count up to now. The count
-                // must be 0 to 23.
+                // The window runs from the first of this month at hour count up to now. A count
+                // outside 0 to 23 is taken as 0.
                 case 4: // This month
                     fetchTicksNewestTime = dtCurrent.Ticks;
                     fetchTicksOldestTime = new DateTime(dtCurrent.Year, dtCurrent.Month, 1, count, 0, 0).Ticks;
