@@ -415,6 +415,8 @@ namespace Mibedor.ICE.MFC.Hyperterm
         /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+                stopPoll();
             if (disposing && (components != null))
             {
                 components.Dispose();

@@ -330,13 +330,17 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassF.TCDSensor
                         updateMux(comboBoxMUX3, ioCardDat.MUX[2]);
                     }
 
-                    // Cleared only after all three refresh blocks have run, so every editor is
-                    // loaded from the same reply.
+                    // On success, cleared only after all three refresh blocks have run, so every
+                    // editor is loaded from the same reply.
                     needsRefresh = false;
 
                     isUpdate = false;
                 }
-                catch { }
+                catch
+                {
+                    needsRefresh = false;
+                    isUpdate = false;
+                }
 
                 if (rStream != null)
                 {
@@ -795,6 +799,29 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassF.TCDSensor
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                isPolling = false;
+
+                if (rStream != null)
+                {
+                    rStream.Flush();
+                    rStream.Close();
+                    rStream = null;
+                }
+
+                if (comms != null)
+                {
+                    try
+                    {
+                        comms.Close();
+                    }
+                    catch
+                    {
+                    }
+                    comms = null;
+                }
+            }
             if (disposing && (components != null))
             {
                 components.Dispose();
