@@ -259,7 +259,7 @@ namespace Mibedor.ICE.MFC.ObjectParser
                 // its end.
                 stream.BaseStream.SetLength(0);
                 stream.Write(applicationID.ToByteArray());
-                stream.Write(objectVersion);
+                stream.Write(objectVersion ?? string.Empty);
                 stream.Write(items.Count);
                 for (int i = 0; i < items.Count; i++)
                     items[i].Write(stream);
