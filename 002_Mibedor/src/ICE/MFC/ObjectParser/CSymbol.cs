@@ -763,6 +763,9 @@ namespace Mibedor.ICE.MFC.ObjectParser
                                 break;
                         }
 
+                        if (i == start)
+                            i++;
+
                         list.Add(new string(str, start, i - start));
                     }
                 }
