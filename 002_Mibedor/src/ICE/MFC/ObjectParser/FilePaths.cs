@@ -87,6 +87,7 @@ namespace Mibedor.ICE.MFC.ObjectParser
                     Record record = _getRecord(Path.GetDirectoryName(a), mFilePath);
 
                     List<String> lines = new List<String>();
+                    List<String> visited = new List<String>();
                     _getIncludeLines(mFilePath, lines);
 
                     while (lines.Count > 0)
@@ -104,10 +105,13 @@ namespace Mibedor.ICE.MFC.ObjectParser
                             if (File.Exists(fileName))
                             {
                                 record.Add(fileName);
-                                // There is no visited set; Record.Add ignores a duplicate path but
-                                // its include lines are queued again, so two headers that include
-                                // each other keep the loop running.
-                                _getIncludeLines(fileName, lines);
+                                // Record.Add ignores a duplicate path, and a header's include
+                                // lines are queued only the first time it is found.
+                                if (!visited.Contains(fileName))
+                                {
+                                    visited.Add(fileName);
+                                    _getIncludeLines(fileName, lines);
+                                }
 
                                 // Must figure out directory from filename before adding,
                                 // pass doesn't shorthen path to avoid ".\" ≫ "..\" 
@@ -178,7 +182,7 @@ namespace Mibedor.ICE.MFC.ObjectParser
 
             // Prune bad directories
             for (int i = 0; i < directories.Count; i++)
-                if (Directory.GetFiles(directories[i], "*.h").Length < 1)
+                if (!Directory.Exists(directories[i]) || Directory.GetFiles(directories[i], "*.h").Length < 1)
                 {
                     directories.RemoveAt(i);
                     i--;
