@@ -79,7 +79,9 @@ namespace Mibedor.ICE.MFC.ObjectParser
 					}
 					else if (head.StartsWith(definitions[2])) // typedef
 					{
-						if (head.Contains(definitions[3])) // struct
+						if (head.Contains(definitions[3]) && head.IndexOf(';') >= 0 && head.IndexOf('{') < 0) // struct forward declaration
+							lines.RemoveAt(0);
+						else if (head.Contains(definitions[3])) // struct
 							syms.Add(new Structure(this, lines));
 						else if (head.Contains(definitions[4])) // enum
 							syms.Add(new Enumeration(this, lines));
@@ -213,7 +215,7 @@ namespace Mibedor.ICE.MFC.ObjectParser
 					symbols[i] = new CSymbol(this, stream);
 			}
 			else
-				symbols = null;
+				symbols = new CSymbol[0];
 		}
 
 		public void Write(BinaryWriter stream)
@@ -268,6 +270,12 @@ namespace Mibedor.ICE.MFC.ObjectParser
 						{
 							line += tail;
 							commentDepth--;
+						}
+						else if (endPos < 0)
+						{
+							if (!string.IsNullOrEmpty(line) && commentDepth == 1)
+								lines.Add(line);
+							continue;
 						}
 					}
 					if (string.IsNullOrEmpty(line))
