@@ -331,6 +331,8 @@ namespace Mibedor.ICE.MFC.ObjectParser
       /// </summary>
       private void buttonParse_Click(object sender, EventArgs e)
       {
+         // use the folder shown in the text box
+         headDirectory = textBoxInputFile.Text;
          // if the working directory is valid
          if(!string.IsNullOrEmpty(headDirectory))
          {
