@@ -145,8 +145,8 @@ namespace Mibedor.ICE.MFC.ObjectParser
                         // The attribute list is opened with "[" whether or not an ObjectID is
                         // present, so the DeviceArray text that follows always lands inside
                         // brackets.
-                        if (symbol.ObjectID >= 0)
-                            sb.AppendFormat("[ObjectID({0}),", symbol.ObjectID);
+                        if (t.ObjectID >= 0)
+                            sb.AppendFormat("[ObjectID({0}),", t.ObjectID);
                         else
                             sb.Append("[");
 
