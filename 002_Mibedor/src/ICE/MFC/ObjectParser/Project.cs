@@ -377,7 +377,7 @@ namespace Mibedor.ICE.MFC.ObjectParser
                                 {
                                     // For a "const unsigned long ... sizeof(T)" line, T is taken
                                     // as the section's type.
-                                    if (line.StartsWith("const unsigned long"))
+                                    if (line.StartsWith("const unsigned long") && line.Contains("sizeof"))
                                     {
                                         Int32 idx = line.IndexOf("sizeof");
                                         String temp2 = line.Substring(idx);
