@@ -496,7 +496,7 @@ namespace Mibedor.ICE.MFC.Services
                 this.gr = gr;
                 this.LeftMargin = 0;
                 // FontStyle.ToString gives names such as "Bold" or "Bold, Italic"; CreateFont maps
-                // back only exact single names.
+                // each listed name back.
                 SetFont(new Font(font.FontFamily.Name, font.Size, font.Style.ToString(), color.ToArgb()));
                 this.DrawingPenColorARGB = color.ToArgb();
             }
@@ -565,21 +565,22 @@ namespace Mibedor.ICE.MFC.Services
                 return gr.MeasureString("0M", font).Height + 2;
             }
             /// <summary>
-            /// Style must exactly match one FontStyle name such as "Bold"; any other value,
-            /// including a combination of names, gives Regular.
+            /// Style holds FontStyle names such as "Bold", joined by '|' or ','; names that match
+            /// none are ignored, and no match gives Regular.
             /// </summary>
             public static System.Drawing.Font CreateFont(Font dFont)
             {
                 System.Drawing.FontStyle fs = System.Drawing.FontStyle.Regular;
                 string[] fNames = System.Enum.GetNames(typeof(System.Drawing.FontStyle));
+                foreach (string part in (dFont.Style ?? "").Split('|', ','))
                 for (int i = 0; i < fNames.Length; i++)
                 {
-                    if (fNames[i] == dFont.Style)
+                    if (fNames[i] == part.Trim())
                     {
                         System.Array a1 = System.Enum.GetValues(typeof(System.Drawing.FontStyle));
                         // The names and values arrays share the same order, so the same index
                         // picks the value for the matched name.
-                        fs = (System.Drawing.FontStyle)System.Enum.ToObject(typeof(System.Drawing.FontStyle), a1.GetValue(i));
+                        fs |= (System.Drawing.FontStyle)System.Enum.ToObject(typeof(System.Drawing.FontStyle), a1.GetValue(i));
                         break;
                     }
                 }
