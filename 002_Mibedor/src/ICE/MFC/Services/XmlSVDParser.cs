@@ -127,7 +127,7 @@ namespace Mibedor.ICE.MFC.Services
                     FieldName = fieldName;
                     BitField = bitField;
                     // Variants is null when the field name does not end in a digit.
-                    Variants = _getVariants(bitField.Name);
+                    Variants = fieldName.Length > 0 ? _getVariants(fieldName) : null;
                 }
                 #endregion
                 #region Object Override
