@@ -76,9 +76,9 @@ namespace Mibedor.ICE.MFC
             var item = comboBox1.Items[e.Index] as Data;
             if (item != null)
             {
-                e.Graphics.FillRectangle(item.MyColor, 0, 0, 15, 15);
-                // The text starts at x = 15, just right of the 15-pixel swatch.
-                e.Graphics.DrawString(item.ToString(), comboBox1.Font, Brushes.Black, 15,1);
+                e.Graphics.FillRectangle(item.MyColor, e.Bounds.X, e.Bounds.Y, 15, 15);
+                // The text starts 15 pixels into the row, just right of the 15-pixel swatch.
+                e.Graphics.DrawString(item.ToString(), comboBox1.Font, Brushes.Black, e.Bounds.X + 15, e.Bounds.Y + 1);
             }
         }
 
