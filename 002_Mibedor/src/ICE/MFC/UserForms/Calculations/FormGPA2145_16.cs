@@ -166,6 +166,7 @@ namespace Mibedor.ICE.MFC.UserForms.Calculations
                 if (this.selected != null)
                     this.selected.Name = comboBoxRecipes.Text;
                 this.refreshComboBoxNames();
+                this.comboBoxRecipes.SelectedItem = this.selected;
                 this.presentResults();
                 e.Handled = true;
                 // Keeps the Enter key from reaching the combo box after it has been handled.
