@@ -108,7 +108,7 @@ namespace Mibedor.ICE.MFC.UserForms.Decorations
                     // Not clamped: sim 24 in the example gives euFrac 1.25 and raw 1.2.
                     raw = (euFrac * div) + zr;
                     IAcanthaIOChannelCfg aif = ctrl.channel as IAcanthaIOChannelCfg;
-                    aif.App.SetAnalogOutput(aif.Routing, raw);
+                    ctrl.channel.App.SetAnalogOutput(aif != null ? aif.Routing : (uint)ctrl.channel.Ordinal, raw);
                 }
                 else
                 {
