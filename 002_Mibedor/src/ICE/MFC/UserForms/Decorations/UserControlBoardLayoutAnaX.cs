@@ -102,8 +102,8 @@ namespace Mibedor.ICE.MFC.UserForms.Decorations
 			new terminalData(2, "RLY-4 COM", 635, 375, 14, 23),
 			new terminalData(2, "RLY-4 NC ", 650, 375, 14, 23),
 			new terminalData(3, "GND", 707, 366, 33, 34),
-			new terminalData(3, "COM", 747, 595, 33, 34),
-			new terminalData(3, "VIN", 806, 595, 33, 34)
+			new terminalData(3, "COM", 747, 366, 33, 34),
+			new terminalData(3, "VIN", 806, 366, 33, 34)
 		};
 
 		/// <summary>
