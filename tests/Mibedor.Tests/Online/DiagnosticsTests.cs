@@ -123,8 +123,9 @@ namespace Mibedor.Tests.Online
         /// <summary>
         /// Class E: in diagnostic mode the analog and frequency output pages drive the output with
         /// the simulated value scaled from the input range to the output range (4-20 at 12 into
-        /// 0.2-1 gives 0.6); Capture Settings keeps the scaling in the configuration, and writing
-        /// the configuration puts it in the device.
+        /// 0.2-1 gives 0.6), the frequency output at the frequency in its box; Capture Settings
+        /// keeps the scaling in the configuration, and writing the configuration puts it in the
+        /// device.
         /// </summary>
         [Fact]
         public void OutputCalibrationDrivesTheOutputsAndCapturesTheScaling()
@@ -153,8 +154,10 @@ namespace Mibedor.Tests.Online
                 UserControlFOCalibrate foCal = (UserControlFOCalibrate)DiagnosticsSession.Field<TabControl>(page, "tabControlFOs").TabPages[0].Controls[0];
                 Assert.Equal(fo.Ordinal, foCal.ParameterOrdinal);
                 _scale(foCal, 4, 20, 0.2m, 1, 12);
-                // High time of the period, the prescalers and the period (14062 ticks).
-                s.WaitForImage((uint)E.HW_On_Board_FO, (uint)fo.Ordinal | 128, _u16((ushort)(0.6f * 14062)).Concat(new byte[] { 3, 31 }).Concat(_u16(14062)).ToArray());
+                DiagnosticsSession.Field<NumericUpDown>(foCal, "numericUpDownFreq").Value = 1000;
+                // High time of the period, the prescalers and the period: 1000 Hz from the 36 MHz
+                // clock is prescalers 0 and 0 and 35999 ticks.
+                s.WaitForImage((uint)E.HW_On_Board_FO, (uint)fo.Ordinal | 128, _u16((ushort)(0.6f * 35999)).Concat(new byte[] { 0, 0 }).Concat(_u16(35999)).ToArray());
 
                 DiagnosticsSession.Click(DiagnosticsSession.Field<Button>(aoCal, "buttonCapture1"));
                 Assert.Equal(4f, ao.InputZero);

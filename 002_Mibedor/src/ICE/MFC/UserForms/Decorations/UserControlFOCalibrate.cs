@@ -130,9 +130,10 @@ namespace Mibedor.ICE.MFC.UserForms.Decorations
 				float rawout0 = Convert.ToSingle(ctrl.numericUpDownOutZero.Value);
 				float rawout1 = Convert.ToSingle(ctrl.numericUpDownOutSpan.Value);
 				float rawout = _rawFrac(euout, rawout0, rawout1);
-				byte intTime = 3;
-				byte intDiv = 31;
-				ushort highTime = 14062;
+				byte intTime;
+				byte intDiv;
+				ushort highTime;
+				ctrl.channel.CalculateParameters(out intTime, out intDiv, out highTime, Convert.ToSingle(ctrl.numericUpDownFreq.Value));
 				ctrl.channel.App.SetFrequencyOutput((uint)ctrl.channel.Ordinal, rawout, intTime, intDiv, highTime);
 				ctrl.labelEUFrac1.Text = DTSingle.Format(euout);
 				ctrl.labelRawFrac1.Text = DTSingle.Format(rawout);
