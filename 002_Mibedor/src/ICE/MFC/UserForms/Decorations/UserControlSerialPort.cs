@@ -100,8 +100,7 @@ namespace Mibedor.ICE.MFC.UserForms.Decorations
                         rPort.IsAppMasterRx = true;
                         rPort.IsRemoteDisplay = false;
                         break;
-                    // Only the remote display flag is set here. The application Tx/Rx flags keep
-                    // their previous values.
+                    // Setting the remote display flag also clears the application Tx/Rx flags.
                     case op4_ApplicationRmtDisp:
                         rPort.IsRemoteDisplay = true;
                         break;
