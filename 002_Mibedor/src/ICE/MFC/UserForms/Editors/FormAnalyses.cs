@@ -108,7 +108,7 @@ namespace Mibedor.ICE.MFC.UserForms.Editors
             else
             {
                 TabPage iTab = sectionTab1.SelectedTab;
-                UserControlAnalysis pIView = iTab == null ? null : iTab.Controls[0] as UserControlAnalysis;
+                UserControlAnalysis pIView = (iTab == null || iTab.Controls.Count == 0) ? null : iTab.Controls[0] as UserControlAnalysis;
                 // The database shows lockout entries only while the current view shows its
                 // lockout, and is hidden otherwise.
                 if (pIView != null) SetVariableDatabaseVisible(pIView.IsLockoutShowing ? DatabaseDisplayStyle.LockoutOnly : DatabaseDisplayStyle.None);
