@@ -445,7 +445,7 @@ namespace Mibedor.ICE.MFC.UserForms.Editors
                 {
                     var ms= Mangle.LoadEncrypted(n);
 
-                    collections.Add(new Mibedor.Devices.Language.Collection(ms));
+                    if (ms != null) collections.Add(new Mibedor.Devices.Language.Collection(ms));
                 }
 
                 if (collections.Count > 0)
