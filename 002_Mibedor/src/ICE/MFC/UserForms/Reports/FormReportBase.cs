@@ -319,7 +319,7 @@ namespace Mibedor.ICE.MFC.UserForms.Reports
             if (doc != null &&
                 !string.IsNullOrEmpty(fName))
             {
-                using (BinaryWriter writer = new BinaryWriter(new FileStream(fName, FileMode.OpenOrCreate)))
+                using (BinaryWriter writer = new BinaryWriter(new FileStream(fName, FileMode.Create)))
                 {
                     // File layout is an Int32 report type followed by the document's own stream.
                     // _loadFromFile reads them in the same order.

@@ -616,7 +616,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
         {
             if (rptDoc != null && !string.IsNullOrEmpty(fName))
             {
-                using (BinaryWriter writer = new BinaryWriter(new FileStream(fName, FileMode.OpenOrCreate)))
+                using (BinaryWriter writer = new BinaryWriter(new FileStream(fName, FileMode.Create)))
                 {
                     writer.Write((int)ReportDocumentType.Calibration);
                     rptDoc.Stream(writer);
