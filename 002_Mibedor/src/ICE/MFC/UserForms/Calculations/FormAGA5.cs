@@ -568,7 +568,8 @@ namespace Mibedor.ICE.MFC.UserForms.Calculations
 
                 }
                 // profileUpdate keeps listView1_SelectedIndexChanged from activating a profile
-                // while the list is rebuilt. Loading leaves activeProfile unchanged.
+                // while the list is rebuilt. Afterwards the editor is cleared, so it no longer
+                // refers to a profile from the old list.
                 profileUpdate = true;
                 listView1.BeginUpdate();
                 listView1.Items.Clear();
@@ -576,6 +577,7 @@ namespace Mibedor.ICE.MFC.UserForms.Calculations
                     _addProfileToListView(p);
                 listView1.EndUpdate();
                 profileUpdate = false;
+                setActiveProfile(null);
             }
         }
         private void _addProfileToListView(AGA5DataProfile profile)
