@@ -115,8 +115,8 @@ namespace Mibedor.Devices.Calculations
 		};
 
 		/// <summary>
-		/// Column 0 is the H/C ratio used by the linear MON; column 1 is the coefficient summed
-		/// into hCl for the CARB MON. Rows follow ComponentDefaults order.
+		/// Column 0 is the H/C ratio used by the CARB MON; column 1 is the coefficient summed
+		/// into hCl for the linear MON. Rows follow ComponentDefaults order.
 		/// </summary>
 		static float[,] hcRatio = new float[,]
 		{
@@ -985,12 +985,12 @@ public static RecordData[] GetTable( )
 			strData.dWobbeHV[ 1 ]		= strData.dGrossHVAtPbTb / (float)Math.Sqrt(strData.dRealGasRelativeDensity[ 1 ]);
 			strData.dWobbeBTU[ 0 ]	= strData.dGrossBTUAtPbTb / (float)Math.Sqrt(strData.dRealGasRelativeDensity[ 0 ]);
 			strData.dWobbeBTU[ 1 ]	= strData.dGrossBTUAtPbTb / (float)Math.Sqrt(strData.dRealGasRelativeDensity[ 1 ]);
-			strData.dMON1_LinearMethod			= lCalL;
+			strData.dMON1_LinearMethod			= hCl;
 			// Both methane numbers apply the same linear map to their MON value: MN = 1.624·MON −
 			// 119.1.
-			strData.dMON1MethaneNumber		= lCalL * 1.624f - 119.1f ;
-			// This is a cubic in the mole-weighted hcRatio column-1 sum, hCl.
-			strData.dMON2_CARB_Method		= -406.14f + 508.04f * hCl - 173.55f * hCl * hCl + 20.17f * hCl * hCl * hCl;
+			strData.dMON1MethaneNumber		= hCl * 1.624f - 119.1f ;
+			// This is a cubic in the mole-weighted hcRatio column-0 sum, lCalL.
+			strData.dMON2_CARB_Method		= -406.14f + 508.04f * lCalL - 173.55f * lCalL * lCalL + 20.17f * lCalL * lCalL * lCalL;
 			strData.dMON2MethaneNumber		= 1.624f * strData.dMON2_CARB_Method - 119.1f;
 			strData.dGpm						= strData.dGPM * Pools;
 
