@@ -352,12 +352,16 @@ namespace Mibedor.ICE.Charting
                                     result2 = new ResultTrace(this, Color.Red.ToArgb());
                                 result2.Set(x, height, z, simulator.Results2, simulator.AutoScale(1));
                             }
+                            else
+                                result2 = null;
                             if (simulator.Results3 != null)
                             {
                                 if (result3 == null)
                                     result3 = new ResultTrace(this, Color.Purple.ToArgb());
                                 result3.Set(x, height, z, simulator.Results3, simulator.AutoScale(2));
                             }
+                            else
+                                result3 = null;
                         }
                         catch (Exception ex)
                         {
@@ -449,8 +453,8 @@ namespace Mibedor.ICE.Charting
                                 for (int i = 0; i < verticies.Length; i++)
                                 {
                                     float yData = values[indexFirst++] - offsetY;
-                                    if (yData < yMin) yData = yMin;
-                                    if (yData > yMax) yData = yMax;
+                                    if (yData < yMin - offsetY) yData = yMin - offsetY;
+                                    if (yData > yMax - offsetY) yData = yMax - offsetY;
                                     verticies[i].X = x;
                                     verticies[i].Y = yData;
                                     verticies[i].Z = z;
@@ -957,8 +961,10 @@ namespace Mibedor.ICE.Charting
 				}
                 public void OnColorChanged()
                 {
-                    // Disposes the GPU buffer so that the next render rebuilds it.
+                    // Disposes the GPU buffer and drops the vertices so that the next render
+                    // rebuilds them with the new colour.
                     Reset();
+                    verticies = null;
                 }
 				public void OnRxSamples()
                 {
@@ -993,7 +999,7 @@ namespace Mibedor.ICE.Charting
                             TraceUI ui = cycle3D.chart3D.traces[data.Ordinal];
                             bool is3D = cycle3D.chart3D.viewer3D.Is3D;
                             // In 3D, each cycle gets its own depth from its ordinal.
-                            float z = is3D ? 1f + cycle3D.cycle.Ordinal * zDepth : 1f;
+                            float z = is3D ? cycle3D.cycle.Ordinal : 1f;
                             while (visualSampleCount < data.Length)
                             {
                                 float x = visualSampleCount * xFactor;
@@ -1101,7 +1107,7 @@ namespace Mibedor.ICE.Charting
 						if (isSimActive)
 							events = obj.cycle3D.cycle.SimReport != null ? obj.cycle3D.cycle.SimReport.AllEvents : null;
 						else
-							events = obj.cycle3D.cycle.DeviceReport.AllEvents;
+							events = obj.cycle3D.cycle.DeviceReport != null ? obj.cycle3D.cycle.DeviceReport.AllEvents : null;
 						obj.verticies = _createVerts(ui, z, obj.data, scaler, is3D, true);
 						obj.minRaw = scaler.ConvertRaw(obj.data.Minimum);
 						obj.maxRaw = scaler.ConvertRaw(obj.data.Maximum);
@@ -1117,7 +1123,7 @@ namespace Mibedor.ICE.Charting
 					AnalysisReportGroup report = isSimActive ? obj.cycle3D.cycle.SimReport : obj.cycle3D.cycle.DeviceReport;
 					// When the report lists no events, it is switched to unfiltered listing before
 					// being read.
-					if (report.AllEvents.Count < 1)
+					if (report != null && report.AllEvents.Count < 1)
 						report.SetListMode(false);
 
 					// Old artifacts are disposed before the list is rebuilt, so their GPU
@@ -1134,7 +1140,7 @@ namespace Mibedor.ICE.Charting
 					Object3DXLines allEventLines = new Object3DXLines(ui.GetColor2D(false));
 
 					obj.artifacts = new List<I3DXArtifact>();
-					for (int i = 0; i < report.AllEvents.Count; i++)
+					for (int i = 0; report != null && i < report.AllEvents.Count; i++)
 					{
 						Microsoft.DirectX.Vector3 vertex = obj.GetVector3(report.AllEvents[i].Ticks);
 						// Events that belong to other channels are skipped, so each trace shows
@@ -1344,6 +1350,8 @@ namespace Mibedor.ICE.Charting
 			{
 				chart.DeleteCurrentCycle();
 				cycles.Remove(focusCycle);
+				if (maxCycleIndex > cycles.Count)
+					maxCycleIndex = cycles.Count;
 				focusCycle = null;
 				onSelectedCycleChanged();
 			}
@@ -1603,7 +1611,7 @@ namespace Mibedor.ICE.Charting
 					// 12.5 give tick 37.
 					mouseOverCycleTick = (int)((warpTimeX - mouseOverCycle.FirstSecond) * xTicks);
 					for (int i = 0; i < traces.Length; i++)
-						traces[i].YAtTicks = mouseOverCycle.Traces[i].GetYAtTick(mouseOverCycleTick);
+						traces[i].YAtTicks = i < mouseOverCycle.Traces.Length ? mouseOverCycle.Traces[i].GetYAtTick(mouseOverCycleTick) : float.MinValue;
 				}
 				else
 				{
@@ -1765,11 +1773,11 @@ namespace Mibedor.ICE.Charting
 			get { return maxCycleIndex; }
 			set
 			{
-                // The value is clamped to [0, Count - 1], the same as MinCycleIndex.
+                // The value is clamped to [0, Count], because the render loop treats it as an exclusive bound.
                 if (value < 0)
                     maxCycleIndex = 0;
-                else if (value >= cycles.Count)
-                    maxCycleIndex = cycles.Count - 1;
+                else if (value > cycles.Count)
+                    maxCycleIndex = cycles.Count;
                 else
                     maxCycleIndex = value;
 			}

@@ -610,6 +610,8 @@ namespace Mibedor.ICE.UserForms.Diagnostics
 					// After removal each remaining cycle is renumbered and placed end to end from
 					// time 0, so the ordinals and start times stay contiguous with the list index.
 					cycles.Remove(focusCycle);
+					if (this.maxCycleIndex > cycles.Count)
+						this.maxCycleIndex = cycles.Count;
 					focusCycle = null;
 					float offset = 0;
 					for (int g = 0; g < cycles.Count; g++)
@@ -907,8 +909,8 @@ namespace Mibedor.ICE.UserForms.Diagnostics
 				get { return this.minCycleIndex; }
 				set
 				{
-					// Both clipping setters clamp into 0..Count-1; with an empty list the upper
-					// clamp yields -1.
+					// MinCellIndex clamps into 0..Count-1, and with an empty list the upper clamp
+					// yields -1; MaxCellIndex is an exclusive bound and clamps into 0..Count.
 					if (value < 0)
 						this.minCycleIndex = 0;
 					else if (value >= this.cycles.Count)
@@ -924,8 +926,8 @@ namespace Mibedor.ICE.UserForms.Diagnostics
 				{
 					if (value < 0)
 						this.maxCycleIndex = 0;
-					else if (value >= this.cycles.Count)
-						this.maxCycleIndex = this.cycles.Count-1;
+					else if (value > this.cycles.Count)
+						this.maxCycleIndex = this.cycles.Count;
 					else
 						this.maxCycleIndex = value;
 				}

@@ -220,7 +220,7 @@ namespace Mibedor.ICE.UserForms.Diagnostics
                             // In simulation mode a missing SimReport means no events are used, so
                             // neither the gain factors nor the markers apply.
                             if (isSim) events = tSegment.cell.cycle.SimReport != null ? tSegment.cell.cycle.SimReport.AllEvents : null;
-                            else       events = tSegment.cell.cycle.DeviceReport.AllEvents;
+                            else       events = tSegment.cell.cycle.DeviceReport != null ? tSegment.cell.cycle.DeviceReport.AllEvents : null;
 
                             // This uses the overload that takes events, so recorded gain events
                             // scale Y from the tick where they occur.
@@ -242,7 +242,7 @@ namespace Mibedor.ICE.UserForms.Diagnostics
                         FormViewCharting3DX.StripChart3DX.TraceUI trace = tSegment.cell.chart3D.traces[tSegment.ordinal];
                         List<ITimedEvent> events = null;
                         if (isSim) events = tSegment.cell.cycle.SimReport != null ? tSegment.cell.cycle.SimReport.AllEvents : null;
-                        else       events = tSegment.cell.cycle.DeviceReport.AllEvents;
+                        else       events = tSegment.cell.cycle.DeviceReport != null ? tSegment.cell.cycle.DeviceReport.AllEvents : null;
 
                         // The previous markers hold device resources, so they are disposed before
                         // the list is dropped.

@@ -74,8 +74,7 @@ namespace Mibedor.ICE.MFC.Charting
             source.SelectCycle(0);
             onSelectedCycleChanged();
             minCycleIndex = 0;
-            // The upper index is exclusive in Render, so Count shows every cycle; the
-            // MaxCycleIndex setter clamps to Count - 1 and so can never restore this value.
+            // The upper index is exclusive in Render, so Count shows every cycle.
             maxCycleIndex = cycles.Count;
             // build a list of stream ids 
             streamIds = new List<int>();
@@ -185,6 +184,8 @@ namespace Mibedor.ICE.MFC.Charting
             {
                 source.DeleteCurrentCycle();
                 cycles.Remove(focusCycle);
+                if (maxCycleIndex > cycles.Count)
+                    maxCycleIndex = cycles.Count;
                 focusCycle = null;
                 onSelectedCycleChanged();
             }
@@ -417,7 +418,7 @@ namespace Mibedor.ICE.MFC.Charting
                     // gives tick 36.
                     mouseOverCycleTick = (int)((warpTimeX - mouseOverCycle.FirstSecond) * xTicks);
                     for (int i = 0; i < traces.Length; i++)
-                        traces[i].YAtTicks = mouseOverCycle.Traces[i].GetYAtTick(mouseOverCycleTick);
+                        traces[i].YAtTicks = i < mouseOverCycle.Traces.Length ? mouseOverCycle.Traces[i].GetYAtTick(mouseOverCycleTick) : float.MinValue;
                 }
                 else
                 {
@@ -444,7 +445,7 @@ namespace Mibedor.ICE.MFC.Charting
         }
         public float GetMouseOverValue(int traceIndex)
         {
-            if((mouseOverCycle != null) && (mouseOverCycleTick >= 0) && (traceIndex >= 0) && (traceIndex < traces.Length))
+            if((mouseOverCycle != null) && (mouseOverCycleTick >= 0) && (traceIndex >= 0) && (traceIndex < mouseOverCycle.Traces.Length))
                 return mouseOverCycle.Traces[traceIndex].GetYAtTick(mouseOverCycleTick);
             return float.MinValue;
         }
@@ -574,8 +575,8 @@ namespace Mibedor.ICE.MFC.Charting
 			{ 
 				if (value < 0) 
 					maxCycleIndex = 0; 
-				else if (value >= cycles.Count)
-					maxCycleIndex = cycles.Count - 1;
+				else if (value > cycles.Count)
+					maxCycleIndex = cycles.Count;
 				else
 					maxCycleIndex = value; 
 			}
@@ -1180,12 +1181,16 @@ namespace Mibedor.ICE.MFC.Charting
                   result2 = new ResultTrace(this, Color.Red.ToArgb());
                 result2.Set(ty, cw, sy, simulator.Results2, simulator.AutoScale(1));
               }
+              else
+                result2 = null;
               if (simulator.Results3 != null)
               {
                 if (result3 == null)
                   result3 = new ResultTrace(this, Color.Purple.ToArgb());
                 result3.Set(ty, cw, sy, simulator.Results3, simulator.AutoScale(2));
               }
+              else
+                result3 = null;
             }
             catch (Exception e)
             {
@@ -1430,10 +1435,10 @@ namespace Mibedor.ICE.MFC.Charting
               for (int w = 0; w < verticies.Length; w++)
               {
                 float y = values[i++] - a;
-                if (y < min)
-                  y = min;
-                if (y > max)
-                  y = max;
+                if (y < min - a)
+                  y = min - a;
+                if (y > max - a)
+                  y = max - a;
                 verticies[w].X = x;
                 verticies[w].Y = y;
                 verticies[w].Z = z;
@@ -1846,6 +1851,7 @@ namespace Mibedor.ICE.MFC.Charting
       public void OnColorChanged()
       {
         Reset();
+        verticies = null;
       }
       //===============================================================================
       //
@@ -1873,7 +1879,7 @@ namespace Mibedor.ICE.MFC.Charting
             TraceUI ui = cycle3D.chart3D.traces[data.Ordinal];
             bool is3D = (cycle3D.chart3D.Context.LayoutMode == E3DLayoputMode._3DSpace);
             // In 3D each cycle sits one zDepth further back, by its ordinal.
-            float z = is3D ? zDepth + (cycle3D.cycle.Ordinal * zDepth) : zDepth;
+            float z = is3D ? cycle3D.Ordinal : zDepth;
             for (; visualSampleCount < data.Length; visualSampleCount++)
             {
               float x = (visualSampleCount * xFactor);
@@ -1989,7 +1995,7 @@ namespace Mibedor.ICE.MFC.Charting
           if (com)
             eventList = obj.cycle3D.cycle.SimReport != null ? obj.cycle3D.cycle.SimReport.Events : null;
           else
-            eventList = obj.cycle3D.cycle.DeviceReport.Events;
+            eventList = obj.cycle3D.cycle.DeviceReport != null ? obj.cycle3D.cycle.DeviceReport.Events : null;
 
           obj.verticies = _createVerts(ui, z, obj.data, eventList, ai, is3D, true);
           obj.minRaw = ai.ConvertRaw(obj.data.Minimum);
@@ -2007,7 +2013,7 @@ namespace Mibedor.ICE.MFC.Charting
         TraceUI ui = obj.cycle3D.chart3D.traces[obj.data.Ordinal];
         AnalysisReportGroup list = com ? obj.cycle3D.cycle.SimReport : obj.cycle3D.cycle.DeviceReport;
         // An empty event list turns off the filtered list mode before the events are read.
-        if (list.Events.Count < 1)
+        if (list != null && list.Events.Count < 1)
           list.RefreshEventList();
 
         // release the artifacts of the previous build
@@ -2029,7 +2035,7 @@ namespace Mibedor.ICE.MFC.Charting
         obj.screenGains = new List<ScreenGain>();
         Vector3 vLast = Vector3.Empty;
         bool vLastValid = false;
-        for (int i = 0; i < list.Events.Count; i++)
+        for (int i = 0; list != null && i < list.Events.Count; i++)
         {
           Vector3 v = obj.GetVector3((int)list.Events[i].Ticks);
           if (list.Events[i].SensorIndex == obj.data.Ordinal)
@@ -2185,7 +2191,7 @@ namespace Mibedor.ICE.MFC.Charting
           float vmin = float.MaxValue, vmax = float.MinValue;
           for (int i = 0; i < nticks; i++)
           {
-            if (ntick < events.Count)
+            if (events != null && ntick < events.Count)
             {
               // Only one event is consumed per sample, so several events on the same tick are
               // applied over consecutive samples.

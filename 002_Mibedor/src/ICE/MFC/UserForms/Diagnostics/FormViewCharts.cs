@@ -78,12 +78,12 @@ namespace Mibedor.ICE.MFC.UserForms.Diagnostics
 		{
 			if (chart != null)
 			{
-				// cycleCount is the last cycle index. MaxCycleIndex takes it before the clamp, so
-				// an empty chart gets -1 there while the spinners get 0..0. With Count 5 the range
-				// is 0..4; the first spinner starts at 4 and the second at 0.
+				// cycleCount is the last cycle index; MaxCycleIndex is an exclusive bound and takes
+				// the count. An empty chart gives the spinners 0..0. With Count 5 the range is 0..4;
+				// the first spinner starts at 4 and the second at 0.
 				int cycleCount = chart.Count - 1;
 				chart.MinCycleIndex = 0;
-				chart.MaxCycleIndex = cycleCount;
+				chart.MaxCycleIndex = chart.Count;
 				if (cycleCount < 0) cycleCount = 0;
 				toolStripNumericUpDown1.SetLimits(0, cycleCount, cycleCount);
 				toolStripNumericUpDown2.SetLimits(0,cycleCount, 0);
