@@ -3282,9 +3282,10 @@ namespace Mibedor.ICE.Charting {
 							for (int i = 0; i < verticies.Length; i++) {
 								// startIndex moves forward here, so it acts as the read cursor
 								// from this point on and no longer marks where the run began.
-								float v = values[startIndex++] - offsetv;
+								float v = values[startIndex++];
 								if (v < minv) v = minv;
 								else if (v > maxv) v = maxv;
+								v -= offsetv;
 								verticies[i].X = x;
 								verticies[i].Y = v;
 								verticies[i].Z = z;

@@ -3131,8 +3131,8 @@ namespace Mibedor.ICE.MFC.Charting
                             for (int k = 0; k < verticies.Length; k++)
                             {
                                 float y = values[i++] - avg;
-                                if (y < min) y = min;
-                                if (y > max) y = max;
+                                if (y < min - avg) y = min - avg;
+                                if (y > max - avg) y = max - avg;
 
                                 verticies[k].X = x;
                                 verticies[k].Y = y;
