@@ -598,7 +598,7 @@ namespace Mibedor.ICE.Charting
         /// </summary>
         private static void _buildRawVertex(Chart3DXTrace obj)
         {
-            if (obj.traceSource.Length > 0)
+            if ((obj.traceSource.Length > 0) && (obj.traceSource.Cycle.DeviceReport != null))
             {
                 obj.verticiesRaw = _createVerts(obj,
                     obj.traceSource,
@@ -638,7 +638,8 @@ namespace Mibedor.ICE.Charting
                 {
                     // Events past the visible samples, or at missing samples (Color 0), are
                     // skipped.
-                    if ((src[Index].Ticks < obj.visualSampleCount) && (verts[src[Index].Ticks].Color != 0))
+                    if ((verts != null) && (src[Index].Ticks < verts.Length) &&
+                        (src[Index].Ticks < obj.visualSampleCount) && (verts[src[Index].Ticks].Color != 0))
                     {
                         Vector3 vertex = verts[src[Index].Ticks].Position;
                         switch (src[Index].Code)
@@ -1015,9 +1016,9 @@ namespace Mibedor.ICE.Charting
                             }
                             eventIndex++;
                             // The baseline is taken from the previous value here, unlike the raw
-                            // variant. At Index 0 this reads values[-1] and throws.
+                            // variant. At Index 0 the first value is used.
                             if ((oldGain != gainFactor) && (oldGain == 1f))
-                                minRaw = sampleTrace.ConvertRaw(values[Index-1]);
+                                minRaw = sampleTrace.ConvertRaw(values[Math.Max(Index - 1, 0)]);
                         }
                     }
                     output[Index].X = ((float)Index) * XFactor;

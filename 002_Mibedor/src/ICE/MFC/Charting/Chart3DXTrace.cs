@@ -484,7 +484,7 @@ namespace Mibedor.ICE.MFC.Charting {
             Chart3DXTrace._disposeList(list);
             for(int i = 0; i < src.Count; i += 1) {
                 if(src[i].SensorIndex == chIndex && src[i].Ticks < obj.visualSampleCount) {
-                    if(verts[src[i].Ticks].Color != 0) {
+                    if(verts != null && verts[src[i].Ticks].Color != 0) {
                         Vector3 pt = verts[src[i].Ticks].Position;
                         switch(src[i].Code) {
                             case (int)edbAnalysisEventCode.ComponentHigh:

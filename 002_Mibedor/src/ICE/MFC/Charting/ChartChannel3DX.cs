@@ -2123,7 +2123,7 @@ namespace Mibedor.ICE.MFC.Charting
             }
           }
         }
-        if (obj.screenGains.Count > 0)
+        if (obj.screenGains.Count > 0 && obj.verticies != null)
           obj.screenGains[obj.screenGains.Count - 1].Terminate(obj.verticies[obj.verticies.Length - 1].Position);
 
         if (objLines.Count > 0)
