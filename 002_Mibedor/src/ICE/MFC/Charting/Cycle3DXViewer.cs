@@ -532,7 +532,7 @@ namespace Mibedor.ICE.MFC.Charting
             {
                 if (File.Exists(configFileName))
                 {
-                    using (BinaryReader stream = new BinaryReader(new FileStream(configFileName, FileMode.Open)))
+                    using (BinaryReader stream = new BinaryReader(new FileStream(configFileName, FileMode.Open, FileAccess.Read)))
                     {
                         int v = stream.ReadInt32();
                         if (v == 1)
@@ -797,8 +797,7 @@ namespace Mibedor.ICE.MFC.Charting
         {
             if (index >= 0 && index < channels.Count)
             {
-                channels[0].SetCycle(index);
-                changeCycle(CycleChangeCommand.None, null, false);
+                SelectChart(channels[index]);
             }
         }
         /// <summary>
@@ -813,6 +812,7 @@ namespace Mibedor.ICE.MFC.Charting
 
                 if (pos < 0)
                 {
+                    context3D.AddObject(_3DChannel);
                     channels.Insert(0, _3DChannel);
                     changeChart(_3DChannel);
                     changeCycle(CycleChangeCommand.First, null, false);
