@@ -331,25 +331,28 @@ namespace Mibedor.ICE
         {
             int index;
             ioJob rec = null;
-            // ----------------
-            for (index = 0; index < sharedPolls.Count; index++)
-                if (sharedPolls[index].sd.IApp == iApp)
-                    if (sharedPolls[index].sd.Key.SCode == key.SCode)
-                    {
-                        rec = sharedPolls[index];
-                        break;
-                    }
-            // ----------------
-            if (state)
-            {// Q: go active
-                if (rec != null)// it is already registered...
-                    return;
-                SharedDataRegistry reg = new SharedDataRegistry(iApp, key, callback);
-				if (reg.ISec != null)
-					sharedPolls.Add(new ioJob(iApp.Link, reg));
+            lock (sharedPolls)
+            {
+                // ----------------
+                for (index = 0; index < sharedPolls.Count; index++)
+                    if (sharedPolls[index].sd.IApp == iApp)
+                        if (sharedPolls[index].sd.Key.SCode == key.SCode)
+                        {
+                            rec = sharedPolls[index];
+                            break;
+                        }
+                // ----------------
+                if (state)
+                {// Q: go active
+                    if (rec != null)// it is already registered...
+                        return;
+                    SharedDataRegistry reg = new SharedDataRegistry(iApp, key, callback);
+                    if (reg.ISec != null)
+                        sharedPolls.Add(new ioJob(iApp.Link, reg));
+                }
+                else if (rec != null)
+                    sharedPolls.Remove(rec);
             }
-            else if (rec != null)
-                sharedPolls.Remove(rec);
         }
 
         // -------------------------------
@@ -446,12 +449,23 @@ namespace Mibedor.ICE
             /// </summary>
             public void SampleReadExecute()
             {
-                if (sampleReadLink != null)
+                IDeviceLink link;
+                IOTask job;
+                OnSamplesReceived callback;
+                object asyncObj;
+                lock (lockObj)
                 {
-                    ResponseCode code = _executeRead(sampleReadLink, sampleReadJob, true);
+                    link = sampleReadLink;
+                    job = sampleReadJob;
+                    callback = sampleReadCallback;
+                    asyncObj = sampleReadAsyncObj;
+                }
+                if (link != null)
+                {
+                    ResponseCode code = _executeRead(link, job, true);
                     try
                     {
-                        CommAPI.mainForm.Invoke(sampleReadCallback, code, sampleReadJob.Stream, sampleReadJob.Key, sampleReadAsyncObj);
+                        CommAPI.mainForm.Invoke(callback, code, job.Stream, job.Key, asyncObj);
                     }
                     catch (Exception ex)
                     {
@@ -867,18 +881,21 @@ namespace Mibedor.ICE
                     doRunSkip = 0;
                 }
                 // ---------
-                for (int index = 0; index < sharedPolls.Count; index++)
+                lock (sharedPolls)
                 {
-                    ioJob reg = sharedPolls[index];
-                    if (++reg.sd.LastPollSkip >= 15)
+                    for (int index = 0; index < sharedPolls.Count; index++)
                     {
-                        sharedPolls[index].sd.LastPollSkip = 0;
-                        // The poll stream is resized to the section size in bytes before queuing,
-                        // BitSize shifted by 3, so for example 100 bits give 12 bytes.
-                        sharedPolls[index][0].Stream.SetLength(sharedPolls[index].sd.ISec.BitSize >> 3);
-                        // EnqueueSingleton skips a poll already queued, so a slow link does not
-                        // build up copies of the same poll.
-                        pendingItems.EnqueueSingleton(reg);
+                        ioJob reg = sharedPolls[index];
+                        if (++reg.sd.LastPollSkip >= 15)
+                        {
+                            sharedPolls[index].sd.LastPollSkip = 0;
+                            // The poll stream is resized to the section size in bytes before queuing,
+                            // BitSize shifted by 3, so for example 100 bits give 12 bytes.
+                            sharedPolls[index][0].Stream.SetLength(sharedPolls[index].sd.ISec.BitSize >> 3);
+                            // EnqueueSingleton skips a poll already queued, so a slow link does not
+                            // build up copies of the same poll.
+                            pendingItems.EnqueueSingleton(reg);
+                        }
                     }
                 }
             }
@@ -1243,13 +1260,13 @@ namespace Mibedor.ICE
             int err = 0;
             UInt32 key = task.Key;
             UInt32 remaining = (UInt32)task.Stream.Length;
-            // Writes over 10000 bytes throw instead of returning a code, so this escapes to the
-            // caller on the queue thread.
-            if (remaining > 10000)
-                throw new SystemException("Stream Error");
             task.Stream.Seek(0, SeekOrigin.Begin);
             try
             {
+                // Writes over 10000 bytes throw here, so the catch below reports them and they
+                // end with NoResponse.
+                if (remaining > 10000)
+                    throw new SystemException("Stream Error");
                 while (remaining != 0)
                 {
                     _resetStreams();

@@ -325,32 +325,35 @@ namespace Mibedor.ICE.MFC
             IDeviceApplication iApp = iAppAsObject as IDeviceApplication;
             ioJob proj = null;
 
-            //look for a section that has already been registered
-            for (int index = 0; index < sharedPolls.Count; index++ )
+            lock (sharedPolls)
             {
-                // A registration is identified by the application together with the section code,
-                // so a second enable for the same pair is ignored.
-                if(sharedPolls[index].sd.IApp == iApp)
+                //look for a section that has already been registered
+                for (int index = 0; index < sharedPolls.Count; index++ )
                 {
-                    if(sharedPolls[index].sd.Key.SCode == key.SCode)
+                    // A registration is identified by the application together with the section code,
+                    // so a second enable for the same pair is ignored.
+                    if(sharedPolls[index].sd.IApp == iApp)
                     {
-                        proj = sharedPolls[index];
-                        break;
+                        if(sharedPolls[index].sd.Key.SCode == key.SCode)
+                        {
+                            proj = sharedPolls[index];
+                            break;
+                        }
                     }
                 }
+
+                if(state)
+                {
+                    if (proj != null) return;
+
+                    SharedDataRegistry sd = new SharedDataRegistry(iApp, key, callback);
+
+                    if (sd.ISec != null)
+                        sharedPolls.Add(new ioJob(iApp.Link, sd));
+                }
+                else if (proj != null)
+                    sharedPolls.Remove(proj);
             }
-
-            if(state)
-            {
-                if (proj != null) return;
-
-                SharedDataRegistry sd = new SharedDataRegistry(iApp, key, callback);
-
-                if (sd.ISec != null)
-                    sharedPolls.Add(new ioJob(iApp.Link, sd));
-            }
-            else if (proj != null)
-                sharedPolls.Remove(proj);
         }
 
         /// <summary>
@@ -558,6 +561,7 @@ namespace Mibedor.ICE.MFC
                     clock = 0;
                 }
 
+                lock (sharedPolls)
                 for (int index = 0; index < sharedPolls.Count; index++ )
                 {
                     ioJob proj = sharedPolls[index];
@@ -1321,14 +1325,25 @@ namespace Mibedor.ICE.MFC
 
             public void SampleReadExecute()
             {
-                if (sampleReadLink != null)
+                IDeviceCommLink link;
+                CommIOTask job;
+                CommOnSamplesReceived callback;
+                object asyncObj;
+                lock (lockObj)
+                {
+                    link = sampleReadLink;
+                    job = sampleReadJob;
+                    callback = sampleReadCallback;
+                    asyncObj = sampleReadAsyncObj;
+                }
+                if (link != null)
                 {      
-                    CommResponseCode rsp = CommAPI._executeRead(sampleReadLink, sampleReadJob);
+                    CommResponseCode rsp = CommAPI._executeRead(link, job);
                     try
                     {
                         // The sample callback is invoked outside the lock, so queue calls made
                         // from the UI thread inside the callback do not deadlock on lockObj.
-                        mainForm.Invoke(sampleReadCallback, rsp, sampleReadJob.Stream,  sampleReadJob.Key, sampleReadAsyncObj);
+                        mainForm.Invoke(callback, rsp, job.Stream,  job.Key, asyncObj);
                     }
                     catch (Exception e)
                     {
