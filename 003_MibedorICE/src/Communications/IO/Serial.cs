@@ -100,7 +100,7 @@ namespace Mibedor.ICE.Communications.IO
 					stream.Read( outputTmp, 0, len );
 
 					try { port.Write( outputTmp, 0, len ); }
-					catch( Exception err ) { Program.PostException( err, true ); }
+					catch( Exception err ) { Program.PostException( err, true ); stream.Position -= len; break; }
 					}
 
 				bytes					= (int)stream.Position;
@@ -227,8 +227,8 @@ namespace Mibedor.ICE.Communications.IO
 						{ 
 						port				= new SerialPort( portName );
 						port.ReadBufferSize	= 4096;
-						// Writes fail after 10 ms; Write reports each failed chunk and continues
-						// with the next.
+						// Writes fail after 10 ms; Write reports the failed chunk and stops,
+						// returning the position reached before it.
 						port.WriteTimeout	= 10;
 						}
 					catch( Exception err ) 

@@ -98,7 +98,7 @@ namespace Mibedor.ICE.MFC.Communications.IO
           xfers = xfers < outputTmp.Length ? xfers : outputTmp.Length;
           stream.Read(outputTmp, 0, xfers);
           try {port.Write(outputTmp, 0, xfers);}
-          catch(System.Exception ex){Program.PostException(ex);}
+          catch(System.Exception ex){Program.PostException(ex); stream.Position -= xfers; break;}
         }
         cnt = (int)stream.Position;
         XPlatformInterconnect.SetLinkState(CommProgressType.Idle);
