@@ -513,10 +513,12 @@ namespace Mibedor.ICE.Communications.Network
         /// </summary>
         public void Clear()
         {
-            // selIndex is not adjusted here, so it can point at a different record afterwards.
+            // selIndex follows the removals and becomes -1 when the selected record is removed.
             for (int i = 0; i < list.Count; i++)
                 if (list[i].CreatedBy != Record.Origin.User)
                 {
+                    if (i < selIndex) selIndex--;
+                    else if (i == selIndex) selIndex = -1;
                     list.RemoveAt(i);
                     i--;
                 }
@@ -524,10 +526,15 @@ namespace Mibedor.ICE.Communications.Network
         public void RemoveAt(int itemIndex)
         {
             list.RemoveAt(itemIndex);
+            if (itemIndex < selIndex) selIndex--;
+            else if (itemIndex == selIndex) selIndex = -1;
+            isDirty = true;
         }
         public void Remove(Record rec)
         {
-            list.Remove(rec);
+            int itemIndex = list.IndexOf(rec);
+            if (itemIndex >= 0)
+                RemoveAt(itemIndex);
         }
 
         /// <summary>
