@@ -13,11 +13,12 @@ namespace Mibedor.ICE
 		{
 			MemoryStream outMemoryStream = new MemoryStream();
 
-			using(GZipStream outZStream = new System.IO.Compression.GZipStream(outMemoryStream, CompressionMode.Compress))
+			using(GZipStream outZStream = new System.IO.Compression.GZipStream(outMemoryStream, CompressionMode.Compress, true))
 			{
 				outZStream.Write(data, 0, data.Length);
 			}
 
+			outMemoryStream.Position = 0;
 			return outMemoryStream;
 		}
 

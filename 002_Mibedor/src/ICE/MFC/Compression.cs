@@ -10,16 +10,16 @@ namespace Mibedor.ICE.MFC
 		
 		/// <summary>
 		/// The using block must end before the stream is returned, because disposing the GZip
-		/// writer flushes the footer. Disposing it also closes compMemory, so callers should read
-		/// it with ToArray.
+		/// writer flushes the footer. compMemory is left open and returned at its start.
 		/// </summary>
 		public static MemoryStream Compress(byte[] data)
 		{
 			MemoryStream compMemory = new MemoryStream();
-			using (GZipStream Zip = new GZipStream(compMemory, CompressionMode.Compress))
+			using (GZipStream Zip = new GZipStream(compMemory, CompressionMode.Compress, true))
 			{
 				Zip.Write(data, 0, data.Length);
 			}
+			compMemory.Position = 0;
 			return compMemory;
 		}
 
