@@ -487,6 +487,10 @@ namespace Mibedor.ICE.Desktop.DbControls
         /// </summary>
         private void _updateText()
         {
+            if (iApp == null)
+                return;
+
+            int prevIx = (options != null && this.SelectedIndex >= 0 && this.SelectedIndex < options.Length) ? options[this.SelectedIndex].EventIndex : -1;
             List<Option> oText = new List<Option>();
             IMonitoredEvents iev = iApp[SectionCode.Setup_Events_System] as IMonitoredEvents;
             for (int ix = 0; ix < iev.MonitoredEvents.Count; ix++)
@@ -501,6 +505,13 @@ namespace Mibedor.ICE.Desktop.DbControls
             Items.Clear();
             for (int ix = 0; ix < options.Length; ix++)
                 this.Items.Add(options[ix].Name);
+
+            for (int ix = 0; ix < options.Length; ix++)
+                if (options[ix].EventIndex == prevIx)
+                {
+                    this.SelectedIndex = ix;
+                    break;
+                }
 
             this.EndUpdate();
         }

@@ -124,6 +124,8 @@ namespace Mibedor.ICE.MFC.Decorations
 
     private void _updateText()
     {
+      if ( iApp == null )
+        return;
       System.Collections.Generic.List<Option> options = new System.Collections.Generic.List<Option>();
       // Needs the application set through OnLanguageChange first; the list is rebuilt from the
       // current setup on every call.
