@@ -730,7 +730,7 @@ namespace Mibedor.ICE.Desktop.Geometrics
 			// this is like this because of the possiblity of the scaling
 			// items having their children names altered to differentiate them
 			int dot = Name.Length-1;
-			while(char.IsDigit(Name[dot])) dot--;
+			while(dot >= 0 && char.IsDigit(Name[dot])) dot--;
 			if(dot < Name.Length-1)
 			{
 				string s = Name.Substring(dot+1);
