@@ -204,6 +204,8 @@ namespace Mibedor.ICE.Desktop.Geometrics
 			// The designer and unbuilt controls fall back to standard painting.
 			if(this.DesignMode || this.BackgroundImage == null)
 				base.OnPaintBackground(pevent);
+			else
+				pevent.Graphics.DrawImageUnscaled(this.BackgroundImage, 0, 0);
 		}
 
 		protected override void OnPaint(PaintEventArgs e)

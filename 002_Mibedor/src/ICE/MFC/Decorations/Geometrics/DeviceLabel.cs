@@ -163,10 +163,12 @@ namespace Mibedor.ICE.MFC.Decorations.Geometrics {
     }
 
     protected override void OnPaintBackground(PaintEventArgs pevent) {
-      // Once a cached image exists, default background painting is skipped to avoid flicker over
-      // it.
+      // Once a cached image exists, it is drawn as it is, without the default fill, to avoid
+      // flicker.
       if (this.DesignMode || (this.BackgroundImage == null))
         base.OnPaintBackground(pevent);
+      else
+        pevent.Graphics.DrawImageUnscaled(this.BackgroundImage, 0, 0);
     }
     protected override void OnPaint(PaintEventArgs e) {
       if (this.DesignMode || (this.BackgroundImage == null))
