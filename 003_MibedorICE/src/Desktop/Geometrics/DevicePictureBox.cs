@@ -146,7 +146,7 @@ namespace Mibedor.ICE.Desktop.Geometrics
 
             // Both bitmaps must exist to pick by value; with only one, or with no value yet, the
             // else branch below draws whichever bitmap exists, off first.
-            if (BackgroundImage != null && fldValue != null )
+            if (BackgroundImage != null && fldValue != null && bmpOff != null && bmpOn != null)
             {
                 if (bmpOff != null && bmpOn != null)
                 {

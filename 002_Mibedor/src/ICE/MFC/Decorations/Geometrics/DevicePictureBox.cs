@@ -80,9 +80,9 @@ namespace Mibedor.ICE.MFC.Decorations.Geometrics
             int ix = left + inner.X;
             int iy = top + inner.Y;
 
-            // The on/off choice is made only when a reading exists and the layer was built; with
-            // no reading, the off image is shown (or the on image if there is no off image).
-            if ((BackgroundImage != null) && (fldValue != null))
+            // The on/off choice is made only when a reading exists, the layer was built and both
+            // images exist; else the off image is shown (or the on image if there is no off image).
+            if ((BackgroundImage != null) && (fldValue != null) && (bmpOff != null) && (bmpOn != null))
             {
                 if ((bmpOff != null) && (bmpOn != null))
                 {
