@@ -757,7 +757,7 @@ namespace Mibedor.ICE.Desktop
           "File modified, do you wish to save current configuration",
           text, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
 
-        if (rvl == DialogResult.OK)
+        if (rvl == DialogResult.Yes)
           fileMenuItemSave_Click(null, null);
         }
 
@@ -1819,8 +1819,8 @@ namespace Mibedor.ICE.Desktop
         }
 
       // A write goes only to the device shown in the active tab. A mismatch shows the message and
-      // re-enables the buttons, and no write happens. With no active tab, nothing further runs
-      // here.
+      // re-enables the buttons, and no write happens. With no active tab, only the buttons are
+      // re-enabled.
       BasketDevice variableView = _getActiveWindow();
       if (variableView != null)
         if (variableView.App.DiscoveryInfo.Equals(disc))
@@ -1832,6 +1832,8 @@ namespace Mibedor.ICE.Desktop
           _setReadWriteAccessButtons(true);
           return;
           }
+      if (variableView == null)
+        _setReadWriteAccessButtons(true);
       } // _onWriteFoundApplication
 
 

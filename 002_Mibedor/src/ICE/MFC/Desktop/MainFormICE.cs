@@ -780,7 +780,7 @@ namespace Mibedor.ICE.MFC.Desktop
             {
                 result = MessageBox.Show(this, "File modified, do you wish to save current configuration",
                     text, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
-                if (result == DialogResult.OK)
+                if (result == DialogResult.Yes)
                     fileMenuItemSave_Click(null, null);
             }
 
