@@ -456,9 +456,10 @@ namespace Mibedor.ICE.Desktop
         }
         private void fromDeviceToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            // The current configuration is dropped before reading, but unloadDevice also closes
-            // the port. If the port was online, the read below does not start.
-            unloadDevice();
+            // The current configuration is dropped before reading. The port stays open so the
+            // read below can start.
+            releaseDevice();
+            labelDeviceName.Text = null;
             if (CommAPI.PortIsOnline)
                 MainFormServices.ReadFromDevice(this, onReadComplete, null);
         }
@@ -570,7 +571,7 @@ namespace Mibedor.ICE.Desktop
         private void loadDevice(Object obj)
         {
             if (iApp != null)
-                unloadDevice();
+                releaseDevice();
 
             if (obj is IDeviceApplication)
                 if ((int)((IDeviceApplication)obj).Link.Class >= 5)
@@ -667,6 +668,18 @@ namespace Mibedor.ICE.Desktop
             labelDeviceName.Text = null;
 
             return true;
+        }
+        /// <summary>
+        /// Removes every editor, detaches the live-data listener and forgets the configuration and
+        /// its file, leaving the port and the analyzer name as they are.
+        /// </summary>
+        private void releaseDevice()
+        {
+            panelOfUserControls.Controls.Clear();
+            if (iApp != null)
+                iApp.RemoveCoreDataListener(onReceiveAnalysisCodeDataUIpdate);
+            filePath = null;
+            iApp = null;
         }
 
         /// <summary>
@@ -1489,8 +1502,8 @@ namespace Mibedor.ICE.Desktop
                     // For detector 2, the next stream is taken from the purging stream, not from
                     // the stream queue.
                     toolStripStatusLabelNext2Dat.Text = _streamToName(cDat.App.GetStream(cDat.AnalysisRuntime2.PurgingStream));
-                    toolStripStatusLabelAnalysisTm2Dat.Text = cDat.AnalysisRuntime2.CycleTicks.Text;
-                    toolStripStatusLabelCycleTm2Dat.Text = cDat.AnalysisRuntime2.Elapsed.Text;
+                    toolStripStatusLabelAnalysisTm2Dat.Text = cDat.AnalysisRuntime2.Elapsed.Text;
+                    toolStripStatusLabelCycleTm2Dat.Text = cDat.AnalysisRuntime2.CycleTicks.Text;
                     toolStripStatusLabelRunNum2Dat.Text = cDat.AnalysisRuntime2.CurrentRunCount.ToString();
                 }
             }
