@@ -256,9 +256,10 @@ namespace Mibedor.ICE.Desktop
 		{
 			// Discovery callbacks arrive off the UI thread, so results go to the form through
 			// Invoke. A null rwForm means CancelReadWrite ran, and the result is dropped.
-			if (rwForm != null) /*if we click the cancel button too soon then the form could be set to null*/
+			Form form = rwForm;
+			if (form != null) /*if we click the cancel button too soon then the form could be set to null*/
 				if (!Service.DiscoverDevice(iLink, _onReadFoundApplication))
-					rwForm.Invoke(rwCompleteCallback, new object[] { null, "Device not found" });
+					form.Invoke(rwCompleteCallback, new object[] { null, "Device not found" });
 		}
 
 		private static void _onReadFoundApplication(Discovery disc, string errorMessage)
@@ -271,13 +272,13 @@ namespace Mibedor.ICE.Desktop
 						errorMessage = string.Format("{0} - {1}", errorMessage, disc.ToDetails());
 					/*if we click the cancel button too soon then the form could be set to null*/
 					if (rwForm != null)
-						rwForm.Invoke(rwCompleteCallback, new object[] { null, errorMessage });
+						rwForm?.Invoke(rwCompleteCallback, new object[] { null, errorMessage });
 				}
 				else if ((rwApp != null) && !rwApp.DiscoveryInfo.Equals(disc))
 				{
 					/*if we click the cancel button too soon then the form could be set to null*/
 					if (rwForm != null)
-						rwForm.Invoke(rwCompleteCallback, new object[] { null, "Current application not compatible with connect analyzer" });
+						rwForm?.Invoke(rwCompleteCallback, new object[] { null, "Current application not compatible with connect analyzer" });
 				}
 				else if (rwApp != null)
 					rwApp.ConfigRead(_onReadComplete);
@@ -289,7 +290,7 @@ namespace Mibedor.ICE.Desktop
 					errorMessage = string.Format("User interface does not support connected device - {0}", disc.ToDetails());
 					/*if we click the cancel button too soon then the form could be set to null*/
 					if (rwForm != null)
-						rwForm.Invoke(rwCompleteCallback, new object[] { null, errorMessage });
+						rwForm?.Invoke(rwCompleteCallback, new object[] { null, errorMessage });
 				}
 			}
 		}
@@ -305,13 +306,13 @@ namespace Mibedor.ICE.Desktop
 			{
 				/*if we click the cancel button too soon then the form could be set to null*/
 				if (rwForm != null)
-					rwForm.Invoke(rwCompleteCallback, new object[] { null, string.Format("{0} - {1}", caption, message) });
+					rwForm?.Invoke(rwCompleteCallback, new object[] { null, string.Format("{0} - {1}", caption, message) });
 			}
 			else
 			{
 				/*if we click the cancel button too soon then the form could be set to null*/
 				if (rwForm != null)
-					rwForm.Invoke(rwCompleteCallback, new object[] { iApp, null });
+					rwForm?.Invoke(rwCompleteCallback, new object[] { iApp, null });
 			}
 		}
 
@@ -319,7 +320,7 @@ namespace Mibedor.ICE.Desktop
 		{
 			if (rwForm != null) /*if we click the cancel button too soon then the form could be set to null*/
 				if (!Service.DiscoverDevice(iLink, _onWriteFoundApplication))
-					rwForm.Invoke(rwCompleteCallback, new object[] { null, "Device not found" });
+					rwForm?.Invoke(rwCompleteCallback, new object[] { null, "Device not found" });
 		}
 
 		private static void _onWriteFoundApplication(Discovery disc, string errorMessage)
@@ -333,13 +334,13 @@ namespace Mibedor.ICE.Desktop
 						errorMessage = string.Format("{0} - {1}", errorMessage, disc.ToDetails());
 					/*if we click the cancel button too soon then the form could be set to null*/
 					if (rwForm != null)
-						rwForm.Invoke(rwCompleteCallback, new object[] { null, errorMessage });
+						rwForm?.Invoke(rwCompleteCallback, new object[] { null, errorMessage });
 				}
 				else if (!rwApp.DiscoveryInfo.Equals(disc))
 				{
 					/*if we click the cancel button too soon then the form could be set to null*/
 					if (rwForm != null)
-						rwForm.Invoke(rwCompleteCallback, new object[] { null, "Current application not compatible with connect analyzer" });
+						rwForm?.Invoke(rwCompleteCallback, new object[] { null, "Current application not compatible with connect analyzer" });
 				}
 				else
 					rwApp.ConfigWrite(_onWriteComplete);
@@ -353,13 +354,13 @@ namespace Mibedor.ICE.Desktop
 			{
 				/*if we click the cancel button too soon then the form could be set to null*/
 				if (rwForm != null)
-					rwForm.Invoke(rwCompleteCallback, new object[] { null, string.Format("{0} - {1}", caption, message) });
+					rwForm?.Invoke(rwCompleteCallback, new object[] { null, string.Format("{0} - {1}", caption, message) });
 			}
 			else
 			{
 				/*if we click the cancel button too soon then the form could be set to null*/
 				if (rwForm != null)
-					rwForm.Invoke(rwCompleteCallback, new object[] { iApp, null });
+					rwForm?.Invoke(rwCompleteCallback, new object[] { iApp, null });
 			}
 		}
 

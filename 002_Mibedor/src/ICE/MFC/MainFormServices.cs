@@ -461,7 +461,7 @@ namespace Mibedor.ICE.MFC
 			if (rwCompleteCallback != null)
 			{
 				if (!_discoverDevice(iLink, new OnDiscoveryFound(_onReadFoundApplication)))
-					rwCompleteCallback(null, "Device not found");
+					rwCompleteCallback?.Invoke(null, "Device not found");
 			}
 		}
 
@@ -473,14 +473,14 @@ namespace Mibedor.ICE.MFC
 				{
 					if (disc != null)
 						errorMessage = string.Format("{0} - {1}", errorMessage, disc.ToDetails());
-					rwCompleteCallback(null, errorMessage);
+					rwCompleteCallback?.Invoke(null, errorMessage);
 				}
 				else
 				{
 					// When an application is given, it must match the discovered device; without
 					// one, an application is created from the discovery.
 					if (rwApp != null && !rwApp.DiscoveryInfo.Equals(disc))
-						rwCompleteCallback(null, "Current application not compatible with connected analyzer");
+						rwCompleteCallback?.Invoke(null, "Current application not compatible with connected analyzer");
 					else
 					{// reading
 						if (rwApp != null)
@@ -490,7 +490,7 @@ namespace Mibedor.ICE.MFC
 						else
 						{
 							errorMessage = string.Format("User interface does not support connected device - {0}", disc.ToDetails());
-							rwCompleteCallback(null, errorMessage);
+							rwCompleteCallback?.Invoke(null, errorMessage);
 						}
 					}
 				}
@@ -501,9 +501,9 @@ namespace Mibedor.ICE.MFC
 		{
 			XPlatformInterconnect.ProgressUpdate(CommProgressType.Clear, 0, null);
 			if(!string.IsNullOrEmpty(message))
-				rwCompleteCallback(null, string.Format("{0} - {1}", caption, message));
+				rwCompleteCallback?.Invoke(null, string.Format("{0} - {1}", caption, message));
 			else
-				rwCompleteCallback(iApp, null);
+				rwCompleteCallback?.Invoke(iApp, null);
 		}
 
 		private static void _onWriteFoundKernel(IDeviceCommLink iLink)
@@ -511,7 +511,7 @@ namespace Mibedor.ICE.MFC
 			if (rwCompleteCallback != null)
 			{
 				if (!_discoverDevice(iLink, new OnDiscoveryFound(_onWriteFoundApplication)))
-					rwCompleteCallback(null, "Device not found");
+					rwCompleteCallback?.Invoke(null, "Device not found");
 			}
 		}
 
@@ -523,12 +523,12 @@ namespace Mibedor.ICE.MFC
 				{
 					if (disc != null)
 						errorMessage = string.Format("{0} - {1}", errorMessage, disc.ToDetails());
-					rwCompleteCallback(null, errorMessage);
+					rwCompleteCallback?.Invoke(null, errorMessage);
 				}
 				else
 				{
 					if (!rwApp.DiscoveryInfo.Equals(disc))
-						rwCompleteCallback(null, "Current application not compatible with connected analyzer");
+						rwCompleteCallback?.Invoke(null, "Current application not compatible with connected analyzer");
 					else
 					{// writing
 						rwApp.ConfigWrite(_onWriteComplete);
@@ -541,9 +541,9 @@ namespace Mibedor.ICE.MFC
 		{
 			XPlatformInterconnect.ProgressUpdate(CommProgressType.Clear, 0, null);
 			if(!string.IsNullOrEmpty(message))
-				rwCompleteCallback(null, string.Format("{0} - {1}", caption, message));
+				rwCompleteCallback?.Invoke(null, string.Format("{0} - {1}", caption, message));
 			else
-				rwCompleteCallback(iApp, null);
+				rwCompleteCallback?.Invoke(iApp, null);
 		}
 
 		/// <summary>
@@ -578,8 +578,7 @@ namespace Mibedor.ICE.MFC
 		}
 
 		/// <summary>
-		/// Clearing the callback makes later stages of the chain stop early. The read and write
-		/// completion handlers call it without a null check, though.
+		/// Clearing the callback makes later stages of the chain stop early.
 		/// </summary>
 		public static void CancelReadWrite()
 		{
