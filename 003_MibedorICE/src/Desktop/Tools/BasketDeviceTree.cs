@@ -420,6 +420,7 @@ namespace Mibedor.ICE.Desktop.Tools
             }
 
             tView.BeginUpdate();
+            _purge(tView.Nodes, newList);
             foreach (DeviceNode newObject in newList)
             {
                 // Search TreeView For Match

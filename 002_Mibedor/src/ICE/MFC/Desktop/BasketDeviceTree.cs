@@ -303,7 +303,8 @@ namespace Mibedor.ICE.MFC.Desktop {
             tView.BeginUpdate();
 
             // A top-level node whose branch ends up empty is removed, or not added if it is new.
-            // Nodes for sections no longer in the list are never removed here.
+            // Nodes for sections no longer in the list are removed first.
+            _purge(tView.Nodes, objects);
             foreach (DeviceNode cd in objects) {
                 TreeNode    tnSection = _findNode(cd, tView.Nodes);
                 bool        sectionIsAlreadyAdded = tnSection != null;
