@@ -162,18 +162,18 @@ namespace Mibedor.ICE.Desktop.UITypeEditors {
       return null;
     }
     /// <summary>
-    /// Assumes the context instance is a GeneratorWrapper whose application has a discrete-output
-    /// section. An unknown name maps to 0.
+    /// Assumes the context instance is a GeneratorWrapper. A missing discrete-output section or an
+    /// unknown name maps to 0.
     /// </summary>
     private static byte _toByte(string value,ITypeDescriptorContext context) {
       IDiscreteOuts outs = ((GeneratorWrapper)context.Instance).evt.Section.App[SectionCode.Setup_Discrete_Output] as IDiscreteOuts;
-      for (int n=0; n < outs.DiscreteOutputs.Count; n++)
+      for (int n=0; outs != null && n < outs.DiscreteOutputs.Count; n++)
         if (outs.DiscreteOutputs[n].ObjectName == value) return (byte)outs.DiscreteOutputs[n].Ordinal;
       return 0;
     }
     private string _toString(int value,ITypeDescriptorContext context) {
       IDiscreteOuts outs = ((GeneratorWrapper)context.Instance).evt.Section.App[SectionCode.Setup_Discrete_Output] as IDiscreteOuts;
-      for (int n=0; n < outs.DiscreteOutputs.Count; n++)
+      for (int n=0; outs != null && n < outs.DiscreteOutputs.Count; n++)
         if (outs.DiscreteOutputs[n].Ordinal == value) return outs.DiscreteOutputs[n].ObjectName;
       // An ordinal not held by any output shows the generic text 244.
       return Language.Name(244,null,DeviceContext.Generic);

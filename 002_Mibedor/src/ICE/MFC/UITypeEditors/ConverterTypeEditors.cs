@@ -249,13 +249,13 @@ namespace Mibedor.ICE.MFC.UITypeEditors
 		}
 
 		/// <summary>
-		/// Requires context.Instance to be a GeneratorWrapper whose app has a discrete-output
-		/// section; otherwise the cast or the null dOuts throws.
+		/// Requires context.Instance to be a GeneratorWrapper, or the cast throws. A missing
+		/// discrete-output section or an unknown name gives 0.
 		/// </summary>
 		private static byte _toByte(string value, ITypeDescriptorContext context)
 		{
 			IDiscreteOuts dOuts = ((GeneratorWrapper)context.Instance).evt.Section.App[SectionCode.Setup_Discrete_Output] as IDiscreteOuts;
-			for (int i = 0; i < dOuts.DiscreteOutputs.Count; i++)
+			for (int i = 0; dOuts != null && i < dOuts.DiscreteOutputs.Count; i++)
 				if (dOuts.DiscreteOutputs[i].ObjectName == value)
 					return (byte)(dOuts.DiscreteOutputs[i].Ordinal);
 
@@ -268,7 +268,7 @@ namespace Mibedor.ICE.MFC.UITypeEditors
 		private string _toString(int value, ITypeDescriptorContext context)
 		{
 			IDiscreteOuts dOuts = ((GeneratorWrapper)context.Instance).evt.Section.App[SectionCode.Setup_Discrete_Output] as IDiscreteOuts;
-			for (int i = 0; i < dOuts.DiscreteOutputs.Count; i++)
+			for (int i = 0; dOuts != null && i < dOuts.DiscreteOutputs.Count; i++)
 				if (dOuts.DiscreteOutputs[i].Ordinal == value)
 					return dOuts.DiscreteOutputs[i].ObjectName;
 
