@@ -33,7 +33,7 @@ namespace Microsoft.DirectX.Direct3D
 
     public enum FillMode { Solid = 3 }
 
-    public enum BlendOperation { Subtract = 2 }
+    public enum BlendOperation { Add = 1, Subtract = 2 }
 
     [Flags]
     public enum ClearFlags { Target = 1, ZBuffer = 2 }

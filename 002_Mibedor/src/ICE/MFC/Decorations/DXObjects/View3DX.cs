@@ -207,7 +207,7 @@ namespace Mibedor.ICE.MFC {
                 this.device.RenderState.AlphaBlendEnable = true;
                 // These states set blending for every later draw. The context can only change them
                 // from its own Reset or Render.
-                this.device.RenderState.AlphaBlendOperation = BlendOperation.Subtract;
+                this.device.RenderState.AlphaBlendOperation = BlendOperation.Add;
                 this.device.RenderState.Lighting = false;
                 this.device.RenderState.Ambient = Color.Orange;
                 this.hasReset = true;
