@@ -32,7 +32,7 @@ namespace Mibedor.ICE.Desktop {
           for (int n=0; n < items.Count; n++) {
             string[] cNames = items[n].T.FullName.Split('.');
             int cLen = _indexOfClassID(cNames);
-            if (cLen >= 0 && cNames[cLen] == Names[nLen]) {
+            if (cLen >= 0 && nLen >= 0 && cNames[cLen] == Names[nLen]) {
               if (level < 1) {
                 level = 1;
                 index = n;

@@ -48,14 +48,14 @@ namespace Mibedor.ICE.MFC.Desktop
                     int idx = 0;
                     int iIdx = -1;
                     string[] classStrings = iApp.GetType().FullName.Split('.');
-                    // No check for -1 is made on the application's index. A name without a class
-                    // segment makes the later indexing go out of range whenever any item has one.
+                    // A name without a class segment (-1) matches no item, so the generic view is
+                    // returned.
                     int iClass = _indexOfClassID(classStrings);
                     for (int i = 0; i < items.Count; i++)
                     {
                         string[] compare = items[i].T.FullName.Split('.');
                         int cClass = _indexOfClassID(compare);
-                        if (cClass >= 0)
+                        if (cClass >= 0 && iClass >= 0)
                         {
                             // For example, "...DeviceUI.ClassC.GC.Dashboard" compared against an
                             // application in "...Hardware.ClassC.GC..." matches both "ClassC" and
