@@ -426,7 +426,7 @@ namespace Mibedor.ICE.Devices.ClassC.AnalogEx
                             this.polls.Add(ctrlArray);
 
                             // Go through each item in this array, as long as there are elements left in the control array...
-                            for (int j = 0; j < statusRead.Array.Count; j++)
+                            for (int j = 0; j < statusRead.Array.Count && ctrlNo < this.maxRegister; j++)
                             {
                                 // Grab a reference to the actual 'single' item...
                                 IRegisterAlias reg = statusRead.Array[j];

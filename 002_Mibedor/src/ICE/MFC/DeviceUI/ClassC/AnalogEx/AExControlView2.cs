@@ -207,11 +207,11 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassC.AnalogEx
               polls.Add(ctrlGroup);
 
               // create groups of regsiters.
-              for (int j = 0; j < mbr.Array.Count; j++)
+              for (int j = 0; j < mbr.Array.Count && iRegister < maxRegister; j++)
               {
                 IRegisterAlias    reg     = mbr.Array[j];
-                // Index 30 gives column 2 and row 5, with its value drawn in column 3. An index of
-                // maxRegister or more would fall outside ctrlLocations.
+                // Index 30 gives column 2 and row 5, with its value drawn in column 3. Registers past
+                // maxRegister are left out, as they would fall outside ctrlLocations.
                 Point             loc     = _getControlLocation(iRegister);
                 // Names are drawn once onto the cached surface. Only the values are redrawn on
                 // each paint.
