@@ -60,6 +60,7 @@ namespace Mibedor.ICE.Devices.ClassC
         catch (Exception ex)
         {
           Program.PostException(ex, true);
+          _callback(iApp, null, null);
         }
       }
       else _callback(iApp, Language.Name(308, iApp), Language.Name(_msgErrTitle, iApp));
