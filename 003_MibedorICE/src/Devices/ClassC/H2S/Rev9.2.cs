@@ -462,7 +462,7 @@ namespace Mibedor.ICE.Devices.ClassC.H2S
                         /// The average is the accumulated total over the sample count. For example,
                         /// an accumulation of 50 over 10 samples gives 5.
                         /// </summary>
-                        public decimal Average { get { return Decimal.Divide(this.accum.Value, Convert.ToDecimal(this.sampleCount)); } }
+                        public decimal Average { get { return (this.sampleCount.Value == 0 ? 0m : Decimal.Divide(this.accum.Value, Convert.ToDecimal(this.sampleCount.Value))); } }
 
                         public override string ObjectName
                         {

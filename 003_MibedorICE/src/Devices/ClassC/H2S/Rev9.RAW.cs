@@ -159,10 +159,9 @@ namespace Mibedor.ICE.Devices.ClassC.H2S
                         public ulong    SampleCount { get { return sampleCount.Value; } }
                         /// <summary>
                         /// Average is accum divided by sampleCount, for example 150 over 30 samples
-                        /// gives 5. A zero sample count makes decimal.Divide throw
-                        /// DivideByZeroException, so callers should check SampleCount first.
+                        /// gives 5. A zero sample count gives 0.
                         /// </summary>
-                        public decimal  Average     { get { return decimal.Divide(accum.Value, Convert.ToDecimal(sampleCount)); } }
+                        public decimal  Average     { get { return sampleCount.Value == 0 ? 0m : decimal.Divide(accum.Value, Convert.ToDecimal(sampleCount)); } }
 
                         // Construction
 
