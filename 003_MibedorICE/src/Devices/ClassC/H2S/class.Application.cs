@@ -385,7 +385,9 @@ namespace Mibedor.ICE.Devices.ClassC.H2S {
 							}
 							// The min and max indexes come from the component readings and are
 							// reused below to drop the same runs from the gain average. With no
-							// matching runs the list is empty and these calls fail.
+							// matching runs the list is empty and the entry is skipped.
+							if (stats[1].Values.Count == 0)
+								continue;
 							int minIndex = _minIndex(stats[1].Values); // component reading
 							int maxIndex = _maxIndex(stats[1].Values);
 							double sDev0 = Misc.StandardDev(stats[1].Values);

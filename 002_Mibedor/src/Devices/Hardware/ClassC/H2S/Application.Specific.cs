@@ -441,7 +441,9 @@ namespace Mibedor.Devices.Hardware.ClassC.H2S
 								}
 							}
 							// If no result in this stream has an item for this pivot, the values
-							// list is empty and these calls fail.
+							// list is empty and the entry is skipped.
+							if ( stts[ 1 ].Values.Count == 0 )
+								continue;
 							int		iLo = _minIndex ( stts[ 1 ].Values );
 							int		iHi = _maxIndex ( stts[ 1 ].Values );
 							double	dev0 = Miscellaneous.StandardDev( stts[ 1 ].Values );
