@@ -358,8 +358,8 @@ namespace Mibedor.ICE.Devices.ClassC
 
             // reset kernel back to boot
             uint vkey0 = DeviceCore.CreateKey(OSAccessCode.OS_Id, 0);
-            // txStream is not truncated here, so whatever the previous write left in it is sent
-            // along with this value.
+            // txStream is truncated here, so only this value is sent.
+            txStream.SetLength(0);
             Serialization.Write(19513365u, txStream);
             CommAPI.Write(iLink, "Resetting IAP", vkey0, txStream, _onEraseComplete);
             break;
