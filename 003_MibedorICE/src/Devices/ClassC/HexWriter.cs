@@ -191,6 +191,11 @@ namespace Mibedor.ICE.Devices.ClassC
         return false;
       }
       fileKernel = Service.GetDeviceLink(str);
+      if (fileKernel == null)
+      {
+        dlg.AbortCycle(0, "OS Version in hex file is not supported");
+        return false;
+      }
       if (fileKernel.Major < 2)
       {
         dlg.AbortCycle(0, string.Format("Version found - ({0}.{1}) Out of date for this feature", fileKernel.Major, fileKernel.Minor));

@@ -171,6 +171,11 @@ namespace Mibedor.ICE.Devices.ClassD
         return false;
         }
       fileKernel = Service.GetDeviceLink(kernel);
+      if(fileKernel == null)
+        {
+        dlg.AbortCycle(0, "OS Version in hex file is not supported");
+        return false;
+        }
       dlg.DisplayQuietMessage("Checking Application Type");
       fileDiscovery = _getDiscoveryFromHex(fileKernel, image);  //  get hex image (from file) discovery
       // Only images that classify as Class D can be programmed by this writer.
@@ -356,8 +361,8 @@ namespace Mibedor.ICE.Devices.ClassD
             currentPhaseStep = 1;                   //  action 2
             programDataIndex = 0;
             key = DeviceCore.CreateKey(OSAccessCode.OS_Id, 0);
-            // Appends to txStream without clearing it first, so it carries whatever the previous
-            // phase left in it.
+            // txStream is cleared first so it carries only the reset command.
+            txStream.SetLength(0);
             Serialization.Write(0x0129C015, txStream);    //  load reset code in kernel
             CommAPI.Write(iLink, "Resetting IAP", key, txStream, _onEraseComplete);
             }
