@@ -764,7 +764,7 @@ namespace Mibedor.ICE.Devices.ClassD.Valnoria
                         slot++;
                     }
                     // Discrete Output!!!!!!!!!!!!!!!
-                    for (int i = 0; i < MAX_DISCRETE_OUTPUT; i++)
+                    for (int i = 0; i < MAX_DISCRETE_OUTPUT && slot < terminals.Length; i++)
                     {
                         terminals[slot] = new IOChannel(dos.DiscreteOutputs.GetAbsItem(i), slot);
                         slot++;
@@ -1555,12 +1555,12 @@ namespace Mibedor.ICE.Devices.ClassD.Valnoria
                 // Have tables parse the events
                 tables.Clear();
                 int loIndex = 0;
-                // Tables are rebuilt from the counts; a count of 0 or of MAX_TIMED_EVENTS or more
+                // Tables are rebuilt from the counts; a count of 0 or above MAX_TIMED_EVENTS
                 // is skipped without advancing loIndex, so the next table starts reading at the
                 // same event position.
                 for (int i = 0; i < this.tblCounts.Length; i++)
                 {
-                    if (tblCounts[i] > 0 && tblCounts[i] < MAX_TIMED_EVENTS)
+                    if (tblCounts[i] > 0 && tblCounts[i] <= MAX_TIMED_EVENTS)
                     {
                         Record r = new Record(this, -1, 0, this.tables.Count, null);
                         loIndex = r.ConsumeItems(tblCounts[i], loIndex, events);
@@ -1582,13 +1582,13 @@ namespace Mibedor.ICE.Devices.ClassD.Valnoria
                 this.events.Clear();
                 for (; j < nTables && this.events.Count < MAX_TIMED_EVENTS; j++)
                 {
-                    // tblCounts records the table's full count even when the cap truncates its
-                    // events, so the stored count can exceed the events actually written.
-                    this.tblCounts[j] = (byte)this.tables[j].Array.Count;
+                    // tblCounts records how many of the table's events were actually written.
+                    int firstEvent = this.events.Count;
                     // Write body
                     ITimedEvent[] items = tables[j].Array.ToArray();
                     for (int i = 0; i < items.Length && this.events.Count < MAX_TIMED_EVENTS; i++)
                         this.events.AddItem(items[i]);
+                    this.tblCounts[j] = (byte)(this.events.Count - firstEvent);
                 }
                 // Unused table slots are zeroed so Read skips them.
                 for (; j < tblCounts.Length; j++)
@@ -4028,8 +4028,8 @@ namespace Mibedor.ICE.Devices.ClassD.Valnoria
                 {
                     get
                     {
-                        // Divides by the sample count; zero samples throw DivideByZeroException.
-                        return decimal.Divide(accum.Value, Convert.ToDecimal(sampleCount));
+                        // Divides by the sample count; zero samples give zero.
+                        return (sampleCount.Value == 0) ? 0m : decimal.Divide(accum.Value, Convert.ToDecimal(sampleCount));
                     }
                 }
                 #endregion IPeriodAnalogResults Members

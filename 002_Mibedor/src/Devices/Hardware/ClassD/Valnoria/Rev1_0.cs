@@ -1561,10 +1561,10 @@ namespace Mibedor.Devices.Hardware.ClassD.Valnoria
 				int absIndex = 0;
 				for (int i = 0; i < tblCounts.Length; i++)
 				{
-					// A table with a count of 0, or of MAX_TIMED_EVENTS (32) or more, is skipped
+					// A table with a count of 0, or above MAX_TIMED_EVENTS (32), is skipped
 					// and its events are not consumed. The next table then begins reading at the
 					// skipped table's events.
-					if (tblCounts[i] > 0 && tblCounts[i] < MAX_TIMED_EVENTS)
+					if (tblCounts[i] > 0 && tblCounts[i] <= MAX_TIMED_EVENTS)
 					{
 
 						Record rec = new Record(this, -1, 0, tables.Count, null);
@@ -1576,7 +1576,7 @@ namespace Mibedor.Devices.Hardware.ClassD.Valnoria
 
 			/// <summary>
 			/// Flattens the tables back into a single event list, capped at 32 events in total. The
-			/// table count still records the full table size when events are cut off.
+			/// table count records the events written when events are cut off.
 			/// </summary>
 			public override void Write(System.IO.Stream stream)
 			{
@@ -1586,9 +1586,10 @@ namespace Mibedor.Devices.Hardware.ClassD.Valnoria
 				events.Clear();
 				for (; tableIndex < tableCount && events.Count < MAX_TIMED_EVENTS; tableIndex++)
 				{
-					tblCounts[tableIndex] = (byte)tables[tableIndex].Events.Count;
+					int first = events.Count;
 					ITimedEvent[] array = tables[tableIndex].Events.ToArray();
 					for (int i = 0; i < array.Length && events.Count < MAX_TIMED_EVENTS; i++) events.AddItem(array[i]);
+					tblCounts[tableIndex] = (byte)(events.Count - first);
 				}
 				// Table slots that are not used are written as 0, so the device reads them as
 				// empty.
