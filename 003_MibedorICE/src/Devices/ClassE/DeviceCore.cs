@@ -1271,7 +1271,9 @@ namespace Mibedor.ICE.Devices.ClassE
         {
             ArchiveRepeatReader arr = asyncObj as ArchiveRepeatReader;
 
-            if (code != CommAPI.ResponseCode.Success && !chartCollectionCancel)
+            if (chartCollectionCancel) return;
+
+            if (code != CommAPI.ResponseCode.Success)
             {
                 arr.FailCount++;
                 getNextAnalysis(arr);
@@ -2270,6 +2272,8 @@ namespace Mibedor.ICE.Devices.ClassE
                             for (int x = i + 1; x < groups.Count; x++)
                             {
                                 ICalibrationResult iCr_2 = groups[x].Results as ICalibrationResult;
+
+                                if (iCr_2 == null) continue;
 
                                 if (iCr_2.IsFinal)
                                 {

@@ -826,7 +826,8 @@ namespace Mibedor.Devices.Hardware.ClassE
         public void onRxResults(CommResponseCode code, Stream stream, object asyncObj)
         {
             ArchiveRepeatReader reader = asyncObj as ArchiveRepeatReader;
-            if (code != CommResponseCode.Success && !chartCollectionCancel)
+            if (chartCollectionCancel) return;
+            if (code != CommResponseCode.Success)
             {
                 reader.FailCount++;
                 getNextAnalysis(reader);
@@ -2161,6 +2162,7 @@ namespace Mibedor.Devices.Hardware.ClassE
                             for (int j = i + 1; j < groups.Count; j++)
                             {
                                 ICalibrationResult rm1 = groups[j].Results as ICalibrationResult;
+                                if (rm1 == null) continue;
                                 if (rm1.IsFinal)
                                 {
                                     break;

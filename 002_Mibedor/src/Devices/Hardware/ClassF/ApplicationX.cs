@@ -1204,8 +1204,9 @@ namespace Mibedor.Devices.Hardware.ClassF
         public void onRxResults( CommResponseCode code, Stream stream, object asyncObj )
         {
             ArchiveRepeatReader reader = asyncObj as ArchiveRepeatReader;
-            // Failure - try again if stop is not registered
-            if( code != CommResponseCode.Success && !chartCollectionCancel )
+            if( chartCollectionCancel ) return;
+            // Failure - try again
+            if( code != CommResponseCode.Success )
             {
                 // A failed read is retried through getNextAnalysis, which gives up once FailCount
                 // reaches 20.
@@ -2796,6 +2797,7 @@ namespace Mibedor.Devices.Hardware.ClassF
                             for( int n = i + 1; n < groups.Count; n++ )
                             {
                                 ICalibrationResult item = ( groups[ n ].Results as ICalibrationResult );
+                                if( item == null ) continue;
                                 if( item.IsFinal )
                                 {
                                     break;
