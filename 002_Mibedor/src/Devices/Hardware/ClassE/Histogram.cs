@@ -193,11 +193,11 @@ namespace Mibedor.Devices.Hardware.ClassE
 				value |= (ushort)(buffer[byteOffset + 1] << 8);
 				value &= 0x07FF;
 
-				// Shifting left by 4 moves bit 10 into the sign bit, so the 11-bit value is
-				// signed, in 1/16 degree steps. For example, 0x7FF becomes -16, which is -0.0625
+				// Shifting left by 5 moves bit 10 into the sign bit, so the 11-bit value is
+				// signed, in 1/16 degree steps. For example, 0x7FF becomes -32, which is -0.0625
 				// °C.
-				short shortCelsius = (short)(value << 4);
-				float celsius = (float)shortCelsius / (256.0f);
+				short shortCelsius = (short)(value << 5);
+				float celsius = (float)shortCelsius / (512.0f);
 				return celsius;
 			}
 		}
@@ -333,8 +333,9 @@ namespace Mibedor.Devices.Hardware.ClassE
 						if (this._parseAlarmRecords(stream)) {
 							this._requestNextAlarmRecords();		// Get the next chunk
 						} else {
-							// After the alarms, no final _markPosition runs, so no length is
-							// written for the alarm section.
+							// After the alarms, a final _markPosition writes the length of the
+							// alarm section.
+							this._nextPhase(PollState.Complete);
 							abort = true;
 						}
 						break;
@@ -481,8 +482,8 @@ namespace Mibedor.Devices.Hardware.ClassE
 			// after a marker gives N + 4.
 			uint byteCount = (uint)(seekPosition - this.markerPosition);
 
-			// The file position is left right after the 4-byte field and not restored to the end.
-			// The next phase's records therefore overwrite from there, and markerPosition is set
+			// The file position is restored to the old end, where 4 bytes are reserved for the
+			// next section's count unless the download is complete, and markerPosition is set
 			// to the old end.
 			this.fStream.Seek(this.markerPosition, SeekOrigin.Begin);
 			this.fStream.WriteByte((byte)(byteCount & 0xFF));
@@ -495,6 +496,10 @@ namespace Mibedor.Devices.Hardware.ClassE
 			byteCount >>= 8;
 
 			this.markerPosition = seekPosition;
+			this.fStream.Seek(seekPosition, SeekOrigin.Begin);
+			if (this.state != PollState.Complete) {
+				this.fStream.Write(new byte[4], 0, 4);
+			}
 		}
 	}
 }
