@@ -89,7 +89,8 @@ namespace Mibedor.Devices.Hardware.ClassE
                   dgm.Read(stream);
                   // Each diagram owns a contiguous run of gates, first to last inclusive. The
                   // total tells how many leading gate slots hold live gates.
-                  gateCount += (dgm.LastItemIndex - dgm.FirstItemIndex + 1);
+                  // A diagram with no gates is stored as 255/255 and adds none.
+                  if (dgm.FirstItemIndex != 255) gateCount += (dgm.LastItemIndex - dgm.FirstItemIndex + 1);
                   uiElements.Add(dgm);
                } else {
                   stream.Seek(52, SeekOrigin.Current);
@@ -135,7 +136,7 @@ namespace Mibedor.Devices.Hardware.ClassE
             gateCount = 0;
             for (int i0 = 0; i0 < uiElements.Count; i0++) {
                Diagram dgm = (Diagram)uiElements[i0];
-               int gateCnt = (dgm.LastItemIndex - dgm.FirstItemIndex + 1);
+               int gateCnt = (dgm.FirstItemIndex == 255) ? 0 : (dgm.LastItemIndex - dgm.FirstItemIndex + 1);
                dgm.ConsumeGatesFromSection(gateList, gateCount, gateCnt);
                gateCount += gateCnt;
             }
@@ -304,9 +305,9 @@ namespace Mibedor.Devices.Hardware.ClassE
          /// </summary>
          private int GetCapacity(Gate gate) {
             int i1 = 0;
-            for (int i0 = 0; i0 < diagrams.Count; i0++) {
-               for (int i2 = 0; i2 < diagrams[i0].Array.Count; i2++)
-                  i1 += diagrams[i0].Array[i2].InputLeads.Count;
+            for (int i0 = 0; i0 < uiElements.Count; i0++) {
+               for (int i2 = 0; i2 < uiElements[i0].Array.Count; i2++)
+                  i1 += uiElements[i0].Array[i2].InputLeads.Count;
             }
             return gate.InputLeads.Count + (100 - i1);
          }
@@ -611,9 +612,10 @@ namespace Mibedor.Devices.Hardware.ClassE
             }
 
             public override void Validate() {
-               // An out-of-range gate run is treated as empty.
+               // An out-of-range gate run is treated as empty; the range becomes 255/255, as
+               // Write stores it.
                if (indexFirstGate.Value >= MAX_LOGIC_GATES || indexFirstGate.Value > indexLastGate.Value) {
-                  indexFirstGate.Value = indexLastGate.Value = 0;
+                  indexFirstGate.Value = indexLastGate.Value = 255;
                   items.Clear();
                }
             }

@@ -1200,7 +1200,7 @@ namespace Mibedor.Devices.Hardware.ClassF
 						info.Read(stream);
 						// Each diagram covers an inclusive range of gate indexes, so a range 3..5
 						// adds 3 gates; gates are packed in diagram order.
-						totalUsedGates += (info.LastItemIndex - info.FirstItemIndex + 1);
+						if (info.FirstItemIndex != 255) totalUsedGates += (info.LastItemIndex - info.FirstItemIndex + 1);
 						uiElements.Add(info);
 					}
 					else stream.Seek(52, SeekOrigin.Current);
@@ -1244,7 +1244,7 @@ namespace Mibedor.Devices.Hardware.ClassF
 				for (int j = 0; j < uiElements.Count; j++)
 				{
 					Diagram info = uiElements[j] as Diagram;
-					int gatesHere = info.LastItemIndex - info.FirstItemIndex + 1;
+					int gatesHere = (info.FirstItemIndex == 255) ? 0 : info.LastItemIndex - info.FirstItemIndex + 1;
 					info.ConsumeGatesFromSection(gateElements, totalUsedGates, gatesHere);
 					totalUsedGates += gatesHere;
 				}

@@ -201,16 +201,16 @@ namespace Mibedor.Devices.Hardware.ClassF
 			}
 
 			/// <summary>
-			/// Lead capacity is 200 minus the leads used by all packed gates, plus the leads this
-			/// gate already holds.
+			/// Lead capacity is 200 minus the leads used by all gates of the user's diagrams, plus
+			/// the leads this gate already holds.
 			/// </summary>
 			private int GetCapacity(Gate gate)
 			{
 				int used = 0;
-				for (int x = 0; x < diagrams.Count; x++)
+				for (int x = 0; x < uiElements.Count; x++)
 				{
-					for (int y = 0; y < diagrams[x].Array.Count; y++)
-						used += diagrams[x].Array[y].InputLeads.Count;
+					for (int y = 0; y < uiElements[x].Array.Count; y++)
+						used += uiElements[x].Array[y].InputLeads.Count;
 				}
 				int free = 200 - used;
 				return gate.InputLeads.Count + free;
@@ -613,7 +613,7 @@ namespace Mibedor.Devices.Hardware.ClassF
 				{
 					if(indexFirstGate.Value >= MAX_DEF_LOGIC_GATES || indexFirstGate.Value > indexLastGate.Value)
 					{
-						indexFirstGate.Value = indexLastGate.Value = 0;
+						indexFirstGate.Value = indexLastGate.Value = 255;
 						items.Clear();
 					}
 				}

@@ -107,10 +107,16 @@ namespace Mibedor.ICE.Devices.ClassE.Hybrid
 							{
 								//	Because the indices from UI are saved for this diagram, we
 								//	need to shift them up.
-								if (lead.GateIndex < 255)
-									lead.GateIndex += g_ofs;
+								Lead	copy = new Lead(leads, -1, 0, 0, null);
 
-								leads.AddItem(lead);
+								copy.Variable	= lead.Variable;
+								copy.IsInverted	= lead.IsInverted;
+								copy.GateIndex	= lead.GateIndex;
+
+								if (copy.GateIndex < 255)
+									copy.GateIndex += g_ofs;
+
+								leads.AddItem(copy);
 							}
 
 							gates.AddItem(gate);
@@ -171,10 +177,10 @@ namespace Mibedor.ICE.Devices.ClassE.Hybrid
 			{
 				int		mine, used = 0;
 
-				for (int i = 0; i < diagrams.Count; i++)
+				for (int i = 0; i < uiElements.Count; i++)
 				{
-					for (int j = 0; j < diagrams[i].Array.Count; j++)
-						used += diagrams[i].Array[j].InputLeads.Count;
+					for (int j = 0; j < uiElements[i].Array.Count; j++)
+						used += uiElements[i].Array[j].InputLeads.Count;
 				}
 
 				mine = gate.InputLeads.Count;
@@ -295,7 +301,8 @@ namespace Mibedor.ICE.Devices.ClassE.Hybrid
 
 						// Diagram records give inclusive first and last gate indices, so count =
 						// last - first + 1. Records that hold no gates are written with 255/255.
-						cgates += d.LastItemIndex - d.FirstItemIndex + 1;
+						if (d.FirstItemIndex != 255)
+							cgates += d.LastItemIndex - d.FirstItemIndex + 1;
 
 						uiElements.Add(d);
 					}
@@ -360,7 +367,7 @@ namespace Mibedor.ICE.Devices.ClassE.Hybrid
 				{
 					Diagram d = (Diagram) uiElements[i];
 					
-					int		cg = d.LastItemIndex - d.FirstItemIndex + 1;
+					int		cg = (d.FirstItemIndex == 255) ? 0 : d.LastItemIndex - d.FirstItemIndex + 1;
 
 					d.ConsumeGatesFromSection(ga, cgates, cg);
 
@@ -377,9 +384,11 @@ namespace Mibedor.ICE.Devices.ClassE.Hybrid
 				if (diagrams.Count < 20 || gates.Count < MAX_LOGIC_GATES || leads.Count < 100)
 					PreprocessOnCommit();
 
-				// The leading Int32 holds the count of diagrams in use. Read takes that same count
-				// as nItems and treats only that many diagram records as live.
-				Serialization.Write(uiElements.Count, stream);
+				// The leading Int32 holds the count of diagrams stored in a slot; diagrams with no
+				// gates are left out. Read takes that same count as nItems.
+				int		stored = 0;
+				foreach (ILogicDiagram d in uiElements) if (d.Array.Count > 0) stored++;
+				Serialization.Write(stored, stream);
 
 				for (int i = 0; i < 20; i++)
 					diagrams[i].Write(stream);
@@ -786,7 +795,7 @@ namespace Mibedor.ICE.Devices.ClassE.Hybrid
 				{
 					if (indexFirstGate.Value >= MAX_LOGIC_GATES || indexFirstGate.Value > indexLastGate.Value)
 					{
-						indexLastGate.Value = indexFirstGate.Value = 0;
+						indexLastGate.Value = indexFirstGate.Value = 255;
 
 						items.Clear();
 					}
