@@ -591,9 +591,9 @@ namespace Mibedor.Devices.Hardware.ClassE
                     string[] names = new string[objids.Length];
                     names[0] = cmp.sampleTotal.Text;
                     names[1] = cmp.sampleCount.Text;
-                    // The third column shows the variable attribute's name instead of a computed
-                    // value, matching ParsedString in objids.
-                    names[2] = cmp.va.ObjectName;
+                    // The third column shows the variable attribute's value (Va) instead of a
+                    // computed value, matching ParsedString in objids.
+                    names[2] = cmp.va.Text;
                     return names;
                 }
                 #endregion

@@ -673,9 +673,9 @@ namespace Mibedor.Devices.Hardware.ClassE
           string[] ret = new string[objids.Length];
           ret[0] = cmp.sampleTotal.Text;
           ret[1] = cmp.sampleCount.Text;
-          // The third raw column shows the variable attribute name, matching object ID 0 in
-          // objids.
-          ret[2] = cmp.va.ObjectName;
+          // The third raw column shows the variable attribute's value (Va), matching object ID 0
+          // in objids.
+          ret[2] = cmp.va.Text;
           return ret;
         }
         #endregion

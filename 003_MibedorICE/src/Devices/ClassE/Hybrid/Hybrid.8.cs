@@ -418,9 +418,9 @@ namespace Mibedor.ICE.Devices.ClassE.Hybrid
 
 					data[0] = cmp.sampleTotal.Text;
 					data[1] = cmp.sampleCount.Text;
-					// The third column is the attribute's object name rather than a computed
+					// The third column is the attribute's stored value rather than a computed
 					// value, in line with the ComponentValueAttribute header.
-					data[2] = cmp.va.ObjectName;
+					data[2] = cmp.va.Text;
 
 					return data;
 				}
