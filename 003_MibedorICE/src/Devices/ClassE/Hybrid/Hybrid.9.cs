@@ -503,7 +503,7 @@ namespace Mibedor.ICE.Devices.ClassE.Hybrid
                     {
                         // The old bits are masked before the new value is OR-ed in, so value
                         // should keep within the bits the mask leaves free.
-                        normflagEvent.Value &= MAX_TIMED_EVENTS;
+                        normflagEvent.Value &= NORM_FLAG;
                         normflagEvent.Value |= value;
                     }
                 }
