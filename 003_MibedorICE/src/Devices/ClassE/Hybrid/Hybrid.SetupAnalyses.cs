@@ -362,6 +362,8 @@ namespace Mibedor.ICE.Devices.ClassE.Hybrid
 			public void Read(Stream stream, int count)
 			{
 				eventCount.Value = count;
+				for (int i = 0; i < tableCounts.Length; ++i)
+					tableCounts[i] = 0;
 				tableCounts[0] = (byte)count; // all into first table
 				events.Count = eventCount.Value;
 				for (int i = 0; i < count; ++i)
