@@ -139,7 +139,7 @@ namespace Mibedor.ICE.Devices.ClassE.Hybrid
 					// becomes 288.15.
 					tF = TempStandardF + 273.15f;
 					tB = TempBasePressureF + 273.15f;
-					float presBaseKPa = rec.presBaseKPa.Value / 14.696f;
+					float presBaseKPa = rec.presBaseKPa.Value / 101.325f;
 
 					hGasT = tB * tB;
 					hGasT2 = tB * tB * tB;
