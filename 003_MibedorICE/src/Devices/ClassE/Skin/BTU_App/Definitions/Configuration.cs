@@ -70,10 +70,10 @@ namespace Mibedor.ICE.Devices.ClassE.Skin.BTU_App.Definitions
                 if (sec != null)
                 {
                     IDeviceObject[] hra = sec.GetActiveChildren();
-                    if (hra != null)
+                    if (hra != null && hra.Length > 0)
                     {
-                        // Only the first active child of the stream results is walked. An empty
-                        // array here would throw, because only null is checked.
+                        // Only the first active child of the stream results is walked. A null or
+                        // empty array is skipped.
                         foreach (IDeviceObject har in hra[0].GetActiveChildren())
                         {
                             IDeviceObject[] ioa = har.GetActiveChildren();
