@@ -33,6 +33,9 @@ namespace Mibedor.ICE.Devices.ClassE.Skin.BTU_App.Definitions
 			valveEvents.AllowEdit = integrationEvents.AllowEdit = screenGainEvents.AllowEdit = true;
 			valveEvents.AllowNew = integrationEvents.AllowNew = screenGainEvents.AllowNew = true;
 			valveEvents.AllowRemove = integrationEvents.AllowRemove = screenGainEvents.AllowRemove = true;
+			valveEvents.AddingNew += valve_AddingNew;
+			integrationEvents.AddingNew += igr_AddingNew;
+			screenGainEvents.AddingNew += screenGain_AddingNew;
 			// Fills the shared static list of discrete output names used by every valve row; it
 			// runs only once, until ResetOptions clears it.
 			TimedEventValve.ParseOptions(iApp);
@@ -939,6 +942,8 @@ namespace Mibedor.ICE.Devices.ClassE.Skin.BTU_App.Definitions
 				case 1: // type, detector, value, timeof
 					return true;
 				case 2: // type, detector, value, timeof
+					return true;
+				case 3: // type, detector, value, timeof
 					return true;
 				}
 				return false;
