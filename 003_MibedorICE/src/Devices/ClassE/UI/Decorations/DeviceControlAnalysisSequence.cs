@@ -234,7 +234,7 @@ namespace Mibedor.ICE.Devices.ClassE.UI.Decorations
                     ytop += htQuery;
                     rfRows[1] = new RectangleF(rectInner.Left, ytop, rectInner.Width, wdLabel);
                     ytop += wdLabel;
-                    rfRows[2] = new RectangleF(rectInner.Left, ytop, rectInner.Width, htQuery);
+                    rfRows[2] = new RectangleF(rectInner.Left, ytop, rectInner.Width, wdLabel);
                     ytop += wdLabel;
                     rfRows[3] = new RectangleF(rectInner.Left, ytop, rectInner.Width, htQuery);
                     ytop += htQuery;

@@ -189,7 +189,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.Decorations
                     rnd[0] = new RectangleF(rPaint.Left, yPos, rPaint.Width, htTitle); yPos += htTitle;
                     rnd[1] = new RectangleF(rPaint.Left, yPos, rPaint.Width, htSubtitle); yPos += htSubtitle;
                     //Sub-section
-                    rnd[2] = new RectangleF(rPaint.Left, yPos, rPaint.Width, htTitle); yPos += htSubtitle;
+                    rnd[2] = new RectangleF(rPaint.Left, yPos, rPaint.Width, htSubtitle); yPos += htSubtitle;
                     rnd[3] = new RectangleF(rPaint.Left, yPos, rPaint.Width, htTitle); yPos += htTitle;
                     //List
                     for (int i = 0; i < maxAnalysis; i++)

@@ -243,9 +243,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassF.Decorations
 
                     rects[0] = new RectangleF(borderRect.Left, top, borderRect.Width, titleLineHt); top += titleLineHt;
                     rects[1] = new RectangleF(borderRect.Left, top, borderRect.Width, streamLineHt); top += streamLineHt;
-                    // Row 2 has title height but the running top advances by the stream height, so
-                    // the rows that follow are placed by stream height here.
-                    rects[2] = new RectangleF(borderRect.Left, top, borderRect.Width, titleLineHt); top += streamLineHt;
+                    rects[2] = new RectangleF(borderRect.Left, top, borderRect.Width, streamLineHt); top += streamLineHt;
                     rects[3] = new RectangleF(borderRect.Left, top, borderRect.Width, titleLineHt); top += titleLineHt;
 
                     // Rows 4 to 13 hold the ten queue entries, matching the ptQItems indexes used
