@@ -49,6 +49,8 @@ namespace Mibedor.ICE.Devices.ClassE.UI.Decorations
 			if (tables != null)
 			{
 				table = tables.GetTable (sCls);
+				if (table != null)
+					sectionGrid1.OnContentLoad(table.Array);
 			}
 		}
 
