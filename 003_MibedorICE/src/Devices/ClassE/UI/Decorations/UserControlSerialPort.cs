@@ -136,6 +136,8 @@ namespace Mibedor.ICE.Devices.ClassE.UI.Decorations
                         break;
 
                     case op4_ApplicationRmtDisp:
+                        rPort.IsAppMasterTx = false;
+                        rPort.IsAppMasterRx = false;
                         rPort.IsRemoteDisplay = true;
                         break;
 
@@ -158,6 +160,7 @@ namespace Mibedor.ICE.Devices.ClassE.UI.Decorations
 
         private void _populate()
         {
+            if (rPort == null) return;
             isLoading = true;
 
             // When the display uses a remote connection, port ordinal 2 is locked. The control is
@@ -248,6 +251,8 @@ namespace Mibedor.ICE.Devices.ClassE.UI.Decorations
             {
                 if (dbComboBoxPortUsage.SelectedIndex == 4)
                 {
+                    rPort.IsAppMasterTx = false;
+                    rPort.IsAppMasterRx = false;
                     rPort.IsRemoteDisplay = true;
                     // _populate sets isLoading, so the selections it makes do not re-enter this
                     // handler.
