@@ -103,8 +103,9 @@ namespace Mibedor.ICE.Devices.ClassE.UI.Decorations
                     iHybrid.PlugID = Convert.ToUInt16(numericUpDownSlaveAddress.Value);
                     iHybrid.NetPortAddress = Convert.ToUInt16(numericUpDownNetSlaveAddress.Value);
                     // SelectedIndex is -1 when nothing is selected, and Convert.ToUInt16 throws on
-                    // -1. The commit therefore expects a selection.
-                    iHybrid.NetPortUsage = Convert.ToUInt16(comboBoxNetPortUsage.SelectedIndex);
+                    // -1. Without a selection the stored NetPortUsage is kept.
+                    if (comboBoxNetPortUsage.SelectedIndex >= 0)
+                        iHybrid.NetPortUsage = Convert.ToUInt16(comboBoxNetPortUsage.SelectedIndex);
                 }
             }
 
