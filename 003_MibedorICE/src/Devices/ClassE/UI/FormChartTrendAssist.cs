@@ -119,7 +119,7 @@ namespace Mibedor.ICE.Devices.ClassE.UI
 
                         sectionGrid2.OnContentLoad(iTbl.Array);
 
-                        sectionGrid1.Visible = true;
+                        sectionGrid1.Visible = (ict != null);
                         sectionGrid2.Visible = true;
 						groupBoxDisplayMode.Visible = canSim;
 						buttonForcedCal.Visible = canSim;
@@ -176,6 +176,11 @@ namespace Mibedor.ICE.Devices.ClassE.UI
                 cmp = pCmp;
             }
 
+            internal IMoleComponentCalItemTCD Item()
+            {
+                return cmp;
+            }
+
             [ObjectID(170)]
             [CrossReference(SectionCode.Setup_Pivot_Table)]
             public byte PivotID
@@ -210,8 +215,8 @@ namespace Mibedor.ICE.Devices.ClassE.UI
         {
             public int Compare(object x, object y)
             {
-                IMoleComponentCalItemTCD a = x as IMoleComponentCalItemTCD;
-                IMoleComponentCalItemTCD b = y as IMoleComponentCalItemTCD;
+                IMoleComponentCalItemTCD a = (x is LimitedComponent) ? ((LimitedComponent)x).Item() : x as IMoleComponentCalItemTCD;
+                IMoleComponentCalItemTCD b = (y is LimitedComponent) ? ((LimitedComponent)y).Item() : y as IMoleComponentCalItemTCD;
                 if (a == null && b == null) return 0;
                 else if (a != null && b == null) return -1;
                 else if (a == null && b != null) return 1;

@@ -81,8 +81,8 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE {
 
 						IHybridMoleComponentCalTables calTables = iApp[SectionCode.Archive_Calibration_Tables] as IHybridMoleComponentCalTables;
 
-						// With no TCD table, the components grid is not reloaded, but the events
-						// grid is still loaded and both grids are shown.
+						// With no TCD table, the components grid is not reloaded and is hidden, but
+						// the events grid is still loaded and shown.
 						IHybridSensorMoleComponentCalTable calTable = calTables.GetTable(analysisIndex, edbSensorClass.TCD);
 						if (calTable != null) {
 
@@ -118,7 +118,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE {
 
 						sectionGrid2.OnContentLoad(table.Events);
 
-						sectionGrid1.Visible = true;
+						sectionGrid1.Visible = (calTable != null);
 						sectionGrid2.Visible = true;
 
 						// Simulation controls appear only when the caller allows simulation.
