@@ -250,6 +250,7 @@ namespace Mibedor.ICE.Devices.ClassE.UI
                     case SectionCode.Setup_Analog_Output:
                     case SectionCode.Setup_Discrete_Output:
                     case SectionCode.Setup_IOChannels:
+                    case SectionCode.Setup_Frequency_Output:
                         return true;
 
                     default:    return false;

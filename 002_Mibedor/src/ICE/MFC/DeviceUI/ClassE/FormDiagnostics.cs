@@ -263,7 +263,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE
 
         /// <summary>
         /// A null object means a full resync, so it returns true. Otherwise it returns true only
-        /// for the three listed sections.
+        /// for the four listed sections.
         /// </summary>
         private static bool _shouldModifyFlexAppearance(IDeviceObject pIObj)
         {
@@ -276,6 +276,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE
                     case SectionCode.Setup_Analog_Output:
                     case SectionCode.Setup_Discrete_Output:
                     case SectionCode.Setup_IOChannels:
+                    case SectionCode.Setup_Frequency_Output:
                         return true;
 
                     default:
