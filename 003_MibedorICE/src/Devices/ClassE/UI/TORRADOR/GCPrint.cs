@@ -151,7 +151,7 @@ namespace Mibedor.ICE.Devices.ClassE.UI.TORRADOR
                      Populate.ComponentNames[item.PivotID],
                      item.RetentionTime,
                      item.Factor.ToString(),
-                     item.ResponseFactorFixed.Value ? " " : " ",
+                     item.ResponseFactorFixed.Value ? "X" : " ",
                      item.Span.ToString(), Utilities.Serialization.ToCaption(item.AnalysisMethod.Value.ToString()),
                      item.RetentionTimeDeviation,
                      item.FactorDeviation.ToString(),
