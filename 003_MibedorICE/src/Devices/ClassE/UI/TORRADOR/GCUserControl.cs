@@ -299,18 +299,22 @@ namespace Mibedor.ICE.Devices.ClassE.UI.TORRADOR
                 {
                     Mibedor.ICE.Types.IDeviceArray streamArray = _getResultsStreams(iApp);
                     IDeviceObject iObj = streamArray.GetAbsObject(stream) as IDeviceObject;
+                    // Field offsets were taken from the first stream element, so they are moved by
+                    // the distance from that element to the chosen one.
+                    IDeviceObject firstObj = streamArray.GetAbsObject(0) as IDeviceObject;
+                    uint streamShift = iObj.ByteOffset - firstObj.ByteOffset;
                     if (variable.HasComponent)
                     {
                         if (cmpIndex >= 0)
                         {
                             // Each component value is a 4-byte float: component 2 of a field at
                             // offset 100 is read at 100 + 8 = 108.
-                            return iApp.CreateVariableAttribute(iObj.Section, variable.Offset + (uint) (cmpIndex * 4), edbDataTypeCode.Float);
+                            return iApp.CreateVariableAttribute(iObj.Section, variable.Offset + streamShift + (uint) (cmpIndex * 4), edbDataTypeCode.Float);
                         }
                     }
                     else
                     {
-                        return iApp.CreateVariableAttribute(iObj.Section, variable.Offset, edbDataTypeCode.Float);
+                        return iApp.CreateVariableAttribute(iObj.Section, variable.Offset + streamShift, edbDataTypeCode.Float);
                     }
                 }
             }
@@ -535,10 +539,10 @@ namespace Mibedor.ICE.Devices.ClassE.UI.TORRADOR
                                     if (variable.HasComponent)
                                     {
                                         // This reverses CreateLimitIVa: the component index is the
-                                        // distance from the field offset divided by the 4-byte
-                                        // float size. It is only applied when it falls inside the
-                                        // component list.
-                                        uint delta = iVa.AreaOffset - variable.Offset;
+                                        // distance from the field offset, moved to this stream,
+                                        // divided by the 4-byte float size. It is only applied when
+                                        // it falls inside the component list.
+                                        uint delta = iVa.AreaOffset - variable.Offset - (byteOffset - (array.GetAbsObject(0) as IDeviceObject).ByteOffset);
                                         int cmpIndex = (int) (delta / 4);
                                         if (cmpIndex < cbCmp.Items.Count)
                                         {
