@@ -310,6 +310,7 @@ namespace Mibedor.ICE
             if (File.Exists(pathName))
             {
                 MemoryStream ms = Mangle.LoadEncrypted(pathName);
+                if (ms == null) return;
                 // Rewinds so reading starts at the header wherever the decrypted stream was left.
                 ms.Seek(0, SeekOrigin.Begin);
                 string verpd = Serialization.ReadUnicode(ms);
@@ -1310,8 +1311,7 @@ namespace Mibedor.ICE
                     for (; item < itemMax; ++item) Items[item].Read(stream, ctxCount);
                     for (; item < count; ++item)
                     {
-                        Serialization.ReadUnicode(stream);
-                        Serialization.ReadUnicode(stream);
+                        Item.AdvanceStreamIndex(stream, ctxCount);
                     }
                 }
                 else
@@ -1378,8 +1378,7 @@ namespace Mibedor.ICE
                 for (; item < itemMax; ++item) Items[item].Read(stream, ctxCount);
                 for (; item < count; ++item)
                 {
-                    Serialization.ReadUnicode(stream);
-                    Serialization.ReadUnicode(stream);
+                    Item.AdvanceStreamIndex(stream, ctxCount);
                 }
             }
             /// <summary>
@@ -1511,8 +1510,7 @@ namespace Mibedor.ICE
                         for (int item = 0; item < itemMax; ++item) Items[item].Read(stream, fileContextCount);
                         for (int item = itemMax; item < itemCount; ++item) Item.AdvanceStreamIndex(stream, fileContextCount);
                         itemCount = Serialization.ReadInt32(stream);
-                        itemMax = Math.Min(itemCount, EItems.Count);
-                        for (int item = 0; item < itemMax; ++item)
+                        for (int item = 0; item < itemCount; ++item)
                         {
                             string name = Serialization.ReadUnicode(stream);
                             EnumItem ei = null;
@@ -1520,6 +1518,7 @@ namespace Mibedor.ICE
                             // entry with that name receives the data.
                             for (int e = 0; e < EItems.Count; ++e) if (EItems[e].EType.Name == name) { ei = EItems[e]; break; }
                             if (ei != null) ei.Read(stream, fileContextCount);
+                            else new EnumItem(null, stream, fileContextCount);
                         }
                     }
                 }

@@ -1805,10 +1805,7 @@ namespace Mibedor.Devices
           for (index = 0; index < readCount; ++index)
             this.Items[index].Read(stream, ctxCount);
           for (; index < itemCount; ++index)
-          {
-            Serialization.ReadUnicode(stream);
-            Serialization.ReadUnicode(stream);
-          }
+            Language.Item.AdvanceStreamIndex(stream, ctxCount);
         }
         else
         {
@@ -1897,10 +1894,7 @@ namespace Mibedor.Devices
         for (index = 0; index < readCount; ++index)
           this.Items[index].Read(stream, ctxCount);
         for (; index < itemCount; ++index)
-        {
-          Serialization.ReadUnicode(stream);
-          Serialization.ReadUnicode(stream);
-        }
+          Language.Item.AdvanceStreamIndex(stream, ctxCount);
       }
 
       /// <summary>
@@ -2034,11 +2028,9 @@ namespace Mibedor.Devices
         // follows starts at the right place.
         for (int index = itemReadCount; index < itemCount; ++index)
           Language.Item.AdvanceStreamIndex(stream, ctxCount);
-        // The number of enum records read is capped at the number of default enums known to this
-        // build.
+        // Every enum record is read; one whose type this build lacks is read past.
         int enumCount = Serialization.ReadInt32(stream);
-        int enumReadCount = Math.Min(enumCount, this.EItems.Count);
-        for (int index1 = 0; index1 < enumReadCount; ++index1)
+        for (int index1 = 0; index1 < enumCount; ++index1)
         {
           string typeName = Serialization.ReadUnicode(stream);
           Language.EnumItem enumItem = (Language.EnumItem) null;
@@ -2054,6 +2046,8 @@ namespace Mibedor.Devices
           }
           if (enumItem != null)
             enumItem.Read(stream, ctxCount);
+          else
+            new Language.EnumItem((Type) null, stream, ctxCount);
         }
       }
 
