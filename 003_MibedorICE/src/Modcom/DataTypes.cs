@@ -127,9 +127,9 @@ namespace Mibedor.ICE.Modcom {
 			}
 
 			public void Translate(Register reg) {
-				// The name array is shared with the source register, not copied, so renaming one
-				// renames both.
-				name = reg.name;
+				// The name array is copied from the source register, so renaming one does not
+				// rename the other.
+				name = (char[])reg.name.Clone();
 				myAlias = reg.myAlias;
 				myValue = reg.myValue;
 				dType = reg.dType;
@@ -516,6 +516,8 @@ namespace Mibedor.ICE.Modcom {
 				// Name is copied only when obj differs from this, but the rest dereferences obj,
 				// so a null obj throws.
 				if(obj != null && this != obj) Name = obj.Name;
+				delaySeconds = obj.delaySeconds;
+				enabled = obj.enabled;
 				first = (UInt16)obj.FirstRegister;
 				int max = Math.Min(obj.CountRegisters, items.Count);
 				for(int i=0; i<max; i++) items[i].Translate(obj.Array[i]);

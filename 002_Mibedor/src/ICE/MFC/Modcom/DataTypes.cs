@@ -86,9 +86,8 @@ namespace Mibedor.ICE.MFC.Modcom
 
       public void Translate(Register reg)
         {
-          // The name array is shared with reg, not copied, so renaming one register renames the
-          // other.
-          name = reg.name; myAlias = reg.myAlias; myValue = reg.myValue; dType = reg.dType;
+          // The name array is copied from reg, so renaming one register leaves the other.
+          name = (char[])reg.name.Clone(); myAlias = reg.myAlias; myValue = reg.myValue; dType = reg.dType;
         }
 
       public void Read(System.IO.Stream stream)
@@ -468,6 +467,8 @@ namespace Mibedor.ICE.MFC.Modcom
         }
         // First register and registers are copied even when obj is this, and obj must not be null
         // here.
+        delaySeconds = obj.delaySeconds;
+        enabled = obj.enabled;
         first = (ushort)obj.FirstRegister;
         int count = Math.Min(obj.CountRegisters, items.Count);
         for (int idx = 0; idx < count; idx++)
