@@ -71,9 +71,9 @@ namespace Mibedor.ICE.Printing
 			ptTo.X = e.MarginBounds.Right;
 			e.Graphics.DrawLine( Pens.LightBlue, ptFrom, ptTo );
 
-			float y2 = ptFrom.Y;
-			// Returned position is 5 below the last line's height, the first free row under the
-			// header.
+			float y2 = System.Math.Max( rect.Bottom, rect3.Bottom );
+			// Returned position is 5 below the lower of the logo box and the certification images,
+			// the first free row under the header.
 			return y2 + 5;
 		}
 

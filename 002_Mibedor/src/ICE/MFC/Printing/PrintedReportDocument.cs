@@ -157,8 +157,9 @@ namespace Mibedor.ICE.MFC.Printing
       pB.X = e.MarginBounds.Right;
       e.Graphics.DrawLine (Pens.LightBlue, pA, pB);
 
-      // Returns the Y just below the divider, i.e. where content may start.
-      return pA.Y + 5;
+      // Returns the Y 5 below the lower of the left logo and the certification logos, where
+      // content may start.
+      return System.Math.Max (rLCo.Bottom, cTM.Bottom) + 5;
     }
   }
 }
