@@ -98,6 +98,7 @@ namespace Mibedor.ICE.MFC.Services
                         }
                         catch (Exception)
                         {
+                            throw;
                         }
                     }
                 }
@@ -128,6 +129,7 @@ namespace Mibedor.ICE.MFC.Services
                         }
                         catch (Exception)
                         {
+                            throw;
                         }
                     }
                 }
