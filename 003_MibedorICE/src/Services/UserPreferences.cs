@@ -196,7 +196,7 @@ namespace Mibedor.ICE.Services
         {
             if (File.Exists(filePath))
             {
-                using (BinaryReader br = new BinaryReader(new FileStream(filePath, FileMode.Open)))
+                using (BinaryReader br = new BinaryReader(new FileStream(filePath, FileMode.Open, FileAccess.Read)))
                 {
                     int rec = 0;
                     // Records are read by position until end of file, so an older, shorter file
@@ -236,6 +236,7 @@ namespace Mibedor.ICE.Services
                                 uploadCalTable = br.ReadInt32() != 0;
                                 break;
                             default:
+                                br.BaseStream.Seek(0, SeekOrigin.End);
                                 break;
                         }
                         rec++;
