@@ -1251,8 +1251,10 @@ namespace Mibedor.Devices
 				Serialization.Write(0, stream);
 			else
 			{
-				Serialization.Write(value.Length, stream);
-				for(int index = 0; index < value.Length; index++)
+				// _readString takes no more than 255 characters, so no more are written.
+				int len = Math.Min(value.Length, 255);
+				Serialization.Write(len, stream);
+				for(int index = 0; index < len; index++)
 					Serialization.Write((ushort)value[index], stream);
 			}
 		}
@@ -1488,7 +1490,7 @@ namespace Mibedor.Devices
 			internal void AddSample(ADCRecord	rec)
 			{
 				for(int index = 0; index < this.traces.Length; index++)
-					this.traces[index].AddSample(rec[index]);
+					this.traces[index].AddSample(rec[this.traces[index].ChannelIndex]);
 
 			}
 			public void AddSample(int value, int channelIndex)

@@ -1193,14 +1193,15 @@ namespace Mibedor.ICE.Types
         /// <param name="stream"></param>
         private static void _write(string value, Stream stream)
         {
-            // Writes a 32-bit length followed by one 16-bit code unit per character. A null or
-            // empty string produces only the zero length.
+            // Writes a 32-bit length, at most 255, followed by one 16-bit code unit per written
+            // character. A null or empty string produces only the zero length.
             if (string.IsNullOrEmpty(value))
                 Serialization.Write(0, stream);
             else
             {
-                Serialization.Write(value.Length, stream);
-                for (int x = 0; x < value.Length; x++)
+                int len = Math.Min(value.Length, 255);
+                Serialization.Write(len, stream);
+                for (int x = 0; x < len; x++)
                     Serialization.Write((ushort)value[x], stream);
             }
         }
@@ -1259,7 +1260,7 @@ namespace Mibedor.ICE.Types
                     }
                 }
                 public int Length { get { return this.cycle.samples.Count; } }
-                public bool IsBoxcarAveraging { get { return this.sCls == edbSensorClass.H2S; } }
+                public bool IsBoxcarAveraging { get { return this.sClass == edbSensorClass.H2S; } }
 
                 private int minimum = int.MaxValue;
                 private int maximum = int.MinValue;
@@ -1791,7 +1792,7 @@ namespace Mibedor.ICE.Types
             {
                 this.samples.Add(rec);
                 for (int x = 0; x < this.traces.Length; x++)
-                    this.traces[x].AddSample(rec[x]);
+                    this.traces[x].AddSample(rec[this.traces[x].Ordinal]);
             }
 
             public void EndUpdate()
