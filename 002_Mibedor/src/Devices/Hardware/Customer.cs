@@ -191,8 +191,8 @@ namespace Mibedor.Devices.Hardware
 		// -----------------------------------------------------------
 		// The calibration date is packed into two bytes.
 		//
-		// data[0] = (month<<4) | (day>>1)
-		// data[1] = (year + ((day&0x01)<<7))
+		// data[1] = (month<<4) | (day>>1)
+		// data[0] = (year + ((day&0x01)<<7))
 		static public byte[] CreateCalibrationDateInfo(System.DateTime dt)
 		{
 			byte[] result = new byte[2];
@@ -201,11 +201,10 @@ namespace Mibedor.Devices.Hardware
 			// 0x7d0 is 2000. Years from 2128 on do not fit the 7 bits and wrap.
 			byte year = (byte)(dt.Year - 0x7d0);		// no way to get around the 2000 base
 
-			// Example: 2015-06-15 gives result[0] = (6<<4)|7 = 0x67 and result[1] = 0x80|15 =
-			// 0x8F. This order is the reverse of what CalibrationDate reads, which expects the
-			// month nibble in serialNumber[1].
-			result[0] = (byte)( (mon<<4) | (day>>1) );
-			result[1] = (byte)( ((day&0x01)<<7) | (year & 0x7f) );
+			// Example: 2015-06-15 gives result[1] = (6<<4)|7 = 0x67 and result[0] = 0x80|15 =
+			// 0x8F, the order CalibrationDate reads, with the month nibble in serialNumber[1].
+			result[1] = (byte)( (mon<<4) | (day>>1) );
+			result[0] = (byte)( ((day&0x01)<<7) | (year & 0x7f) );
 
 			return result;
 		}

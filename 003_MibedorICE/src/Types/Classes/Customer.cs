@@ -168,14 +168,14 @@ namespace Mibedor.ICE.Types.Classes
 
         public static byte[] CreateCalibrationDateInfo(DateTime dt)
         {
-            // Example for 21 March 2008: m = 3, d = 21, y = 8. info[0] = 0x30 | 10 = 0x3A and
-            // info[1] = 0x80 | 8 = 0x88.
+            // Example for 21 March 2008: m = 3, d = 21, y = 8. info[1] = 0x30 | 10 = 0x3A and
+            // info[0] = 0x80 | 8 = 0x88.
             byte[] info = new byte[2];
             byte d = (byte)dt.Day;         // 1..31
             byte m = (byte)dt.Month;       // 1..12
             byte y = (byte)(dt.Year - 2000); // 2008-2000 = 8
-            info[0] = (byte)((m << 4) | (d >> 1));  // mmmmdddd
-            info[1] = (byte)(((d & 0x01) << 7) | (y & 0x7F)); // dyyyyyyy
+            info[1] = (byte)((m << 4) | (d >> 1));  // mmmmdddd
+            info[0] = (byte)(((d & 0x01) << 7) | (y & 0x7F)); // dyyyyyyy
             return info;
         }
 
