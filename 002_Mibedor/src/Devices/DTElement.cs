@@ -113,12 +113,13 @@ namespace Mibedor.Devices
 					object[] attrs = Formatting.GetAllAttributes( pInfo );
 					if( Formatting.IsBrowsable( attrs ) )
 					{
-						// The array value is cast with "as", so a value that is not an
-						// IDeviceArray arrives as null and the array constructor dereferences it.
+						// The array value is cast with "as"; a value that is not an IDeviceArray
+						// arrives as null and gets a plain element header instead.
 						if( pInfo.PropertyType.Name.Contains( "TDeviceArray" ) )
 						{
+							IDeviceArray iArray = pInfo.GetValue( obj, null ) as IDeviceArray;
 							// this will create the header for array element containing its attributes
-							list.Add( new DTElement( pInfo.GetValue( obj, null ) as IDeviceArray, pInfo, attrs ) );
+							list.Add( iArray != null ? new DTElement( iArray, pInfo, attrs ) : new DTElement( iApp, pInfo, attrs ) );
 							// the column should be passed back to caller with an array element and relevant attributes in tact
 						}
 						else
