@@ -424,8 +424,8 @@ namespace Mibedor.ICE.Types.Classes
 				set {evt.IndexOf=value; evt.Update();}
 			}
 			internal edbDiscreteState diState {
-				// Any nonzero packed value reads as On, while the setter writes only 0 or 1.
-				get {return evt.Param2_16==0?edbDiscreteState.Off:edbDiscreteState.On;}
+				// Only the low byte is compared, and the setter writes only 0 or 1.
+				get {return evt.Param2==0?edbDiscreteState.Off:edbDiscreteState.On;}
 				set {evt.Param2_16=(UInt16)(value==edbDiscreteState.Off?0:1);evt.Update();}
 			}
 			internal edbSchedule interval {
@@ -540,7 +540,7 @@ namespace Mibedor.ICE.Types.Classes
 			/// </summary>
 			[ObjectID(35)]
 			[TypeConverter(typeof(DIOStateNameConverter))]
-			public edbDiscreteState State{get{return evt.Param2_16==0?edbDiscreteState.Off:edbDiscreteState.On;}set{evt.Param2_16=(UInt16)(value==edbDiscreteState.Off?0:1);}}
+			public edbDiscreteState State{get{return evt.Param2==0?edbDiscreteState.Off:edbDiscreteState.On;}set{evt.Param2=(Byte)(value==edbDiscreteState.Off?0:1);}}
 			[ObjectID((int)edbResID.alarm_mode)]
 			[TypeConverter(typeof(AlarmEventTypeConverter))]
 			public edbAlarmEventMode Mode
