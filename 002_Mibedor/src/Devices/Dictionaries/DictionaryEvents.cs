@@ -202,8 +202,9 @@ namespace Mibedor.Devices.Dictionaries
                                 if (DeviceEvents.ConvertToGeneralType(iMonitored.Array[i].Event) == DeviceEvents.edbGeneralType.Persistent)
                                     list.Add(new DictionaryEventItem(this, iMonitored.Array[i].ToString(), i));
                     }
-                    // Checks are not re-applied here; they are set again on the next SetValue.
+                    // Checks are re-applied to the rebuilt items, as in the other lists.
                     this.items = list.ToArray();
+                    _updateFields();
                     isDirty = true;
                 }
             }
@@ -299,6 +300,7 @@ namespace Mibedor.Devices.Dictionaries
                         list.Add(new DictionaryEventItem(this, iMonitored.Array[i], i));
 
                     this.items = list.ToArray();
+                    _updateFields();
                     isDirty = true;
                 }
             }

@@ -223,6 +223,7 @@ namespace Mibedor.ICE.Types.Classes
                                     items.Add(new DictionaryEvents.DictionaryEventItem(this, iSec.MonitoredEvents[n].ToString(), n));
                     }
                     this.items = items.ToArray();
+                    this._updateFields();
                     this.isDirty = true;
                 }
             }
@@ -336,6 +337,7 @@ namespace Mibedor.ICE.Types.Classes
                     for (int n = 0; n < iSec.MonitoredEvents.Count; ++n)
                         items.Add(new DictionaryEvents.DictionaryEventItem(this, iSec.MonitoredEvents[n], n));
                     this.items = items.ToArray();
+                    this._updateFields();
                     this.isDirty = true;
                 }
             }
@@ -580,8 +582,9 @@ namespace Mibedor.ICE.Types.Classes
             {
                 if (this.items != null)
                 {
-                    // On a match the item is checked and the method returns. The list is cleared
-                    // only when no item matches.
+                    // The list is cleared first; on a match the item is checked and the method
+                    // returns.
+                    this._clear();
                     for (int n = 0; n < this.items.Length; ++n)
                         if (this.items[n].Key == this.myItem.EventIndex)
                         {
@@ -684,6 +687,7 @@ namespace Mibedor.ICE.Types.Classes
             {
                 if (this.items != null)
                 {
+                    this._clear();
                     for (int n = 0; n < this.items.Length; ++n)
                     {
                         if (this.items[n].Key == this.myItem.EventIndex)
