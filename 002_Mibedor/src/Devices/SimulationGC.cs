@@ -344,7 +344,7 @@ namespace Mibedor.Devices
 		/// Merges every peak whose apex lies strictly inside (start, stop) into one synthetic peak
 		/// centred on the bracket. Each merged peak is removed from the array, so it cannot also be
 		/// matched on its own. Start and stop values take the lowest of the merged peaks. If no
-		/// peak falls inside, those values stay at Int32.MaxValue.
+		/// peak falls inside, null is returned.
 		/// </summary>
 		private TmpPeak procSummation(IMoleComponentCalItemTCD calRec, List<TmpPeak> array, UInt32 start, UInt32 stop)
 		{
@@ -376,6 +376,8 @@ namespace Mibedor.Devices
 					duration += (UInt16)(pk2.stopTm - pk2.startTm);
 				}
 			}
+			if (duration == 0)
+				return null;
 			// shorten duration
 			duration = (duration != 0) ? (duration - 1) >> 1 : 0;
 			pk.startTm = (UInt16)(pk.maxTm - duration);
@@ -478,7 +480,7 @@ namespace Mibedor.Devices
 					if (bracketMid > 0)
 					{
 						pk = procSummation(calRecord, array, (UInt32)peakOnTm, (UInt32)peakOffTm);
-						result = (calRecord.AnalysisMethod.Value == edbAnalyticalMethod.Area) ? pk.area : pk.rawHeight;
+						if (pk != null) result = getPeakRawValue(calRecord, pk);
 					}
 					else
 					{
@@ -675,7 +677,7 @@ namespace Mibedor.Devices
 			{
 				int stTm = GetEndPoint(0);
 				int edTm = GetEndPoint(noiseCount + CoeffLoopNum); // get areas from 0 -> 60 (datalogger noise)
-				int step = (stTm - edTm) / noiseCount;
+				int step = (edTm - stTm) / noiseCount;
 				long sqr = 0;
 				for (int i = 0; i < noiseCount; ++i)
 				{
@@ -954,6 +956,7 @@ namespace Mibedor.Devices
 					case 5:
 						if (cyx >= pk.stopTm)
 						{
+							pk.stopVl = this[pk.stopTm];
 							oProc = 0;
 						}
 						else if (dg > 0)

@@ -328,8 +328,9 @@ namespace Mibedor.ICE.Types.Classes
                     totalLength += (ushort)(pk1.stopTm - pk1.startTm);
                 }
             }
-            // With no member peaks totalLength is 0, and the unsigned subtraction wraps before
-            // being cast.
+            // With no member peaks totalLength is 0, and no summed peak is returned.
+            if (totalLength == 0)
+                return null;
             totalLength = (totalLength - 1) / 2;
             pk.startTm = (ushort)(pk.maxTm - (int)totalLength);
             pk.stopTm = (ushort)(pk.maxTm + (int)totalLength);
@@ -415,7 +416,7 @@ namespace Mibedor.ICE.Types.Classes
                     if (0 < rt)
                     {
                         pk = procSummation(calRecord, array, (uint)startTm, (uint)stopTm);
-                        value = calRecord.AnalysisMethod == edbAnalyticalMethod.Area ? pk.area : pk.rawHeight;
+                        if (pk != null) value = getPeakRawValue(calRecord, pk);
                     }
                     else
                     {
@@ -570,7 +571,7 @@ namespace Mibedor.ICE.Types.Classes
                 int ep_75 = GetEndPoint(75);
                 // The noise baseline runs linearly from the end point at 0 to the one at 75, over
                 // 60 points.
-                int delta = (ep_0 - ep_75) / noiseCount;
+                int delta = (ep_75 - ep_0) / noiseCount;
                 long variance = 0;
                 for (int i = 0; i < noiseCount; i++)
                 {
@@ -839,7 +840,10 @@ namespace Mibedor.ICE.Types.Classes
                             break; //4th EdgeState
                         case 5:
                             if (tcdIndex >= pk.stopTm)
+                            {
+                                pk.stopVl = this[pk.stopTm];
                                 signalValue = 0;
+                            }
                             else
                                 if (secondDer > 0)
                                 {
