@@ -405,8 +405,8 @@ namespace Mibedor.Devices
         }
       }
 
-      // generate item for summation record
-      if (iCalItem.Factor != 0)
+      // generate item for summation record, only when a peak was summed
+      if (iCalItem.Factor != 0 && summedPeaks.Count > 0)
       {
         // note: because we want proper slope area calculations, we find the metadata for
         //       left and right of summed area, but wait to calculate the true area.
@@ -624,7 +624,7 @@ namespace Mibedor.Devices
         int ep1 = GetEndPoint(0);
         int ep2 = GetEndPoint(75);
 
-        int s = (ep1 - ep2) / 60;
+        int s = (ep2 - ep1) / 60;
 
         long sum = 0;
 

@@ -292,6 +292,7 @@ namespace Mibedor.ICE.Types.Classes
             ret.maxTm = (ushort)(start + ((stop - start) / 2));
             ret.area = 0;
             uint w = 0;
+            bool found = false;
 
             for (int p = 0; p < array.Count; p++)
             {
@@ -305,6 +306,7 @@ namespace Mibedor.ICE.Types.Classes
                     TmpPeak pk = array[p];
                     array.RemoveAt(p);
                     p--;
+                    found = true;
 
                     // Update ret variables
                     if (pk.startVl < ret.startVl)
@@ -321,9 +323,11 @@ namespace Mibedor.ICE.Types.Classes
                 }
             }
 
+            if (!found)
+                return null;
+
             // Half of the combined width, less one, on each side of the centre. For member widths
-            // 10 and 20 this gives w=(30-1)/2=14. With no members, w is 0 and w-1 wraps as an
-            // unsigned value.
+            // 10 and 20 this gives w=(30-1)/2=14. With no members, no summed peak is returned.
             w = (w - 1)/2;
 
             ret.startTm = (ushort)(ret.maxTm - w);
@@ -399,9 +403,10 @@ namespace Mibedor.ICE.Types.Classes
                     if (evIdx > 0)
                     {
                         pk = procSummation(moleCalRecord, array, (uint)startIdx, (uint)stopIdx);
-                        // Summed peaks use the area only for the Area method. Every other method,
-                        // including FixedArea, uses the height.
-                        val = (moleCalRecord.AnalysisMethod == edbAnalyticalMethod.Area) ? pk.area : pk.rawHeight;
+                        // Summed peaks use the area for the Area and FixedArea methods, as single
+                        // peaks do; every other method uses the height.
+                        if (pk != null)
+                            val = getPeakRawValue(moleCalRecord, pk);
                     }
                     else
                     {
@@ -513,7 +518,7 @@ namespace Mibedor.ICE.Types.Classes
                 int s2 = GetEndPoint(60 + 15);
                 // Rise per sample over 60 steps, computed with integer division. For s1=1000 and
                 // s2=880 it is -2.
-                int rise = (s1 - s2) / 60;
+                int rise = (s2 - s1) / 60;
 
                 long avg = 0;
                 for (int i = 0; i < 60; i++)
