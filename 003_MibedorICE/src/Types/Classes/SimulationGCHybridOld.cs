@@ -313,6 +313,7 @@ namespace Mibedor.ICE.Types.Classes
             summaPk.maxTm = (UInt16)(start + ((stop - start) >> 1));
             summaPk.area = 0L;
             UInt32 totalWidth = 0;
+            bool merged = false;
             for (int i = 0; i < array.Count; i++)
             {
                 // Only peaks whose top lies strictly inside the bracket are merged. They are
@@ -321,6 +322,7 @@ namespace Mibedor.ICE.Types.Classes
                 {
                     TmpPeak curr = array[i];
                     array.RemoveAt(i--);
+                    merged = true;
 
                     {
                         if (curr.startVl < summaPk.startVl) summaPk.startVl = curr.startVl;
@@ -333,8 +335,9 @@ namespace Mibedor.ICE.Types.Classes
                     totalWidth += (UInt16)(curr.stopTm - curr.startTm);
                 }
             }
-            // With no peaks merged, totalWidth is 0 and the unsigned subtraction wraps. Start and
-            // stop then come from the wrapped value cast to UInt16.
+            // With no peaks merged there is no summed peak. Start and stop come from half the
+            // merged width cast to UInt16.
+            if (!merged) return null;
             totalWidth = (totalWidth - 1) >> 1;
             summaPk.startTm = (UInt16)(summaPk.maxTm - totalWidth);
             summaPk.stopTm = (UInt16)(summaPk.maxTm + totalWidth);
@@ -396,7 +399,7 @@ namespace Mibedor.ICE.Types.Classes
         /// <param name="array"></param>
         private void procPeaksViaCalTable(AnalysisReportGroup rpt, List<TmpPeak> array)
         {
-            IHybridMoleComponentCalTable caltable = rpt.IApp[SectionCode.Archive_Calibration_Tables] as IHybridMoleComponentCalTable;
+            IHybridMoleComponentCalTable caltable = (rpt.IApp[SectionCode.Archive_Calibration_Tables] as IHybridMoleComponentCalTables).GetTable(rpt.Results.CalibrationTableID);
             IPACAnalysisResult dResult = rpt.Results as IPACAnalysisResult;
 
             #region --- process each component in the table ---
@@ -406,7 +409,7 @@ namespace Mibedor.ICE.Types.Classes
             for (int ci = 0; ci < caltable.Length; ci++)
             {
                 IMoleComponentCalItemTCD item = caltable[ci] as IMoleComponentCalItemTCD;
-                if (item.SensorIndex == tData.Ordinal)
+                if (item != null && item.SensorIndex == tData.Ordinal)
                 {
                     double val = 0;
                     TmpPeak pk = null;
@@ -421,7 +424,7 @@ namespace Mibedor.ICE.Types.Classes
                         if (sumIndex > 0)
                         {
                             pk = procSummation(item, array, (uint)startIndex, (uint)stopIndex);
-                            val = (item.AnalysisMethod == edbAnalyticalMethod.Area ? pk.area : pk.rawHeight);
+                            val = (pk != null ? getPeakRawValue(item, pk) : 0);
                         }
 
                         // #2b - no summation, so find corresponding peak...
@@ -459,6 +462,7 @@ namespace Mibedor.ICE.Types.Classes
                     // #4 - break, if no remaining peaks or if no capacity...
                     if (array.Count < 1 || dResult.Array.Count >= dResult.Array.Length) break;
                 }
+            }
 
                 // #5 - handle any remaining peaks...
                 while (array.Count > 0 && rpt.Results.Array.Count < rpt.Results.Array.Length)
@@ -468,7 +472,6 @@ namespace Mibedor.ICE.Types.Classes
                     nextItem.State = edbItemsStateTCD.Captured;
                     array.RemoveAt(0);
                 }
-            }
 
             #endregion
 
@@ -704,15 +707,12 @@ namespace Mibedor.ICE.Types.Classes
                                 pk.stopTm = sampleCounter;
                                 pk.stopVl = this[pk.stopTm];
                                 prepForStorage(pk, state_Normal);
-                                if (isValidForStorage(pk))
+                                if (isValidForStorage(pk) && tmpPeaks.Count < MAX_PEAKS)
                                     tmpPeaks.Add(pk);
-                                // Once MAX_PEAKS peaks are stored, the last stored peak object is
-                                // reused as the scratch peak, so later detections overwrite it in
-                                // place instead of growing the list.
-                                if (tmpPeaks.Count < MAX_PEAKS)
+                                // Once MAX_PEAKS peaks are stored, later detections are not added
+                                // and a peak object that was not stored is reused as the scratch peak.
+                                if (tmpPeaks.Count < MAX_PEAKS || tmpPeaks.Contains(pk))
                                     pk = new TmpPeak();
-                                else
-                                    pk = tmpPeaks[MAX_PEAKS - 1];
                             }
 
                             i_state = 0;
