@@ -469,13 +469,13 @@ namespace Mibedor.Devices
                                 float ticks = (float)(channels[i].ComponentData.TicksAtEnd - channels[i].ComponentData.TicksAtStart);
                                 float vDelta = (float)channels[i].ComponentData.SensorValueAtStart - (float)channels[i].ComponentData.SensorValueAtEnd;
                                 float dvdt = vDelta / ticks * FudgeFactor;
-                                float dvdtB = dvdt - (float)src.B;
-                                // Gain is Span/(slope-B). A zero span or zero net slope skips the
-                                // update, so neither the factor nor the coefficients change.
-                                float spValue = (float)(src.Span - (float)0);
-                                if (spValue != 0 && dvdtB != 0)
+                                // Gain is (Span+B)/slope, so slope*Gain-B gives the span. A zero
+                                // sum or zero slope skips the update, so neither the factor nor
+                                // the coefficients change.
+                                float spValue = (float)(src.Span + (float)src.B);
+                                if (spValue != 0 && dvdt != 0)
                                 {
-                                    float factor = spValue / dvdtB;
+                                    float factor = spValue / dvdt;
                                     src.Factor = factor;
 
                                     // Solves the collected sums for three quadratic coefficients
@@ -543,6 +543,8 @@ namespace Mibedor.Devices
             for (int i = 0; i < rpt.CalibrationTable.Array.Count; i++)
             {
                 IMoleComponentCalItemPD pTbl = rpt.CalibrationTable.Array[i] as IMoleComponentCalItemPD;
+                if (pTbl == null)
+                    continue;
                 IAnalysisResultCalItemPD pRst = pRes.CalibrationItems[i];
                 IAnalysisResultItemPD pArray = pRes.Array[i] as IAnalysisResultItemPD;
                 // Stored table values become per-run gain, offset and cutoff, and each result

@@ -498,9 +498,9 @@ namespace Mibedor.ICE.Types.Classes
         }
 
         /// <summary>
-        /// For each completed channel, the factor becomes span divided by the scaled rate minus B;
-        /// with span 50, rate 2.5 and B 0.5 that gives 50/2 = 25. New fit coefficients are stored
-        /// only when both span and that difference are non-zero.
+        /// For each completed channel, the factor becomes span plus B divided by the scaled rate;
+        /// with span 50, rate 2.5 and B 0.5 that gives 50.5/2.5 = 20.2. New fit coefficients are
+        /// stored only when both that sum and the rate are non-zero.
         /// </summary>
         private void update(ChannelManager[] channels, AnalysisReportGroup rpt, IDeviceApplication iApp)
         {
@@ -522,8 +522,8 @@ namespace Mibedor.ICE.Types.Classes
                                 // deltaTicks of zero gives an infinite or NaN rate here; only x1
                                 // and x2 are checked.
                                 Single dvdt = (deltaMillivolts / deltaTicks) * FudgeFactor;
-                                Single x1 = dvdt - entry.B;
-                                Single x2 = entry.Span - 0.0f;
+                                Single x1 = dvdt;
+                                Single x2 = entry.Span + entry.B;
                                 if (x2 != 0 && x1 != 0)
                                 {
                                     Single c = (Single)(x2 / x1);
@@ -554,6 +554,8 @@ namespace Mibedor.ICE.Types.Classes
             for (Int32 i = 0; i < rpt.CalibrationTable.Array.Count; i++)
             {
                 IMoleComponentCalItemPD calEntry = rpt.CalibrationTable.Array[i] as IMoleComponentCalItemPD;
+                if (calEntry == null)
+                    continue;
 
                 IAnalysisResultCalItemPD item = compData.CalibrationItems[i];
                 item.Gain = calEntry.Factor;
