@@ -902,8 +902,9 @@ namespace Mibedor.ICE.MFC.Charting
                     Serialization.Write( 0, stream );
                 else
                 {
-                    Serialization.Write( value.Length, stream );
-                    for ( int jdx = 0 ; jdx < value.Length ; jdx++ )
+                    int len = Math.Min( value.Length, 255 );
+                    Serialization.Write( len, stream );
+                    for ( int jdx = 0 ; jdx < len ; jdx++ )
                         Serialization.Write( (ushort) value[jdx], stream );
                 }
             }

@@ -651,15 +651,16 @@ namespace Mibedor.ICE.MFC.Charting
 
             #region Helpers
             /// <summary>
-            /// Write a String with a length prefix.
+            /// Write a String, at most 255 characters, with a length prefix.
             /// </summary>
             private static void _write( string value, Stream stream )
             {
                 if ( string.IsNullOrEmpty( value ) ) Serialization.Write( 0, stream );
                 else
                 {
-                    Serialization.Write( value.Length, stream );
-                    for ( int ic = 0; ic < value.Length; ic++ ) Serialization.Write( (ushort)value[ ic ], stream );
+                    int len = Math.Min( value.Length, 255 );
+                    Serialization.Write( len, stream );
+                    for ( int ic = 0; ic < len; ic++ ) Serialization.Write( (ushort)value[ ic ], stream );
                 }
             }
 
