@@ -483,10 +483,9 @@ namespace Mibedor.Devices
                 if (sepIdx < str.Length)
                     sec = UInt16.Parse(str.Substring(sepIdx, str.Length - sepIdx));
 
-                // The cast keeps only the low 16 bits, so this holds exact values only up to 65535
-                // ticks, which is 72:48. The seconds part is not limited to 59, so "0:90" gives
-                // 1350 ticks.
-                rv = (UInt16)(min * ticksPerMinute + sec * ticksPerSecond);
+                // The cast is checked, so a value above 65535 ticks (72:48) posts the overflow and
+                // returns 0. The seconds part is not limited to 59, so "0:90" gives 1350 ticks.
+                rv = checked((UInt16)(min * ticksPerMinute + sec * ticksPerSecond));
             }
             catch (Exception ex)
             {
@@ -538,9 +537,9 @@ namespace Mibedor.Devices
                         part *= 0.1f;
                 }
 
-                // Partial ticks are truncated. For example, "2.5" gives 30 + 7.5 = 37.5, which is
-                // stored as 37.
-                outVal = (UInt16) (sec*ticksPerSecond + part*ticksPerSecond);
+                // Partial ticks are rounded, so the text ConvertTo shows reads back as the same
+                // count. For example, "2.46" gives 30 + 6.9 = 36.9, which is stored as 37.
+                outVal = (UInt16) Math.Round(sec*ticksPerSecond + part*ticksPerSecond);
             }
             catch (Exception ex)
             {
@@ -627,11 +626,10 @@ namespace Mibedor.Devices
         public override object ConvertTo(ITypeDescriptorContext context, CultureInfo culture, object value, Type destinationType)
         {
             var ticks = (int)(UInt16)value;
-            // Only whole minutes are shown and leftover seconds are dropped, so 330 seconds
-            // displays as "5".
+            // Leftover seconds are shown after the minutes, so 330 seconds displays as "5:30".
             int min = ticks / 60;
 
-            return string.Format("{0}", min);
+            return string.Format("{0}:{1:D2}", min, ticks - min * 60);
         }
 
         private static int _findSeparatorIndex(string data)

@@ -477,9 +477,9 @@ namespace Mibedor.ICE.Types
                 if (sep < str.Length)
                     seconds = UInt16.Parse(str.Substring(sep, str.Length - sep));
                 // Minutes and seconds are added without carrying, so "5:75" gives 5*900 + 75*15 =
-                // 5625 ticks, the same as "6:15". A result above 65535 ticks wraps when cast,
-                // since the cast is unchecked; for example "73:00" gives 65700 and wraps to 164.
-                result = (UInt16)(minutes * ticksPerMinute + seconds * ticksPerSecond);
+                // 5625 ticks, the same as "6:15". A result above 65535 ticks overflows the checked
+                // cast, so the catch posts it and 0 is returned.
+                result = checked((UInt16)(minutes * ticksPerMinute + seconds * ticksPerSecond));
             }
             catch (Exception e)
             {
@@ -529,10 +529,10 @@ namespace Mibedor.ICE.Types
                         fractional *= .1f;
                 }
                 // The fraction is scaled by the number of digits typed, so "1.5" gives 1*15 +
-                // 0.5*15 = 22 ticks after truncation, and "1.50" gives the same. The display form
-                // shows hundredths, so text written by ConvertTo reads back as the same tick count
-                // only when the truncation lands on it.
-                mer = (UInt16)(whole * ticksPerSecond + fractional * ticksPerSecond);
+                // 0.5*15 = 22 ticks after rounding, and "1.50" gives the same. The display form
+                // shows hundredths, and rounding makes text written by ConvertTo read back as the
+                // same tick count.
+                mer = (UInt16)Math.Round(whole * ticksPerSecond + fractional * ticksPerSecond);
             }
             catch (Exception e)
             {
@@ -618,9 +618,9 @@ namespace Mibedor.ICE.Types
         {
             int ticks = (UInt16)value;
             int minutes = ticks / 60;
-            // Only whole minutes are shown and the remaining seconds are dropped, so 150 seconds
-            // reads as "2". ConvertFrom takes "2" back as 120 seconds.
-            return String.Format("{0}", minutes);
+            // The remaining seconds are shown after the minutes, so 150 seconds reads as "2:30".
+            // ConvertFrom takes "2:30" back as 150 seconds.
+            return String.Format("{0}:{1:D2}", minutes, ticks - minutes * 60);
         }
         private static int _findSeparatorIndex(String data)
         {
