@@ -699,10 +699,10 @@ namespace Mibedor.ICE.UserForms.Diagnostics
 								}
 							try
 							{
-								// The upper bound is read at maxCycleIndex itself, one past the
-								// last drawn cycle; when that equals Count the index throws and
-								// the exception is posted rather than stopping the render.
-								this.traces[traceIndex].SetTimeFrame (this.cycles[this.minCycleIndex].Cycle.StartTime, this.cycles[this.maxCycleIndex].Cycle.StartTime);
+								// The upper bound is read at maxCycleIndex, held to the last
+								// cycle in the list; any exception is posted rather than
+								// stopping the render.
+								this.traces[traceIndex].SetTimeFrame (this.cycles[this.minCycleIndex].Cycle.StartTime, this.cycles[Math.Min (this.maxCycleIndex, this.cycles.Count-1)].Cycle.StartTime);
 							}
 							catch (Exception ex)
 							{
