@@ -326,7 +326,7 @@ namespace Mibedor.ICE.UserForms.Diagnostics
 				{
 					// The trace's own offset and scale come before the context matrix, because
 					// Direct3D matrices multiply left to right on row vectors.
-					return mContext * mWorld;
+					return mWorld * mContext;
 				}
 				#endregion
 
