@@ -74,11 +74,11 @@ namespace Mibedor.ICE.UserForms.Diagnostics
                                 IAnalogIn scaler = _getScaler(this);
                                 FormViewCharting3DX.StripChart3DX.TraceUI trace = cell.chart3D.traces[ordinal];
                                 bool is3D = cell.chart3D.Win.config.Render3D;
-                                // The 3D depth is taken from the cycle ordinal plus one. The first
+                                // The 3D depth is taken from the cell ordinal. The first
                                 // full build in _buildVertexInfo uses the cell ordinal with no
                                 // offset, so both must stay in agreement or the appended samples
                                 // end up at a different depth.
-                                float z = is3D ? 1f + cell.cycle.Ordinal * 1f : 1f;
+                                float z = is3D ? cell.ordinal : 1f;
 
                                 // The vertex array grows by at least 5000 slots at a time, so a
                                 // slow trickle of samples does not resize it on every sync. For
