@@ -397,7 +397,7 @@ namespace Mibedor.ICE.UserForms.Diagnostics
 
                             this.toolStripStatusLabelAnalysisTime.Text = rpt.Results.TotalTicks.Text;
                             this.toolStripStatusLabelStream.Text = iSrc.GetStreamTextOnAnalysis(rpt.Results);
-                            this.toolStripStatusLabelCalTable.Text = string.Format("{0}", rpt.Results.StreamID + 1);
+                            this.toolStripStatusLabelCalTable.Text = string.Format("{0}", rpt.Results.CalibrationTableID + 1);
                             this.toolStripStatusLabelPrg.Text = string.Empty;
                             this.toolStripStatusLabelPurgingStream.Text = string.Empty;
 
@@ -837,7 +837,7 @@ namespace Mibedor.ICE.UserForms.Diagnostics
             {
                 context3D.RemoveObject(t);
                 toolStripContainer1.ContentPanel.SuspendLayout();
-                toolStripContainer1.TopToolStripPanel.Controls.Clear();
+                toolStripContainer1.ContentPanel.Invalidate();
                 toolStripContainer1.ContentPanel.ResumeLayout();
 
                 for (int i = 0; i < charts.Count; i++)
