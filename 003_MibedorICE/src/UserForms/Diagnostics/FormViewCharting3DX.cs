@@ -378,7 +378,7 @@ namespace Mibedor.ICE.UserForms.Diagnostics
 
                         this.toolStripStatusLabelPrg.Text = "Purging";
                         this.toolStripStatusLabelMode.ForeColor = _streamColor(cycle.Chart.Recorder.IApp.GetStreamType(cycle.DeviceReport.Results.StreamID));
-                        this.toolStripStatusLabelMode.Text = this.DeviceApp.AnalysisStateDesc(res);
+                        if (res != null) this.toolStripStatusLabelMode.Text = this.DeviceApp.AnalysisStateDesc(res);
                     }
                     break;
 

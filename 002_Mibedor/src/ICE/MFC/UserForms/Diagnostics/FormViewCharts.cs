@@ -263,7 +263,7 @@ namespace Mibedor.ICE.MFC.UserForms.Diagnostics
 			set
 			{
 				inhibitTableView = value;
-				if (!value)
+				if (value)
 				{
 					panel1.Visible = false;
 					toolStripContainer1.TopToolStripPanelVisible = false;
@@ -467,7 +467,7 @@ namespace Mibedor.ICE.MFC.UserForms.Diagnostics
 						}
 						toolStripStatusLabelPrg.Text = "Purging";
 						toolStripStatusLabelMode.ForeColor = _streamColor(cycle.IApp.GetStreamType(cycle.StreamID));
-						toolStripStatusLabelMode.Text = res.App.AnalysisStateDesc(res);
+						if (res != null) toolStripStatusLabelMode.Text = res.App.AnalysisStateDesc(res);
 						break;
 					case PresentationState.Review:
 						cycle = cycle3DXViewer1.SelectedCycle;
