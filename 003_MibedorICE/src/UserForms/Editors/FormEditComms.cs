@@ -565,8 +565,8 @@ namespace Mibedor.ICE.UserForms.Editors
                                 // selects node 1.
                                 if (iSec.Swap(outerIndex, iA, iB))
                                 {
-                                    newNode.Tag = iSec[outerIndex, iA];
-                                    oldNode.Tag = iSec[outerIndex, iB];
+                                    newNode.Tag = iSec[outerIndex, iB];
+                                    oldNode.Tag = iSec[outerIndex, iA];
 
                                     ProtocolCategories.Item type = (ProtocolCategories.Item)catNode.Tag;
                                     newNode.Text = CreateCategoryItemName(type, newNode.Index, newNode.Tag);
