@@ -408,11 +408,9 @@ namespace Mibedor.ICE.UserForms.Editors
             MemoryStream mStr = Mangle.LoadEncrypted(Path.Combine(Path.GetDirectoryName(Application.ExecutablePath),"ice.lgf"));
             if (mStr != null)
             {
-                // The header must match verPub character for character, otherwise null is
+                // The header must equal verPub, read back as Publish wrote it, otherwise null is
                 // returned.
-                char[] v = Utilities.Serialization.ReadANSI(mStr, new char[verPub.Length]);
-                for (int i = 0; i < v.Length; i++)
-                if (v[i] != verPub[i])
+                if (Utilities.Serialization.ReadUnicode(mStr) != verPub)
                     return null;
                 int q = Utilities.Serialization.ReadInt32(mStr);
             }

@@ -477,10 +477,9 @@ namespace Mibedor.ICE.MFC.UserForms.Editors
             var ms = Mangle.LoadEncrypted(fullPath);                                                // Try and load pulished file
             if (ms != null)
             {
-                // Reads as many characters as the signature holds and compares them one by one;
-                // any mismatch gives null.
-                var verRead = Serialization.ReadANSI(ms, new char[verPub.Length]);                  // Read publish signature
-                for (int i = 0; i < verRead.Length; i++) if (verRead[i] != verPub[i]) return null;  // Fail if invalid publish signature
+                // Reads the signature as Publish wrote it; any mismatch gives null.
+                var verRead = Serialization.ReadUnicode(ms);                                        // Read publish signature
+                if (verRead != verPub) return null;                                                 // Fail if invalid publish signature
 
                 var count = Serialization.ReadInt32(ms);
             }
