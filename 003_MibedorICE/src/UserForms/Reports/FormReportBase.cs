@@ -59,7 +59,8 @@ namespace Mibedor.ICE.UserForms.Reports
 					toolStripComboBox1.Items.Add($"Table #{i + 1}");
 				}
 
-				toolStripComboBox1.SelectedIndex = 0;
+				if (toolStripComboBox1.Items.Count > 0)
+					toolStripComboBox1.SelectedIndex = 0;
 			}
 		}
 

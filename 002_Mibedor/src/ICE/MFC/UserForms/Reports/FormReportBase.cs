@@ -68,7 +68,8 @@ namespace Mibedor.ICE.MFC.UserForms.Reports
                 for (int i = 0; i < calTable.Tables.Count; i++ )
                     this.toolStripComboBox1.Items.Add(string.Format("Table #{0}",i+1));
 
-                this.toolStripComboBox1.SelectedIndex = 0;
+                if (this.toolStripComboBox1.Items.Count > 0)
+                    this.toolStripComboBox1.SelectedIndex = 0;
             }
 
         }
