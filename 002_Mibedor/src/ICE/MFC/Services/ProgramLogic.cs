@@ -1229,12 +1229,12 @@ namespace Mibedor.ICE.MFC.Services {
             public bool Resolve(List<GateDrawingInfo> gates) {
                 if (Lead.GateIndex < 255) {
                     // The feeding gate is looked up by reference in the list, so a feeding gate
-                    // that is not in the list gives null here.
+                    // that is not in the list gives null here, and the lead keeps its fixed value.
                     GateDrawingInfo gInfo = _findGate(this, gates);
-                    hasValue = gInfo.HasValue;
+                    hasValue = gInfo == null || gInfo.HasValue;
                     // The raw value is stored; inversion is applied later when Value is read, not
                     // here.
-                    if (gInfo.HasValue) this.Value = gInfo.OutputValue;
+                    if (gInfo != null && hasValue) this.Value = gInfo.OutputValue;
                 }
 
                 return hasValue;
@@ -1433,9 +1433,9 @@ namespace Mibedor.ICE.MFC.Services {
                     if (isDiagnostics) {
                         if (InputLeads[leadIndex].IsBooleanValue) {
                             // Setting Value stores the raw value while reading applies inversion,
-                            // so on an inverted lead this toggle flips the stored value relative
-                            // to what is displayed.
-                            if (InputLeads[leadIndex].Value == 0) InputLeads[leadIndex].Value = 1F; else InputLeads[leadIndex].Value = 0F;
+                            // so the raw value is chosen with the inversion in mind to flip what
+                            // is displayed.
+                            if ((InputLeads[leadIndex].Value == 0) != lead.IsInverted) InputLeads[leadIndex].Value = 1F; else InputLeads[leadIndex].Value = 0F;
                             return MouseClickAction.InputBooleanToggle;
                         }
                         return MouseClickAction.InputAnalogEdit;
