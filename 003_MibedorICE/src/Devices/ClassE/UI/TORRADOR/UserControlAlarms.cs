@@ -235,7 +235,7 @@ namespace Mibedor.ICE.Devices.ClassE.UI.TORRADOR
                 // index 0 gives 1 and index 3 gives 8. The isLoading guard keeps the programmatic
                 // selection made while filling the row from writing back to the alarm.
                 if (!isLoading)
-                    iItem.Ctrl = (ulong)(1 << cbDiscreteOut.SelectedIndex);
+                    iItem.Ctrl = (ulong)(1u << cbDiscreteOut.SelectedIndex);
             }
 
             private void cbType_SelectedIndexChanged(object sender, EventArgs e)
@@ -519,7 +519,7 @@ namespace Mibedor.ICE.Devices.ClassE.UI.TORRADOR
                 // index 2 gives 4. The guard skips writes while the row is being filled from the
                 // alarm.
                 if(!isLoading)
-                    iItem.Ctrl = (ulong)(1 << cbDiscreteOut.SelectedIndex);
+                    iItem.Ctrl = (ulong)(1u << cbDiscreteOut.SelectedIndex);
             }
 
             private void cbType_SelectedIndexChanged(object sender, EventArgs e)

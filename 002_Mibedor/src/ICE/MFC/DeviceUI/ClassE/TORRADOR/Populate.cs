@@ -1338,7 +1338,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
             if (cb.SelectedIndex > 0)
             {
                 IDiscreteOut iDO = cb.SelectedItem as IDiscreteOut;
-                return (ulong)(1 << iDO.Ordinal);
+                return (ulong)(1u << iDO.Ordinal);
             }
             else
                 return 0;
@@ -1349,7 +1349,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
             {
                 CustomComboListBoxItem item = clb.SelectedItem as CustomComboListBoxItem;
                 IDiscreteOut iDO = item.Tag as IDiscreteOut;
-                return (ulong)(1 << iDO.Ordinal);
+                return (ulong)(1u << iDO.Ordinal);
             }
             else
                 return 0;
@@ -1380,7 +1380,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
             {
                 CustomComboListBoxItem eachItem = checkedItems[i];
                 IDiscreteOut iDO = eachItem.Tag as IDiscreteOut;
-                UInt64 processedOutput = (ulong)(1 << (int)iDO.Ordinal);
+                UInt64 processedOutput = (ulong)(1u << (int)iDO.Ordinal);
                 result = result | processedOutput;
 
             }

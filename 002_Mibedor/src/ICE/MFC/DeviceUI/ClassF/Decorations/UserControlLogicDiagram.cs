@@ -865,7 +865,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassF.Decorations
 					// use the item's position in the list, older classes use the output's Ordinal.
 					if (isClass6)
 					{
-						UInt64		val		= (ulong)(1u << i);
+						UInt64		val		= (1UL << i);
 						test		|= val;
 					}
 					else
