@@ -544,8 +544,8 @@ namespace Mibedor.ICE.UserForms.Editors
                         // either end does nothing.
                         int newIdx = treeView1.SelectedNode.Index;
 
-                        if ((e.KeyData & Keys.Up) == Keys.Up) newIdx--;
-                        else if ((e.KeyData & Keys.Down) == Keys.Down) newIdx++;
+                        if (e.KeyCode == Keys.Up) newIdx--;
+                        else if (e.KeyCode == Keys.Down) newIdx++;
 
                         if (newIdx != treeView1.SelectedNode.Index)
                         {

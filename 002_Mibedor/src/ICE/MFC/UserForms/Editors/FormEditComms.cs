@@ -479,10 +479,10 @@ namespace Mibedor.ICE.MFC.UserForms.Editors
 					{
 						var newIndex = this.treeView1.SelectedNode.Index;
 
-						if ((e.KeyData & Keys.Up) == Keys.Up)
+						if (e.KeyCode == Keys.Up)
 							--newIndex;
 
-						else if ((e.KeyData & Keys.Down) == Keys.Down)
+						else if (e.KeyCode == Keys.Down)
 							++newIndex;
 
 						// Moves stay inside one category; a move past either end is ignored.

@@ -382,8 +382,8 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
                         else if (e.Control)
                         {
                             int direction = this.treeView1.SelectedNode.Index;
-                            if ((e.KeyData & Keys.Up) == Keys.Up) direction--;
-                            else if ((e.KeyData & Keys.Down) == Keys.Down) direction++;
+                            if (e.KeyCode == Keys.Up) direction--;
+                            else if (e.KeyCode == Keys.Down) direction++;
                             if (direction != this.treeView1.SelectedNode.Index)
                             {
                                 TreeNode parent = this.treeView1.SelectedNode.Parent;
