@@ -294,18 +294,18 @@ namespace Mibedor.ICE.Calculations
 		/// <summary>
 		///   Returns the compound at the specified index.
 		/// </summary>
-		public static Compound GetCompoundSI ( int index ) { return compoundsFPS [ index ] ; }
+		public static Compound GetCompoundSI ( int index ) { return compoundsSI [ index ] ; }
 
 		/// <summary>
 		///   Returns the compound corresponding to a global component ID.
 		/// </summary>
-		public static Compound GetCompoundSI ( edbGlobalComponentID index ) { return compoundsFPS [ ( int ) index ] ; }
+		public static Compound GetCompoundSI ( edbGlobalComponentID index ) { return compoundsSI [ ( int ) index ] ; }
 
-		public static float GetCompoundValueSI ( int index , int field ) { return compoundsFPS [ index ] [ field ] ; }
+		public static float GetCompoundValueSI ( int index , int field ) { return compoundsSI [ index ] [ field ] ; }
 
-		public static float GetCompoundValueSI ( edbGlobalComponentID index , ValueField field ) { return compoundsFPS [ ( int ) index ] [ field ] ; }
+		public static float GetCompoundValueSI ( edbGlobalComponentID index , ValueField field ) { return compoundsSI [ ( int ) index ] [ field ] ; }
 
-		public static float GetCompoundValueSI ( edbGlobalComponentID index , int field ) { return compoundsFPS [ ( int ) index ] [ field ] ; }
+		public static float GetCompoundValueSI ( edbGlobalComponentID index , int field ) { return compoundsSI [ ( int ) index ] [ field ] ; }
 
 		/// <summary>
 		/// Water factor for a base pressure in psi. It returns 0.9825 for 14.65, 0.9829 for 15.025,
@@ -313,13 +313,13 @@ namespace Mibedor.ICE.Calculations
 		/// </summary>
 		public static float Get1_Xw ( float basePressurePsi )
 		{
-			if ( basePressurePsi == 14.65 )
+			if ( basePressurePsi == 14.65f )
 				return 0.9825f ;
 			else if ( basePressurePsi == 14.696 )
 				return 0.9826f ;
 			else if ( basePressurePsi == 14.73 )
 				return 0.9826f ;
-			else if ( basePressurePsi == 15.025 )
+			else if ( basePressurePsi == 15.025f )
 				return 0.9829f ;
 			else
 				return 0.9826f ;
