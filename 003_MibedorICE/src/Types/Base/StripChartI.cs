@@ -125,6 +125,7 @@ namespace Mibedor.ICE.Types.Base
 		public string[] Information(int timeTicks, int width, bool simulated)
 		{
 			Cycle c = this[selectedIndex];
+			if (c == null) return null;
 			Mibedor.ICE.Types.Classes.AnalysisReportGroup rpt = simulated ? c.SimReport : c.DeviceReport;
 			if (rpt != null && rpt.AllEvents.Count > 0)
 			{
@@ -273,6 +274,7 @@ namespace Mibedor.ICE.Types.Base
 			if (System.IO.File.Exists(path) == false)
 			{
 				iApp = pIApp;
+				iObj = this.iApp[SectionCode.Result_Analysis];
 			}
 			else
 			{

@@ -699,6 +699,8 @@ namespace Mibedor.ICE.MFC.Charting
             public string[] Information( int timeTicks, int width, bool simulated )
             {
                 Cycle cycle = this[selectedIndex];
+                if ( cycle == null )
+                    return null;
                 AnalysisReportGroup rpt =
                     simulated ? cycle.SimReport : cycle.DeviceReport;
                 if ( rpt != null && rpt.Events.Count > 0 )

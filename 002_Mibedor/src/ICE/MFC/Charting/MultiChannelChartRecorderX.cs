@@ -452,6 +452,7 @@ namespace Mibedor.ICE.MFC.Charting
             public string[] Information( int timeTicks, int width, bool simulated )
             {
                 Cycle cycle = this[ this.selectedIndex ];
+                if ( cycle == null ) return null;
 
                 AnalysisReportGroup rpt = simulated ? cycle.SimReport : cycle.DeviceReport;
 
