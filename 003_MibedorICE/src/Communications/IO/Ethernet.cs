@@ -343,9 +343,9 @@ namespace Mibedor.ICE.Communications.IO
 					try { entry						= Dns.GetHostEntry( addr ); }
 					catch { }
 	
-					if ( entry != null && entry.AddressList.Length > 0 )
-						ip						= entry.AddressList[ 0 ];
-					else
+					if ( entry != null )
+						ip						= Array.Find( entry.AddressList, a => a.AddressFamily == AddressFamily.InterNetwork );
+					if ( ip == null )
 						Program.PostException( err, true );
 					}
 

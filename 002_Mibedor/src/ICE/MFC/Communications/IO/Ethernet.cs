@@ -311,12 +311,12 @@ namespace Mibedor.ICE.MFC.Communications.IO
           catch(Exception ex)
           {
               // Text that is not an IP address is treated as a host name and resolved by DNS; the
-              // first address returned is used.
+              // first IPv4 address returned is used, as the socket is IPv4.
               IPHostEntry remote = null;
               try {remote = Dns.GetHostEntry(addr);}
               catch(Exception dnsEx){Program.PostException(dnsEx);}
-              if (remote != null && remote.AddressList.Length > 0) ip = remote.AddressList[0];
-              else Program.PostException(ex);
+              if (remote != null) ip = Array.Find(remote.AddressList, a => a.AddressFamily == AddressFamily.InterNetwork);
+              if (ip == null) Program.PostException(ex);
           }
           if (ip != null) return new IPEndPoint(ip, port);
       }
