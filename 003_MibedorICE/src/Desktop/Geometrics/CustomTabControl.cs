@@ -64,7 +64,7 @@ namespace Mibedor.ICE.Desktop.Geometrics
         {
             get
             {
-                return selIndex >= 0 ? this.Controls[selIndex] : null;
+                return selIndex >= 0 && selIndex < panel1.Controls.Count ? panel1.Controls[selIndex].Tag as Control : null;
             }
         }
 
