@@ -3080,8 +3080,11 @@ namespace Mibedor.ICE.Desktop.Geometrics
 						case eDropMode.AddMultiKey:
 							// An existing row takes the variable in the target column; the empty
 							// row becomes a new element with the variable in keyField.
-							if (cellAtXY.RowIndex < iArray.Count)
-								cellAtXY.ColumnEditor.SetKey(cellAtXY.RowData, iVk);
+							if (cellAtXY.RowIndex >= 0 && cellAtXY.RowIndex < iArray.Count)
+							{
+								if (cellAtXY.ColumnEditor != null)
+									cellAtXY.ColumnEditor.SetKey(cellAtXY.RowData, iVk);
+							}
 							else if ((cellAtXY.RowData = iArray.Add()) != null)
 								keyField.SetValue(cellAtXY.RowData, iVk, null);
 							break;
@@ -3104,6 +3107,8 @@ namespace Mibedor.ICE.Desktop.Geometrics
 						case eDropMode.MultiKey:
 							// A variable-list column appends the variable to the archive's list;
 							// any other column has it set.
+							if (cellAtXY.ColumnEditor == null)
+								break;
 							if (cellAtXY.ColumnEditor.EType == ColumnItem.EditType.DropKeyList)
 							{
 								if (cellAtXY.RowData is IUserArchive)

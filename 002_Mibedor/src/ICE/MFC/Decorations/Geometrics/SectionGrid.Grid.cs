@@ -176,7 +176,10 @@ namespace Mibedor.ICE.MFC.Decorations.Geometrics
                         // RowIndex, later keys of the same drop are written into the current
                         // column of that new row.
                         case eDropMode.AddMultiKey:
-                            if (cellAtXY.RowIndex < Array.Count) cellAtXY.Column.SetRowValue(cellAtXY.RowData, iva);
+                            if (cellAtXY.RowIndex >= 0 && cellAtXY.RowIndex < Array.Count)
+                            {
+                                if (cellAtXY.Column != null) cellAtXY.Column.SetRowValue(cellAtXY.RowData, iva);
+                            }
                             else
                             {
                                 if ((cellAtXY.RowData = Array.Add()) != null) keyField.SetValue(cellAtXY.RowData, iva, null);
@@ -201,6 +204,7 @@ namespace Mibedor.ICE.MFC.Decorations.Geometrics
                         // are overwritten, so with several keys only the last remains.
                         case eDropMode.SetKey:
                         case eDropMode.MultiKey:
+                            if (cellAtXY.Column == null) break;
                             if (cellAtXY.Column.EType == EditType.DropKeyList)
                             {
                                 if (cellAtXY.RowData is IUserArchive)
