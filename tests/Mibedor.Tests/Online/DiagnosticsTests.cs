@@ -332,7 +332,7 @@ namespace Mibedor.Tests.Online
                     Assert.StartsWith("Found - ", phases.GetControlFromPosition(2, 3).Text);
                     Assert.Equal("Device File Verified", phases.GetControlFromPosition(2, 5).Text);
                     Assert.Equal(image.Skip(0x10000).ToArray(), s.Read((uint)E.HW_In_Chip_Flash, 0x10000, image.Length - 0x10000));
-                    Assert.Equal(image.Skip(0x8000).Take(0x7FFF).ToArray(), s.Read((uint)E.HW_In_Chip_Flash, 0x8000, 0x7FFF));
+                    Assert.Equal(image.Skip(0x8000).Take(0x8000).ToArray(), s.Read((uint)E.HW_In_Chip_Flash, 0x8000, 0x8000));
                 }
                 finally
                 {

@@ -541,9 +541,8 @@ namespace Mibedor.ICE.Devices.ClassC
           break;
 
         case 1: // copy out configuration section
-          // Chunks run up to maxCfgAddress, not including it, so the final byte at 0xFFFF is never
-          // sent.
-          int riggedLength = Math.Min(scoopLength, maxCfgAddress - programDataIndex);
+          // Chunks run up to and including maxCfgAddress.
+          int riggedLength = Math.Min(scoopLength, maxCfgAddress + 1 - programDataIndex);
           if (riggedLength > 0)
           {
             txStream.SetLength(0);

@@ -539,8 +539,8 @@ namespace Mibedor.ICE.Devices.ClassD
           break;
 
         case 1:
-          // Stops at 0xFFFF rather than 0x10000, so the last config byte is never written.
-          int scoopLen = Math.Min(scoopLength, maxCfgAddress - programDataIndex);
+          // Stops at 0x10000, so the last config byte at 0xFFFF is written too.
+          int scoopLen = Math.Min(scoopLength, maxCfgAddress + 1 - programDataIndex);
           if(scoopLen > 0)
             {
             txStream.SetLength(0);
@@ -548,7 +548,7 @@ namespace Mibedor.ICE.Devices.ClassD
             txStream.Write(programmingData, programDataIndex, scoopLen);
             CommAPI.Write(iLink, null, key, txStream, _onReadComplete);
             programDataIndex += scoopLen;
-            // Progress is counted relative to config start, from 0 up to 0x7FFF.
+            // Progress is counted relative to config start, from 0 up to 0x8000.
             int offset = programDataIndex - minCfgAddress;
             dlg.UpdatePhase(currentPhase, offset);
             }

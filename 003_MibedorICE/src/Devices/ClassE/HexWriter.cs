@@ -520,7 +520,7 @@ namespace Mibedor.ICE.Devices.ClassE
 
 				case 1:
 					// only program during the same scoop cycle
-					length = Math.Min(scoopLength, maxCfgAddress - programDataIndex);
+					length = Math.Min(scoopLength, maxCfgAddress + 1 - programDataIndex);
 					if (length > 0)
 					{
 						txStream.SetLength(0);

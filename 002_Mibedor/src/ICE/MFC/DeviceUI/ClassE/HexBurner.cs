@@ -537,10 +537,8 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE
 
 				// Verify reset IAP
 				case 1:
-					// Config writes run from minCfgAddress up to maxCfgAddress. The last block
-					// stops one byte short of maxCfgAddress, because the limit is the address
-					// itself, not the address plus one.
-					int advWrite = Math.Min(scoopLength, maxCfgAddress - programDataIndex);
+					// Config writes run from minCfgAddress up to and including maxCfgAddress.
+					int advWrite = Math.Min(scoopLength, maxCfgAddress + 1 - programDataIndex);
 				
 					if (advWrite > 0)
 					{
