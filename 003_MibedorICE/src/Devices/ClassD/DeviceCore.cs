@@ -445,7 +445,7 @@ namespace Mibedor.ICE.Devices.ClassD
         }
         private void onAnaLastRxData2(CommAPI.ResponseCode code, MemoryStream stream, object asyncObj)
         {
-            if(updateGroup != null)
+            if(code == CommAPI.ResponseCode.Success && updateGroup != null)
             {
                 stream.Seek(0, SeekOrigin.Begin);
                 updateGroup.Results.Read(stream);

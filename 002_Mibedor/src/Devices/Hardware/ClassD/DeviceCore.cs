@@ -452,7 +452,7 @@ namespace Mibedor.Devices.Hardware.ClassD
 
         private void onAnaLastRxData2(CommResponseCode code, Stream stream, object asyncObj)
         {
-            if (updateGroup != null)
+            if (code == CommResponseCode.Success && updateGroup != null)
             {
                 stream.Seek(0, SeekOrigin.Begin);
                 updateGroup.Results.Read(stream);
