@@ -363,7 +363,7 @@ namespace Mibedor.ICE.Services
             }
             /// <summary>
             /// Builds the grid from the header line at lineIndex and the tab-separated rows after
-            /// it. pallete.Y advances one line for the header and one per accepted row.
+            /// it. pallete.Y advances one line per header line and one per accepted row.
             /// </summary>
             private static void _build(GraphicsGrid grid, Pallete pallete, List<string> lines, int lineIndex)
             {
@@ -418,6 +418,7 @@ namespace Mibedor.ICE.Services
                     totalWidth += grid.columnHeaders[j].GraphicsWidth;
                     if (grid.columnHeaders[j].Values.Length > grid.columnLineCount) grid.columnLineCount = grid.columnHeaders[j].Values.Length;
                 }
+                for (int k = 1; k < grid.columnLineCount; k++) pallete.LineFeed();
                 grid.lineCount = grid.columnLineCount + grid.rows.Length;
 
                 System.Drawing.SizeF c0 = pallete.GraphicsArea.MeasureString("M", grid.font);
@@ -733,14 +734,14 @@ namespace Mibedor.ICE.Services
                         fStyle = (FontStyle)System.Enum.ToObject(typeof(FontStyle), arry.GetValue(i));
                         break;
                     }
-                pallete.TextFont = new Font(t[0], pts, fStyle);
+                pallete.SetFont(new Font(t[0], pts, fStyle));
             }
             private static void _popFont(Pallete pallete, List<Font> fontStack)
             {
                 // Popping an empty stack leaves the current font in place.
                 if (fontStack.Count > 0)
                 {
-                    pallete.TextFont = fontStack[fontStack.Count - 1];
+                    pallete.SetFont(fontStack[fontStack.Count - 1]);
                     fontStack.RemoveAt(fontStack.Count - 1);
                 }
             }
