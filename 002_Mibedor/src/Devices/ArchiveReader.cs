@@ -315,7 +315,7 @@ namespace Mibedor.Devices
                 {
                     // Ok, endIndex is outside our buffer. We need to advanced our current INDEX
                     // but preserve the new endIndex
-                    currentDeviceIndex += (uint)records.Count;   // Setup for going forward
+                    currentDeviceIndex += (uint)(stream.Length / iArchive.SizeOfRecord);   // Setup for going forward
                     currentDeviceIndex = _wrapIndex( currentDeviceIndex ); // Circular buffer management
 
                     // By size always sends from startTime...
@@ -645,7 +645,7 @@ namespace Mibedor.Devices
                 else                                    // The read location is < the offset so we will wrap
                 {
                     devReadOffset = (uint)iArchive.MaxRecordCount - (desiredEndPos - frozenDeviceIndex);
-                    devReadCount = (uint)iArchive.MaxRecordCount;
+                    devReadCount = devReadOffset + (uint)recordCount;
                 }
             }
             else         // Nice easy read

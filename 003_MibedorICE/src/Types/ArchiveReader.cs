@@ -308,7 +308,7 @@ namespace Mibedor.ICE.Types
                     else
                     {
                         // Paging continues just past this page, clamped to the archive capacity.
-                        currentDeviceIndex = _wrapIndex((uint)(currentDeviceIndex + records.Count));
+                        currentDeviceIndex = _wrapIndex((uint)(currentDeviceIndex + stream.Length / iArchive.SizeOfRecord));
                         uint diff = startTs - endTs;
                         // This is an estimate of the records left to read, used only to size the
                         // progress bar. For example, a window of 3600 s at an average interval of
@@ -605,7 +605,7 @@ namespace Mibedor.ICE.Types
                 {
                     // Reads are bottom-up for values > frozenDeviceIndex
                     abs0 = (uint)(iArchive.MaxRecordCount - (end - frozenDeviceIndex));
-                    absN = (uint)iArchive.MaxRecordCount;
+                    absN = (uint)(abs0 + recordCount);
                 }
             }
             else
