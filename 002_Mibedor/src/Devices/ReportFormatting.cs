@@ -1103,7 +1103,7 @@ namespace Mibedor.Devices
                 Owner = owner;
                 Grouping = gType;
                 MasterList = new List<AnalysisCycle>();
-                MasterList.Add(cycle);
+                Add(cycle);
 
                 GetTicksRange(cycle.RptGroup.Results.StartedAt, gType, out minTicks, out maxTicks);
 
@@ -2869,11 +2869,9 @@ namespace Mibedor.Devices
                                 sb.Append(specs.Name);
                                 break;
                             case 623:
-                                // For column 623, mpt is reset to the percent value. Later columns
-                                // in the same row, such as 286 and 296, then use the percent
-                                // rather than the fraction.
-                                mpt = group.UseNormalizedValues ? group.Normalized[id] : group.Unnormalized[id];
-                                sb.Append(DTSingle.Format(mpt));
+                                // Column 623 shows the percent; mpt stays the fraction for later
+                                // columns in the same row, such as 286 and 296.
+                                sb.Append(DTSingle.Format(group.UseNormalizedValues ? group.Normalized[id] : group.Unnormalized[id]));
                                 break;
                             case 560:
                                 sb.Append(DTSingle.Format(group.Normalized[id]));
@@ -3847,7 +3845,8 @@ namespace Mibedor.Devices
             for (int i = 0; i < list.Count; i++)
                 if (list[i].Enabled)
                     sb.AppendFormat("{0}\t", list[i].ToString());
-            sb.Remove(sb.Length - 1, 1);
+            if (sb.Length > 0)
+                sb.Remove(sb.Length - 1, 1);
             rDoc.AddGridHeader(sb.ToString());
         }
 

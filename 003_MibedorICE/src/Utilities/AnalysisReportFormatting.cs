@@ -1881,7 +1881,7 @@ namespace Mibedor.ICE.Utilities
 				Owner = owner;
 				Grouping = gType;
 				MasterList = new List<CycleData>();
-				MasterList.Add( cycle );
+				Add( cycle );
 
 				AnalysisReportFormatting.GetTicksRange( cycle.RptGroup.Results.StartedAt, gType, out minTicks, out maxTicks );
 
@@ -2110,11 +2110,14 @@ namespace Mibedor.ICE.Utilities
 					break;
 				case GroupType.Monthly:
 					// Before the rollover hour on the 1st, the cycle still belongs to the previous
-					// month. No month window is built here, so the range stays 0..MaxValue and
-					// that group accepts every later cycle.
+					// month, so that month's window is built instead.
 					if( dt.Day == 1 && dt.Hour < DailyRollover )
 					{
 						// current month/date ticks does not apply.
+						int		pmon = (dt.Month>1) ? dt.Month-1 : 12;
+						int		pyr = (pmon==12) ? dt.Year-1 : dt.Year;
+						minTicks = new DateTime(pyr,pmon,1,DailyRollover,0,0).Ticks;
+						maxTicks = new DateTime(dt.Year,dt.Month,1,DailyRollover,0,0).Ticks;
 					}
 					else
 					{
@@ -2174,7 +2177,7 @@ namespace Mibedor.ICE.Utilities
 			for( int i=0; i<list.Count; i++ )
 				if( list[i].Enabled ) txt.AppendFormat("{0}\t", list[i].ToString(), sCls );
 			// Drops the trailing tab added after the last column.
-			txt.Remove(txt.Length-1,1);
+			if( txt.Length > 0 ) txt.Remove(txt.Length-1,1);
 			doc.AddGridHeader( txt.ToString() );
 		}
 
@@ -2215,7 +2218,7 @@ namespace Mibedor.ICE.Utilities
 						}
 					}
 				}
-				txt.Remove(txt.Length-1,1);
+				if( txt.Length > 0 ) txt.Remove(txt.Length-1,1);
 				doc.Info.Add( txt.ToString() );
 			}
 			doc.AddGridTerminator();
@@ -2270,7 +2273,7 @@ namespace Mibedor.ICE.Utilities
 								}
 							}
 						}
-						txt.Remove(txt.Length-1,1);
+						if( txt.Length > 0 ) txt.Remove(txt.Length-1,1);
 						doc.Info.Add( txt.ToString() );
 					}
 				}
@@ -2398,9 +2401,8 @@ namespace Mibedor.ICE.Utilities
 								break;
 							case (int)StringTable.LiquidVolumePercent:
 								// This column shows the percent, not the fraction, and vf keeps
-								// the percent for any later column in this row.
-								vf = ( group.Normalized ) ? group.StreamData.normalized[cmpIdx] : group.StreamData.unnormalized[cmpIdx];
-								txt.Append(DTSingle.Format(vf));
+								// the fraction for any later column in this row.
+								txt.Append(DTSingle.Format(( group.Normalized ) ? group.StreamData.normalized[cmpIdx] : group.StreamData.unnormalized[cmpIdx]));
 								break;
 							case (int)StringTable.avNormComponent: // AG Normalized Value.
 								txt.Append(DTSingle.Format(group.StreamData.normalized[cmpIdx]));
