@@ -12,7 +12,7 @@ namespace Mibedor.ICE.Utilities
         public static List<Record> GetRecords(string fileName)
         {
             if (fileName != null && fileName != String.Empty)
-                if (File.Exists(fileName)) return _streamToRecords(new FileStream(fileName, FileMode.Open, FileAccess.Read));
+                if (File.Exists(fileName)) return _streamToRecords(new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite));
 
             return null;
         }
@@ -63,7 +63,7 @@ namespace Mibedor.ICE.Utilities
                         return ret;
                     }
                 }
-                else lookAheadCount = 0;
+                else { i -= lookAheadCount; lookAheadCount = 0; }
             }
             return null;
         }

@@ -34,7 +34,7 @@ namespace Mibedor.Devices.Utilities
             if (fileName == String.Empty)
                 return null;
             if (File.Exists(fileName))
-                return _streamToRecords(new FileStream(fileName, FileMode.Open, FileAccess.Read));
+                return _streamToRecords(new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite));
             return null;
         }
 
@@ -111,7 +111,11 @@ namespace Mibedor.Devices.Utilities
                     }
                 }
                 else
+                {
+                    // The scan restarts one past the failed match's first byte.
+                    i -= strIndex;
                     strIndex = 0;
+                }
             }
 
             return null;
