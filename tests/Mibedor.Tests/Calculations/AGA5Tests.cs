@@ -36,6 +36,25 @@ namespace Mibedor.Tests.Calculations
             Assert.Equal(0.6086, data.dRealGasRelativeDensity[0], 3);
         }
 
+        /// <summary>
+        /// The motor octane numbers: the linear method sums each component's coefficient (methane
+        /// 137.78, ethane 29.948), the CARB method is a cubic in the H/C ratio (4 and 3).
+        /// </summary>
+        [Fact]
+        public void Aga5MotorOctaneNumbers()
+        {
+            float[] x = new float[30];
+            x[(int)edbGlobalComponentID.Methane] = 0.9f;
+            x[(int)edbGlobalComponentID.Ethane] = 0.1f;
+
+            var data = new AGA5.StreamData();
+            AGA5.Calculate(AGA5.GetTable(), data, x, 25f, 15.5556f, 101.5598f);
+
+            double hc = 0.9 * 4 + 0.1 * 3;
+            Assert.Equal(0.9 * 137.78 + 0.1 * 29.948, data.dMON1_LinearMethod, 2);
+            Assert.Equal(-406.14 + 508.04 * hc - 173.55 * hc * hc + 20.17 * hc * hc * hc, data.dMON2_CARB_Method, 1);
+        }
+
         [Fact]
         public void Aga5OfAnEmptyAnalysisHasNoHeatingValue()
         {

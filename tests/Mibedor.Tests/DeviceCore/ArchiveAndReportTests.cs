@@ -196,6 +196,20 @@ namespace Mibedor.Tests.DeviceCore
 
             Assert.Equal(1, callbacks);
         }
+
+        /// <summary>
+        /// An H2S analysis report of a run that has no result for a pivot of its calibration
+        /// table is still made: that table entry is left out of the stream's statistics.
+        /// </summary>
+        [Fact]
+        public void H2SAnalysisReportLeavesOutACalibrationEntryWithoutResults()
+        {
+            IDeviceApplication iApp = Mibedor.Devices.Hardware.Service.CreateApplication(Mibedor.Devices.Hardware.Service.ProductList.First(d => d.ToString().Contains("H2S Analyzer") && d.ToString().Contains("Rev. 9.8.0")));
+            AnalysisReportGroup run = new AnalysisReportGroup(iApp);
+            ReportDocument doc = iApp.FormatReport(ReportDocumentType.Analysis, "Analyses", new List<AnalysisReportGroup> { run });
+
+            Assert.NotNull(doc);
+        }
     }
 
     public class ReportFormattingTests

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text;
 using Mibedor.Devices;
 using Mibedor.Devices.Utilities;
@@ -39,6 +40,36 @@ namespace Mibedor.Tests.DeviceCore
 
             Assert.False(Language.LoadLanguage("Klingon"));
             Assert.Equal("Invalid", Language.Name(244));
+        }
+
+        /// <summary>
+        /// A published language file whose first language was written by a build with one more
+        /// value in an enum still offers every language it holds.
+        /// </summary>
+        [Fact]
+        public void ALanguageFileFromABuildWithMoreEnumValuesOffersEveryLanguage()
+        {
+            const string vid = "13FC2BB3-E5AF-4A0E-BC8D-F5962D5664D4";
+            Language.Collection newer = new Language.Collection(vid, "9.9") { LanguageName = "Deutsch" };
+            Language.EnumItem ei = newer.EItems[0];
+            ei.Items = ei.Items.Concat(new[] { new Language.Item("Neu") }).ToArray();
+            MemoryStream ms = new MemoryStream();
+            Serialization.WriteUnicode("F3BCFE30-784F-4FDE-B31C-8E613F5E669F", ms);
+            Serialization.Write(2, ms);
+            newer.Save(ms);
+            new Language.Collection(vid, "9.9") { LanguageName = "Francais" }.Save(ms);
+            try
+            {
+                Language.Initialize(ms, "1.0");
+                Language.LoadLanguage("Francais");
+
+                Assert.Equal("Francais", Language.CurrentLanguageName);
+            }
+            finally
+            {
+                Language.Initialize(null, "1.0");
+                typeof(Language).GetField("languages", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);
+            }
         }
     }
 

@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 
 using Mibedor.Devices.Hardware;
@@ -30,6 +31,21 @@ namespace Mibedor.Tests.Hardware
 
             Assert.Equal("Gas Works", customer.Name);
             Assert.Equal("North Line", sent.Desc);
+        }
+
+        /// <summary>
+        /// The factory calibration code the program writes to a unit reads back from the unit as
+        /// the day it was written.
+        /// </summary>
+        [Fact]
+        public void FactoryCalibrationCodeReadsBackAsItsDay()
+        {
+            DateTime day = new DateTime(2015, 6, 15);
+            Customer unit = new Customer();
+
+            unit.ReadCalCode(new MemoryStream(Customer.CreateCalibrationDateInfo(day)));
+
+            Assert.Equal(day.ToLongDateString(), unit.CalibrationDate);
         }
     }
 }

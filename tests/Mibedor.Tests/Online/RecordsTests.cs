@@ -381,6 +381,30 @@ namespace Mibedor.Tests.Online
             }
         }
 
+        /// <summary>
+        /// Last Day takes the hidden number box as the hour of day; a count of 30 left from Count
+        /// is read as hour 0, so the read asks for yesterday 00:00 to today 00:00.
+        /// </summary>
+        [Fact]
+        public void ClassFLastDayAnalysisReportTakesALargeCountAsHourZero()
+        {
+            using (Session s = new Session(DeviceClass.ClassF))
+            {
+                Mibedor.ICE.MFC.DeviceUI.ClassF.FormReportAnalysis form = new Mibedor.ICE.MFC.DeviceUI.ClassF.FormReportAnalysis();
+                form.RegisterOwner(new BasketDevice(s.App, "test", 100, 100, 100));
+                s.Form.panelOfUserControls.Controls.Add(form);
+                form.BringToFront();
+                ToolStrip strip = form.Controls.Find("toolStrip1", true).OfType<ToolStrip>().Single();
+                strip.Items["toolStripTextBoxCount"].Text = "30";
+                ((ToolStripComboBox)strip.Items["toolStripComboBox1"]).SelectedIndex = 3;
+                _click(form, "toolStripButtonReadDevice_Click");
+                Func<string, long> ticks = name => (long)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+                Assert.Equal(DateTime.Today.AddDays(-1).Ticks, ticks("fetchTicksOldestTime"));
+                Assert.Equal(DateTime.Today.Ticks, ticks("fetchTicksNewestTime"));
+                s.Pump(500);
+            }
+        }
+
         #endregion
 
         #region Helpers

@@ -39,5 +39,38 @@ namespace Mibedor.Tests.Part003
 				File.Delete(fName);
 			}
 		}
+
+		/// <summary>
+		/// A cycle comment longer than the 255 characters the file keeps is saved cut to 255, and
+		/// the cycle still loads back with its samples.
+		/// </summary>
+		[Fact]
+		public void LongCommentSavesAndLoads()
+		{
+			IDeviceApplication iApp = Service.CreateApplication(Service.ProductList.First(d => d.DeviceLink.Class == DeviceClass.ClassE));
+			iApp.EndAppUpdate();
+			MultiChannelChartRecorder recorder = new MultiChannelChartRecorder(iApp);
+			MultiChannelChartRecorder.IADCRecord[] records = new MultiChannelChartRecorder.IADCRecord[5];
+			for (int n = 0; n < records.Length; n++)
+				records[n] = new MultiChannelChartRecorder.ADCRecord();
+			recorder.AddCycle(new AnalysisReportGroup(iApp, iApp[SectionCode.Result_Analysis]), records);
+			string comment = new string('c', 300);
+			recorder[0][0].Comment = new string[] { comment };
+
+			string fName = Path.GetTempFileName();
+			try
+			{
+				Assert.True(recorder.SaveAs(fName));
+				MultiChannelChartRecorder loaded = new MultiChannelChartRecorder(fName, iApp, null, null);
+
+				Assert.Equal(1, loaded[0].CycleCount);
+				Assert.Equal(5, loaded.SampleCount);
+				Assert.Equal(comment.Substring(0, 255), loaded[0][0].Comment[0]);
+			}
+			finally
+			{
+				File.Delete(fName);
+			}
+		}
 	}
 }

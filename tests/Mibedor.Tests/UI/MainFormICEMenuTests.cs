@@ -17,6 +17,7 @@ using Mibedor.ICE.MFC.UserForms.Decorations;
 using Mibedor.ICE.MFC.UserForms.Dialogs;
 using Mibedor.ICE.MFC.UserForms.Editors;
 using Xunit;
+using Parser = Mibedor.ICE.MFC.ObjectParser;
 
 namespace Mibedor.Tests.UI
 {
@@ -322,6 +323,131 @@ namespace Mibedor.Tests.UI
             finally
             {
                 File.Delete(file);
+            }
+        }
+
+        /// <summary>
+        /// A firmware project folder as the Object Parser reads it: the project file lists main.c,
+        /// which holds the application's ID and revision and includes a.h; a.h and b.h hold the
+        /// lines given.
+        /// </summary>
+        private static string _firmwareProject(string[] aH, string[] bH)
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "prj-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            File.WriteAllLines(Path.Combine(dir, "app.uv2"), new[] { "File 1,1,<main.c><main.c>" });
+            File.WriteAllLines(Path.Combine(dir, "main.c"), new[] { "#include \"a.h\"", "ApplicationID",
+                "0x01,0x02,0x03,0x04,0x05,0x06,0x07,0x08,0x09,0x0A,0x0B,0x0C,0x0D,0x0E,0x0F,0x10", "Rev 1.2.3", "};" });
+            File.WriteAllLines(Path.Combine(dir, "a.h"), aH);
+            File.WriteAllLines(Path.Combine(dir, "b.h"), bH);
+            return dir;
+        }
+
+        /// <summary>
+        /// Options ▸ Object Parser: Parse reads the project folder typed into the path box, and
+        /// lists the project with each header once when two headers include each other.
+        /// </summary>
+        [Fact]
+        public void ObjectParserListsAProjectWhoseHeadersIncludeEachOther()
+        {
+            string dir = _firmwareProject(new[] { "#include \"b.h\"", "#define A_SIZE 4" }, new[] { "#include \"a.h\"", "#define B_SIZE (A_SIZE * 2)" });
+            try
+            {
+                _click("objectParse_click");
+                Parser.ObjectParser page = Assert.IsType<Parser.ObjectParser>(Tabs.SelectedTab);
+                Reflect.Field<TextBox>(page, "textBoxInputFile").Text = dir;
+                Reflect.Call(page, "buttonParse_Click", null, EventArgs.Empty);
+
+                Parser.Project project = Assert.Single(Reflect.Field<Parser.Project[]>(page, "projects"));
+                Assert.Equal(new[] { "a.h", "b.h" }, project.Headers.Select(h => h.FileName).OrderBy(n => n));
+                Assert.Equal("8", project.SearchVariableName("B_SIZE").Value);
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
+        /// <summary>
+        /// Options ▸ Object Parser: a parsed project kept with Save is listed again when the page
+        /// next opens, with its header that holds no symbols of its own.
+        /// </summary>
+        [Fact]
+        public void ObjectParserListsTheSavedProjectWhenOpenedAgain()
+        {
+            string dir = _firmwareProject(new[] { "#include \"b.h\"", "#define A_SIZE 4" }, new string[0]);
+            string programDir = Path.GetDirectoryName(Application.ExecutablePath);
+            try
+            {
+                _click("objectParse_click");
+                Parser.ObjectParser page = Assert.IsType<Parser.ObjectParser>(Tabs.SelectedTab);
+                Reflect.Field<TextBox>(page, "textBoxInputFile").Text = dir;
+                Reflect.Call(page, "buttonParse_Click", null, EventArgs.Empty);
+                Reflect.Call(page, "buttonSave_Click", null, EventArgs.Empty);
+
+                _click("objectParse_click");
+                Parser.ObjectParser next = Assert.IsType<Parser.ObjectParser>(Tabs.SelectedTab);
+                Parser.Project project = Assert.Single(Reflect.Field<Parser.Project[]>(next, "projects"));
+                Assert.Equal(new[] { "a.h", "b.h" }, project.Headers.Select(h => h.FileName).OrderBy(n => n));
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+                File.Delete(Path.Combine(programDir, "symbols.db"));
+                File.Delete(Path.Combine(programDir, "fileMap.ini"));
+            }
+        }
+
+        /// <summary>
+        /// Options ▸ Object Parser: a section of the startup file's vector table whose constant in
+        /// the sources is not given by a sizeof still leaves the project listed, with the section.
+        /// </summary>
+        [Fact]
+        public void ObjectParserListsAProjectWithASectionSizedWithoutSizeof()
+        {
+            string dir = _firmwareProject(new[] { "#define A_SIZE 4" }, new string[0]);
+            File.WriteAllLines(Path.Combine(dir, "startup.s"), new[] { " MOV PC,#0", "", "", "", "", "", "", "", " DCD ParamStreams" });
+            File.AppendAllLines(Path.Combine(dir, "main.c"), new[] { "const unsigned long ParamStreams = 4;" });
+            try
+            {
+                _click("objectParse_click");
+                Parser.ObjectParser page = Assert.IsType<Parser.ObjectParser>(Tabs.SelectedTab);
+                Reflect.Field<TextBox>(page, "textBoxInputFile").Text = dir;
+                Reflect.Call(page, "buttonParse_Click", null, EventArgs.Empty);
+
+                Parser.Project project = Assert.Single(Reflect.Field<Parser.Project[]>(page, "projects"));
+                Assert.Equal("ParamStreams", Assert.Single(project.Structures).ProgramName);
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
+        /// <summary>
+        /// The Object Parser reads a header past a define whose value holds an operator it does
+        /// not evaluate, such as a shift, to the defines after it.
+        /// </summary>
+        [Fact]
+        public void ObjectParserReadsPastADefineWithAShift()
+        {
+            string dir = _firmwareProject(new[] { "#define A_MASK (1 << 2)", "#define A_SIZE 4" }, new string[0]);
+            try
+            {
+                Parser.Project project = new Parser.Project(dir, Path.Combine(dir, "main.c"));
+                Parser.Header header = null;
+                // Read as Parse reads each header of the project; a reading that never ends is
+                // stopped.
+                System.Threading.Thread read = new System.Threading.Thread(() => header = new Parser.Header(project, Path.Combine(dir, "a.h"))) { IsBackground = true };
+                read.Start();
+                bool done = read.Join(TimeSpan.FromSeconds(5));
+                if (!done) read.Abort();
+                Assert.True(done, "the header is read without end");
+                Assert.Equal("4", header.SearchVariableName("A_SIZE").Value);
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
             }
         }
     }

@@ -193,6 +193,43 @@ namespace Mibedor.Tests.UI
         }
 
         /// <summary>
+        /// A variable dragged from the device tree and dropped on the user archives grid to the
+        /// right of its last column lands on no cell: nothing is set and nothing is thrown.
+        /// </summary>
+        [Fact]
+        public void VariableDroppedRightOfTheGridColumnsSetsNothing()
+        {
+            UseProgramTypes();
+            Discovery product = Service.ProductList.First(d => d.DeviceLink.Class == DeviceClass.ClassE && d.Major >= 4);
+            IDeviceApplication iApp = Service.CreateApplication(product);
+            iApp.EndAppUpdate();
+            ArchiveRingHost posted = new ArchiveRingHost();
+            XPlatformInterconnect.Initialize(posted);
+            BasketDevice basket = new BasketDevice(iApp, "test", 150, 100, 100);
+            using (Form host = _host(basket))
+            {
+                basket.ContentsLoad();
+                DeskContent page = (DeskContent)basket.ShowWindow(SectionCode.Setup_Archives_User);
+                SectionGrid sg = _all<SectionGrid>(page).First();
+                IDeviceArray archives = sg.CurrentArray;
+                int[] before = Enumerable.Range(0, archives.Count).Select(i => ((IUserArchive)archives.GetMappedObject(i)).Array.Count).ToArray();
+                TreeNode leaf = _all<TreeView>(_all<BasketDeviceTree>(basket).First()).First().Nodes[0];
+                while (leaf.Nodes.Count > 0) leaf = leaf.Nodes[0];
+
+                // The first row, past the right edge of the last column.
+                Control grid = (Control)_get(sg, "grid");
+                float right = ((Array)_get(grid, "Columns")).Cast<object>().Sum(c => (float)_get(c, "Width"));
+                System.Drawing.Point at = grid.PointToScreen(new System.Drawing.Point((int)right + 20, 5));
+                at.Offset((int)_get(grid, "indexBarWidth"), (int)_get(grid, "columnBarHeight"));
+                DragEventArgs drop = new DragEventArgs(new DataObject(leaf), 0, at.X, at.Y, DragDropEffects.All, DragDropEffects.Copy);
+                typeof(SectionGrid).GetMethod("OnDragDrop", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(sg, new object[] { drop });
+
+                Assert.Equal(before, Enumerable.Range(0, archives.Count).Select(i => ((IUserArchive)archives.GetMappedObject(i)).Array.Count));
+                Assert.Empty(posted.Posted);
+            }
+        }
+
+        /// <summary>
         /// A configuration whose master polls wait 120 s between polls, with a timeout of 80 s,
         /// opens on the master polls screen with both values shown.
         /// </summary>
@@ -245,6 +282,65 @@ namespace Mibedor.Tests.UI
         }
 
         /// <summary>
+        /// The analyses screen of a configuration with no analyses holds only its Add New tab,
+        /// and shows again after another screen without an error.
+        /// </summary>
+        [Fact]
+        public void AnalysesScreenWithNoAnalysesShowsAgain()
+        {
+            UseProgramTypes();
+            IDeviceApplication iApp = Mibedor.Devices.Hardware.ClassE.Hybrid.CreateTestApp();
+            IDeviceArray analyses = ((IHybridAnalyses)iApp[SectionCode.Setup_Analyses]).Array;
+            while (analyses.Count > 0) analyses.RemoveAt(0);
+            ArchiveRingHost posted = new ArchiveRingHost();
+            XPlatformInterconnect.Initialize(posted);
+            BasketDevice basket = new BasketDevice(iApp, "test", 150, 100, 100);
+            using (Form host = _host(basket))
+            {
+                basket.ContentsLoad();
+                Assert.IsType<Mibedor.ICE.MFC.UserForms.Editors.FormAnalyses>(ViewSystem.LoadViewer(basket, SectionCode.Setup_Analyses));
+                Application.DoEvents();
+                ViewSystem.LoadViewer(basket, SectionCode.Setup_Streams);
+                Application.DoEvents();
+                ViewSystem.LoadViewer(basket, SectionCode.Setup_Analyses);
+                Assert.Empty(posted.Posted);
+            }
+        }
+
+        /// <summary>
+        /// The Modbus map screen: Ctrl+Right on a mapped entry leaves the order of the entries as
+        /// it is (only Ctrl+Up and Ctrl+Down move an entry).
+        /// </summary>
+        [Fact]
+        public void ModbusMapKeepsItsOrderOnCtrlRight()
+        {
+            UseProgramTypes();
+            Discovery product = Service.ProductList.First(d => d.DeviceLink.Class == DeviceClass.ClassE && d.Major >= 4);
+            IDeviceApplication iApp = Service.CreateApplication(product);
+            iApp.EndAppUpdate();
+            IModbusSlave slave = (IModbusSlave)iApp[SectionCode.Setup_Communications];
+            IAnalogIns ais = (IAnalogIns)iApp[SectionCode.Setup_Analog_Input];
+            slave.Insert(0, 0, iApp.CreateVariableAttribute(slave, ais.AnalogInputs[0]));
+            slave.Insert(0, 1, iApp.CreateVariableAttribute(slave, ais.AnalogInputs[1]));
+            uint first = slave[0, 0].Locator;
+            Assert.NotEqual(first, slave[0, 1].Locator);
+            ArchiveRingHost posted = new ArchiveRingHost();
+            XPlatformInterconnect.Initialize(posted);
+            BasketDevice basket = new BasketDevice(iApp, "test", 150, 100, 100);
+            using (Form host = _host(basket))
+            {
+                basket.ContentsLoad();
+                DeskContent page = ViewSystem.LoadViewer(basket, SectionCode.Setup_Communications);
+                TreeView tree = (TreeView)_get(page, "treeView1");
+                tree.SelectedNode = tree.Nodes[0].Nodes[1];
+                page.GetType().GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(object), typeof(KeyEventArgs) }, null)
+                    .Invoke(page, new object[] { tree, new KeyEventArgs(Keys.Control | Keys.Right) });
+                Assert.Equal(first, slave[0, 0].Locator);
+                Assert.Empty(posted.Posted);
+            }
+        }
+
+        /// <summary>
         /// The calibration report screen formats the configuration's calibration results into a
         /// report, saves it to a report file and opens that file again.
         /// </summary>
@@ -288,6 +384,28 @@ namespace Mibedor.Tests.UI
                 Assert.Empty(posted.Posted);
             }
         }
+        /// <summary>
+        /// The calibration report screen of a new configuration, which holds no calibration table
+        /// yet, opens with nothing posted.
+        /// </summary>
+        [Fact]
+        public void CalibrationReportOfANewConfigurationOpens()
+        {
+            UseProgramTypes();
+            Discovery product = Service.ProductList.First(d => d.DeviceLink.Class == DeviceClass.ClassE && d.Major >= 4);
+            IDeviceApplication iApp = Service.CreateApplication(product);
+            iApp.EndAppUpdate();
+            ArchiveRingHost posted = new ArchiveRingHost();
+            XPlatformInterconnect.Initialize(posted);
+            BasketDevice basket = new BasketDevice(iApp, "test", 150, 100, 100);
+            using (Form host = _host(basket))
+            {
+                basket.ContentsLoad();
+                Assert.IsType<FormReportCalibration>(ViewSystem.LoadViewer(basket, ReportDocumentType.Calibration));
+                Assert.Empty(posted.Posted);
+            }
+        }
+
         /// <summary>
         /// The user archive screen reads an archive's records from the device by index and lists
         /// them; the device here is a host that answers from a ring of records.

@@ -108,6 +108,52 @@ namespace Mibedor.Tests.Hardware.ClassE
         }
 
         /// <summary>
+        /// A section whose header also counts a diagram without gates (its record 255/255), as
+        /// earlier versions wrote it, loads that diagram empty and gives it no gate of the next
+        /// slots.
+        /// </summary>
+        [Fact]
+        public void LogicDiagramWithoutGatesCountedInTheHeaderLoadsEmpty()
+        {
+            ILogicDiagrams logic = (ILogicDiagrams)Hybrid.CreateTestApp()[SectionCode.Setup_Logic_Diagrams];
+            ILogicGate not = logic.CreateGate(edbLogicType.NOT);
+            not.SetLeadCount(1);
+            logic.CreateDiagram().Add(not);
+            logic.CreateDiagram();
+            logic.PreprocessOnCommit();
+            MemoryStream image = new MemoryStream();
+            logic.Write(image);
+            MemoryStream saved = new MemoryStream();
+            Serialization.Write(2, saved);
+            saved.Write(image.ToArray(), 4, (int)image.Length - 4);
+            saved.Seek(0, SeekOrigin.Begin);
+
+            logic.Read(saved);
+
+            Assert.Equal(2, logic.UIElementDiagrams.Count);
+            Assert.Single(logic.UIElementDiagrams[0].Array);
+            Assert.Empty(logic.UIElementDiagrams[1].Array);
+        }
+
+        /// <summary>
+        /// The 100 leads are shared by the gates of every diagram, those added since the last
+        /// commit included: a gate may not take more leads than are left.
+        /// </summary>
+        [Fact]
+        public void GateLeadsStayWithinTheSharedPoolBeforeCommit()
+        {
+            ILogicDiagrams logic = (ILogicDiagrams)Hybrid.CreateTestApp()[SectionCode.Setup_Logic_Diagrams];
+            ILogicGate first = logic.CreateGate(edbLogicType.AND);
+            logic.CreateDiagram().Add(first);
+            first.SetLeadCount(60);
+            ILogicGate second = logic.CreateGate(edbLogicType.AND);
+            logic.CreateDiagram().Add(second);
+
+            Assert.Equal(2, second.SetLeadCount(60));
+            Assert.Equal(40, second.SetLeadCount(40));
+        }
+
+        /// <summary>
         /// The repeat reader counts back from the newest record around the ring and sends that
         /// absolute index under the repeat key of its archive.
         /// </summary>
