@@ -191,6 +191,11 @@ namespace Mibedor.ICE.Devices.ClassC
         return false;
       }
       fileKernel = Service.GetDeviceLink(str);
+      if (fileKernel == null)
+      {
+        dlg.AbortCycle(0, "OS Version in hex file is not supported");
+        return false;
+      }
       if (fileKernel.Major < 2)
       {
         dlg.AbortCycle(0, string.Format("Version found - ({0}.{1}) Out of date for this feature", fileKernel.Major, fileKernel.Minor));
@@ -358,8 +363,8 @@ namespace Mibedor.ICE.Devices.ClassC
 
             // reset kernel back to boot
             uint vkey0 = DeviceCore.CreateKey(OSAccessCode.OS_Id, 0);
-            // txStream is not truncated here, so whatever the previous write left in it is sent
-            // along with this value.
+            // txStream is truncated here, so only this value is sent.
+            txStream.SetLength(0);
             Serialization.Write(19513365u, txStream);
             CommAPI.Write(iLink, "Resetting IAP", vkey0, txStream, _onEraseComplete);
             break;
@@ -536,9 +541,8 @@ namespace Mibedor.ICE.Devices.ClassC
           break;
 
         case 1: // copy out configuration section
-          // Chunks run up to maxCfgAddress, not including it, so the final byte at 0xFFFF is never
-          // sent.
-          int riggedLength = Math.Min(scoopLength, maxCfgAddress - programDataIndex);
+          // Chunks run up to and including maxCfgAddress.
+          int riggedLength = Math.Min(scoopLength, maxCfgAddress + 1 - programDataIndex);
           if (riggedLength > 0)
           {
             txStream.SetLength(0);

@@ -171,6 +171,11 @@ namespace Mibedor.ICE.Devices.ClassD
         return false;
         }
       fileKernel = Service.GetDeviceLink(kernel);
+      if(fileKernel == null)
+        {
+        dlg.AbortCycle(0, "OS Version in hex file is not supported");
+        return false;
+        }
       dlg.DisplayQuietMessage("Checking Application Type");
       fileDiscovery = _getDiscoveryFromHex(fileKernel, image);  //  get hex image (from file) discovery
       // Only images that classify as Class D can be programmed by this writer.
@@ -356,8 +361,8 @@ namespace Mibedor.ICE.Devices.ClassD
             currentPhaseStep = 1;                   //  action 2
             programDataIndex = 0;
             key = DeviceCore.CreateKey(OSAccessCode.OS_Id, 0);
-            // Appends to txStream without clearing it first, so it carries whatever the previous
-            // phase left in it.
+            // txStream is cleared first so it carries only the reset command.
+            txStream.SetLength(0);
             Serialization.Write(0x0129C015, txStream);    //  load reset code in kernel
             CommAPI.Write(iLink, "Resetting IAP", key, txStream, _onEraseComplete);
             }
@@ -534,8 +539,8 @@ namespace Mibedor.ICE.Devices.ClassD
           break;
 
         case 1:
-          // Stops at 0xFFFF rather than 0x10000, so the last config byte is never written.
-          int scoopLen = Math.Min(scoopLength, maxCfgAddress - programDataIndex);
+          // Stops at 0x10000, so the last config byte at 0xFFFF is written too.
+          int scoopLen = Math.Min(scoopLength, maxCfgAddress + 1 - programDataIndex);
           if(scoopLen > 0)
             {
             txStream.SetLength(0);
@@ -543,7 +548,7 @@ namespace Mibedor.ICE.Devices.ClassD
             txStream.Write(programmingData, programDataIndex, scoopLen);
             CommAPI.Write(iLink, null, key, txStream, _onReadComplete);
             programDataIndex += scoopLen;
-            // Progress is counted relative to config start, from 0 up to 0x7FFF.
+            // Progress is counted relative to config start, from 0 up to 0x8000.
             int offset = programDataIndex - minCfgAddress;
             dlg.UpdatePhase(currentPhase, offset);
             }

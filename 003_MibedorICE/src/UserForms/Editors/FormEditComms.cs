@@ -544,8 +544,8 @@ namespace Mibedor.ICE.UserForms.Editors
                         // either end does nothing.
                         int newIdx = treeView1.SelectedNode.Index;
 
-                        if ((e.KeyData & Keys.Up) == Keys.Up) newIdx--;
-                        else if ((e.KeyData & Keys.Down) == Keys.Down) newIdx++;
+                        if (e.KeyCode == Keys.Up) newIdx--;
+                        else if (e.KeyCode == Keys.Down) newIdx++;
 
                         if (newIdx != treeView1.SelectedNode.Index)
                         {
@@ -565,8 +565,8 @@ namespace Mibedor.ICE.UserForms.Editors
                                 // selects node 1.
                                 if (iSec.Swap(outerIndex, iA, iB))
                                 {
-                                    newNode.Tag = iSec[outerIndex, iA];
-                                    oldNode.Tag = iSec[outerIndex, iB];
+                                    newNode.Tag = iSec[outerIndex, iB];
+                                    oldNode.Tag = iSec[outerIndex, iA];
 
                                     ProtocolCategories.Item type = (ProtocolCategories.Item)catNode.Tag;
                                     newNode.Text = CreateCategoryItemName(type, newNode.Index, newNode.Tag);

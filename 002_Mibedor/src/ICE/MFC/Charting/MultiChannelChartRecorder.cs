@@ -699,6 +699,8 @@ namespace Mibedor.ICE.MFC.Charting
             public string[] Information( int timeTicks, int width, bool simulated )
             {
                 Cycle cycle = this[selectedIndex];
+                if ( cycle == null )
+                    return null;
                 AnalysisReportGroup rpt =
                     simulated ? cycle.SimReport : cycle.DeviceReport;
                 if ( rpt != null && rpt.Events.Count > 0 )
@@ -902,8 +904,9 @@ namespace Mibedor.ICE.MFC.Charting
                     Serialization.Write( 0, stream );
                 else
                 {
-                    Serialization.Write( value.Length, stream );
-                    for ( int jdx = 0 ; jdx < value.Length ; jdx++ )
+                    int len = Math.Min( value.Length, 255 );
+                    Serialization.Write( len, stream );
+                    for ( int jdx = 0 ; jdx < len ; jdx++ )
                         Serialization.Write( (ushort) value[jdx], stream );
                 }
             }

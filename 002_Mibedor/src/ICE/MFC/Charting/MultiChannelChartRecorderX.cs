@@ -452,6 +452,7 @@ namespace Mibedor.ICE.MFC.Charting
             public string[] Information( int timeTicks, int width, bool simulated )
             {
                 Cycle cycle = this[ this.selectedIndex ];
+                if ( cycle == null ) return null;
 
                 AnalysisReportGroup rpt = simulated ? cycle.SimReport : cycle.DeviceReport;
 
@@ -651,15 +652,16 @@ namespace Mibedor.ICE.MFC.Charting
 
             #region Helpers
             /// <summary>
-            /// Write a String with a length prefix.
+            /// Write a String, at most 255 characters, with a length prefix.
             /// </summary>
             private static void _write( string value, Stream stream )
             {
                 if ( string.IsNullOrEmpty( value ) ) Serialization.Write( 0, stream );
                 else
                 {
-                    Serialization.Write( value.Length, stream );
-                    for ( int ic = 0; ic < value.Length; ic++ ) Serialization.Write( (ushort)value[ ic ], stream );
+                    int len = Math.Min( value.Length, 255 );
+                    Serialization.Write( len, stream );
+                    for ( int ic = 0; ic < len; ic++ ) Serialization.Write( (ushort)value[ ic ], stream );
                 }
             }
 

@@ -78,12 +78,12 @@ namespace Mibedor.ICE.MFC.UserForms.Diagnostics
 		{
 			if (chart != null)
 			{
-				// cycleCount is the last cycle index. MaxCycleIndex takes it before the clamp, so
-				// an empty chart gets -1 there while the spinners get 0..0. With Count 5 the range
-				// is 0..4; the first spinner starts at 4 and the second at 0.
+				// cycleCount is the last cycle index; MaxCycleIndex is an exclusive bound and takes
+				// the count. An empty chart gives the spinners 0..0. With Count 5 the range is 0..4;
+				// the first spinner starts at 4 and the second at 0.
 				int cycleCount = chart.Count - 1;
 				chart.MinCycleIndex = 0;
-				chart.MaxCycleIndex = cycleCount;
+				chart.MaxCycleIndex = chart.Count;
 				if (cycleCount < 0) cycleCount = 0;
 				toolStripNumericUpDown1.SetLimits(0, cycleCount, cycleCount);
 				toolStripNumericUpDown2.SetLimits(0,cycleCount, 0);
@@ -263,7 +263,7 @@ namespace Mibedor.ICE.MFC.UserForms.Diagnostics
 			set
 			{
 				inhibitTableView = value;
-				if (!value)
+				if (value)
 				{
 					panel1.Visible = false;
 					toolStripContainer1.TopToolStripPanelVisible = false;
@@ -467,7 +467,7 @@ namespace Mibedor.ICE.MFC.UserForms.Diagnostics
 						}
 						toolStripStatusLabelPrg.Text = "Purging";
 						toolStripStatusLabelMode.ForeColor = _streamColor(cycle.IApp.GetStreamType(cycle.StreamID));
-						toolStripStatusLabelMode.Text = res.App.AnalysisStateDesc(res);
+						if (res != null) toolStripStatusLabelMode.Text = res.App.AnalysisStateDesc(res);
 						break;
 					case PresentationState.Review:
 						cycle = cycle3DXViewer1.SelectedCycle;

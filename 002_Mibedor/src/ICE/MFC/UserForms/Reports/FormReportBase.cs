@@ -68,7 +68,8 @@ namespace Mibedor.ICE.MFC.UserForms.Reports
                 for (int i = 0; i < calTable.Tables.Count; i++ )
                     this.toolStripComboBox1.Items.Add(string.Format("Table #{0}",i+1));
 
-                this.toolStripComboBox1.SelectedIndex = 0;
+                if (this.toolStripComboBox1.Items.Count > 0)
+                    this.toolStripComboBox1.SelectedIndex = 0;
             }
 
         }
@@ -319,7 +320,7 @@ namespace Mibedor.ICE.MFC.UserForms.Reports
             if (doc != null &&
                 !string.IsNullOrEmpty(fName))
             {
-                using (BinaryWriter writer = new BinaryWriter(new FileStream(fName, FileMode.OpenOrCreate)))
+                using (BinaryWriter writer = new BinaryWriter(new FileStream(fName, FileMode.Create)))
                 {
                     // File layout is an Int32 report type followed by the document's own stream.
                     // _loadFromFile reads them in the same order.
