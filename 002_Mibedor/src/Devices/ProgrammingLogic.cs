@@ -56,7 +56,7 @@ namespace Mibedor.Devices
         /// Order must track edbLogicType. Comparisons take exactly two numeric leads, AND to XNOR
         /// take two or more boolean leads, NOT takes one, single-input math takes one, add to
         /// divide take two or more, and power takes exactly two. The line takes 3, the polynomial
-        /// and PID take 6. The final entry allows 0 leads and has an empty label.
+        /// and PID take 6. Invalid and the entries after it allow 0 leads and have an empty label.
         /// </summary>
         private static GateSettings[] gateSettings = new GateSettings[] {
             new GateSettings( false, 2,  2,  "a=b" 	),
@@ -100,6 +100,10 @@ namespace Mibedor.Devices
         new GateSettings( false, 3,  3, "y=mx+b"),	
         new GateSettings( false, 6,  6, "y=k+ax+bx2+cx3+dx4"),
         new GateSettings( false, 6,  6, "PID"	            ),
+            new GateSettings( true,  0,  0, string.Empty ),
+            // Edge, LowPassFilter and Type2_2, the class F function blocks: no label and no lead limits.
+            new GateSettings( true,  0,  0, string.Empty ),
+            new GateSettings( true,  0,  0, string.Empty ),
             new GateSettings( true,  0,  0, string.Empty )
             };
     }

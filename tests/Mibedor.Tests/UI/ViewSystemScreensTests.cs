@@ -282,6 +282,33 @@ namespace Mibedor.Tests.UI
         }
 
         /// <summary>
+        /// The logic diagram screen of a configuration that holds a diagram opens with it, with
+        /// nothing posted as an error.
+        /// </summary>
+        [Theory]
+        [InlineData(DeviceClass.ClassE)]
+        [InlineData(DeviceClass.ClassF)]
+        public void LogicDiagramScreenOpensWithADiagram(DeviceClass cls)
+        {
+            UseProgramTypes();
+            IDeviceApplication iApp = Service.ProductList.Where(d => d.DeviceLink.Class == cls)
+                .Select(d => Service.CreateApplication(d)).First(a => a[SectionCode.Setup_Logic_Diagrams] is ILogicDiagrams);
+            iApp.EndAppUpdate();
+            ((ILogicDiagrams)iApp[SectionCode.Setup_Logic_Diagrams]).CreateDiagram();
+            ArchiveRingHost posted = new ArchiveRingHost();
+            XPlatformInterconnect.Initialize(posted);
+            BasketDevice basket = new BasketDevice(iApp, "test", 150, 100, 100);
+            using (Form host = _host(basket))
+            {
+                basket.ContentsLoad();
+                DeskContent page = basket.ShowWindow(SectionCode.Setup_Logic_Diagrams) as DeskContent;
+                Application.DoEvents();
+                Assert.NotNull(page);
+                Assert.Empty(posted.Posted);
+            }
+        }
+
+        /// <summary>
         /// The analyses screen of a configuration with no analyses holds only its Add New tab,
         /// and shows again after another screen without an error.
         /// </summary>
