@@ -142,7 +142,7 @@ namespace DeviceStandIn
                 archRepeat = (uint)F.OSAccessCode.OS_Arch_Repeat; userArchives = (uint)F.OSAccessCode.Device_User_Archives;
                 userShift = 19;
                 // ClassF.ConfigReader reads 23 counts, codes 10 to 32.
-                firstCount = 10;
+                firstCount = (int)F.OSAccessCode.Device_AnalogInput_Setup;
                 countCount = 23;
                 kernelPrefix = F.Service.deviceKernelTextID;
                 archiveCodes[(uint)F.OSAccessCode.Device_Alarm_Archive] = 0;
