@@ -397,13 +397,13 @@ namespace CustomInstaller
         /// Writes one resource array to dir\name. A null array makes WriteAllBytes throw
         /// ArgumentNullException, which OnLoad turns into Abort.
         /// </summary>
-        private static void _createFile(string dir, string name, byte[] stream)
+        private static void _createFile(string dir, string name, byte[] data)
         {
             // Compose a path
             string sPath = Path.Combine(dir, name);
 
             // WriteAllBytes creates the file, or replaces an existing one completely.
-            File.WriteAllBytes(sPath, stream);
+            File.WriteAllBytes(sPath, data);
         }
         #endregion
 
