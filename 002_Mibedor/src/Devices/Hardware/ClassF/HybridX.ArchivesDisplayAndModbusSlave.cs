@@ -744,7 +744,7 @@ namespace Mibedor.Devices.Hardware.ClassF
             public IVariableAttribute Insert(int category, int index, IVariableAttribute key)
             {
                 int absIndex = _absIndex(category, index);
-                // #2067 - optimize for the max item count
+                // optimize for the max item count
                 if ((absIndex >= 0) && (absIndex < MaxRecords))
                 {
                     BeginUpdate();
@@ -765,7 +765,7 @@ namespace Mibedor.Devices.Hardware.ClassF
             public IVariableAttribute RemoveAt(int category, int index)
             {
                 int absIndex = _absIndex(category, index);
-                // #2067 - optimize for the max item count
+                // optimize for the max item count
                 if ((absIndex >= 0) && (absIndex < this.items.Count))
                 {
                     IVariableAttribute va = (((ICloneable)this.items[absIndex]).Clone()) as IVariableAttribute;
