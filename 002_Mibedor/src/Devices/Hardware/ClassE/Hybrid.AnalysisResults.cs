@@ -72,7 +72,7 @@ namespace Mibedor.Devices.Hardware.ClassE
                     // analysis.
                     if ( iCalItem != null )
                     {
-                        cmp.pivotTableID.Value = (byte) iCalItem.PivotID;
+                        cmp.pivotTableID.Value = iCalItem.PivotID;
                         cmp.calTableID.Value = (byte) iCalItem.Ordinal;
 
                         // A calibration item that is not TCD-specific leaves the baseline and
@@ -527,7 +527,7 @@ namespace Mibedor.Devices.Hardware.ClassE
                     cmp.sensorClassAndID.Value = pSensorClassAndID;
                     // iCalItem is dereferenced without a null test, unlike the TCD initializer, so
                     // the caller must pass a calibration item.
-                    cmp.pivotTableID.Value = (byte) iCalItem.PivotID;
+                    cmp.pivotTableID.Value = iCalItem.PivotID;
                     cmp.calTableID.Value = (byte) iCalItem.Ordinal;
                 }
                 #endregion

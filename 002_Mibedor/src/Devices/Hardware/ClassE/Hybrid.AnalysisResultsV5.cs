@@ -226,7 +226,7 @@ namespace Mibedor.Devices.Hardware.ClassE
                         AnalysisStats stats = obj as AnalysisStats;
                         scheduledTicks15Hz.Value = stats.Cycle.Value;
                         elapsedTicks15Hz.Value = stats.Elapsed.Value;
-                        analysisID.Value = (byte)stats.AnalysisID;
+                        analysisID.Value = stats.AnalysisID;
                         streamID.Value = stats.StreamID;
                         runMaximum.Value = stats.TargetRunCount;
                         runIndex.Value = stats.CurrentRunCount;
@@ -458,14 +458,14 @@ namespace Mibedor.Devices.Hardware.ClassE
                     unsafe
                     {
                         byte* pb = (byte*)&rs;
-                        *(byte*)pb = stream[0];
-                        *(byte*)(pb + 1) = stream[1];
-                        *(byte*)(pb + 2) = stream[2];
-                        *(byte*)(pb + 3) = stream[3];
-                        *(byte*)(pb + 4) = stream[4];
-                        *(byte*)(pb + 5) = stream[5];
-                        *(byte*)(pb + 6) = 0;
-                        *(byte*)(pb + 7) = 0;
+                        *pb = stream[0];
+                        *(pb + 1) = stream[1];
+                        *(pb + 2) = stream[2];
+                        *(pb + 3) = stream[3];
+                        *(pb + 4) = stream[4];
+                        *(pb + 5) = stream[5];
+                        *(pb + 6) = 0;
+                        *(pb + 7) = 0;
                     }
                     return rs;
                 }

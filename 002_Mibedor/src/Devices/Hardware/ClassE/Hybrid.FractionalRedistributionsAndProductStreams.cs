@@ -515,7 +515,7 @@ namespace Mibedor.Devices.Hardware.ClassE
                     ai.Add(this.tempStandardDegC);
                     ai.Add(this.tempBaseDegC);
                     ai.Add(this.presBaseKPa);
-                    uint c = (uint)this.CalculationFlags;
+                    uint c = this.CalculationFlags;
                     for (int n = 0; n < 4; n++)
                     {
                         if ((c & 1) != 0)
@@ -698,7 +698,7 @@ namespace Mibedor.Devices.Hardware.ClassE
                 public bool DisplayInArchives
                 {
                     get { return this.miscFlags[0] != 0; }
-                    set { this.miscFlags[0] = (uint)((value) ? 1u : 0u); }
+                    set { this.miscFlags[0] = ((value) ? 1u : 0u); }
                 }
 
                 public edbProductStreamType StrType

@@ -629,7 +629,7 @@ namespace Mibedor.Devices.Hardware.ClassE
                 {
                     // The position is split at 15 per base time unit. Ticks 37 gives timestamp
                     // base + 2 and index 7.
-                    timestamp = baseTime + ((uint)(ticks / 15));
+                    timestamp = baseTime + (ticks / 15);
                     // The result is always 0 to 14, so it fits in a byte.
                     adcIndex = (byte)(ticks % 15);
 
@@ -1148,7 +1148,7 @@ namespace Mibedor.Devices.Hardware.ClassE
                         totalListCount = iME.Array.Count;
                         // The key is the event's position in the monitored-event array.
                         for (int dwI = 0; dwI < iME.Array.Count; ++dwI)
-                            myList.Add(new DictionaryEventItem(this, iME.Array[dwI].ToString(), dwI) as DictionaryItem);
+                            myList.Add(new DictionaryEventItem(this, iME.Array[dwI].ToString(), dwI));
                     }
                     items = myList.ToArray();
                     isDirty = true;
