@@ -728,7 +728,7 @@ namespace Mibedor.Devices.Hardware.ClassF
 					// Sub-tables with no items are left out so only sensor classes in use are
 					// shown as children.
 					foreach (IHybridSensorMoleComponentCalTable tbl in sensorTables)
-						if (tbl.Array.Count > 0) array.Add(tbl as IDeviceObject);
+						if (tbl.Array.Count > 0) array.Add(tbl);
 					return array.ToArray();
 				}
 				/// <summary>
@@ -1092,7 +1092,7 @@ namespace Mibedor.Devices.Hardware.ClassF
 				tableCounts.Read(stream);
 				// The event array must be sized from the stored count before reading, otherwise
 				// events.Read would not know how many records follow.
-				events.Count = (int)eventCount.Value;
+				events.Count = eventCount.Value;
 				events.Read(stream);
 				// system tables
 				tables.Wipe();

@@ -1031,7 +1031,7 @@ namespace Mibedor.Devices.Hardware.ClassF
 					IDeviceObject obj = iArray.GetAbsObject(i) as IDeviceObject;
 					IDeviceSection section = obj.Section;
 					pgm.AddItem(
-						new DTVariableAttribute(iOwner, offset, (int)i, (OSAccessCode)section.NativeCode, obj.ByteOffset, 0, true));
+						new DTVariableAttribute(iOwner, offset, i, (OSAccessCode)section.NativeCode, obj.ByteOffset, 0, true));
 					// Entries are packed 6 bytes apart, so the third entry sits at offset 12.
 					offset += 6;
 				}

@@ -29,7 +29,7 @@ namespace Mibedor.Devices.Hardware.ClassF
                         // A negative virtual table index is mapped to 0xFF, so that only cal items
                         // carrying table index 0xFF match below. Otherwise the cast keeps the low
                         // byte, so an index of 3 compares against 3.
-                        byte vTableIndex = (byte)(iAnalysis.VirtualCalibrationTableIndex < 0 ? (byte)0xFF : (byte)iAnalysis.VirtualCalibrationTableIndex);
+                        byte vTableIndex = iAnalysis.VirtualCalibrationTableIndex < 0 ? (byte)0xFF : (byte)iAnalysis.VirtualCalibrationTableIndex;
                         // One byte per pivot. Each byte selects the cal items to list, and the
                         // position in this array becomes the pivot ordinal used later in _getList.
                         byte[] r = iStreamX.CreateComponentPivots();
@@ -527,7 +527,7 @@ namespace Mibedor.Devices.Hardware.ClassF
                 UInt64 pOff = 1;
                 for (int loop = 0; loop < items.Length; loop++)
                     if (items[loop].Checked == true)
-                        pIndex |= pOff << (int)items[loop].Key;
+                        pIndex |= pOff << items[loop].Key;
                 return pIndex;
             }
             public override string Format(object obj)
