@@ -499,9 +499,8 @@ namespace Mibedor.Devices.Hardware.ClassE
                 {
                     // The factor comes only from the two input points and the two output points;
                     // the sensor class and name play no part.
-                    float tmp = Miscellaneous.CalculateFactor( rec.inputZero.Value, rec.inputSpan.Value, rec.outputZero.Value,
+                    rec.factor.Value = Miscellaneous.CalculateFactor( rec.inputZero.Value, rec.inputSpan.Value, rec.outputZero.Value,
                         rec.outputSpan.Value );
-                    rec.factor.Value = tmp;
                 }
 
                 public override string ToString()
@@ -734,9 +733,8 @@ namespace Mibedor.Devices.Hardware.ClassE
 
                 private static void calcFactor( AnalogInsV4.Record rec )
                 {
-                    float tmp = Miscellaneous.CalculateFactor( rec.inputZero.Value, rec.inputSpan.Value, rec.outputZero.Value,
+                    rec.factor.Value = Miscellaneous.CalculateFactor( rec.inputZero.Value, rec.inputSpan.Value, rec.outputZero.Value,
                         rec.outputSpan.Value );
-                    rec.factor.Value = tmp;
                 }
 
                 public override string ToString()

@@ -222,8 +222,7 @@ namespace Mibedor.Devices.Hardware.ClassE
                     {
                         timestamp.RawValue = iec.Timestamp;
                         IAnalysisRuntime iRun = (slotID.Value == 0) ? iec.AnalysisRuntime1 : iec.AnalysisRuntime2;
-                        object obj = iRun;
-                        AnalysisStats stats = obj as AnalysisStats;
+                        AnalysisStats stats = iRun as AnalysisStats;
                         scheduledTicks15Hz.Value = stats.Cycle.Value;
                         elapsedTicks15Hz.Value = stats.Elapsed.Value;
                         analysisID.Value = stats.AnalysisID;

@@ -524,8 +524,7 @@ namespace Mibedor.Devices.Hardware.ClassE
                 {
                     // The internal array is returned directly, so callers see the same records,
                     // not a copy.
-                    ChartRecorder.IADCRecord[] ret = data;
-                    return ret;
+                    return data;
                 }
             }
 
