@@ -43,7 +43,7 @@ namespace Mibedor.Devices.Hardware.ClassE
                 /// </summary>
                 private DTByte normflagEvent;
                 private DTByte numComponent;
-                [ObjectID(196), DeviceArray(typeof(Hybrid.AnalysisResultsV5.Component), 28, false, true, false)]
+                [ObjectID(196), DeviceArray(typeof(Hybrid.AnalysisResultsV5.Component), v5MaxRawComponents, false, true, false)]
                 private DTArray<IAnalysisResultItem> items;
 
                 /// <summary>
@@ -147,7 +147,7 @@ namespace Mibedor.Devices.Hardware.ClassE
                 {
                     byte b = _createSensorClassAndID(sCls, sensorID);
                     IAnalysisResultItem iItem = null;
-                    uint pOfs = (uint)(28 * items.Count);
+                    uint pOfs = (uint)(SzCmp * items.Count);
                     switch (sCls)
                     {
                         case edbSensorClass.Application:
@@ -263,7 +263,7 @@ namespace Mibedor.Devices.Hardware.ClassE
                     for (num = 0; num < children.Length - 1; num++)
                         children[num].Read(stream);
                     items.Wipe();
-                    for (num = 0; num < 28; num++)
+                    for (num = 0; num < v5MaxRawComponents; num++)
                     {
                         // The first slot byte packs sensor class and id; 255 marks an unused slot,
                         // and the remaining 27 bytes are skipped.
@@ -314,7 +314,7 @@ namespace Mibedor.Devices.Hardware.ClassE
                     for (num = 0; num < items.Count; num++)
                         items[num].Write(stream);
                     for (; num < items.Length; num++)
-                        for (int i = 0; i < 28; i++)
+                        for (int i = 0; i < SzCmp; i++)
                             stream.WriteByte(byte.MaxValue);
                 }
                 #endregion

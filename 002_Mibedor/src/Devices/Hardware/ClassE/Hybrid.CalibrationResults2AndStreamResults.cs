@@ -214,11 +214,11 @@ namespace Mibedor.Devices.Hardware.ClassE {
       }
 
       /// <summary>
-      /// 1012 is the same number as Record.Sz, so the two must change together. For example, 10
-      /// records give 10120 bytes, which fits in a ushort.
+      /// Each record takes Record.Sz bytes. For example, 10 records give 10120 bytes, which fits
+      /// in a ushort.
       /// </summary>
       public override ushort AccessSize( int recordCount ) {
-        return (ushort)( recordCount * 1012 );
+        return (ushort)( recordCount * Record.Sz );
       }
 
       #endregion
@@ -604,11 +604,10 @@ namespace Mibedor.Devices.Hardware.ClassE {
       }
 
       /// <summary>
-      /// 732 is the same number as Record.Sz, so the two must change together. For example, 10
-      /// records give 7320 bytes.
+      /// Each record takes Record.Sz bytes. For example, 10 records give 7320 bytes.
       /// </summary>
       public override ushort AccessSize( int recordCount ) {
-        return (ushort)( recordCount * 732 );
+        return (ushort)( recordCount * Record.Sz );
       }
 
       #endregion
@@ -967,11 +966,10 @@ namespace Mibedor.Devices.Hardware.ClassE {
       }
 
       /// <summary>
-      /// 988 is the same number as Record.Sz, so the two must change together. For example, 10
-      /// records give 9880 bytes.
+      /// Each record takes Record.Sz bytes. For example, 10 records give 9880 bytes.
       /// </summary>
       public override ushort AccessSize( int recordCount ) {
-        return (ushort)( recordCount * 988 );
+        return (ushort)( recordCount * Record.Sz );
       }
 
       #endregion
