@@ -956,7 +956,7 @@ namespace Mibedor.Devices.Hardware.ClassF
 			{
 				// The size grows with the number of records, 198 bytes each; for example, 3
 				// records give 4 + 594 = 598.
-				return (UInt16)(4 + (198 * recordCount));
+				return (UInt16)(4 + (Record.Sz * recordCount));
 			}
 			#endregion
 			#region + public override void XRef(IDeviceObject pIObj)
