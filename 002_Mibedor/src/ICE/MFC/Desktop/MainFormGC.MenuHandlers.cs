@@ -170,8 +170,7 @@ namespace Mibedor.ICE.MFC.Desktop
         {
             if (true == CommAPI.PortIsOnline)
             {
-                System.DateTime DT = System.DateTime.Now;
-                iApp.SyncClock(DT);
+                iApp.SyncClock(System.DateTime.Now);
             }
         }
 

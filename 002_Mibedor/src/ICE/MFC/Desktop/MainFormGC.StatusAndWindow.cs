@@ -169,8 +169,7 @@ namespace Mibedor.ICE.MFC.Desktop
             bool gcLockOut = false;
             for (int i = 0; i < cas.Array.Count; i++)
             {
-                bool s1 = (iSetupLoot.Lockouts & (1 << i)) != 0;
-                if (s1)
+                if ((iSetupLoot.Lockouts & (1 << i)) != 0)
                 {
                     gcLockOut = true;
                     break;
@@ -400,9 +399,7 @@ namespace Mibedor.ICE.MFC.Desktop
                 }
                 else
                 {
-                    string tempResult = string.Empty;
-                    tempResult = iStream.Name.Substring(0, 15);
-                    result = tempResult + "..";
+                    result = iStream.Name.Substring(0, 15) + "..";
                 }
 
                 return result;
