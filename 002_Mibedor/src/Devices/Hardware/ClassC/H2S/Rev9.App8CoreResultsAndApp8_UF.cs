@@ -97,8 +97,7 @@ namespace Mibedor.Devices.Hardware.ClassC.H2S
 					{
 						// A fresh array is built on every read, so callers may keep or modify it
 						// without touching the section.
-						IIOResult[] res = analogInputs.ToArray();
-						return res;
+						return analogInputs.ToArray();
 					}
 				}
 				[ObjectID(76)]
@@ -106,8 +105,7 @@ namespace Mibedor.Devices.Hardware.ClassC.H2S
 				{
 					get
 					{
-						IIOResult[] res = analogOutputs.ToArray();
-						return res;
+						return analogOutputs.ToArray();
 					}
 				}
 				[ObjectID(77)]
@@ -115,8 +113,7 @@ namespace Mibedor.Devices.Hardware.ClassC.H2S
 				{
 					get
 					{
-						IIOResult[] res = frequencyInputs.ToArray();
-						return res;
+						return frequencyInputs.ToArray();
 					}
 				}
 				[ObjectID(78)]
@@ -124,8 +121,7 @@ namespace Mibedor.Devices.Hardware.ClassC.H2S
 				{
 					get
 					{
-						IIOResult[] res = frequencyOutputs.ToArray();
-						return res;
+						return frequencyOutputs.ToArray();
 					}
 				}
 				#endregion
@@ -362,8 +358,7 @@ namespace Mibedor.Devices.Hardware.ClassC.H2S
 				{
 					get
 					{
-						IAnalysisResultItemPD[] res = rawData.ToArray();
-						return res;
+						return rawData.ToArray();
 					}
 				}
 
