@@ -299,8 +299,8 @@ namespace Mibedor.ICE.MFC.Desktop
                 GeneratorWrapper wrapper = null;
                 // 255 marks "no every-sample interval event found"; the chosen index is cast to
                 // byte, so only event positions 0 to 254 can be told apart from that mark.
-                byte EveryData = 255;
-                Mibedor.Devices.ISystemEvent t = null;
+                byte everySampleEventIndex = 255;
+                Mibedor.Devices.ISystemEvent everySampleEvent = null;
                 for (int i = 0; i < uiMonitored.Array.Count; i++)
                 {
                     if (uiMonitored.Array[i].Event == edbClassification.Interval)
@@ -310,10 +310,10 @@ namespace Mibedor.ICE.MFC.Desktop
                         // repeated runs do not add duplicate events.
                         if (wrapper.interval == edbSchedule.EverySample)
                         {
-                            EveryData = (byte)i;
-                            if (EveryData != 255)
+                            everySampleEventIndex = (byte)i;
+                            if (everySampleEventIndex != 255)
                             {
-                                t = uiMonitored.Array[EveryData];
+                                everySampleEvent = uiMonitored.Array[everySampleEventIndex];
                             }
                             break;
                         }
@@ -325,13 +325,13 @@ namespace Mibedor.ICE.MFC.Desktop
 
                 // When no matching event exists, a new Interval event set to EverySample is
                 // appended and its index is the last position in the list.
-                if (EveryData == 255)
+                if (everySampleEventIndex == 255)
                 {
-                    t = uiMonitored.Array.Add() as Mibedor.Devices.ISystemEvent;
-                    t.Event = edbClassification.Interval;
-                    wrapper = t.MorphedObject as GeneratorWrapper;
+                    everySampleEvent = uiMonitored.Array.Add() as Mibedor.Devices.ISystemEvent;
+                    everySampleEvent.Event = edbClassification.Interval;
+                    wrapper = everySampleEvent.MorphedObject as GeneratorWrapper;
                     wrapper.interval = edbSchedule.EverySample;
-                    EveryData = (byte)(uiMonitored.Array.Count - 1);
+                    everySampleEventIndex = (byte)(uiMonitored.Array.Count - 1);
                 }
 
                 // The diagram is wired only if one named exactly "Oven Lockout" was found; the
@@ -340,8 +340,8 @@ namespace Mibedor.ICE.MFC.Desktop
                 {
                     // Index and generator are set together so the diagram waits on the same
                     // every-sample event it points to.
-                    lockdiag.WaitFor.EventIndex = EveryData;
-                    lockdiag.WaitFor.EventFlagGenerator = t;
+                    lockdiag.WaitFor.EventIndex = everySampleEventIndex;
+                    lockdiag.WaitFor.EventFlagGenerator = everySampleEvent;
                 }
             }
 

@@ -165,11 +165,11 @@ namespace Mibedor.ICE.MFC.Desktop
         private bool getLockoutState()
         {
             var cas = IApp[SectionCode.Setup_Analyses] as IHybridAnalyses;
-            var iSetupLoot = IApp[SectionCode.Results_Core_System] as ICoreResultsE;
+            var coreResults = IApp[SectionCode.Results_Core_System] as ICoreResultsE;
             bool gcLockOut = false;
             for (int i = 0; i < cas.Array.Count; i++)
             {
-                if ((iSetupLoot.Lockouts & (1 << i)) != 0)
+                if ((coreResults.Lockouts & (1 << i)) != 0)
                 {
                     gcLockOut = true;
                     break;
@@ -244,17 +244,17 @@ namespace Mibedor.ICE.MFC.Desktop
             {
                 if (alarmBlocks.AlarmSetups[x].IVa.IsValid)
                 {
-                    bool refreshX = RefreshOutput(dat, dat.AlarmTimers[x]);
-                    bool lt = AlarmAckList[x];
-                    if (refreshX)
+                    bool alarmActive = RefreshOutput(dat, dat.AlarmTimers[x]);
+                    bool acknowledged = AlarmAckList[x];
+                    if (alarmActive)
                     {
                         outputLightedAlarmRawCount++;
                     }
-                    if (refreshX & lt)
+                    if (alarmActive & acknowledged)
                     {
                         acknowledgedAlarmCount++; // we can ignore these as dispalyed, unless needed to do something else
                     }
-                    else if (refreshX && !lt)
+                    else if (alarmActive && !acknowledged)
                     {
                         outputLightedAlarmCount++; // we should not care to alarm with orange unless its in the modal window
                     }
