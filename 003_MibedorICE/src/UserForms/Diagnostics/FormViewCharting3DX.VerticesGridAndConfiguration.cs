@@ -974,10 +974,10 @@ namespace Mibedor.ICE.UserForms.Diagnostics
             private Color colorFromStream(BinaryReader stream)
             {
                 // The byte order A, R, G, B must match colorToStream.
-                int a = (int)stream.ReadByte();
-                int r = (int)stream.ReadByte();
-                int g = (int)stream.ReadByte();
-                int b = (int)stream.ReadByte();
+                int a = stream.ReadByte();
+                int r = stream.ReadByte();
+                int g = stream.ReadByte();
+                int b = stream.ReadByte();
                 return Color.FromArgb(a, r, g, b);
             }
             private void colorToStream(BinaryWriter stream, Color value)
