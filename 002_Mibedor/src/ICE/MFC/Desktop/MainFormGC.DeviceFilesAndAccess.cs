@@ -45,12 +45,12 @@ namespace Mibedor.ICE.MFC.Desktop
                         // the lines changes the table.
                         IPivotItemFlex p = pivt.Properties.Add() as IPivotItemFlex; p.TableIndex = 42;
                         p = pivt.Properties.Add() as IPivotItemFlex; p.TableIndex = 65;
-                        p = pivt.Properties.Add() as IPivotItemFlex; p.TableIndex = HTBOTTOM;
+                        p = pivt.Properties.Add() as IPivotItemFlex; p.TableIndex = 15;
                         p = pivt.Properties.Add() as IPivotItemFlex; p.TableIndex = 26;
                         p = pivt.Properties.Add() as IPivotItemFlex; p.TableIndex = 72;
-                        p = pivt.Properties.Add() as IPivotItemFlex; p.TableIndex = HTLEFT;
+                        p = pivt.Properties.Add() as IPivotItemFlex; p.TableIndex = 10;
                         p = pivt.Properties.Add() as IPivotItemFlex; p.TableIndex = 35;
-                        p = pivt.Properties.Add() as IPivotItemFlex; p.TableIndex = HTTOPRIGHT;
+                        p = pivt.Properties.Add() as IPivotItemFlex; p.TableIndex = 14;
                         p = pivt.Properties.Add() as IPivotItemFlex; p.TableIndex = 70;
                         p = pivt.Properties.Add() as IPivotItemFlex; p.TableIndex = 37;
                         p = pivt.Properties.Add() as IPivotItemFlex; p.TableIndex = 51;
