@@ -567,7 +567,7 @@ namespace Mibedor.Devices.Calculations
 
 			int numOfComp = _getComponentCount();
 
-			float[] dblArr = new float[numOfComp];
+			float[] sensibleDeltaH = new float[numOfComp];
 
 			for ( int ii = 0; ii < numOfComp; ii++ )
 			{
@@ -580,15 +580,15 @@ namespace Mibedor.Devices.Calculations
 				float inner1 = a * rgas * _tDiff;
 				float inner2 = b * cpi1 * rgas * _td2;
 				float inner3 = c * cpi2 * rgas * _td3;
-				dblArr[ii] = inner1 + inner2 + inner3;
+				sensibleDeltaH[ii] = inner1 + inner2 + inner3;
 			}
 
 			// Takes the product enthalpy changes by ID, so the rows must already cover Water, CO2,
 			// O2 and SO2.
-			float h2O = dblArr[(int)edbGlobalComponentID.Water];
-			float co2 = dblArr[(int)edbGlobalComponentID.CarbonDioxide];
-			float o2 = dblArr[(int)edbGlobalComponentID.Oxygen];
-			float so2 = dblArr[(int)edbGlobalComponentID.SulfurDioxide];
+			float h2O = sensibleDeltaH[(int)edbGlobalComponentID.Water];
+			float co2 = sensibleDeltaH[(int)edbGlobalComponentID.CarbonDioxide];
+			float o2 = sensibleDeltaH[(int)edbGlobalComponentID.Oxygen];
+			float so2 = sensibleDeltaH[(int)edbGlobalComponentID.SulfurDioxide];
 
 			#region Calculate
 
@@ -599,7 +599,7 @@ namespace Mibedor.Devices.Calculations
 				//	Stoichs
 				float o2_ = _getValue( tables, tStoich, ii, 0 );
 				float h2O_ = _getValue( tables, tStoich, ii, 1 );
-				float c02_ = _getValue( tables, tStoich, ii, 2 );
+				float co2_ = _getValue( tables, tStoich, ii, 2 );
 				float so2_ = _getValue( tables, tStoich, ii, 3 );
 
 				//	Gas constants
@@ -613,12 +613,12 @@ namespace Mibedor.Devices.Calculations
 				// enthalpy. Only_O2 uses the vapor term instead.
 				float TO_H2O_DHW_ = h2O_ * DHW;
 				float TO_H2O_ = (float)( h2O_ * h2O );
-				float TO_CO2_ = (float)( c02_ * co2 );
+				float TO_CO2_ = (float)( co2_ * co2 );
 				float TO_SO2_ = (float)( so2_ * so2 );
 
 				//	(-Component DH) + (O2) + (Exerienced DH)
-				float TO_WO_O2_ = (float)( -dblArr[ii] + TO_O2_ + TO_H2O_DHW_ + TO_CO2_ + TO_SO2_ );
-				float only_O2 = (float)( -dblArr[ii] + TO_O2_ + TO_H2O_ + TO_CO2_ + TO_SO2_ );
+				float TO_WO_O2_ = (float)( -sensibleDeltaH[ii] + TO_O2_ + TO_H2O_DHW_ + TO_CO2_ + TO_SO2_ );
+				float only_O2 = (float)( -sensibleDeltaH[ii] + TO_O2_ + TO_H2O_ + TO_CO2_ + TO_SO2_ );
 
 				//	To be added to GHV and LHV
 				float _dha = rgas * ( a_ + b_ * cpi1 * 25 + c_ * cpi2 * ( 25 * 25 ) );
