@@ -248,13 +248,13 @@ namespace Mibedor.ICE.UserForms.Diagnostics
 					statusStrip1.SuspendLayout();
 					// In 3D mode the per-sample cursor labels are hidden and only the time range
 					// label is shown.
-					bool shade5 = owningChart.Win.config.Render3D;
-					toolStripStatusLabelTime.Visible = !shade5;
-					toolStripStatusLabelSignal.Visible = !shade5;
-					toolStripStatusLabelPositionX.Visible = !shade5;
-					toolStripStatusLabelPositionY.Visible = !shade5;
-					toolStripStatusLabelAnaInfo.Visible = !shade5;
-					toolStripStatusLabelTimeRange.Visible = shade5;
+					bool render3D = owningChart.Win.config.Render3D;
+					toolStripStatusLabelTime.Visible = !render3D;
+					toolStripStatusLabelSignal.Visible = !render3D;
+					toolStripStatusLabelPositionX.Visible = !render3D;
+					toolStripStatusLabelPositionY.Visible = !render3D;
+					toolStripStatusLabelAnaInfo.Visible = !render3D;
+					toolStripStatusLabelTimeRange.Visible = render3D;
 					statusStrip1.ResumeLayout();
 				}
 				public void UpdateStatusDecorations(float seconds, float y, string anainfo)
