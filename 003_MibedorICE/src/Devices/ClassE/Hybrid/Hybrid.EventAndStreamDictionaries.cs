@@ -615,10 +615,10 @@ namespace Mibedor.ICE.Devices.ClassE.Hybrid
       {
         if (obj is DeviceEvents.TrapOnly[])
         {
-          DeviceEvents.TrapOnly[] tmp = obj as DeviceEvents.TrapOnly[];
+          DeviceEvents.TrapOnly[] traps = obj as DeviceEvents.TrapOnly[];
           int count = 0;
-          for (int i = 0; i < tmp.Length; i++)
-            if (tmp[i].EventIndex < this.totalListCount)
+          for (int i = 0; i < traps.Length; i++)
+            if (traps[i].EventIndex < this.totalListCount)
               count++;
           return _formatMulti(count);
         }
