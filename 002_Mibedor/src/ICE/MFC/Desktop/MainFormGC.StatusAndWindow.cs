@@ -479,7 +479,7 @@ namespace Mibedor.ICE.MFC.Desktop
                 {
                     //Move mouse based on mouse drag and point recieved messages
                     ReleaseCapture();
-                    SendMessage(this.Handle, WM_NCLBUTTONDOWN, 2, 0);
+                    SendMessage(this.Handle, WM_NCLBUTTONDOWN, HT_CAPTION, 0);
                 }
             }
         }
@@ -508,7 +508,7 @@ namespace Mibedor.ICE.MFC.Desktop
                 // 10 pixels resize diagonally.
                 if (mousePoint.Y >= ClientRectangle.Height - 10)
                 {
-                    if (mousePoint.X <= 10) message.Result = (IntPtr)16; // HTBOTTOMLEFT
+                    if (mousePoint.X <= 10) message.Result = (IntPtr)HTBOTTOMLEFT;
                     else if (mousePoint.X >= ClientRectangle.Width - 10) message.Result = (IntPtr)HTBOTTOMRIGHT;
                     else message.Result = (IntPtr)HTBOTTOM;
                 }
