@@ -454,7 +454,7 @@ namespace Mibedor.ICE.MFC.Desktop
 
         #region Drag the window
 
-        //Method to drag the mainform [Requirement: Enventsystem login requirement, Decription: 'Move the interface from one position to the other]
+        //Method to drag the mainform [Decription: 'Move the interface from one position to the other]
         public void InitializeWindowMovement()
         {
             tableLayoutPanel_StatusBar.BorderStyle = BorderStyle.FixedSingle;
@@ -468,7 +468,7 @@ namespace Mibedor.ICE.MFC.Desktop
             panel1.MouseDoubleClick += new MouseEventHandler(dragControl_DoubleClick);
         }
 
-        //Method to drag the mainform when the left mouse is pressed and dragged in mainform [Requirement: Enventsystem login requirement, Decription: 'Move the interface from one position to the other]
+        //Method to drag the mainform when the left mouse is pressed and dragged in mainform [Decription: 'Move the interface from one position to the other]
         private void dragControl_MouseDown(object sender, MouseEventArgs e)
         {
             // Only a single press starts a drag. The second press of a double click is left to
@@ -485,7 +485,7 @@ namespace Mibedor.ICE.MFC.Desktop
         }
 
 
-        //Method to maximize / restore window when the mouse is double clicked in mainform [Requirement: Enventsystem login requirement, Decription: 'Maximize and restore the interface when the mouse is double clicked ']
+        //Method to maximize / restore window when the mouse is double clicked in mainform [Decription: 'Maximize and restore the interface when the mouse is double clicked ']
         void dragControl_DoubleClick(object sender, MouseEventArgs e)
         {
             maximizeWindowFunctionality();
