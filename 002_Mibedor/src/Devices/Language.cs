@@ -989,16 +989,16 @@ namespace Mibedor.Devices
     /// <summary>
     /// Replaced by a stored "English" collection if the language stream contains one.
     /// </summary>
-    private static Language.Collection defaultCollection = (Language.Collection) null;
+    private static Language.Collection defaultCollection = null;
     /// <summary>
     /// This is the collection every lookup reads. While it is null, Name and Desc return "Design".
     /// </summary>
-    private static Language.Collection currentCollection = (Language.Collection) null;
+    private static Language.Collection currentCollection = null;
     /// <summary>
     /// Null until Initialize reads a stream holding a non-English collection. Slot 0 is always the
     /// default collection.
     /// </summary>
-    private static Language.Collection[] languages = (Language.Collection[]) null;
+    private static Language.Collection[] languages = null;
 
     /// <summary>
     /// This is the number of DeviceContext names. It sizes every item's arrays and is also the
@@ -1331,7 +1331,7 @@ namespace Mibedor.Devices
       if (forEnum != null)
         return forEnum.Title.Desc(Language._getContext(iApp));
       else
-        return (string) null;
+        return null;
     }
 
     /// <summary>
@@ -1343,7 +1343,7 @@ namespace Mibedor.Devices
       if (forEnum != null)
         return forEnum.GetValueText(value, Language._getContext(iApp));
       else
-        return (string) null;
+        return null;
     }
 
     /// <summary>
@@ -1355,7 +1355,7 @@ namespace Mibedor.Devices
       if (forEnum != null)
         return forEnum.GetValueText(value, Language._getContext(iApp));
       else
-        return (string) null;
+        return null;
     }
 
     /// <summary>
@@ -1368,7 +1368,7 @@ namespace Mibedor.Devices
       if (forEnum != null)
         return forEnum.GetValueDesc(value, Language._getContext(iApp));
       else
-        return (string) null;
+        return null;
     }
 
     /// <summary>
@@ -1379,7 +1379,7 @@ namespace Mibedor.Devices
       if (Language.currentCollection != null)
         return Language.currentCollection._findEnum(enumType);
       else
-        return (Language.EnumItem) null;
+        return null;
     }
 
     private static string[] _toCaptions(Type enumType)
@@ -1419,7 +1419,7 @@ namespace Mibedor.Devices
           return strArray;
         }
         else
-          return (string[]) null;
+          return null;
       }
     }
 
@@ -1578,7 +1578,7 @@ namespace Mibedor.Devices
         this.text = new string[Language._defContextCount];
         this.desc = new string[Language._defContextCount];
         this.text[0] = txt;
-        this.desc[0] = (string) null;
+        this.desc[0] = null;
       }
 
       public Item(string txt, string desc)
@@ -1609,9 +1609,9 @@ namespace Mibedor.Devices
         this.text = new string[item.text.Length];
         this.desc = new string[item.desc.Length];
         for (int index = 0; index < this.text.Length; ++index)
-          this.text[index] = !string.IsNullOrEmpty(item.text[index]) ? new string(item.text[index].ToCharArray()) : (string) null;
+          this.text[index] = !string.IsNullOrEmpty(item.text[index]) ? new string(item.text[index].ToCharArray()) : null;
         for (int index = 0; index < this.desc.Length; ++index)
-          this.desc[index] = !string.IsNullOrEmpty(item.desc[index]) ? new string(item.desc[index].ToCharArray()) : (string) null;
+          this.desc[index] = !string.IsNullOrEmpty(item.desc[index]) ? new string(item.desc[index].ToCharArray()) : null;
       }
 
       /// <summary>
@@ -1686,8 +1686,8 @@ namespace Mibedor.Devices
         // as null pairs.
         for (; index < ctxCount; ++index)
         {
-          Serialization.WriteUnicode((string) null, stream);
-          Serialization.WriteUnicode((string) null, stream);
+          Serialization.WriteUnicode(null, stream);
+          Serialization.WriteUnicode(null, stream);
         }
       }
 
@@ -1721,7 +1721,7 @@ namespace Mibedor.Devices
       /// </summary>
       public override string ToString()
       {
-        return string.Format("<{0}><{1}>", (object) this.text[0], (object) this.desc[0]);
+        return string.Format("<{0}><{1}>", this.text[0], this.desc[0]);
       }
 
       /// <summary>
@@ -1754,7 +1754,7 @@ namespace Mibedor.Devices
         {
           this.Context = ctx;
           this.Name = name;
-          this.Desc = (string) null;
+          this.Desc = null;
         }
 
         public ContextItem(DeviceContext ctx, string name, string desc)
@@ -1796,7 +1796,7 @@ namespace Mibedor.Devices
         int itemCount = Serialization.ReadInt32(stream);
         // With a known type, members start from generated captions and take file texts by
         // position.
-        if (t != (Type) null)
+        if (t != null)
         {
           this.Items = Language._toCaptionItems(t);
           // Only as many members as both the file and the enum hold are read into items.
@@ -1849,7 +1849,7 @@ namespace Mibedor.Devices
       {
         int valueIndex = Language.EnumItem._getValueIndex(this, value);
         if (valueIndex < 0)
-          return (string) null;
+          return null;
         else
           return this.Items[valueIndex].Text(ctx);
       }
@@ -1858,7 +1858,7 @@ namespace Mibedor.Devices
       {
         int valueIndex = Language.EnumItem._getValueIndex(this, value);
         if (valueIndex < 0)
-          return (string) null;
+          return null;
         else
           return this.Items[valueIndex].Text(ctx);
       }
@@ -1867,7 +1867,7 @@ namespace Mibedor.Devices
       {
         int valueIndex = Language.EnumItem._getValueIndex(this, value);
         if (valueIndex < 0)
-          return (string) null;
+          return null;
         else
           return this.Items[valueIndex].Desc(ctx);
       }
@@ -2033,7 +2033,7 @@ namespace Mibedor.Devices
         for (int index1 = 0; index1 < enumCount; ++index1)
         {
           string typeName = Serialization.ReadUnicode(stream);
-          Language.EnumItem enumItem = (Language.EnumItem) null;
+          Language.EnumItem enumItem = null;
           for (int index2 = 0; index2 < this.EItems.Count; ++index2)
           {
             // Enum records are matched by short type name, not by namespace-qualified name. Two
@@ -2047,7 +2047,7 @@ namespace Mibedor.Devices
           if (enumItem != null)
             enumItem.Read(stream, ctxCount);
           else
-            new Language.EnumItem((Type) null, stream, ctxCount);
+            new Language.EnumItem(null, stream, ctxCount);
         }
       }
 
@@ -2101,7 +2101,7 @@ namespace Mibedor.Devices
         if (index >= 0 && index < this.Items.Length)
           return this.Items[index].Desc(ctx);
         else
-          return (string) null;
+          return null;
       }
 
       /// <summary>
@@ -2109,7 +2109,7 @@ namespace Mibedor.Devices
       /// </summary>
       internal Language.EnumItem _findEnum(Type t)
       {
-        if (t != (Type) null)
+        if (t != null)
         {
           for (int index = 0; index < this.EItems.Count; ++index)
           {
@@ -2117,7 +2117,7 @@ namespace Mibedor.Devices
               return this.EItems[index];
           }
         }
-        return (Language.EnumItem) null;
+        return null;
       }
     }
 
