@@ -1705,14 +1705,12 @@ namespace Mibedor.Devices
       /// </summary>
       public void SetText(DeviceContext ctx, string txt)
       {
-        int index = (int) ctx;
-        this.text[index] = txt;
+        this.text[(int) ctx] = txt;
       }
 
       public void SetDesc(DeviceContext ctx, string txt)
       {
-        int index = (int) ctx;
-        this.desc[index] = txt;
+        this.desc[(int) ctx] = txt;
       }
 
       /// <summary>
