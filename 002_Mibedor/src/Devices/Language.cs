@@ -15,9 +15,7 @@ namespace Mibedor.Devices
   internal sealed class Language
   {
     /// <summary>
-    /// Every collection record must begin with this ID, and Load stops on any other value. The same
-    /// text appears as a literal wherever collections are created or checked, so a change must be
-    /// made in all those places.
+    /// Every collection record must begin with this ID, and Load stops on any other value.
     /// </summary>
     private const string v1UID = "13FC2BB3-E5AF-4A0E-BC8D-F5962D5664D4";
     /// <summary>
@@ -1140,7 +1138,7 @@ namespace Mibedor.Devices
       if (Language.currentCollection != null)
         return Language.currentCollection.Name(index, ctx);
       else
-        return "Design";
+        return designTxt;
     }
 
     /// <summary>
@@ -1151,7 +1149,7 @@ namespace Mibedor.Devices
       if (Language.currentCollection != null)
         return Language.currentCollection.Name(index, DeviceContext.Hybrid);
       else
-        return "Design";
+        return designTxt;
     }
 
     public static string Name(int index, DeviceContext ctx)
@@ -1159,7 +1157,7 @@ namespace Mibedor.Devices
       if (Language.currentCollection != null)
         return Language.currentCollection.Name(index, ctx);
       else
-        return "Design";
+        return designTxt;
     }
 
     /// <summary>
@@ -1170,7 +1168,7 @@ namespace Mibedor.Devices
       if (Language.currentCollection != null)
         return Language.currentCollection.Name(index, Language.ConvertToContext(sCls));
       else
-        return "Design";
+        return designTxt;
     }
 
     /// <summary>
@@ -1181,7 +1179,7 @@ namespace Mibedor.Devices
       if (Language.currentCollection != null)
         return Language.currentCollection.Name(iObj.ObjectID, iObj.App.Context);
       else
-        return "Design";
+        return designTxt;
     }
 
     /// <summary>
@@ -1193,7 +1191,7 @@ namespace Mibedor.Devices
       if (Language.currentCollection != null)
         return Language.currentCollection.Desc(index, Language._getContext(iApp));
       else
-        return "Design";
+        return designTxt;
     }
 
     public static string Desc(int index, DeviceContext ctx)
@@ -1201,7 +1199,7 @@ namespace Mibedor.Devices
       if (Language.currentCollection != null)
         return Language.currentCollection.Desc(index, ctx);
       else
-        return "Design";
+        return designTxt;
     }
 
     /// <summary>
@@ -1212,7 +1210,7 @@ namespace Mibedor.Devices
       if (Language.currentCollection != null)
         return Language.currentCollection.Desc(iObj.ObjectID, iObj.App.Context);
       else
-        return "Design";
+        return designTxt;
     }
 
     /// <summary>
@@ -1223,7 +1221,7 @@ namespace Mibedor.Devices
       if (Language.currentCollection != null)
         return Language.currentCollection.Desc(index, DeviceContext.Hybrid);
       else
-        return "Design";
+        return designTxt;
     }
 
     /// <summary>
@@ -1442,7 +1440,7 @@ namespace Mibedor.Devices
     {
       List<Language.EnumItem> defaultEnums = Language.GetDefaultEnums();
       int defContextCount = Language._defContextCount;
-      Language.defaultCollection = new Language.Collection("13FC2BB3-E5AF-4A0E-BC8D-F5962D5664D4", swVer);
+      Language.defaultCollection = new Language.Collection(v1UID, swVer);
       Language.currentCollection = Language.defaultCollection;
       if (stream != null)
       {
@@ -1451,7 +1449,7 @@ namespace Mibedor.Devices
         stream.Seek(0L, SeekOrigin.Begin);
         // Only a stream that starts with the header text is read as a language set. Any other
         // stream leaves the built-in collection in place and is still closed.
-        if (Serialization.ReadUnicode(stream) == "F3BCFE30-784F-4FDE-B31C-8E613F5E669F")
+        if (Serialization.ReadUnicode(stream) == verPub)
         {
           // A count of zero or less leaves the built-in collection as the only language.
           int collectionCount = Serialization.ReadInt32(stream);
@@ -1462,7 +1460,7 @@ namespace Mibedor.Devices
             {
               // Each collection starts from the built-in defaults, so a stored language only needs
               // to carry the texts it changes.
-              Language.Collection collection = new Language.Collection("13FC2BB3-E5AF-4A0E-BC8D-F5962D5664D4", swVer);
+              Language.Collection collection = new Language.Collection(v1UID, swVer);
               collection.Load(stream);
               collectionList.Add(collection);
             }
@@ -2011,7 +2009,7 @@ namespace Mibedor.Devices
         this.VersionID = Serialization.ReadUnicode(stream);
         // Only a record that begins with the expected version ID is read further. On a mismatch
         // the collection keeps its defaults and reading stops after the ID.
-        if (!(this.VersionID == "13FC2BB3-E5AF-4A0E-BC8D-F5962D5664D4"))
+        if (!(this.VersionID == v1UID))
           return;
         this.SoftwareVersion = Serialization.ReadUnicode(stream);
         this.LanguageName = Serialization.ReadUnicode(stream);
