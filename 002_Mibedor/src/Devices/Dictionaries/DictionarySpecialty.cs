@@ -78,7 +78,7 @@ namespace Mibedor.Devices.Dictionaries
         {
             // This is the inverse of SetValue. Items are combined by Key, so list order does not
             // matter.
-            uint aBits = (uint)0;
+            uint aBits = 0;
             for (int i = 0; i < items.Length; ++i)
                 if (items[i].Checked)
                 {
@@ -140,14 +140,14 @@ namespace Mibedor.Devices.Dictionaries
         {
             // Single selection: exactly the item whose key equals the value is checked, or none if
             // no key matches.
-            int aCT_Num = (int)Convert.ToInt32(obj);
+            int aCT_Num = Convert.ToInt32(obj);
             for (int i = 0; i < items.Length; ++i)
                 items[i].Checked = (items[i].Key == aCT_Num);
         }
         public override object GetValue()
         {
             // When nothing is checked, the first item's key is returned as the default.
-            int aCT_Num = items.Length > 0 ? (int)items[0].Key : 0;
+            int aCT_Num = items.Length > 0 ? items[0].Key : 0;
             for (int i = 0; i < items.Length; ++i)
                 if (items[i].Checked)
                 {
@@ -230,7 +230,7 @@ namespace Mibedor.Devices.Dictionaries
             if (items == null) return (uint)0;
             if (items.Length > 32)
             {
-                UInt64 aBits = (UInt64)0;
+                UInt64 aBits = 0;
                 for (int i = 0; i < items.Length; ++i)
                     if (items[i].Checked)
                         aBits = aBits | myItems[i].MaskBit64;
@@ -238,7 +238,7 @@ namespace Mibedor.Devices.Dictionaries
             }
             else
             {
-                uint aBits = (uint)0;
+                uint aBits = 0;
                 for (int i = 0; i < items.Length; ++i)
                     if (items[i].Checked)
                         aBits = aBits | myItems[i].MaskBit32;
@@ -327,7 +327,7 @@ namespace Mibedor.Devices.Dictionaries
         // bit mask methods
         public override object GetValue()
         {
-            UInt64 aBits = (UInt64)0;
+            UInt64 aBits = 0;
             for (int i = 0; i < items.Length; ++i)
                 if (items[i].Checked)
                     aBits = aBits | myItems[i].MaskBit64;
@@ -408,7 +408,7 @@ namespace Mibedor.Devices.Dictionaries
         // bit mask methods
         public override object GetValue()
         {
-            UInt64 aBits = (UInt64)0, aBit = 1;
+            UInt64 aBits = 0, aBit = 1;
             for (int i = 0; i < items.Length; ++i)
             {
                 if (items[i].Checked) aBits |= aBit;
@@ -476,7 +476,7 @@ namespace Mibedor.Devices.Dictionaries
 
         public override void SetValue(object obj)
         {
-            int aIndex = (int)Convert.ToInt32(obj);
+            int aIndex = Convert.ToInt32(obj);
             for (int i = 0; i < items.Length; ++i)
                 items[i].Checked = (items[i].Key == aIndex);
         }
@@ -484,7 +484,7 @@ namespace Mibedor.Devices.Dictionaries
         public override object GetValue()
         {
             // When nothing is checked, the first enum value in sorted order is returned.
-            int aIndex = (int)items[0].Key;
+            int aIndex = items[0].Key;
             for (int i = 0; i < items.Length; ++i)
                 if (items[i].Checked)
                 {
