@@ -473,7 +473,7 @@ namespace Mibedor.Devices.Drawing
             colorStack.Add(palette.TextColorARGB);
             // Throws on a value that is not an integer. The stack keeps the previous colour so it
             // can be restored.
-            palette.TextColorARGB = (int)int.Parse(colorString);
+            palette.TextColorARGB = int.Parse(colorString);
         }
         private static void _popColor(IPalette palette, List<int> colorStack)
         {
