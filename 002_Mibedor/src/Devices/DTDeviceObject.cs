@@ -1264,7 +1264,7 @@ namespace Mibedor.Devices
           int estBits = (int)fi[f].GetValue(this) << 3;
           if (this.BitSize != estBits)
           {
-            int estByteSize = estBits >> 3, calcByteSize = this.BitSize >> 3, diffByteSize = (int)(estByteSize - calcByteSize);
+            int estByteSize = estBits >> 3, calcByteSize = this.BitSize >> 3, diffByteSize = estByteSize - calcByteSize;
             throw new Exception(string.Format("Sizing test failed on class {0}. Est.{1}, Calc.{2}, Diff.{3}",
               this.GetType().Name, estByteSize, calcByteSize, diffByteSize));
           }
