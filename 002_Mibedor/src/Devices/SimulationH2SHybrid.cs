@@ -480,7 +480,7 @@ namespace Mibedor.Devices
 
                                     // Solves the collected sums for three quadratic coefficients
                                     // (constant term first), which are stored as floats.
-                                    double[] accum = accumToCoefficients((int)POLY_SIZE, channels[i].AccumDeltaIdx);
+                                    double[] accum = accumToCoefficients(POLY_SIZE, channels[i].AccumDeltaIdx);
                                     float[] coeff = new float[accum.Length];
                                     for (int j = 0; j < coeff.Length; j++)
                                         coeff[j] = (float)accum[j];
