@@ -1184,14 +1184,14 @@ namespace Mibedor.Devices
 					iApp.BeginAppUpdate();
 					for(int index = 0; index < stripFile.CycleCount; index++)
 					{
-						StripChartI.Cycle liceFArCycle = stripFile[index];
+						StripChartI.Cycle stripCycle = stripFile[index];
 						// Some samples do not have a GA_Auto report.  The first one we have found with no report is the Nitrox Altair's Auto Test..
 						// Allow it through only if its ok.
-						if(liceFArCycle.SampleCount > 0 && liceFArCycle.DeviceReport != null)
+						if(stripCycle.SampleCount > 0 && stripCycle.DeviceReport != null)
 						{
 							// Later cycles start at their own report timestamp with fraction 0;
 							// only the first cycle gets the back-calculated start.
-							uint preTs = liceFArCycle.DeviceReport.Results.Timestamp;
+							uint preTs = stripCycle.DeviceReport.Results.Timestamp;
 							byte preFr = 0;
 
 							// The cycle Time-stamp is the second at which the cycle ended, should be 2 seconds before the report was started.
@@ -1199,8 +1199,8 @@ namespace Mibedor.Devices
 							{
 								// Each sample is incremented 67ms.
 								long preTsExact = Convert.ToInt64(preTs) * 15;									// Start of 1st sample.
-								long postTsExact = preTsExact + Convert.ToInt64(liceFArCycle.DeviceReport.Results.CycleSeconds * 15);		// Last sample + 1.
-								long exactFirstMS = postTsExact - Convert.ToInt64(liceFArCycle.SampleCount) + 1;		// First sample exact.
+								long postTsExact = preTsExact + Convert.ToInt64(stripCycle.DeviceReport.Results.CycleSeconds * 15);		// Last sample + 1.
+								long exactFirstMS = postTsExact - Convert.ToInt64(stripCycle.SampleCount) + 1;		// First sample exact.
 								// With more samples than the cycle length covers, the start is
 								// clamped to the report timestamp and never goes earlier.
 								if(exactFirstMS < preTsExact) exactFirstMS = preTsExact;										// No vlaues under first sample.
@@ -1211,11 +1211,11 @@ namespace Mibedor.Devices
 								preFr = (byte)exactness;
 							}
 							// Create the cycle.
-							AnalysisCycle	cycle	= new AnalysisCycle(recorder, iApp, liceFArCycle);
+							AnalysisCycle	cycle	= new AnalysisCycle(recorder, iApp, stripCycle);
 							int first = samples.Count;
-							for(int index1 = 0; index1 < liceFArCycle.SampleCount; index1++)
+							for(int index1 = 0; index1 < stripCycle.SampleCount; index1++)
 							{
-								ADCRecord.Parse(ref recorder.adcRec, preTs, preFr, liceFArCycle, index1);
+								ADCRecord.Parse(ref recorder.adcRec, preTs, preFr, stripCycle, index1);
 								samples.Add(recorder.adcRec);
 
 								//+++++++++++++++++++++++++++++++
@@ -1230,7 +1230,7 @@ namespace Mibedor.Devices
 							}
 							// Samples for every cycle go into one shared list, so the cycle is
 							// told where its run begins (first) and how long it is.
-							cycle.AlignSamples(first, liceFArCycle.SampleCount, samples);
+							cycle.AlignSamples(first, stripCycle.SampleCount, samples);
 						}
 					}
 					// First set all pens to disabled.
