@@ -1073,28 +1073,28 @@ namespace Mibedor.Devices
         private static string[] _split(string text)
         {
             string [] words = text.Split(new char[] {' '});
-            List<string> rivers = new List<string>();
+            List<string> pieces = new List<string>();
 
             for (int i = 0; i < words.Length; i++)
             {
                 if (words[i].Length > 2)
-                    rivers.Add(words[i]);
+                    pieces.Add(words[i]);
                 else
                 {
-                    if (rivers.Count > 0)
-                        rivers[rivers.Count - 1] = String.Format("{0} {1}", rivers[rivers.Count - 1], words[i]);
+                    if (pieces.Count > 0)
+                        pieces[pieces.Count - 1] = String.Format("{0} {1}", pieces[pieces.Count - 1], words[i]);
                     else
                         if (i < words.Length - 1)
                     {
-                        rivers.Add(String.Format("{0} {1}", words[i], words[i + 1]));
+                        pieces.Add(String.Format("{0} {1}", words[i], words[i + 1]));
                         i ++;
                     }
                     else
-                        rivers.Add(words[i]);
+                        pieces.Add(words[i]);
                 }
             }
 
-            return rivers.ToArray();
+            return pieces.ToArray();
         }
 
         /// <summary>
