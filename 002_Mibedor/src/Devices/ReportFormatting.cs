@@ -2456,13 +2456,13 @@ namespace Mibedor.Devices
                         // does not mark the component as split.
                         if (ndx.SplitMapIndex < splits.Array.Count)
                         {
-                            IFractionalDistributionGroup ipgIgs = splits.Array[ndx.SplitMapIndex];
-                            if (ipgIgs != null)
+                            IFractionalDistributionGroup splitGroup = splits.Array[ndx.SplitMapIndex];
+                            if (splitGroup != null)
                             {
                                 ComponentSplitter cs = new ComponentSplitter((edbGlobalComponentID)ndx.PivotID);
-                                for (int j = 0; j < ipgIgs.Array.Count; j++)
+                                for (int j = 0; j < splitGroup.Array.Count; j++)
                                 {
-                                    IFractionalDistributionRecord rec = ipgIgs.Array[j];
+                                    IFractionalDistributionRecord rec = splitGroup.Array[j];
                                     if (rec.Va.FType == VaFetchType.FixedFloat)
                                     {
                                         float fixedFloat;
@@ -2551,13 +2551,13 @@ namespace Mibedor.Devices
                         IHybridCalTableIndex ndx = indexes[i];
                         if (ndx.SplitMapIndex < splits.Array.Count)
                         {
-                            IFractionalDistributionGroup ipgIgs = splits.Array[ndx.SplitMapIndex];
-                            if (ipgIgs != null)
+                            IFractionalDistributionGroup splitGroup = splits.Array[ndx.SplitMapIndex];
+                            if (splitGroup != null)
                             {
                                 ComponentSplitter cs = new ComponentSplitter((edbGlobalComponentID)ndx.PivotID);
-                                for (int j = 0; j < ipgIgs.Array.Count; j++)
+                                for (int j = 0; j < splitGroup.Array.Count; j++)
                                 {
-                                    IFractionalDistributionRecord rec = ipgIgs.Array[j];
+                                    IFractionalDistributionRecord rec = splitGroup.Array[j];
                                     if (rec.Va.FType == VaFetchType.FixedFloat)
                                     {
                                         float fixedFloat;
