@@ -562,8 +562,7 @@ namespace Mibedor.Devices
 				if (_isValidIndex(index1) && _isValidIndex(index2))
 				{
 					IDeviceObject temp = children[index1];
-					IDeviceObject temp2 = children[index2];
-					children[index1] = temp2;
+					children[index1] = children[index2];
 					children[index2] = temp;
 				}
 				// Offsets and indexes are realigned after every reorder so each child's ordinal
@@ -669,9 +668,7 @@ namespace Mibedor.Devices
 		{
 			get
 			{
-				object temp = _getFlexRecord(index);
-				T t = (T)temp;
-				return t;
+				return (T)(object)_getFlexRecord(index);
 			}
 			set
 			{
