@@ -1361,7 +1361,7 @@ namespace Mibedor.Devices
 				{
 					int id = (int)bfa.Objs[ndx];
 					int ordinal = (int)bfa.Objs[ndx + 1];
-					uint bo = (uint)(this.ByteOffset + (uint)(ordinal / 8));
+					uint bo = this.ByteOffset + (uint)(ordinal / 8);
 					children[ndx / 2] = new DTBit(this, id, bo, ordinal, _getBitType(ordinal));
 				}
 				flags = true;
