@@ -721,8 +721,7 @@ namespace Mibedor.Devices
                     // The gain maps the scaled slope onto gas concentration plus offset. It
                     // returns 0 when dt is not positive or the slope is zero.
                     float span = CalGasConc + Offset;
-                    float rst = span / _dv_;
-                    return rst;
+                    return span / _dv_;
                 }
             }
             return 0;
