@@ -715,13 +715,13 @@ namespace Mibedor.Devices
         {
             if (dt > 0)
             {
-                float _dv_ = ((float)(dv / dt)) * FudgeFactor;
-                if (_dv_ != 0)
+                float dvdt = ((float)(dv / dt)) * FudgeFactor;
+                if (dvdt != 0)
                 {
                     // The gain maps the scaled slope onto gas concentration plus offset. It
                     // returns 0 when dt is not positive or the slope is zero.
                     float span = CalGasConc + Offset;
-                    return span / _dv_;
+                    return span / dvdt;
                 }
             }
             return 0;
