@@ -516,7 +516,7 @@ namespace Mibedor.Devices
           {
             if (co.Factor != 0)
             {
-              fcn = (double)fcn / co.Factor;
+              fcn = fcn / co.Factor;
               fcn += co.B;
               // With a positive cutoff, a peak whose raw height is below it reports 0.
               if (co.Cutoff > 0 && found.rawHeight < co.Cutoff) fcn = 0;
