@@ -211,8 +211,8 @@ namespace Mibedor.Devices
 								float sensorValAtZero = (float)  (channels[i].lpCmp.SensorValueAtStart - channels[i].lpCmp.SensorValueAtEnd);
 								float dvdt            = sensorValAtZero / ticksAtZero * FudgeFactor;
 
-								float calSpan = (float)iCmp.Span;
-								float calOffs = (float)0.0f;
+								float calSpan = iCmp.Span;
+								float calOffs = 0.0f;
 								float calGain = dvdt;
 
 								// Subtracting the offset B matches the component formula value =
