@@ -650,8 +650,7 @@ namespace Mibedor.Devices
     /// </summary>
     private int GetPoint(int sIndex)
     {
-      int tv = (this[sIndex - 1] + (this[sIndex] * 2) + this[sIndex + 1]) / 4;
-      return tv;
+      return (this[sIndex - 1] + (this[sIndex] * 2) + this[sIndex + 1]) / 4;
     }
 
     /// <summary>
