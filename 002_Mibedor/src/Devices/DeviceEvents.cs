@@ -479,8 +479,7 @@ namespace Mibedor.Devices
 				{
                     // Param3 is the high byte and Param2 the low byte; for example, param2 0x34
                     // and param3 0x12 give 0x1234.
-                    ushort val = (ushort)((param3.Value << 8) | param2.Value);
-                    return val;
+                    return (ushort)((param3.Value << 8) | param2.Value);
 				}
 				set
 				{
