@@ -2205,8 +2205,7 @@ namespace Mibedor.Devices
                 public int Compare(ComponentSpecifications x, ComponentSpecifications y)
                 {
                     // Subtraction is safe here because pivot IDs are small non-negative values.
-                    int iRes = x.PivotID - y.PivotID;
-                    return iRes;
+                    return x.PivotID - y.PivotID;
                 }
             }
 
