@@ -285,7 +285,7 @@ namespace Mibedor.Devices.Utilities
 		/// <returns></returns>
 		public static Guid			ReadGuid(Stream stream)
 		{
-			return new Guid(Serialization.ReadBytes(stream, 16));
+			return new Guid(Serialization.ReadBytes(stream, Miscellaneous.SzGUID));
 		}
 
 		/// <summary>
