@@ -541,7 +541,7 @@ namespace Mibedor.Devices
 
 			// The first 16 bytes pick the reader. Anything that is not a known ID is read as the
 			// legacy strip chart format, which starts again from offset 0.
-			Guid fileID = new Guid(Serialization.ReadBytes(stream, 16));
+			Guid fileID = new Guid(Serialization.ReadBytes(stream, Miscellaneous.SzGUID));
 			if(fileID.Equals(ChartRecorder.fileID4))
 				ChartRecorder.version4Read(this, stream, callback1, callback2);
 			else if(fileID.Equals(ChartRecorder.fileID3))
