@@ -600,42 +600,42 @@ namespace Mibedor.Devices
 
 				int ticks = (int)(lpSs.lpCmp.TicksAtEnd - lpSs.lpCmp.TicksAtStart);
 
-				// Despite the name this starts at half the span; the search then halves its step
+				// x starts at half the span; the search then halves its step
 				// each pass, up to 50 passes, until the fit is within 0.1 of the midway level.
-				float third = ticks / 2;
-				float sixth = third / 2.0f;
+				float x = ticks / 2;
+				float step = x / 2.0f;
 
 				float yStart = lpSs.lpCmp.SensorValueAtStart - ((lpSs.lpCmp.SensorValueAtStart - lpSs.lpCmp.SensorValueAtEnd) / 2.0f);
 
 				for (int i = 0; i < 50; i++)
 				{
-					float y = _convertFxToY(third, coeff, ANA1_ARRAYROWNUM);
+					float y = _convertFxToY(x, coeff, ANA1_ARRAYROWNUM);
 					float deltaY = Math.Abs(yStart - y);
 
 					if (deltaY < 0.1f) { break; }
 
 					if (y > yStart)
-						third += sixth;
+						x += step;
 					else
-						third -= sixth;
+						x -= step;
 
-					if (sixth > 0)
-						sixth *= 0.5f;
+					if (step > 0)
+						step *= 0.5f;
 				}
 
-				lpSs.lpCmp.TicksAtStart			+= (ushort)third;
-				lpSs.lpCmp.SensorValueAtStart   = _convertFxToY(third, coeff, ANA1_ARRAYROWNUM);
+				lpSs.lpCmp.TicksAtStart			+= (ushort)x;
+				lpSs.lpCmp.SensorValueAtStart   = _convertFxToY(x, coeff, ANA1_ARRAYROWNUM);
 				lpSs.lpCmp.SensorValueAtEnd     = _convertFxToY(ticks,  coeff, ANA1_ARRAYROWNUM);
 	
-				third = 5;
+				x = 5;
 				if (lpSs.chID == 0)
 				{
 					// Writes fitted values over ticks tStart..tStart+ticks-1 for channel 0 only,
 					// evaluating the fit from x = 5.
 					for (int i=0; i < ticks; i++) 
 					{ 
-						results2[tStart] = _convertFxToY(third, coeff, ANA1_ARRAYROWNUM);
-						tStart++; third++;
+						results2[tStart] = _convertFxToY(x, coeff, ANA1_ARRAYROWNUM);
+						tStart++; x++;
 					}
 				}
 			}
