@@ -285,7 +285,7 @@ namespace Mibedor.Devices.Utilities
         {
             List<Record> collection = new List<Record>();
             Record currRec;
-            char[] _tmppair = new char[2];
+            char[] hexPair = new char[2];
             // BinaryReader defaults to UTF-8, so ReadChar consumes one byte per character for
             // plain ASCII hex text.
             BinaryReader reader = new BinaryReader(stream);
@@ -325,9 +325,9 @@ namespace Mibedor.Devices.Utilities
 
                     for (int i = 0; i < currRec.data.Length; ++i)
                     {
-                        _tmppair[0] = data[i * 2];
-                        _tmppair[1] = data[(i * 2) + 1];
-                        currRec.data[i] = (byte)_hexToUInt32(_tmppair);
+                        hexPair[0] = data[i * 2];
+                        hexPair[1] = data[(i * 2) + 1];
+                        currRec.data[i] = (byte)_hexToUInt32(hexPair);
                         checksum += currRec.data[i];
                     }
 
