@@ -13,26 +13,22 @@ namespace Mibedor.Devices
         {
             // The enum value is the array index, so enum order must match the table order below; a
             // value outside 0 to the last entry throws IndexOutOfRangeException.
-            int i = (int) lType;
-            return gateSettings[ i ].InputsAreBoolean;
+            return gateSettings[ (int) lType ].InputsAreBoolean;
         }
         /// <summary>
         /// A result of -1 means no upper bound on leads.
         /// </summary>
         static public int  GateMaxiumLeads(edbLogicType lType)
         {
-            int i = (int) lType;
-            return gateSettings[i].MaxLeads;
+            return gateSettings[(int) lType].MaxLeads;
         }
         static public int GateMinimumLeads(edbLogicType lType)
         {
-            int i = (int)lType;
-            return gateSettings[i].MinLeads;
+            return gateSettings[(int)lType].MinLeads;
         }
         static public string GateSymbolText(edbLogicType lType)
         {
-            int     i   = (int) lType;
-            return  gateSettings[i].SymbolText;
+            return  gateSettings[(int) lType].SymbolText;
         }
 
         private struct GateSettings
