@@ -260,8 +260,7 @@ namespace Mibedor.Devices.Utilities
 
 		public object GetValue(object owner)
 		{
-			object o = property.GetValue(owner, null);
-			return (o);
+			return property.GetValue(owner, null);
 		}
 
 		public void SetValue(object owner, object value)
