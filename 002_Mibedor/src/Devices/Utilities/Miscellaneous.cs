@@ -248,7 +248,7 @@ namespace Mibedor.Devices.Utilities
         {
             if (index > -1 && index < 64)
             {
-                UInt64 mask = ((UInt64)flags) >> index;
+                UInt64 mask = flags >> index;
                 return (mask & ((UInt64)1)) != 0 ? true : false;
             }
             else
