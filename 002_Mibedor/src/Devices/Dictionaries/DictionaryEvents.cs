@@ -624,7 +624,7 @@ namespace Mibedor.Devices.Dictionaries
             }
             static bool _isValidEvent(DeviceEvents.edbClassification evt)
             {
-                switch ((DeviceEvents.edbClassification)evt)
+                switch (evt)
                 {
                     case DeviceEvents.edbClassification.EndOfAnalysis:
                     case DeviceEvents.edbClassification.EndOfCalibration:
