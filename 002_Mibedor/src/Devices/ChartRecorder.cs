@@ -2232,7 +2232,7 @@ namespace Mibedor.Devices
 					if(sampleFreq > 0)
 					{
 						this.samplesPerSecond = sampleFreq;
-						this.secondsPerSample = 1.0f / (float)sampleFreq;
+						this.secondsPerSample = 1.0f / sampleFreq;
 					}
 
 				}
