@@ -804,7 +804,7 @@ namespace Mibedor.Devices
             }
 			private static string _enumDow(byte day, IDeviceApplication iApp)
 			{
-				return Language.EnumGetValue(typeof(edbDeviceDayOfWeek), (byte) day, iApp);
+				return Language.EnumGetValue(typeof(edbDeviceDayOfWeek), day, iApp);
 			}
 			private static string _enumDom(byte day, IDeviceApplication iApp)
 			{
