@@ -467,7 +467,7 @@ namespace Mibedor.Devices
                                 // Average slope from start to end, scaled by FudgeFactor. Example:
                                 // a 64 mV drop over 320 ticks gives 0.2*32 = 6.4.
                                 float ticks = (float)(channels[i].ComponentData.TicksAtEnd - channels[i].ComponentData.TicksAtStart);
-                                float vDelta = (float)channels[i].ComponentData.SensorValueAtStart - (float)channels[i].ComponentData.SensorValueAtEnd;
+                                float vDelta = channels[i].ComponentData.SensorValueAtStart - channels[i].ComponentData.SensorValueAtEnd;
                                 float dvdt = vDelta / ticks * FudgeFactor;
                                 // Gain is (Span+B)/slope, so slope*Gain-B gives the span. A zero
                                 // sum or zero slope skips the update, so neither the factor nor
