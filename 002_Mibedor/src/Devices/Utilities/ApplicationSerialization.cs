@@ -44,7 +44,7 @@ namespace Mibedor.Devices.Utilities {
       string osuid=Serialization.ReadString(stream);
       if (Service.CheckUID(osuid)) {
         Discovery dInfo=Discovery.CreateFromFile(stream);
-        iApp=(IDeviceApplication)Service.CreateApplication(dInfo);
+        iApp=Service.CreateApplication(dInfo);
         if(iApp!=null) {
           iApp.BeginAppUpdate();
           while(stream.Position<stream.Length) {
@@ -83,7 +83,7 @@ namespace Mibedor.Devices.Utilities {
       if (Service.CheckUID(osuid))
       {
         Discovery dInfo = Discovery.CreateFromFile(stream);
-        iApp = (IDeviceApplication)Service.CreateApplication(dInfo);
+        iApp = Service.CreateApplication(dInfo);
         if (iApp != null)
         {
           iApp.BeginAppUpdate();
