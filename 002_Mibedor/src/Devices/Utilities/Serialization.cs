@@ -22,7 +22,7 @@ namespace Mibedor.Devices.Utilities
 		{
 			// A null object has no type, so it is treated as a plain byte.
 			if (obj != null)
-				return (edbDataTypeCode)GetCast(obj.GetType(), i);
+				return GetCast(obj.GetType(), i);
 			return edbDataTypeCode.Byte;			
 		}
 
