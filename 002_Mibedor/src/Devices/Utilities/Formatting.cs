@@ -795,7 +795,7 @@ namespace Mibedor.Devices.Utilities
         /// </summary>
         private static string _getDOText( object obj, IDeviceApplication iApp )
         {
-            ulong val = (ulong)Convert.ToUInt64( obj );
+            ulong val = Convert.ToUInt64( obj );
             int i = 0;
             for ( ; i<64 ; val >>= 1, i++ )
             {
