@@ -448,50 +448,50 @@ namespace Mibedor.Devices.Utilities
             int maxCount = Math.Max(dio.Count, sio.Count );
             maxCount = Math.Max(maxCount, spn.Count);
 
-            string[] cliDn = new string[2];
-            string[] valveRls = new string[3];
-            string[] valveShr = new string[3];
+            string[] doCells = new string[2];
+            string[] integrationCells = new string[3];
+            string[] gainCells = new string[3];
             for ( int i=0; i<maxCount; i++ )
             {
                 if ( i < dio.Count )
                 {
-                    cliDn[0] = Language.EnumGetValue( typeof(edbAnalysisEventCode), dio[i].Code, dio[i].App );
-                    cliDn[1] = dio[i].TicksText;
+                    doCells[0] = Language.EnumGetValue( typeof(edbAnalysisEventCode), dio[i].Code, dio[i].App );
+                    doCells[1] = dio[i].TicksText;
                 }
                 else
-                    cliDn[0] = cliDn[1] = " ";
+                    doCells[0] = doCells[1] = " ";
 
                 if ( i < sio.Count )
                 {
-                    valveRls[0] = Language.EnumGetValue( typeof(edbAnalysisEventCode), sio[i].Code, sio[i].App );
+                    integrationCells[0] = Language.EnumGetValue( typeof(edbAnalysisEventCode), sio[i].Code, sio[i].App );
                     // If no analog input is configured at this index, the name falls back to "Det
                     // 1" for sensor 0 and "Det 2" for any other index.
                     IAnalogIn a = ain.AnalogInputs[sio[i].SensorIndex];
                     if ( a != null )
-                        valveRls[1] = a.Name;
+                        integrationCells[1] = a.Name;
                     else
-                        valveRls[1] = sio[i].SensorIndex == 0 ? "Det 1" : "Det 2";
-                    valveRls[2] = sio[i].TicksText;
+                        integrationCells[1] = sio[i].SensorIndex == 0 ? "Det 1" : "Det 2";
+                    integrationCells[2] = sio[i].TicksText;
                 }
                 else
-                    valveRls[0] = valveRls[1] = valveRls[2] = " ";
+                    integrationCells[0] = integrationCells[1] = integrationCells[2] = " ";
 
                 if ( i < spn.Count )
                 {
-                    valveShr[0] = Language.EnumGetValue( typeof(edbAnalysisEventCode), spn[i].Code, spn[i].App );
+                    gainCells[0] = Language.EnumGetValue( typeof(edbAnalysisEventCode), spn[i].Code, spn[i].App );
                     IAnalogIn a = ain.AnalogInputs[spn[i].SensorIndex];
                     if ( a != null )
-                        valveShr[1] = a.Name;
+                        gainCells[1] = a.Name;
                     else
-                        valveShr[1] = spn[i].SensorIndex == 0 ? "Det 1" : "Det 2";
-                    valveShr[2] = spn[i].TicksText;
+                        gainCells[1] = spn[i].SensorIndex == 0 ? "Det 1" : "Det 2";
+                    gainCells[2] = spn[i].TicksText;
                 }
                 else
-                    valveShr[0] = valveShr[1] = valveShr[2] = " ";
+                    gainCells[0] = gainCells[1] = gainCells[2] = " ";
 
                 rpt.Info.Add( string.Format( "{0}\t{1}\t{2}\t{3}\t{4}\t{5}\t{6}\t{7}", 
-                    cliDn[0], cliDn[1], valveRls[0], valveRls[1], valveRls[2],
-                    valveShr[0], valveShr[1], valveShr[2] ) );
+                    doCells[0], doCells[1], integrationCells[0], integrationCells[1], integrationCells[2],
+                    gainCells[0], gainCells[1], gainCells[2] ) );
             }
 
             rpt.AddGridTerminator();
