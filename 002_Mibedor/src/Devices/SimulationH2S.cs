@@ -93,11 +93,11 @@ namespace Mibedor.Devices
             /// </summary>
             public int  GetDvdtLength (int ticks)
             {
-                int     tmp = ticks - ComponentData.TicksAtZero;
+                int     ticksSinceZero = ticks - ComponentData.TicksAtZero;
 
-                if (tmp < 1) return 1;
+                if (ticksSinceZero < 1) return 1;
 
-                return tmp > 150 ? 150 : tmp;
+                return ticksSinceZero > 150 ? 150 : ticksSinceZero;
             }
 
             public override string ToString ()
@@ -360,14 +360,14 @@ namespace Mibedor.Devices
                                 float spanTicks = channels [i].ComponentData.TicksAtEnd - channels [i].ComponentData.TicksAtStart,
                                       dv = (channels [i].ComponentData.SensorValueAtStart - channels [i].ComponentData.SensorValueAtEnd),
                                       dvdt = dv / spanTicks * FudgeFactor,
-                                      tmpVal = dvdt - (float)dstCurCmp.B,
+                                      netSlope = dvdt - (float)dstCurCmp.B,
                                       spanGas = dstCurCmp.Span - 0;
 
                                 // A zero span or zero net slope leaves Factor and Coefficients
                                 // unchanged.
-                                if (spanGas != 0 && tmpVal != 0)
+                                if (spanGas != 0 && netSlope != 0)
                                 {
-                                    float   factor = spanGas / tmpVal;
+                                    float   factor = spanGas / netSlope;
 
                                     //
                                     // Assign the Factor and the Coefficients to the Destination Table.
@@ -469,9 +469,9 @@ namespace Mibedor.Devices
         /// </summary>
         private float _calcComponentValue (float dvdt, IAnalysisResultCalItemPD lpCal)
         {
-            float                       tmpVal = dvdt * FudgeFactor * lpCal.Gain - lpCal.Offset;
+            float                       value = dvdt * FudgeFactor * lpCal.Gain - lpCal.Offset;
 
-            return tmpVal < lpCal.LowCutoff ? lpCal.LowCutoff : tmpVal;
+            return value < lpCal.LowCutoff ? lpCal.LowCutoff : value;
         }
 
         /// <summary>
@@ -488,14 +488,14 @@ namespace Mibedor.Devices
             //  typically an expensive calculation, and it is better to do a zero test than
             //  a Not-a-Number test in the division.
             //
-            var                         tmpVal = _calcComponentValue (deltaV, lpCal);
+            var                         fitValue = _calcComponentValue (deltaV, lpCal);
 
             // A zero reference value returns 0 instead of dividing by it.
-            if (tmpVal == 0)
+            if (fitValue == 0)
                 return 0f;
             else
             {
-                var                     ratio = refCmpVal / tmpVal;
+                var                     ratio = refCmpVal / fitValue;
 
                 return _calcComponentValue (dvdt * ratio, lpCal);
             }
@@ -791,12 +791,12 @@ namespace Mibedor.Devices
         {
             if (dt > 0)
             {
-                float                   tmpVal = dv / dt * FudgeFactor;
+                float                   dvdt = dv / dt * FudgeFactor;
 
-                if (tmpVal != 0)
+                if (dvdt != 0)
                 {
-                    float               tmpVal1 = CalGasConc + Offset,
-                                        gain = tmpVal1 / tmpVal;
+                    float               span = CalGasConc + Offset,
+                                        gain = span / dvdt;
 
                     return gain;
                 }
