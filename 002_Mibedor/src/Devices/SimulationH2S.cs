@@ -821,17 +821,17 @@ namespace Mibedor.Devices
 
                 for (long delta = 0; delta < 30; delta++)
                 {
-                    long                tmp;
+                    long                current;
 
-                    if (start < 0)                  tmp = samples [0];
-                    else if (start > samples.Length)    tmp = samples [samples.Length - 1];
-                    else                            tmp = samples [start];
+                    if (start < 0)                  current = samples [0];
+                    else if (start > samples.Length)    current = samples [samples.Length - 1];
+                    else                            current = samples [start];
 
                     long                fx = 1;
 
                     for (uint j = 0; j < 3; j++)
                     {
-                        sums [j] += tmp * fx;
+                        sums [j] += current * fx;
                         fx *= delta;
                     }
                     start--;
@@ -880,17 +880,17 @@ namespace Mibedor.Devices
 
                 for (long delta = 0; delta < count; delta++)
                 {
-                    long                    tmp;
+                    long                    current;
 
-                    if (start < 0) tmp = samples [0];
-                    else if (start > samples.Length) tmp = samples [samples.Length - 1];
-                    else                        tmp = samples [start];
+                    if (start < 0) current = samples [0];
+                    else if (start > samples.Length) current = samples [samples.Length - 1];
+                    else                        current = samples [start];
 
                     long                    fx = 1;
 
                     for (uint j = 0; j < 3; j++)
                     {
-                        sums [j] += tmp * fx;
+                        sums [j] += current * fx;
                         fx *= delta;
                     }
                     start--;
@@ -938,17 +938,17 @@ namespace Mibedor.Devices
 
                 for (long delta = 0; delta < count; delta++)
                 {
-                    long                    tmp;
+                    long                    current;
 
-                    if (start < 0) tmp = samples [0];
-                    else if (start > samples.Length) tmp = samples [samples.Length - 1];
-                    else                        tmp = samples [start];
+                    if (start < 0) current = samples [0];
+                    else if (start > samples.Length) current = samples [samples.Length - 1];
+                    else                        current = samples [start];
 
                     long                    fx = 1;
 
                     for (uint j = 0; j < 3; j++)
                     {
-                        sums [j] += tmp * fx;
+                        sums [j] += current * fx;
                         fx *= delta;
                     }
                     start--;
