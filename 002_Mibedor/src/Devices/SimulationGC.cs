@@ -292,10 +292,10 @@ namespace Mibedor.Devices
 			// This throws DivideByZeroException when stopTm equals startTm. The slope is an
 			// integer division, so a rise smaller than the width gives a slope of 0.
 			int slope = (pk.stopVl - pk.startVl) / (pk.stopTm - pk.startTm);
-			int temp = slope * (pk.maxTm - pk.startTm) + pk.startVl;
+			int refHeight = slope * (pk.maxTm - pk.startTm) + pk.startVl;
 			int low = Math.Min(pk.stopVl, pk.startVl);
 			height += low;
-			height -= temp;
+			height -= refHeight;
 			return (height < 0) ? 0 : height;
 		}
 
