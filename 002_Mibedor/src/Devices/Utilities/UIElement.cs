@@ -52,18 +52,18 @@ namespace Mibedor.Devices.Utilities
 		private static object[] getAllAttributes(System.Reflection.PropertyInfo property)
 		{
 			List<object> collection = new List<object>(property.GetCustomAttributes(false));
-			object[] temp = property.PropertyType.GetCustomAttributes(false);
-			for (int i = 0; i < temp.Length; i++)
-				_addUnique(temp[i], collection);
+			object[] attrs = property.PropertyType.GetCustomAttributes(false);
+			for (int i = 0; i < attrs.Length; i++)
+				_addUnique(attrs[i], collection);
 			Type[] infaces = property.ReflectedType.GetInterfaces();
 			for (int i = infaces.Length - 1; i >= 0; i--)
 			{
 				System.Reflection.PropertyInfo pInfo = infaces[i].GetProperty(property.Name);
 				if (pInfo != null)
 				{
-					temp = pInfo.GetCustomAttributes(false);
-					for (int j = 0; j < temp.Length; j++)
-						_addUnique(temp[j], collection);
+					attrs = pInfo.GetCustomAttributes(false);
+					for (int j = 0; j < attrs.Length; j++)
+						_addUnique(attrs[j], collection);
 				}
 			}
 			return (collection.ToArray());
