@@ -1372,7 +1372,7 @@ public static double[,] GetIdentity(int sampleCount, uint polySize)
     uint rows = powerNum + 1;
     uint powerM1 = powerNum - 1;
     uint lastVal = rows - 1;
-    double[,] temp = new double[powerNum, powerNum];
+    double[,] powerSums = new double[powerNum, powerNum];
 
     // The first inner loop fills the anti-diagonals up to power polySize, and the second continues
     // with higher powers for the lower-right half. vPow carries across both loops, so their order
@@ -1386,7 +1386,7 @@ public static double[,] GetIdentity(int sampleCount, uint polySize)
             uint j = i;
             for (uint k = 0; k <= i; k++)
             {
-                temp[k, j] += vPow;
+                powerSums[k, j] += vPow;
                 j--;
             }
             vPow *= vCount;
@@ -1396,7 +1396,7 @@ public static double[,] GetIdentity(int sampleCount, uint polySize)
             uint j = powerM1;
             for (uint k = i; k < powerNum; k++)
             {
-                temp[k, j] += vPow;
+                powerSums[k, j] += vPow;
                 j--;
             }
             vPow *= vCount;
@@ -1406,7 +1406,7 @@ public static double[,] GetIdentity(int sampleCount, uint polySize)
     uint l = 0;
     for (uint i = 0; i < powerNum; i++)
     {
-        double fact = temp[i, l];
+        double fact = powerSums[i, l];
         // A zero pivot is stored as 0 instead of being inverted, so a singular fit (for example
         // sampleCount below polySize+1) yields zeros rather than infinities.
         if (fact != 0)
@@ -1414,14 +1414,14 @@ public static double[,] GetIdentity(int sampleCount, uint polySize)
         ident[i, lastVal] = fact;
         uint k;
         for (k = l; k < lastVal; k++)
-            temp[i, k] *= fact;
+            powerSums[i, k] *= fact;
         for (k = 0; k < powerNum; k++)
             if (k != i)
             {
-                fact = temp[k, l];
+                fact = powerSums[k, l];
                 ident[k, l] = fact;
                 for (uint j = l; j < lastVal; j++)
-                    temp[k, j] -= temp[i, j] * fact;
+                    powerSums[k, j] -= powerSums[i, j] * fact;
             }
         l++;
     }
