@@ -59,10 +59,10 @@ namespace Mibedor.Devices
         public void Process(ChartRecorder.AnalysisCycle.ISampleTrace pTrace, IDeviceApplication pIApp)
         {
             IDeviceObject results = pIApp[SectionCode.Result_Analysis];
-            IAnalysisResult obj2 = ((IAnalysisResults)pIApp[SectionCode.Result_Analysis]).GenerateCompatible(results);
+            IAnalysisResult analysisResult = ((IAnalysisResults)pIApp[SectionCode.Result_Analysis]).GenerateCompatible(results);
             IMoleComponentCalTable calibrationTable = pIApp[SectionCode.Archive_Calibration_Tables] as IMoleComponentCalTable;
             ITimedEventTable timedEventTable = pIApp[SectionCode.Setup_Events_Analysis] as ITimedEventTable;
-            AnalysisReportGroup pRpt = new AnalysisReportGroup(pIApp, obj2, calibrationTable, timedEventTable);
+            AnalysisReportGroup pRpt = new AnalysisReportGroup(pIApp, analysisResult, calibrationTable, timedEventTable);
             _init(pTrace, pRpt, pIApp);
         }
 
