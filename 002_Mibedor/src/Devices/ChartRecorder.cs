@@ -677,7 +677,7 @@ namespace Mibedor.Devices
 			// anything else is rejected.
 			ft = Serialization.ReadInt32(stream);
 			fp = Serialization.ReadInt32(stream);
-			if(ft != 1) throw new Exception("File Format corrupted on Chart file load");
+			if(ft != FTApplication) throw new Exception("File Format corrupted on Chart file load");
 
 			if(callback2 != null) callback2("Application", -1);
 			IDeviceApplication iApp = ApplicationSerialization.DeviceFromStream(stream);
@@ -772,7 +772,7 @@ namespace Mibedor.Devices
 			
 			ft = Serialization.ReadInt32(stream);
 			fp = Serialization.ReadInt32(stream);
-			if(ft != 1) throw new Exception("File Format corrupted on Chart file load");
+			if(ft != FTApplication) throw new Exception("File Format corrupted on Chart file load");
 
 			if(callback2 != null) callback2("Application", -1);
 			IDeviceApplication iApp = ApplicationSerialization.DeviceFromStream(stream);
@@ -862,7 +862,7 @@ namespace Mibedor.Devices
 			
 			ft = Serialization.ReadInt32(stream);
 			fp = Serialization.ReadInt32(stream);
-			if(ft != 1) throw new Exception("File Format corrupted on Chart file load");
+			if(ft != FTApplication) throw new Exception("File Format corrupted on Chart file load");
 
 			if(callback2 != null) callback2("Application", -1);
 			IDeviceApplication iApp = ApplicationSerialization.DeviceFromStream(stream);
@@ -954,12 +954,12 @@ namespace Mibedor.Devices
 			// Parent Enveiro App
 			long pos1 = _createTypeInfoSpace(stream);
 			ApplicationSerialization.DeviceToStream(stream, this.iAppEnv);
-			_setTypeInfo(stream, pos1, 1);
+			_setTypeInfo(stream, pos1, FTApplication);
 
 			// Documentation & Data
 			pos1 = _createTypeInfoSpace(stream);
 			this.iAppEnv.CustomerData.Write(stream);
-			_setTypeInfo(stream, pos1, 0);
+			_setTypeInfo(stream, pos1, FTDeviceInfo);
 
 			// Application List
 			pos1 = _createTypeInfoSpace(stream);
@@ -1039,7 +1039,7 @@ namespace Mibedor.Devices
 					// Documents and Data.
 					ft = Serialization.ReadInt32(stream);
 					long dataPos = Serialization.ReadInt32(stream);
-					if(ft != 0) throw new Exception("File Format corrupted on Chart file load");
+					if(ft != FTDeviceInfo) throw new Exception("File Format corrupted on Chart file load");
 					iApp.CustomerData.Read(stream);
 					stream.Seek(dataPos, SeekOrigin.Begin);
 
