@@ -933,7 +933,7 @@ namespace Mibedor.Devices.Drawing
             private ColumnHeader[] columnHeaders;
             private TextRow[] rows;
             private int firstLineIndex, lastLineIndex, columnLineCount;
-            private float paddingHeight, lineHeight1;
+            private float paddingHeight, headerLineHeight;
             private Font font;
             private SizeF sz;
             private float lineHeight;
@@ -964,7 +964,7 @@ namespace Mibedor.Devices.Drawing
             {
                 get
                 {
-                    return colTopPadding + columnLineCount * lineHeight1;
+                    return colTopPadding + columnLineCount * headerLineHeight;
                 }
             }
 
@@ -1071,7 +1071,7 @@ namespace Mibedor.Devices.Drawing
                 // it.
                 grid.paddingHeight = palette.TextHeight * .25F;
                 grid.lineHeight = palette.TextHeight * 1.25F;
-                grid.lineHeight1 = palette.TextHeight - 1.5F;
+                grid.headerLineHeight = palette.TextHeight - 1.5F;
 
                 grid.firstLineIndex = lineIndex;
                 string[] columns = lines[lineIndex++].Split(new char[] { '\t' });
@@ -1117,7 +1117,7 @@ namespace Mibedor.Devices.Drawing
                     if (grid.columnHeaders[x].Values.Length > grid.columnLineCount) grid.columnLineCount = grid.columnHeaders[x].Values.Length;
                 }
 
-                h = (GraphicsGrid.colTopPadding + grid.columnLineCount * grid.lineHeight1) + grid.rows.Length * grid.lineHeight;
+                h = (GraphicsGrid.colTopPadding + grid.columnLineCount * grid.headerLineHeight) + grid.rows.Length * grid.lineHeight;
 
                 grid.sz = new SizeF(w, h);
                 // Sets Y to the grid's start plus its height, whatever the row strings did to Y
@@ -1159,7 +1159,7 @@ namespace Mibedor.Devices.Drawing
                             palette.Tab(columnWidth);
                         }
 
-                        palette.LineFeed(grid.lineHeight1);
+                        palette.LineFeed(grid.headerLineHeight);
                     }
 
                     palette.DrawLine(palette.LeftMargin, palette.Y, palette.LeftMargin + grid.Width, palette.Y);
