@@ -641,43 +641,43 @@ namespace Mibedor.Devices
             int coeffSize = polySize + 1;
             int coeffColm = coeffSize + 1;
             int loopSize = coeffSize * 2 - 1;
-            double[,] accum1 = new double[coeffSize, coeffColm];
+            double[,] matrix = new double[coeffSize, coeffColm];
             //to 2-d matrix
             for (int j = 0; j < coeffSize; j++)
             {
                 for (int i = 0; i < coeffColm - 1; i++)
-                    accum1[j, i] = accum[j + i];
+                    matrix[j, i] = accum[j + i];
 
                 // The last column holds the right-hand side, accum[5+j], which gives a 3x4
                 // augmented matrix.
-                accum1[j, coeffColm - 1] = accum[(j + coeffSize * 2 - 1)];
+                matrix[j, coeffColm - 1] = accum[(j + coeffSize * 2 - 1)];
             }
             //Inverse Matrix
             int index = 0;
             int index1 = 0; double uu;
             for (; index < coeffSize; index++, index1++)
             {
-                uu = accum1[index, index1];
+                uu = matrix[index, index1];
                 // A zero pivot leaves its row unscaled instead of dividing by zero, and the result
                 // is then not a true solution.
                 if (uu != 0)
                     uu = 1 / uu;
                 for (int j = index1; j < coeffColm; j++)
-                    accum1[index, j] *= uu;
+                    matrix[index, j] *= uu;
 
                 for (int j1 = 0; j1 < coeffSize; j1++)
                 {
                     if (j1 != index)
                     {
-                        uu = accum1[j1, index1];
+                        uu = matrix[j1, index1];
                         for (int j2 = index1; j2 < coeffColm; j2++)
-                            accum1[j1, j2] -= (accum1[index, j2]) * uu;
+                            matrix[j1, j2] -= (matrix[index, j2]) * uu;
                     }
                 }
             }
             double[] result = new double[coeffSize];
             for (index = 0; index < coeffSize; index++)
-                result[index] = accum1[index, coeffColm - 1];
+                result[index] = matrix[index, coeffColm - 1];
             return result;
         }
 
