@@ -684,14 +684,14 @@ namespace Mibedor.Devices
         private static double _convertFxToY(double fx, double[] coeff)
         {
             // Evaluates coeff[0] + coeff[1]*fx + coeff[2]*fx^2 + ..., for any coefficient count.
-            double rst = fx;
-            double val = coeff[0];
+            double fxPow = fx;
+            double result = coeff[0];
             for (int i = 1; i < coeff.Length; i++)
             {
-                val += rst * coeff[i];
-                rst *= fx;
+                result += fxPow * coeff[i];
+                fxPow *= fx;
             }
-            return val;
+            return result;
         }
 
         private static float _limit(float value, float min, float max)
