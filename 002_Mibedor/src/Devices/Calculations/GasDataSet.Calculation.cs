@@ -185,7 +185,7 @@ namespace Mibedor.Devices.Calculations
 
 			//	Ideal gas molar volume at Pb, Tb
 
-			idealGasMolarVolumeAtPbTb = (float)(rgas * ( tBase / pBase ));
+			idealGasMolarVolumeAtPbTb = rgas * ( tBase / pBase );
 
 			//	Compressibility (Z) of air at Pb, Tb
 
@@ -195,7 +195,7 @@ namespace Mibedor.Devices.Calculations
 			// 0.99999.
 			float airZ = 1f + airVirial * pBase / ( rgas * tBase );
 
-			zofAirAtPbTb = (float)airZ;
+			zofAirAtPbTb = airZ;
 
 			//	Heat of vaporization of water at Tb
 
@@ -278,15 +278,15 @@ namespace Mibedor.Devices.Calculations
 				gasRes.Components[ii].MoleFrac = list[ii].moleFrac;
 
 				// Any ID outside the table rows throws here, because this overload has no catch.
-				gasRes.Components[ii].MolarMass =  (float)(_getValue(tMolar, row, 0) * molefrac);
-				gasRes.Components[ii].GrossBTU = (float)( GetGrossBTU( list[ii].id ) * molefrac );
-				gasRes.Components[ii].NetBTU = (float)( GetNetBTU( list[ii].id ) * molefrac );
+				gasRes.Components[ii].MolarMass =  _getValue(tMolar, row, 0) * molefrac;
+				gasRes.Components[ii].GrossBTU = GetGrossBTU( list[ii].id ) * molefrac;
+				gasRes.Components[ii].NetBTU = GetNetBTU( list[ii].id ) * molefrac;
 				// Unlike MolarMass and BTU, the heating values are stored unweighted, as the
 				// pure-component MJ/m3 values from columns 6 and 7.
-				gasRes.Components[ii].GrossHV = (float)_getValue( tIdeal, row, 6 );
-				gasRes.Components[ii].NetHv = (float)_getValue( tIdeal, row, 7 );
+				gasRes.Components[ii].GrossHV = _getValue( tIdeal, row, 6 );
+				gasRes.Components[ii].NetHv = _getValue( tIdeal, row, 7 );
 
-				gasRes.Components[ii].GPM = (float)_calculateGPM( list[ii].id, this.pBase );
+				gasRes.Components[ii].GPM = _calculateGPM( list[ii].id, this.pBase );
 
 				totMoleFrac += molefrac;
 				totMolarMass += (float)_getValue( tMolar, row, 0 ) * molefrac;
@@ -306,12 +306,12 @@ namespace Mibedor.Devices.Calculations
 			int last = gasRes.Components.Length - 1;
 
 			gasRes.Components[last].ID = edbGlobalComponentID.None;
-			gasRes.Components[last].MoleFrac = (float)totMoleFrac;
-			gasRes.Components[last].MolarMass = (float)totMolarMass;
-			gasRes.Components[last].GrossBTU = (float)totGrossBTU;
-			gasRes.Components[last].NetBTU = (float)totNetBTU;
-			gasRes.Components[last].GrossHV = (float)totGrossHV;
-			gasRes.Components[last].NetHv = (float)totNetHV;
+			gasRes.Components[last].MoleFrac = totMoleFrac;
+			gasRes.Components[last].MolarMass = totMolarMass;
+			gasRes.Components[last].GrossBTU = totGrossBTU;
+			gasRes.Components[last].NetBTU = totNetBTU;
+			gasRes.Components[last].GrossHV = totGrossHV;
+			gasRes.Components[last].NetHv = totNetHV;
 			gasRes.Components[last].GPM = totGasLiquid;
 
 			#endregion
@@ -331,16 +331,16 @@ namespace Mibedor.Devices.Calculations
 			#region Z, BTU, RD, Wobbe, MON1, MN1, GPM, MON2, MN2
 
 			//	Z
-			gasRes.ZAtPbTb = this.zAtPbTb = (float)( 1 - totZSums * totZSums );
+			gasRes.ZAtPbTb = this.zAtPbTb = 1 - totZSums * totZSums;
 
 			//	Gross BTU (at Pb, Tb)
-			gasRes.GrossBTUAtPbTb = this.grossBTUAtPbTb = (float)( totGrossBTU / this.zAtPbTb );
+			gasRes.GrossBTUAtPbTb = this.grossBTUAtPbTb = totGrossBTU / this.zAtPbTb;
 
 			//	Net BTU (at Pb, Tb)
-			gasRes.NetBTUAtPbTb = this.netBTUAtPbTb = (float)( totNetBTU / this.zAtPbTb );
+			gasRes.NetBTUAtPbTb = this.netBTUAtPbTb = totNetBTU / this.zAtPbTb;
 
 			//	Ideal gas relative density
-			gasRes.IdealGasRelativeDensity = this.idealGasRelativeDensity = (float)( totMolarMass / molarMassAir);
+			gasRes.IdealGasRelativeDensity = this.idealGasRelativeDensity = totMolarMass / molarMassAir;
 
 			//	Real gas relative density
 			gasRes.RealGasRelativeDensity = this.realGasRelativeDensity = this.idealGasRelativeDensity * ( this.zofAirAtPbTb / this.zAtPbTb );
@@ -351,13 +351,13 @@ namespace Mibedor.Devices.Calculations
 
 			// The linear method reads only the mole fractions of the listed hydrocarbons, CO2 and
 			// N2. Any other component adds nothing.
-			gasRes.MON1_LinearMethod = this.mON1_LinearMethod = (float)(_calcMON1(list));
+			gasRes.MON1_LinearMethod = this.mON1_LinearMethod = _calcMON1(list);
 
 			// Linear map from MON to methane number. For example, MON 140 gives 140 × 1.624 −
 			// 119.1 = 108.26.
 			gasRes.MethaneNumberMon1 = this.methaneNumberMon1 = this.mON1_LinearMethod * 1.624f - 119.1f;
 
-			gasRes.MON2_CARB_Method = this.mON2_CARB_Method  = (float)_calcMON2(list);
+			gasRes.MON2_CARB_Method = this.mON2_CARB_Method  = _calcMON2(list);
 
 			gasRes.MethaneNumberMon2 = this.methaneNumberMon2 = 1.624f * this.mON2_CARB_Method - 119.1f;
 
