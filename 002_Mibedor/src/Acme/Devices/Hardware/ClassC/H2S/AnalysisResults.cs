@@ -69,7 +69,7 @@ namespace Mibedor.Devices.Hardware.ClassC.H2S
                     get
                     {
                         // Bits 0-1 of the same byte hold the sensor index, 0-3.
-                        return (int)(this.tapeSenseAndEvent.Value & 3);
+                        return this.tapeSenseAndEvent.Value & 3;
                     }
                     set
                     {
@@ -164,7 +164,7 @@ namespace Mibedor.Devices.Hardware.ClassC.H2S
                         // The source's first item supplies the zero time for every item. A missing
                         // or non-PD item gives 0.
                         IAnalysisResultItemPD item0 = ((Record)iRes).Array[0] as IAnalysisResultItemPD;
-                        ushort tm0 = item0 == null ? (ushort)0 : (ushort)item0.TicksAtZero;
+                        ushort tm0 = item0 == null ? (ushort)0 : item0.TicksAtZero;
 
                         for (int i = 0; i < this.rawData.Length; i++)
                             ((RuntimeComponent)this.rawData.GetAbsItem(i)).TicksAtZero = tm0;
