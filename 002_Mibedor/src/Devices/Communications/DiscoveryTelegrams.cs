@@ -386,8 +386,8 @@ namespace Mibedor.Devices.Communications
                         cpt = 0;
                     }
 
-                    cpt = (uint)(cpt & 0xff) << (i * 8);
-                    retval |= (uint)cpt;
+                    cpt = (cpt & 0xff) << (i * 8);
+                    retval |= cpt;
                 }
 
                 return retval;
