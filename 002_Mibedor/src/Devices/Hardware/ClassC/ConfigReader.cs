@@ -98,11 +98,11 @@ namespace Mibedor.Devices.Hardware.ClassC
                                     cnt = 6;
                             // A zero or negative size means nothing to fetch, so no task is queued
                             // for that section.
-                            int size = iSec.AccessSize((ushort)cnt);
+                            int size = iSec.AccessSize(cnt);
                             if (size > 0)
                             {
                                 tasks.Add(
-                                    new CommIOTask(iSec.ToString(), iSec.BaseKey, iSec.AccessSize((ushort)cnt), iSec.NativeCode));
+                                    new CommIOTask(iSec.ToString(), iSec.BaseKey, iSec.AccessSize(cnt), iSec.NativeCode));
                                 //added new code for the SIM (for the serial numner) 
                                 //there are 341 point but I am only interested in the first one so I did not want to make a new section for it.
                                 if (iSec.SectionID == SectionCode.Setup_Calibration_Tables)
@@ -115,7 +115,7 @@ namespace Mibedor.Devices.Hardware.ClassC
                                     if (iSec != null)
                                     {
                                         tasks.Add(
-                                            new CommIOTask(iSec.ToString(), iSec.BaseKey, iSec.AccessSize((ushort)cnt), iSec.NativeCode));
+                                            new CommIOTask(iSec.ToString(), iSec.BaseKey, iSec.AccessSize(cnt), iSec.NativeCode));
                                     }
                                 }
                             }

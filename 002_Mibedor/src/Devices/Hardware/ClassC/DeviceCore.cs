@@ -499,7 +499,7 @@ namespace Mibedor.Devices.Hardware.ClassC
                 ushort resultsSize = (ushort)((asyncObj as ChartRecorder.AnalysisCycle).Report.Results.BitSize >> 3);
                 // Results records are fixed size and stored back to back, so record 3 of a
                 // 120-byte record starts at offset 360.
-                uint resultsOffset = (uint)(index * resultsSize);
+                uint resultsOffset = index * resultsSize;
                 uint resultsKey = CreateKey(OSAccessCode.Device_Analysis_Archive, resultsOffset);
                 XPlatformInterconnect.Read(iLink, "Analysis Data", resultsKey, resultsSize, new CommOnReceiveData(onChartRxLastAna), asyncObj);
             }
@@ -1371,7 +1371,7 @@ namespace Mibedor.Devices.Hardware.ClassC
         /// Inverse of CreateKey. It keeps the low 25 bits, so any flag bits ORed into the offset
         /// area (0x00800000, 0x01000000) come back as part of the offset.
         /// </summary>
-        public static uint GetOffsetFromKey(uint key) { return (uint)(key & 0x01FFFFFF); }
+        public static uint GetOffsetFromKey(uint key) { return key & 0x01FFFFFF; }
 
         /// <summary>
         /// Inverse of CreateKey: the top 7 bits are the access code.
@@ -1404,7 +1404,7 @@ namespace Mibedor.Devices.Hardware.ClassC
         public uint CreateKey(uint code, uint offset)
         {
             offset &= 0x01FFFFFF;
-            offset |= (uint)(code << 25);
+            offset |= code << 25;
             return offset;
         }
 
