@@ -58,7 +58,7 @@ namespace Mibedor.Devices.Hardware.ClassD
 					{
 						ushort sz = iSec.AccessSize(count);
 						// Sections whose access size is zero for the reported count are not read.
-						if (sz > 0) list.Add(new CommIOTask(iSec.ToString(), iSec.BaseKey, iSec.AccessSize(count), (uint)iSec.NativeCode));
+						if (sz > 0) list.Add(new CommIOTask(iSec.ToString(), iSec.BaseKey, iSec.AccessSize(count), iSec.NativeCode));
 					}
 				}
 
@@ -67,10 +67,10 @@ namespace Mibedor.Devices.Hardware.ClassD
 				// bit size (for example 2048 bits is 256 bytes).
 				foreach (IDeviceSection iSec in aSec) if (iSec.Classification == SectionClass.Configuration)
 					{
-						int j = 0; for (; j < list.Count; j += 1) if (list[j].Code == (uint)iSec.NativeCode) break;
+						int j = 0; for (; j < list.Count; j += 1) if (list[j].Code == iSec.NativeCode) break;
 
 						if (!(j < list.Count))
-							list.Add(new CommIOTask(iSec.ToString(), iSec.BaseKey, (ushort)(iSec.BitSize >> 3), (uint)iSec.NativeCode));
+							list.Add(new CommIOTask(iSec.ToString(), iSec.BaseKey, (ushort)(iSec.BitSize >> 3), iSec.NativeCode));
 					}
 
 				if (list.Count > 0) XPlatformInterconnect.Execute(iApp.Link, list, null, new CommOnCompleteJob(_onCfgReturned));

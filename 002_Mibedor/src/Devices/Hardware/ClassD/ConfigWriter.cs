@@ -102,7 +102,7 @@ namespace Mibedor.Devices.Hardware.ClassD
 		{
 			MemoryStream ms = new MemoryStream();
 			iSec.Write(ms);
-			CommIOTask ci = new CommIOTask(iSec.ToString(), iSec.BaseKey, ms, (uint)iSec.NativeCode);
+			CommIOTask ci = new CommIOTask(iSec.ToString(), iSec.BaseKey, ms, iSec.NativeCode);
 			return ci;
 		}
 

@@ -446,7 +446,7 @@ namespace Mibedor.Devices.Hardware.ClassD
             // 32-byte record.
             ushort recsz = (ushort)(updateGroup.Results.BitSize >> 3);
             // now get the analysis data index record
-            uint key = CreateKey(OSAccessCode.Device_Analysis_Archive, (uint)(lastIndex * recsz));
+            uint key = CreateKey(OSAccessCode.Device_Analysis_Archive, lastIndex * recsz);
             XPlatformInterconnect.Read(iLink, "Analysis Data", key, recsz, onAnaLastRxData2);
         }
 
@@ -1171,7 +1171,7 @@ namespace Mibedor.Devices.Hardware.ClassD
         public uint CreateKey(uint code, uint offset)
         {
             offset &= DTIntrinsic.mask25bits;
-            offset |= (uint)code << 25;
+            offset |= code << 25;
             return offset;
         }
 
