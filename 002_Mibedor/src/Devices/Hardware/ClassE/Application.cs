@@ -177,7 +177,7 @@ namespace Mibedor.Devices.Hardware.ClassE {
             SectionCode scode = id == ArchiveID.Calibration ? SectionCode.Results_Calibration : SectionCode.Result_Analysis;
             // A count of zero or less falls back to a capacity of 10; the capacity is the Length
             // that ends the retrieval once that many records are read.
-            IAnalysisResults obj = (IAnalysisResults)iApp.CreateResultsCollection(scode, count <= 0 ? 10 : count);
+            IAnalysisResults obj = iApp.CreateResultsCollection(scode, count <= 0 ? 10 : count);
             ArchiveRepeatReader reader = new ArchiveRepeatReader(iApp, id, obj, callback);
             activeRetrieval = reader;
 

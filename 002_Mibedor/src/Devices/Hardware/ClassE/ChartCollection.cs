@@ -58,27 +58,27 @@ namespace Mibedor.Devices.Hardware.ClassE {
             isComplete = (hdrs.Count >= numToRead);
         }
         public UInt32 NextHeader(out UInt16 count) {
-            int rCount = numToRead - (int)hdrs.Count;
+            int rCount = numToRead - hdrs.Count;
             // At most 16 headers of 16 bytes, 256 bytes, per request.
             if (rCount > 16 ) rCount = 16;
             count = (UInt16)(rCount * 16);
-            int rIndex = currentIndex - (int)hdrs.Count;
+            int rIndex = currentIndex - hdrs.Count;
             if (rIndex < 0)
                 rIndex += maxRecords;
             UInt32 dvObj = (UInt32)(rIndex);
             if (isCal)
                 dvObj |= 0x00010000;
-            return iApp.CreateKey(threadKeyArchiveID, (UInt32)(dvObj));
+            return iApp.CreateKey(threadKeyArchiveID, dvObj);
         }
         public void Decode(Stream stream) {
-            int tIndex = currentIndex - (int)hdrs.Count;
+            int tIndex = currentIndex - hdrs.Count;
             // Headers are 16 bytes each; a trailing partial header is ignored.
             int readMax = (int)(stream.Length / 16);
             for (int index = 0; index < readMax; index++) {
                 if (tIndex < 0)
                     tIndex += maxRecords;
                 // Byte-wise tracking buffer to assist getting the whole chart
-                hdrs.Add(new ArchivedChartInformation(this.iApp, (int)tIndex, stream));
+                hdrs.Add(new ArchivedChartInformation(this.iApp, tIndex, stream));
                 tIndex--;
             }
             if (hdrs.Count >= numToRead)

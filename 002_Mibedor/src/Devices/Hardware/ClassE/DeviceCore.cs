@@ -1802,7 +1802,7 @@ namespace Mibedor.Devices.Hardware.ClassE
 
                         // The user archive number is read from bit 20 upward, matching the zz <<
                         // 20 set in ArchiveKeyCreateKey.
-                        int aIndex = (int)((uint)key.AreaOffset >> 20);
+                        int aIndex = (int)(key.AreaOffset >> 20);
 
                         IUserArchive aObj = ((IUserArchives)_lookupByNativeCode[21]).Array[aIndex];
                         if (aObj != null)

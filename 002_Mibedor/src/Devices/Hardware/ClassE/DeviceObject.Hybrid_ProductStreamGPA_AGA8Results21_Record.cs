@@ -171,7 +171,7 @@ namespace Mibedor.Devices.Hardware.ClassE
                 byte iCcls = (byte)sCls;
                 byte indx = (byte)(sIndex & 31);
                 indx |= (byte)(iCcls << 5);
-                return (byte)indx;
+                return indx;
             }
             /// <summary>
             /// Inclusive on both ends. Casting the tick to int makes very large uint values

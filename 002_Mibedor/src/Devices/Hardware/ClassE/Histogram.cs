@@ -397,7 +397,7 @@ namespace Mibedor.Devices.Hardware.ClassE
 
 		private bool _parseAnalysisRecords(Stream stream)
 		{
-			int count = (int)stream.Length / (int)AnalysisRecordSz;     // Doesn't go over a 2K boundary.
+			int count = (int)stream.Length / AnalysisRecordSz;     // Doesn't go over a 2K boundary.
 			for (int i = 0; i < count; ++i) {
 				stream.Read(this.scoop, 0, AnalysisRecordSz);
 				this.fStream.Write(this.scoop, 0, AnalysisRecordSz);
@@ -427,7 +427,7 @@ namespace Mibedor.Devices.Hardware.ClassE
 
 		private bool _parseAlarmRecords(Stream stream)
 		{
-			int count = (int)stream.Length / (int)AlarmRecordSz;
+			int count = (int)stream.Length / AlarmRecordSz;
 			for (int i = 0; i < count; ++i) {
 				stream.Read(this.scoop, 0, AlarmRecordSz);
 				this.fStream.Write(this.scoop, 0, AlarmRecordSz);
