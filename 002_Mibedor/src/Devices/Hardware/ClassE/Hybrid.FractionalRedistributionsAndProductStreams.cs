@@ -698,7 +698,7 @@ namespace Mibedor.Devices.Hardware.ClassE
                 public bool DisplayInArchives
                 {
                     get { return this.miscFlags[0] != 0; }
-                    set { this.miscFlags[0] = ((value) ? 1u : 0u); }
+                    set { this.miscFlags[0] = (value) ? 1u : 0u; }
                 }
 
                 public edbProductStreamType StrType

@@ -134,8 +134,8 @@ namespace Mibedor.Devices.Hardware.ClassE
             /// One raw board temperature is exposed as two IDs, 71 in Fahrenheit and 72 in Celsius.
             /// </summary>
             [ExtendedField(false,
-                (Int32)71, edbDataTypeCode.BoardTempF,
-                (Int32)72, edbDataTypeCode.BoardTempC)] // F, C
+                71, edbDataTypeCode.BoardTempF,
+                72, edbDataTypeCode.BoardTempC)] // F, C
             private DTInt16 boardTemp;
             [DeviceArray(typeof(DTStreamQueueItem),
                  10, false, false, false)]

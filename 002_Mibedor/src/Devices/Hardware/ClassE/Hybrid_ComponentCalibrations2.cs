@@ -258,7 +258,7 @@ namespace Mibedor.Devices.Hardware.ClassE
 				{
 					get
 					{
-						return string.Format("{0}", (object)Language.EnumGetValue(typeof(edbSensorClass), (object)edbSensorClass.H2S, App));
+						return string.Format("{0}", Language.EnumGetValue(typeof(edbSensorClass), (object)edbSensorClass.H2S, App));
 					}
 				}
 				private class ComponentPD : DeviceObject, IMoleComponentCalItemPD, IMoleComponentCalItem, IDeviceObject
@@ -584,7 +584,7 @@ namespace Mibedor.Devices.Hardware.ClassE
 				{
 					get
 					{
-						return string.Format("{0}", (object)Language.EnumGetValue(typeof(edbSensorClass), (object)edbSensorClass.H2O, App));
+						return string.Format("{0}", Language.EnumGetValue(typeof(edbSensorClass), (object)edbSensorClass.H2O, App));
 					}
 				}
 				private class ComponentCP : DeviceObject, IMoleComponentCalItemStd, IMoleComponentCalItem, IDeviceObject
@@ -960,7 +960,7 @@ namespace Mibedor.Devices.Hardware.ClassE
 				{
 					get
 					{
-						return string.Format("{0}", (object)Language.EnumGetValue(typeof(edbSensorClass), (object)edbSensorClass.CO2, App));
+						return string.Format("{0}", Language.EnumGetValue(typeof(edbSensorClass), (object)edbSensorClass.CO2, App));
 					}
 				}
 				private class ComponentNDIR : DeviceObject, IMoleComponentCalItemStd, IMoleComponentCalItem, IDeviceObject
@@ -1241,7 +1241,7 @@ namespace Mibedor.Devices.Hardware.ClassE
 				{
 					get
 					{
-						return string.Format("{0}", (object)Language.EnumGetValue(typeof(edbSensorClass), (object)edbSensorClass.O2, App));
+						return string.Format("{0}", Language.EnumGetValue(typeof(edbSensorClass), (object)edbSensorClass.O2, App));
 					}
 				}
 				private partial class ComponentEC : DeviceObject, IMoleComponentCalItemStd, IMoleComponentCalItem, IDeviceObject
