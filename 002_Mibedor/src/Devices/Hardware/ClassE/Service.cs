@@ -579,7 +579,7 @@ namespace Mibedor.Devices.Hardware.ClassE
                 //
                 //
                 // assign everything to literal
-                val = (byte)_findInstructionIndex(cmprsCodeLiteral, instructions);
+                val = _findInstructionIndex(cmprsCodeLiteral, instructions);
                 if (val >= instructions.Count) val = 0;
                 for (int i0 = 0; i0 < instructionMap.Length; i0++) instructionMap[i0] = val;
                 ushort instructionCountBody = 0;
@@ -587,7 +587,7 @@ namespace Mibedor.Devices.Hardware.ClassE
                 // position.
                 for (uint i1 = 0; i1 < 7; i1++)
                 {
-                    val = (byte)_findInstructionIndex(i1, instructions);
+                    val = _findInstructionIndex(i1, instructions);
                     if (val < (byte)instructions.Count)
                     {
                         ushort index = (ushort)(instructions[(val << 1) + 1] & 0xffff);
@@ -595,7 +595,7 @@ namespace Mibedor.Devices.Hardware.ClassE
                         ++instructionCountBody;
                     }
                 }
-                val = (byte)_findInstructionIndex(cmprsCodeDualByte, instructions);
+                val = _findInstructionIndex(cmprsCodeDualByte, instructions);
                 if (val < (byte)instructions.Count)
                 {
                     // For the first byte of the pair, the map keeps the pair instruction in the
@@ -606,13 +606,13 @@ namespace Mibedor.Devices.Hardware.ClassE
                     instructionMap[pVal] = (byte)((cacheVal << 4) | val);
                     instructionCountBody += 2;
                 }
-                val = (byte)_findInstructionIndex(cmprsCodeConsec, instructions);
+                val = _findInstructionIndex(cmprsCodeConsec, instructions);
                 // The run instruction index is folded into bits 8 to 15 of each run entry, so that
                 // the encoder can size its prefix.
                 for (int i1 = 0; i1 < consec.Count; i1 += 2) consec[i1 + 1] |= (uint)val << 8;
                 //
                 // step 3b: test dual-byte instruction. maybe add back to general packer. the dual bytes complicated the packing, and it may not be necessary,but its being left here for performance gain.
-                val = (byte)_findInstructionIndex(cmprsCodeDualByte, instructions);
+                val = _findInstructionIndex(cmprsCodeDualByte, instructions);
                 // step 3c: build packet for headers and body instructions.
                 output[0] = (byte)(instructionCountHead | (instructionCountBody << 4));
                 uint packetCounter = 1;
@@ -979,9 +979,9 @@ namespace Mibedor.Devices.Hardware.ClassE
                         index = tinbuf[0];
                         inbuf[0] = (byte)passCount;
                         inbuf[1] = (byte)stm1stSpecVal;
-                        inbuf[2] = (byte)index;
-                        inbuf[3] = (byte)index;
-                        inbuf[4] = (byte)index;
+                        inbuf[2] = index;
+                        inbuf[3] = index;
+                        inbuf[4] = index;
                         return 5;
                     }
                     //
@@ -1149,7 +1149,7 @@ namespace Mibedor.Devices.Hardware.ClassE
             //
             public ChangeLogUpload()
             {
-                Timestamp = (uint)DTTimestamp.ConvertToTimestamp(DateTime.Now);
+                Timestamp = DTTimestamp.ConvertToTimestamp(DateTime.Now);
                 ReleventChanges = new List<Record>();
             }
         }
