@@ -898,7 +898,7 @@ namespace Mibedor.Devices.Hardware.ClassF
                                         queryAnalysisReportSeek( bbRec.VmID, bbRec.UID, bbRec.IsCalibration, liveCycle );
 
                                         liveCycle = recorder.NewLiveCycle( bbRec.VmID );
-                                        uint key = CreateKey( ( int )OSAccessCode.Device_Analyses, ( uint )( ( UInt32 )sz * bbRec.VmID ) );
+                                        uint key = CreateKey( ( int )OSAccessCode.Device_Analyses, ( UInt32 )sz * bbRec.VmID );
                                         XPlatformInterconnect.Read( iLink, infoText,
                                             key, sz, new CommOnReceiveData( onRxAnalysisFromMemory ), liveCycle );
                                     }
@@ -1479,7 +1479,7 @@ namespace Mibedor.Devices.Hardware.ClassF
         {
             MemoryStream buffer = new MemoryStream();
             // LED states are placed from bit 13 upward, above the output states.
-            allStates |= ( ( uint )LEDs << 13 );
+            allStates |= ( LEDs << 13 );
             Serialization.Write( allStates, buffer );
 
             MemoryStream remoteData = new MemoryStream();
@@ -1739,7 +1739,7 @@ namespace Mibedor.Devices.Hardware.ClassF
         public uint CreateKey( uint nativeCode, uint offset )
         {
             offset &= 0x01FFFFFF;
-            offset |= ( uint )( ( UInt32 )nativeCode << 25 );
+            offset |= ( nativeCode << 25 );
             return offset;
         }
 

@@ -95,7 +95,7 @@ namespace Mibedor.Devices.Hardware.ClassF
                     byte[] cardTypes = new byte[16];
                     Serialization.ReadBytes(stream, cardTypes);
                     UInt16 iSize = iSec.AccessSize(itemCount, cardTypes);
-                    tasks.Add(new CommIOTask(iSec.ToString(), iSec.BaseKey, iSize, (uint)iSec.NativeCode));
+                    tasks.Add(new CommIOTask(iSec.ToString(), iSec.BaseKey, iSize, iSec.NativeCode));
                 }
                 // This is read even when the IO section is missing. In that case the IO section is
                 // simply not queued.
@@ -109,7 +109,7 @@ namespace Mibedor.Devices.Hardware.ClassF
             if (code == CommResponseCode.Success)
             {
                 IDeviceSection iSec = iApp[SectionCode.Setup_Application];
-                tasks.Add(new CommIOTask(iSec.ToString(), iSec.BaseKey, iSec.AccessSize(0), (uint)iSec.NativeCode));
+                tasks.Add(new CommIOTask(iSec.ToString(), iSec.BaseKey, iSec.AccessSize(0), iSec.NativeCode));
                 // Reads 23 counts in a row, one for each access code from 10 to 32. Every count is
                 // read, including skipped ones, to keep the stream aligned.
                 for (int loop = 0; loop < 23; loop++)
@@ -124,7 +124,7 @@ namespace Mibedor.Devices.Hardware.ClassF
                         UInt16 iSize = iSec1.AccessSize(itemCount);
                         // Sections with a size of zero have nothing to read and are not queued.
                         if (iSize > 0)
-                            tasks.Add(new CommIOTask(iSec1.ToString(), iSec1.BaseKey, iSec1.AccessSize(itemCount), (uint)iSec1.NativeCode));
+                            tasks.Add(new CommIOTask(iSec1.ToString(), iSec1.BaseKey, iSec1.AccessSize(itemCount), iSec1.NativeCode));
                     }
                 }
                 if (tasks.Count > 0)
