@@ -813,8 +813,8 @@ namespace Mibedor.Devices.Hardware.ClassF
             public DictionaryMasterDataType(IDeviceApplication pIApp): base(pIApp, false)
             {
                 // Each register base type has its own set of allowed Modbus data types.
-                // PrepareForFormat picks one set per row. The keys are the numbers stored for each
-                // type, and several of them borrow the values of DictionaryID constants.
+                // PrepareForFormat picks one set per row. The keys are the edbDataTypeCode numbers
+                // stored for each type.
                 optionBit1 = new DictionaryItem[1];
                 optionBit16 = new DictionaryItem[2];
                 optionBit32 = new DictionaryItem[2];
@@ -822,15 +822,15 @@ namespace Mibedor.Devices.Hardware.ClassF
                 optionM32 = new DictionaryItem[5];
                 optionBit1[0] = new DictionaryItem(this, Language.EnumGetValue(typeof(edbDataTypeCode), edbDataTypeCode.Bit0, iApp), 0);
                 optionBit16[0] = new DictionaryItem(this, Language.EnumGetValue(typeof(edbDataTypeCode), edbDataTypeCode.UInt16, iApp), 10);
-                optionBit16[1] = new DictionaryItem(this, Language.EnumGetValue(typeof(edbDataTypeCode), edbDataTypeCode.Int16, iApp), (int)DictionaryID_FlexComponents);
-                optionBit32[0] = new DictionaryItem(this, Language.EnumGetValue(typeof(edbDataTypeCode), edbDataTypeCode.Int32, iApp), (int)DictionaryID_TimedEventChannel);
+                optionBit16[1] = new DictionaryItem(this, Language.EnumGetValue(typeof(edbDataTypeCode), edbDataTypeCode.Int16, iApp), (int)edbDataTypeCode.Int16);
+                optionBit32[0] = new DictionaryItem(this, Language.EnumGetValue(typeof(edbDataTypeCode), edbDataTypeCode.Int32, iApp), (int)edbDataTypeCode.Int32);
                 optionBit32[1] = new DictionaryItem(this, Language.EnumGetValue(typeof(edbDataTypeCode), edbDataTypeCode.UInt32, iApp), 12);
-                optionIEEE745[0] = new DictionaryItem(this, Language.EnumGetValue(typeof(edbDataTypeCode), edbDataTypeCode.Float, iApp),   (int)DictionaryID_DisplayColors);
+                optionIEEE745[0] = new DictionaryItem(this, Language.EnumGetValue(typeof(edbDataTypeCode), edbDataTypeCode.Float, iApp),   (int)edbDataTypeCode.Float);
                 optionM32[0] = new DictionaryItem(this, Language.EnumGetValue(typeof(edbDataTypeCode), edbDataTypeCode.UInt16, iApp), 10);
-                optionM32[1] = new DictionaryItem(this, Language.EnumGetValue(typeof(edbDataTypeCode), edbDataTypeCode.Int16, iApp), (int)DictionaryID_FlexComponents);
+                optionM32[1] = new DictionaryItem(this, Language.EnumGetValue(typeof(edbDataTypeCode), edbDataTypeCode.Int16, iApp), (int)edbDataTypeCode.Int16);
                 optionM32[2] = new DictionaryItem(this, Language.EnumGetValue(typeof(edbDataTypeCode), edbDataTypeCode.UInt32, iApp), 12);
-                optionM32[3] = new DictionaryItem(this, Language.EnumGetValue(typeof(edbDataTypeCode), edbDataTypeCode.Int32, iApp), (int)DictionaryID_TimedEventChannel);
-                optionM32[4] = new DictionaryItem(this, Language.EnumGetValue(typeof(edbDataTypeCode), edbDataTypeCode.Float, iApp),   (int)DictionaryID_DisplayColors);
+                optionM32[3] = new DictionaryItem(this, Language.EnumGetValue(typeof(edbDataTypeCode), edbDataTypeCode.Int32, iApp), (int)edbDataTypeCode.Int32);
+                optionM32[4] = new DictionaryItem(this, Language.EnumGetValue(typeof(edbDataTypeCode), edbDataTypeCode.Float, iApp),   (int)edbDataTypeCode.Float);
 
                 XRef(null);
                 // XRef(null) only refreshes names. The bit list is the default until a row chooses
