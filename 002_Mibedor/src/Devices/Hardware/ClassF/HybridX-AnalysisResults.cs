@@ -820,15 +820,15 @@ namespace Mibedor.Devices.Hardware.ClassF
                 optionBit32 = new DictionaryItem[2];
                 optionIEEE745 = new DictionaryItem[1];
                 optionM32 = new DictionaryItem[5];
-                optionBit1[0] = new DictionaryItem(this, Language.EnumGetValue(typeof(edbDataTypeCode), edbDataTypeCode.Bit0, iApp), 0);
-                optionBit16[0] = new DictionaryItem(this, Language.EnumGetValue(typeof(edbDataTypeCode), edbDataTypeCode.UInt16, iApp), 10);
+                optionBit1[0] = new DictionaryItem(this, Language.EnumGetValue(typeof(edbDataTypeCode), edbDataTypeCode.Bit0, iApp), (int)edbDataTypeCode.Bit0);
+                optionBit16[0] = new DictionaryItem(this, Language.EnumGetValue(typeof(edbDataTypeCode), edbDataTypeCode.UInt16, iApp), (int)edbDataTypeCode.UInt16);
                 optionBit16[1] = new DictionaryItem(this, Language.EnumGetValue(typeof(edbDataTypeCode), edbDataTypeCode.Int16, iApp), (int)edbDataTypeCode.Int16);
                 optionBit32[0] = new DictionaryItem(this, Language.EnumGetValue(typeof(edbDataTypeCode), edbDataTypeCode.Int32, iApp), (int)edbDataTypeCode.Int32);
-                optionBit32[1] = new DictionaryItem(this, Language.EnumGetValue(typeof(edbDataTypeCode), edbDataTypeCode.UInt32, iApp), 12);
+                optionBit32[1] = new DictionaryItem(this, Language.EnumGetValue(typeof(edbDataTypeCode), edbDataTypeCode.UInt32, iApp), (int)edbDataTypeCode.UInt32);
                 optionIEEE745[0] = new DictionaryItem(this, Language.EnumGetValue(typeof(edbDataTypeCode), edbDataTypeCode.Float, iApp),   (int)edbDataTypeCode.Float);
-                optionM32[0] = new DictionaryItem(this, Language.EnumGetValue(typeof(edbDataTypeCode), edbDataTypeCode.UInt16, iApp), 10);
+                optionM32[0] = new DictionaryItem(this, Language.EnumGetValue(typeof(edbDataTypeCode), edbDataTypeCode.UInt16, iApp), (int)edbDataTypeCode.UInt16);
                 optionM32[1] = new DictionaryItem(this, Language.EnumGetValue(typeof(edbDataTypeCode), edbDataTypeCode.Int16, iApp), (int)edbDataTypeCode.Int16);
-                optionM32[2] = new DictionaryItem(this, Language.EnumGetValue(typeof(edbDataTypeCode), edbDataTypeCode.UInt32, iApp), 12);
+                optionM32[2] = new DictionaryItem(this, Language.EnumGetValue(typeof(edbDataTypeCode), edbDataTypeCode.UInt32, iApp), (int)edbDataTypeCode.UInt32);
                 optionM32[3] = new DictionaryItem(this, Language.EnumGetValue(typeof(edbDataTypeCode), edbDataTypeCode.Int32, iApp), (int)edbDataTypeCode.Int32);
                 optionM32[4] = new DictionaryItem(this, Language.EnumGetValue(typeof(edbDataTypeCode), edbDataTypeCode.Float, iApp),   (int)edbDataTypeCode.Float);
 
