@@ -241,7 +241,7 @@ namespace Mibedor.Devices.Hardware.ClassF
                 // With no list yet, this returns an int 0 rather than a byte, so callers get a
                 // different boxed type in that case.
                 if (items == null)
-                    return (int)0;
+                    return 0;
 
                 // With nothing checked, the first item's key is returned. Convert.ToByte throws if
                 // a key is above 255.
@@ -290,7 +290,7 @@ namespace Mibedor.Devices.Hardware.ClassF
             public override object GetValue()
             {
                 if (items == null)
-                    return (int)0;
+                    return 0;
 
                 int nIdx = items[0].Key;
 
@@ -354,7 +354,7 @@ namespace Mibedor.Devices.Hardware.ClassF
             public override object GetValue()
             {
                 // lastSelIndex below zero means nothing is selected, and 0 is returned.
-                return lastSelIndex >= 0 ? (int)items[lastSelIndex].Key : (int)0;
+                return lastSelIndex >= 0 ? items[lastSelIndex].Key : 0;
             }
             public override string Format(object obj)
             {

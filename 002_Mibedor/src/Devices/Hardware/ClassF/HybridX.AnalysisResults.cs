@@ -176,7 +176,7 @@ namespace Mibedor.Devices.Hardware.ClassF
 					{
 						cmp.gain = (float)iCalItem.Factor;
 						cmp.offset = (float)iCalItem.B;
-						cmp.calInfo.PivotID = (byte)iCalItem.PivotID;
+						cmp.calInfo.PivotID = iCalItem.PivotID;
 						cmp.calTableID.Value = (byte)iCalItem.Ordinal;
 
 						if (iCalItem is IMoleComponentCalItemTCD)
@@ -227,7 +227,7 @@ namespace Mibedor.Devices.Hardware.ClassF
 					// peaks are listed by ordinal, which is 1-based here.
 					if (pk.state.Value == 5)
 					{
-						string name = pk.App.GetPivotName((int)pk.PivotID);
+						string name = pk.App.GetPivotName(pk.PivotID);
 						list.Add(String.Format("Peak {0} [RT @ {1}]", name, pk.maxTm.ToString()));
 						list.Add(String.Format("Raw Area: {0}", pk.area.Value));
 						list.Add(String.Format("Concentration: {0:F3}", pk.ComponentValue));
@@ -754,7 +754,7 @@ namespace Mibedor.Devices.Hardware.ClassF
 				/// The low 5 bits hold the run event and the top 3 bits are header flags. The
 				/// setter keeps the header bits and replaces only the event bits.
 				/// </summary>
-				public byte					RunEvent					{ get { return (byte)((byte)normflagEvent.Value & EVENT_MASK); }
+				public byte					RunEvent					{ get { return (byte)(normflagEvent.Value & EVENT_MASK); }
 																		  set { normflagEvent.Value &= HDR_MASK;
 																				normflagEvent.Value |= (byte)(value & EVENT_MASK); } }
 
@@ -790,7 +790,7 @@ namespace Mibedor.Devices.Hardware.ClassF
 				/// <summary>
 				/// The three stored bytes are read little-endian into a 24-bit ID.
 				/// </summary>
-				public uint					UniqueID					{ get { return (uint)(uniqueID[0] | ((uint)uniqueID[1] << 8) | ((uint)uniqueID[2] << 16)); } }
+				public uint					UniqueID					{ get { return uniqueID[0] | ((uint)uniqueID[1] << 8) | ((uint)uniqueID[2] << 16); } }
 
 				public uint					FirstBlackboxIndex			{ get { return firstBBIndex.Value; } }
 
