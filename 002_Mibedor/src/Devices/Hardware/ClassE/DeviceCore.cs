@@ -1719,9 +1719,9 @@ namespace Mibedor.Devices.Hardware.ClassE
 
                 // This relies on user archive ids starting at 6. It also relies on record indexes
                 // staying below 2^20 so they do not collide with the archive number.
-                uint zz = ((uint)archiveID) - 6;
+                uint userArchiveIndex = ((uint)archiveID) - 6;
                 // Set the user archive index in the access key.
-                code |= zz << 20;
+                code |= userArchiveIndex << 20;
             }
             return code;
         }
@@ -1800,8 +1800,8 @@ namespace Mibedor.Devices.Hardware.ClassE
                 case OSAccessCode.Device_User_Archives:
                     {
 
-                        // The user archive number is read from bit 20 upward, matching the zz <<
-                        // 20 set in ArchiveKeyCreateKey.
+                        // The user archive number is read from bit 20 upward, matching the
+                        // userArchiveIndex << 20 set in ArchiveKeyCreateKey.
                         int aIndex = (int)(key.AreaOffset >> 20);
 
                         IUserArchive aObj = ((IUserArchives)_lookupByNativeCode[21]).Array[aIndex];
