@@ -1669,7 +1669,7 @@ namespace Mibedor.Devices.Hardware.ClassE
             if (iArchive.Ordinal < 0)
                 return ArchiveID.Alarms;
             else
-                return (ArchiveID)((byte)6 + (byte)iArchive.Ordinal);
+                return (ArchiveID)((byte)ArchiveID.User1 + (byte)iArchive.Ordinal);
         }
         /// <summary>
         /// The index key carries the archive id in bits 8 to 15. The low 4 bits are cleared
@@ -1719,7 +1719,7 @@ namespace Mibedor.Devices.Hardware.ClassE
 
                 // This relies on user archive ids starting at 6. It also relies on record indexes
                 // staying below 2^20 so they do not collide with the archive number.
-                uint userArchiveIndex = ((uint)archiveID) - 6;
+                uint userArchiveIndex = ((uint)archiveID) - (uint)ArchiveID.User1;
                 // Set the user archive index in the access key.
                 code |= userArchiveIndex << 20;
             }
