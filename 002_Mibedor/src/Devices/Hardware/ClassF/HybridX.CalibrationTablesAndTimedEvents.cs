@@ -777,19 +777,19 @@ namespace Mibedor.Devices.Hardware.ClassF
 							IMoleComponentCalTable vTbl = obj as IMoleComponentCalTable;
 							for (int i = 0; vTbl.Array != null && i < vTbl.Array.Count; i++)
 							{
-								var tmp = vTbl.Array[i];
+								var srcItem = vTbl.Array[i];
 								// A flat source table holds items for all calibration tables, so
 								// only entries tagged with this table's index are taken.
-								if (tmp.CalibrationTableIndex == Ordinal)
+								if (srcItem.CalibrationTableIndex == Ordinal)
 								{
-									var iVMod = this[tmp.SensorClass];
+									var iVMod = this[srcItem.SensorClass];
 									if (iVMod != null)
 									{
 										var iCal = iVMod.Array.Add() as IMoleComponentCalItem;
 										if (iCal != null)
 										{
-											iCal.Translate(tmp);
-											iCal.PivotID = getPivotIndex(iSecPivots, tmp);
+											iCal.Translate(srcItem);
+											iCal.PivotID = getPivotIndex(iSecPivots, srcItem);
 										}
 									}
 								}
