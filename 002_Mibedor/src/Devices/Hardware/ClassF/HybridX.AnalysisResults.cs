@@ -656,9 +656,9 @@ namespace Mibedor.Devices.Hardware.ClassF
 					{
 						float intTm = (float)(cmp.endTm.Value - cmp.startTm.Value);
 
-						float temp = (cmp.startVl.Value - cmp.endVl.Value);
+						float drop = (cmp.startVl.Value - cmp.endVl.Value);
 
-						float height = (temp / intTm) * 32f;
+						float height = (drop / intTm) * 32f;
 
 						return Math.Max(0f, height);
 					}
