@@ -263,10 +263,10 @@ namespace Mibedor.Devices.Hardware.ClassE
       /// </summary>
       private static edbSensorClass _convertSensorClassAndIDToClass(byte sensorClassAndID)
       {
-        byte tmp = (byte)(sensorClassAndID >> 5);
+        byte classCode = (byte)(sensorClassAndID >> 5);
         edbSensorClass cls = edbSensorClass.Standard;
-        if (tmp < Enum.GetNames(typeof(edbSensorClass)).Length)
-          cls = (edbSensorClass)tmp;
+        if (classCode < Enum.GetNames(typeof(edbSensorClass)).Length)
+          cls = (edbSensorClass)classCode;
         return cls;
       }
       /// <summary>
