@@ -2204,22 +2204,22 @@ namespace Mibedor.Devices.Hardware.ClassF
             /// </summary>
             private static void _parse( BlackBoxRecord bbRec, Stream stream )
             {
-                uint temporary = Serialization.ReadUInt32( stream );
-                bbRec.VmID = ( byte )( temporary & 0x07 );
-                temporary >>= 3;
-                bbRec.AnalysisID = ( byte )( temporary & 0x01F );
-                temporary >>= 5;
-                bbRec.Code = ( RecType )( temporary & 0x03 );
-                temporary >>= 2;
+                uint firstWord = Serialization.ReadUInt32( stream );
+                bbRec.VmID = ( byte )( firstWord & 0x07 );
+                firstWord >>= 3;
+                bbRec.AnalysisID = ( byte )( firstWord & 0x01F );
+                firstWord >>= 5;
+                bbRec.Code = ( RecType )( firstWord & 0x03 );
+                firstWord >>= 2;
 
                 // UID and SensorIndex/SampleIndex overlap on purpose: which reading applies
                 // depends on Code.
-                bbRec.UID = temporary;
+                bbRec.UID = firstWord;
 
-                bbRec.SensorIndex = ( byte )( temporary & 0x0F );
-                temporary >>= 4;
+                bbRec.SensorIndex = ( byte )( firstWord & 0x0F );
+                firstWord >>= 4;
 
-                bbRec.SampleIndex = temporary;
+                bbRec.SampleIndex = firstWord;
 
                 bbRec.IsCalibration = false;
                 // Every record is two 32-bit words. For Start/Stop the second word carries an
