@@ -30,13 +30,13 @@ namespace Mibedor.Devices.Hardware.ClassE
          internal const int Sz = 4 + SzDiagrams + SzGates + SzLeads;
 
          [ObjectID(526),
-         DeviceArray(typeof(Diagram), 20, false, true, false)]
+         DeviceArray(typeof(Diagram), MAX_LOGIC_DIAGRAMS, false, true, false)]
          private DTArray<ILogicDiagram> diagrams;
 
          [DeviceArray(typeof(Gate), MAX_LOGIC_GATES, false, true, true)]
          private DTArray<ILogicGate> gates;
 
-         [DeviceArray(typeof(Lead), 100, false, true, true)]
+         [DeviceArray(typeof(Lead), MAX_LOGIC_LEADS, false, true, true)]
          private DTArray<ILogicLead> leads;
 
          /// <summary>
@@ -52,7 +52,7 @@ namespace Mibedor.Devices.Hardware.ClassE
             return (uint)(52 * index); }
 
          private static int _leadRunLength(Gate gate) {
-            if (gate.FirstItemIndex >= 100 || gate.FirstItemIndex > gate.LastItemIndex) return 0;
+            if (gate.FirstItemIndex >= MAX_LOGIC_LEADS || gate.FirstItemIndex > gate.LastItemIndex) return 0;
             return gate.LastItemIndex - gate.FirstItemIndex + 1;
          }
 
@@ -83,7 +83,7 @@ namespace Mibedor.Devices.Hardware.ClassE
             int gateCount = 0, leadCount = 0;
 
             uiElements.Clear();
-            for (int i0 = 0; i0 < 20; i0++) {
+            for (int i0 = 0; i0 < MAX_LOGIC_DIAGRAMS; i0++) {
                if (i0 < diagramCount) {
                   Diagram dgm = new Diagram(diagrams, -1, 0, uiElements.Count, null);
                   dgm.Read(stream);
@@ -111,7 +111,7 @@ namespace Mibedor.Devices.Hardware.ClassE
             }
 
             List<Lead> leadList = new List<Lead>();
-            for (int i0 = 0; i0 < 100; i0++) {
+            for (int i0 = 0; i0 < MAX_LOGIC_LEADS; i0++) {
                if (i0 < leadCount) {
                   leadList.Add(new Lead((IDeviceSection)this, _getLeadOffset(i0), i0, stream));
                } else {
@@ -151,7 +151,7 @@ namespace Mibedor.Devices.Hardware.ClassE
 
          public override void Write(Stream stream) {
             //  ensure the lists now populated with live instances are flushed to their belly
-            if (diagrams.Count < 20 || gates.Count < MAX_LOGIC_GATES || leads.Count < 100) {
+            if (diagrams.Count < MAX_LOGIC_DIAGRAMS || gates.Count < MAX_LOGIC_GATES || leads.Count < MAX_LOGIC_LEADS) {
                PreprocessOnCommit();
             }
 
@@ -161,13 +161,13 @@ namespace Mibedor.Devices.Hardware.ClassE
             foreach (ILogicDiagram d in uiElements) if (d.Array.Count > 0) stored++;
             Serialization.Write(stored, stream);
 
-            for (int i0 = 0; i0 < 20; i0++)
+            for (int i0 = 0; i0 < MAX_LOGIC_DIAGRAMS; i0++)
                diagrams[i0].Write(stream);
 
             for (int i0 = 0; i0 < MAX_LOGIC_GATES; i0++)
                gates[i0].Write(stream);
 
-            for (int i0 = 0; i0 < 100; i0++)
+            for (int i0 = 0; i0 < MAX_LOGIC_LEADS; i0++)
                leads[i0].Write(stream);
          }
 
@@ -184,7 +184,7 @@ namespace Mibedor.Devices.Hardware.ClassE
          }
 
          public ILogicDiagram CreateDiagram() {
-            if (uiElements.Count < 20) {
+            if (uiElements.Count < MAX_LOGIC_DIAGRAMS) {
                // This returns null once all 20 diagram slots are used.
                Diagram dgm = new Diagram(diagrams, -1, 0, uiElements.Count);
                uiElements.Add(dgm);
@@ -309,7 +309,7 @@ namespace Mibedor.Devices.Hardware.ClassE
                for (int i2 = 0; i2 < uiElements[i0].Array.Count; i2++)
                   i1 += uiElements[i0].Array[i2].InputLeads.Count;
             }
-            return gate.InputLeads.Count + (100 - i1);
+            return gate.InputLeads.Count + (MAX_LOGIC_LEADS - i1);
          }
 
          /// <summary>
@@ -510,7 +510,7 @@ namespace Mibedor.Devices.Hardware.ClassE
             public override void Validate() {
                // A first index past the 100 lead slots, or after the last index, marks the gate as
                // having no leads; the range becomes 255/255, as Write stores it.
-               if (indexFirstLead.Value >= 100 || indexFirstLead.Value > indexLastLead.Value) {
+               if (indexFirstLead.Value >= MAX_LOGIC_LEADS || indexFirstLead.Value > indexLastLead.Value) {
                   indexFirstLead.Value = indexLastLead.Value = 255;
                   items.Clear();
                }
