@@ -99,7 +99,7 @@ namespace Mibedor.Devices.Hardware.ClassE
 
 					// The reset key and the checksum table both begin with this same word, so the
 					// two payloads must stay in step.
-					Serialization.Write( 19513365u, (Stream)stream );
+					Serialization.Write( 19513365u, stream );
 					// The reset is written before any section is queued, so the programming area
 					// is cleared ahead of the configuration tasks.
 					XPlatformInterconnect.Write( iApp.Link, "Resetting IAP", key, stream, null );
@@ -168,10 +168,10 @@ namespace Mibedor.Devices.Hardware.ClassE
 				//
 				// Write Application Children
 				//
-				Serialization.Write( 19513365u, (Stream)stream );
+				Serialization.Write( 19513365u, stream );
 				// Count is sent as Count minus one in a single byte, so an empty list wraps to 255
 				// and more than 256 tasks would truncate.
-				Serialization.Write( (byte)( togo.Count - 1 ), (Stream)stream );
+				Serialization.Write( (byte)( togo.Count - 1 ), stream );
 
 				//
 				// Write Configuration List
@@ -191,14 +191,14 @@ namespace Mibedor.Devices.Hardware.ClassE
 						//
 						// To Packed Stream
 						//
-						Serialization.Write( (byte)togo[i].Code, (Stream)stream );
+						Serialization.Write( (byte)togo[i].Code, stream );
 						// Length is narrowed to 16 bits; a section stream longer than 65535 bytes
 						// would report a wrapped size.
-						Serialization.Write( (ushort)togo[i].Stream.Length, (Stream)stream );
+						Serialization.Write( (ushort)togo[i].Stream.Length, stream );
 						// Each entry is code, length and CRC32 of the section bytes, rewound first
 						// because writing the section left its position at the end.
 						uint crc = Serialization.CRC32OnBuffer( togo[i].Stream, togo[i].Length );
-						Serialization.Write( crc, (Stream)stream );
+						Serialization.Write( crc, stream );
 					}
 				}
 

@@ -1408,7 +1408,7 @@ namespace Mibedor.Devices.Hardware.ClassE
 
         public IVariableAttribute CreateVariableAttribute(IDeviceSection iSecOwner, IDeviceObject obj)
         {
-            return new DTVariableAttribute((IDeviceObject)iSecOwner, -1, 0, -1, obj);
+            return new DTVariableAttribute(iSecOwner, -1, 0, -1, obj);
         }
 
         public uint CreateKey(IDeviceSection pISec, uint offset)
@@ -1757,7 +1757,7 @@ namespace Mibedor.Devices.Hardware.ClassE
                     // The field index goes above bit 1 of the attribute, and ArchiveKeyResolve
                     // reads it back with >> 2. Indexes above 511 would reach the type bits at 11.
                     dtAttr |= (ushort)(fieldIndex << 2);
-                    return new DTVariableAttribute((IDeviceObject)iSec, recordOffset, dtAttr);
+                    return new DTVariableAttribute(iSec, recordOffset, dtAttr);
                 }
             }
             return null;

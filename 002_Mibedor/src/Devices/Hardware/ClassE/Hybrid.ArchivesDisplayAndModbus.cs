@@ -194,7 +194,7 @@ namespace Mibedor.Devices.Hardware.ClassE
 					{
 					// A clone is taken before removal so the caller gets a detached copy of the
 					// removed record.
-					IVariableAttribute va = (items[nIndex] as ICloneable).Clone() as IVariableAttribute;
+					IVariableAttribute va = items[nIndex].Clone() as IVariableAttribute;
 					items.RemoveAt(nIndex);
 					if (registerCounts[category].Value > 0)
 						registerCounts[category].Value--;

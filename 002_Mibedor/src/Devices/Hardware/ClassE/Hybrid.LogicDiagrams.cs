@@ -68,7 +68,7 @@ namespace Mibedor.Devices.Hardware.ClassE
          public override IDeviceObject[] GetActiveChildren() {
             List<IDeviceObject> list = new List<IDeviceObject>();
             for (int i0 = 0; i0 < uiElements.Count; i0++) {
-               list.Add((IDeviceObject)uiElements[i0]);
+               list.Add(uiElements[i0]);
             }
             return list.ToArray();
          }
@@ -113,7 +113,7 @@ namespace Mibedor.Devices.Hardware.ClassE
             List<Lead> leadList = new List<Lead>();
             for (int i0 = 0; i0 < MAX_LOGIC_LEADS; i0++) {
                if (i0 < leadCount) {
-                  leadList.Add(new Lead((IDeviceSection)this, _getLeadOffset(i0), i0, stream));
+                  leadList.Add(new Lead(this, _getLeadOffset(i0), i0, stream));
                } else {
                   stream.Seek(8, SeekOrigin.Current);
                }
@@ -663,7 +663,7 @@ namespace Mibedor.Devices.Hardware.ClassE
                items.Sort(new comparer());
 
                //  moving to specific positions will reset their Binary ordinal position
-               for (int i0 = 0; i0 < items.Count; i0++) ((IDeviceObject)items[i0]).MoveTo(i0, 0);
+               for (int i0 = 0; i0 < items.Count; i0++) items[i0].MoveTo(i0, 0);
             }
 
             //  this is to sort the entries in the logic graph by X/Y location in the designer

@@ -587,7 +587,7 @@ namespace Mibedor.Devices.Hardware.ClassE
                     cgChannel.Name = "Low CG";
 
                     res.InputLeads[1].IsInverted = false;
-                    res.InputLeads[1].Variable = iApp.CreateVariableAttribute(cgChannel.Section, (IDeviceObject)cgChannel);
+                    res.InputLeads[1].Variable = iApp.CreateVariableAttribute(cgChannel.Section, cgChannel);
 
                     IDeviceObject[] ccevents = core.GetActiveChildren();
                     // Needs at least 11 active core children, with at least 2 children under the

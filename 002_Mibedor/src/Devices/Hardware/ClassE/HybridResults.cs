@@ -85,7 +85,7 @@ namespace Mibedor.Devices.Hardware.ClassE
             #region ctors
 
             public AnalysisStats(IDeviceObject pIObj, int objId, UInt32 ofs, int idx, System.Reflection.FieldInfo fi) : base(pIObj, objId, ofs, idx, fi) { }
-            public AnalysisStats(IDeviceSection pISec, int objId, UInt32 ofs, int idx, System.Reflection.FieldInfo fi) : base((IDeviceObject)pISec, objId, ofs, idx, fi) { }
+            public AnalysisStats(IDeviceSection pISec, int objId, UInt32 ofs, int idx, System.Reflection.FieldInfo fi) : base(pISec, objId, ofs, idx, fi) { }
 
             #endregion
         }
@@ -875,14 +875,14 @@ namespace Mibedor.Devices.Hardware.ClassE
                 /// upward and the configured controls from slot 8 upward as its children.
                 /// </summary>
                 public DTMasterPoll(DTArray<IMasterPollStats> pIObj, IModbusMasterRead iRd, IModbusMasterWrite iWr)
-                    : base((IDeviceObject)pIObj, 442, pIObj.ByteOffset, -1, null)
+                    : base(pIObj, 442, pIObj.ByteOffset, -1, null)
                 {
                     List<IDeviceObject> items = new List<IDeviceObject>();
 
                     for( int i = 0 ; i < iRd.Polls.Count ; i++ )
-                        items.Add( (IDeviceObject)pIObj.GetAbsItem( i ) );
+                        items.Add( pIObj.GetAbsItem( i ) );
                     for( int i = 0 ; i < iWr.Controls.Count ; i++ )
-                        items.Add( (IDeviceObject)pIObj.GetAbsItem( i + 8 ) );
+                        items.Add( pIObj.GetAbsItem( i + 8 ) );
 
                     children = items.ToArray();
                 }
