@@ -207,11 +207,11 @@ namespace Mibedor.Devices.Hardware.ClassF
                             case edbSensorClass.H2S:
                                 if( createdSims[ 0 ] == null )
                                     createdSims[ 0 ] = new SimulationH2SHybrid();
-                                return createdSims[ 0 ] as ATraceSimulator;
+                                return createdSims[ 0 ];
                             case edbSensorClass.TCD:
                                 if( createdSims[ 1 ] == null )
                                     createdSims[ 1 ] = new SimulationGCHybrid();
-                                return createdSims[ 1 ] as ATraceSimulator;
+                                return createdSims[ 1 ];
                             default:
                                 return null;
                         }
@@ -299,7 +299,7 @@ namespace Mibedor.Devices.Hardware.ClassF
                 //---read
                 uint key = reader.GetNextKeyAndParameters( iAnalysisResult.Array.Count, rstCount );
                 XPlatformInterconnect.Read( iLink, prompt, key, (ushort)reader.ArchiveRecordSize,
-                    new CommOnReceiveData( procReceiveData ), reader, reader.Stream as Stream );
+                    new CommOnReceiveData( procReceiveData ), reader, reader.Stream );
             }
             else
             {
@@ -853,7 +853,7 @@ namespace Mibedor.Devices.Hardware.ClassF
             reader.Stream.SetLength( 0 );
             Serialization.Write( reader.ArchiveIndexFirst, reader.Stream );
             XPlatformInterconnect.ReadSamples( iLink, syncText,
-                reader.Key, 1000, new CommOnReceiveData( onRxBlackboxLiveSamples ), reader, reader.Stream as Stream );
+                reader.Key, 1000, new CommOnReceiveData( onRxBlackboxLiveSamples ), reader, reader.Stream );
         }
 
         private void onRxBlackboxLiveSamples( CommResponseCode code, Stream stream, object asyncObj )
@@ -1044,7 +1044,7 @@ namespace Mibedor.Devices.Hardware.ClassF
 
             Stream stream = new MemoryStream();
             uint key = ArchiveRepeatReader.CreateAccess( iApp, id, absIndex, stream );
-            XPlatformInterconnect.Read( iLink, infoText, key, sz, callback, asyncObj, stream as Stream );
+            XPlatformInterconnect.Read( iLink, infoText, key, sz, callback, asyncObj, stream );
         }
 
         public void GetAnalysisData( ChartRecorder recorder, uint archiveIndex, bool isCal )
@@ -1117,7 +1117,7 @@ namespace Mibedor.Devices.Hardware.ClassF
 
                 XPlatformInterconnect.ReadSamples( iLink, syncText,
                     reader.Key, iApp.Link.MaxPacketSize,
-                        new CommOnReceiveData( onRxAnalysisBlackboxSamples ), reader, reader.Stream as Stream );
+                        new CommOnReceiveData( onRxAnalysisBlackboxSamples ), reader, reader.Stream );
             }
             else
             {
@@ -1198,7 +1198,7 @@ namespace Mibedor.Devices.Hardware.ClassF
 
             uint key = reader.GetNextKeyAndParameters( reader.CollectedCount, 1 );
             XPlatformInterconnect.Read( iLink, "Results",
-                key, ( ushort )reader.ArchiveRecordSize, new CommOnReceiveData( onRxResults ), reader, reader.Stream as Stream );
+                key, ( ushort )reader.ArchiveRecordSize, new CommOnReceiveData( onRxResults ), reader, reader.Stream );
         }
 
         public void onRxResults( CommResponseCode code, Stream stream, object asyncObj )
@@ -1259,7 +1259,7 @@ namespace Mibedor.Devices.Hardware.ClassF
                     // Perfect
                     else if( n <= c )
                     {
-                        iRes.Report.Results = xRes as IAnalysisResult;
+                        iRes.Report.Results = xRes;
                         iRes.FlagResults = true;
                     }
                     // Too New
@@ -1631,7 +1631,7 @@ namespace Mibedor.Devices.Hardware.ClassF
 
         public IVariableAttribute CreateVariableAttribute( IDeviceSection iSecOwner, IDeviceObject obj )
         {
-            return new DTVariableAttribute( ( IDeviceObject )iSecOwner, -1, 0, -1, obj );
+            return new DTVariableAttribute( iSecOwner, -1, 0, -1, obj );
         }
 
         public uint CreateKey( IDeviceSection pISec, uint offset )
@@ -2030,7 +2030,7 @@ namespace Mibedor.Devices.Hardware.ClassF
                     }
                     //---
                     attr |= ( ushort )( fieldIndex << 2 );
-                    return new DTVariableAttribute( ( IDeviceObject )iSec, areaOffset, attr );
+                    return new DTVariableAttribute( iSec, areaOffset, attr );
                 }
             }
             return null;
@@ -2306,7 +2306,7 @@ namespace Mibedor.Devices.Hardware.ClassF
                             //---create StringArray: 
                             //------'slot'#,'AI':'DI','Description','','Source','Time'
                             String[] rSource = new String[]{ GetEventText( va, funcCode, resourceCode, timestamp,
-                                stream, App as IDeviceApplication ) };
+                                stream, App ) };
 
                             //---format & append
                             ArchiveReader.Record record = new ArchiveReader.Record( list.Count, timestamp, 0, rSource );

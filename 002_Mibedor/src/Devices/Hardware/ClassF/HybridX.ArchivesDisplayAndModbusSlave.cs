@@ -768,7 +768,7 @@ namespace Mibedor.Devices.Hardware.ClassF
                 // optimize for the max item count
                 if ((absIndex >= 0) && (absIndex < this.items.Count))
                 {
-                    IVariableAttribute va = (((ICloneable)this.items[absIndex]).Clone()) as IVariableAttribute;
+                    IVariableAttribute va = this.items[absIndex].Clone() as IVariableAttribute;
                     this.items.RemoveAt(absIndex);
                     if (((this.registerCounts)[category]).Value > 0)
                         ((this.registerCounts)[category]).Value--;

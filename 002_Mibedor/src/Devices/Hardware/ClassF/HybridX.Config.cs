@@ -77,7 +77,7 @@ namespace Mibedor.Devices.Hardware.ClassF
 
                 for(int i=0;i<virtualAIs.Length;i++)
                 {
-                    ChannelCfg_AI chP1 = (ChannelCfg_AI)virtualAIs.GetAbsItem(i);
+                    ChannelCfg_AI chP1 = virtualAIs.GetAbsItem(i);
                     chP1.Name = String.Format("Virtual AI #{0}", i + 1);
                     chP1.InputZeroI = 0;
                     // Virtual AIs map an input range of 0..MAX_MASTER_POLL_REGISTERS to an output
@@ -177,11 +177,11 @@ namespace Mibedor.Devices.Hardware.ClassF
             private void fixChannels()
             {
                 for (int i = 0; i < virtualDIs.Length; i++)
-                    ((ChannelCfg_DI)virtualDIs.GetAbsItem(i)).SetParam(edbCardType.Controller);
+                    virtualDIs.GetAbsItem(i).SetParam(edbCardType.Controller);
                 for (int i = 0; i < virtualDOs.Length; i++)
-                    ((ChannelCfg_DO)virtualDOs.GetAbsItem(i)).SetParam(edbCardType.Controller);
+                    virtualDOs.GetAbsItem(i).SetParam(edbCardType.Controller);
                 for (int i = 0; i < virtualAIs.Length; i++)
-                    ((ChannelCfg_AI)virtualAIs.GetAbsItem(i)).SetParam(edbCardType.Controller);
+                    virtualAIs.GetAbsItem(i).SetParam(edbCardType.Controller);
             }
         }
 
@@ -699,11 +699,11 @@ namespace Mibedor.Devices.Hardware.ClassF
                 public override IDeviceObject[] GetActiveChildren()
                 {
                     List<IDeviceObject> lc = new List<IDeviceObject>();
-                    lc.Add((IDeviceObject)setpoint);
-                    lc.Add((IDeviceObject)hysteresis);
-                    lc.Add((IDeviceObject)ctrl);
-                    lc.Add((IDeviceObject)almOnDelay);
-                    lc.Add((IDeviceObject)almOffDelay);
+                    lc.Add(setpoint);
+                    lc.Add(hysteresis);
+                    lc.Add(ctrl);
+                    lc.Add(almOnDelay);
+                    lc.Add(almOffDelay);
                     return lc.ToArray();
                 }
 
