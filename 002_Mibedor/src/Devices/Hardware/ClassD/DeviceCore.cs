@@ -149,7 +149,7 @@ namespace Mibedor.Devices.Hardware.ClassD
 
         public IVariableAttribute CreateVariableAttribute(IDeviceSection iSecOwner, IDeviceObject obj)
         {
-            return new DTVariableAttribute((IDeviceObject)iSecOwner, -1, 0, -1, obj);
+            return new DTVariableAttribute(iSecOwner, -1, 0, -1, obj);
         }
 
         public uint CreateKey(IDeviceSection pISec, uint offset)
