@@ -3038,7 +3038,7 @@ namespace Mibedor.Devices.Hardware.ClassD.Valnoria
 				[DeviceArray(_maxTriggers, false, false, false)]
 				DTArray<DeviceEvents.TrapAndInterval> triggers;
 
-				public TDeviceArray<IVariableAttribute> Array { get { return items as TDeviceArray<IVariableAttribute>; } }
+				public TDeviceArray<IVariableAttribute> Array { get { return items; } }
 				public string Name { get { return name.Value; } set { name.Value = value; } }
 				public int MaxRecordCount { get { return maxRecords.Value; } set { maxRecords.Value = value; } }
 				public DeviceEvents.TrapAndInterval[] WaitFor { get { return triggers.ToArray(); } }
