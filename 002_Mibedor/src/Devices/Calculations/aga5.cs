@@ -607,7 +607,7 @@ public static RecordData[] GetTable( )
 				rec.IdealGasRelativeDensity	= gs.GetValue( edbGlobalConstantType.IdealGasRelativeDensity, cmpID );
 			}
 
-			pTbl.App.EndUpdate( ( IDeviceObject ) pTbl );
+			pTbl.App.EndUpdate( pTbl );
 
 			return true;
 		}
