@@ -364,7 +364,7 @@ namespace Mibedor.Devices.Hardware.ClassC.H2S
 			ReportDocument	rptDoc = _initReport( pTitle, 250, DeviceContext.H2S );
             AnalysisReportGroup[] apAn = UICoreDevice._getList( list );
 			List<List<AnalysisReportGroup>>
-						str = new List<List<AnalysisReportGroup>>( );
+						byStream = new List<List<AnalysisReportGroup>>( );
 			if ( apAn != null && apAn.Length != 0 )
 			{
 				// create lists by stream
@@ -374,9 +374,9 @@ namespace Mibedor.Devices.Hardware.ClassC.H2S
 					AnalysisReportGroup	rSet = apAn[ t ];
 					// Pads the list so it can be indexed directly by stream id. Streams with no
 					// results leave empty lists, and these are skipped below.
-					while ( str.Count <= rSet.Results.StreamID )
-						str.Add ( new List<AnalysisReportGroup> ( ) );
-					str[ rSet.Results.StreamID ].Add( rSet );
+					while ( byStream.Count <= rSet.Results.StreamID )
+						byStream.Add ( new List<AnalysisReportGroup> ( ) );
+					byStream[ rSet.Results.StreamID ].Add( rSet );
 					// Each result is written out in full in input order before any stats are
 					// added, so the stats come at the end of the document.
 					_formatSingleton( rSet, rptDoc );
@@ -385,14 +385,14 @@ namespace Mibedor.Devices.Hardware.ClassC.H2S
 				//
 				IDeviceApplication		iApp = apAn[ 0 ].IApp;
 				IMoleComponentCalTables	cObj = iApp[ SectionCode.Archive_Calibration_Tables ] as IMoleComponentCalTables;
-				foreach ( List<AnalysisReportGroup> rLst in str )
+				foreach ( List<AnalysisReportGroup> rLst in byStream )
 				{
 					if ( rLst != null && rLst.Count > 0 )
 					{
-						string			str1 = UICoreDevice._fmtStreamName( iApp, rLst[ 0 ].Results.StreamID );
+						string			streamName = UICoreDevice._fmtStreamName( iApp, rLst[ 0 ].Results.StreamID );
 						rptDoc.Info.Add( " " );
 						rptDoc.Info.Add( "<lineof:->" );
-						rptDoc.Info.Add( string.Format( "{0} : {1}", str1, Language.Name( 546 ) ) ); // "Stats"
+						rptDoc.Info.Add( string.Format( "{0} : {1}", streamName, Language.Name( 546 ) ) ); // "Stats"
 						// The calibration table is taken from the first result of the stream. Each
 						// later result is matched by position t in its own table.
 						IMoleComponentCalTable calTab1 = cObj.Tables[ rLst[ 0 ].Results.CalibrationTableID ];
