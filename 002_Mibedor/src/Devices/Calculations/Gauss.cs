@@ -143,7 +143,7 @@ namespace Mibedor.Devices.Calculations
                 // about stepSize at the last sample before the apex.
                 for (int i = 0; i < gauss.frontWd; i++)
                 {
-                    data[i] = (float)(height * Math.Pow(2.718281828459045, -(incr * incr * inv)));
+                    data[i] = (float)(height * Math.Pow(Math.E, -(incr * incr * inv)));
                     incr -= stepSize;
                 }
 
@@ -154,7 +154,7 @@ namespace Mibedor.Devices.Calculations
                 // gets the largest incr.
                 for (int i = data.Length - 1; i > gauss.frontWd; i--)
                 {
-                    data[i] = (float)(height * Math.Pow(2.718281828459045, -(incr * incr * inv)));
+                    data[i] = (float)(height * Math.Pow(Math.E, -(incr * incr * inv)));
                     incr -= stepSize;
                 }
 
@@ -183,7 +183,7 @@ namespace Mibedor.Devices.Calculations
         static float _generatePoint(float a, float b, float c2Inv, float x)
         {
             float cval = x - b;
-            return (float)(a * Math.Pow(2.718281828459045, -(cval * cval * c2Inv)));
+            return (float)(a * Math.Pow(Math.E, -(cval * cval * c2Inv)));
         }
 
         static float _calcC2Inv(float wdInf)
