@@ -47,7 +47,7 @@ namespace Mibedor.Devices.Calculations
         /// <summary>
         /// Universal gas constant in J/(mol·K); _r2 is its square, used in the A terms.
         /// </summary>
-        private const double _REYNS = 8.314472;
+        private const double _r = 8.314472;
         private const double _r2 = 8.314472 * 8.314472;
 
         public static void ProcessA(IMoleComponentDictionary pTbl)
@@ -150,11 +150,11 @@ namespace Mibedor.Devices.Calculations
         private static void _pr_base(double tCritical, double pCritical, double acentric, double[] objs)
         {
             //: Table B.1; B0 - END.
-            //A = 0.457235 * (_REYNS * _REYNS) * tCritical^2 / pCritial
+            //A = 0.457235 * (_r * _r) * tCritical^2 / pCritial
             objs[0] = 0.4572353723871279 * _r2 * (tCritical * tCritical) / pCritical;
 
-            //B = 0.0777961 * _REYNS * tCritical / pCritical
-            objs[1] = 0.0777961 * _REYNS * tCritical / pCritical;
+            //B = 0.0777961 * _r * tCritical / pCritical
+            objs[1] = 0.0777961 * _r * tCritical / pCritical;
 
             //K = 0.37464 + 1.54226 * acentric - 0.26993 * acentric^2
             objs[2] = 0.37464 + (1.54226 * acentric) - (0.26993 * (acentric * acentric));
@@ -167,11 +167,11 @@ namespace Mibedor.Devices.Calculations
         private static void _rks_base(double tCritical, double pCritical, double acentric, double[] objs)
         {
             //: Table B.1; B0 - END.
-            //A = 0.42748 * (_REYNS * _REYNS) * tCritical^2 / pCritial
+            //A = 0.42748 * (_r * _r) * tCritical^2 / pCritial
             objs[0] = 0.42748 * _r2 * (tCritical * tCritical) / pCritical;
 
             //B = 0.08664 * _RYNS * tCritical / pCritical
-            objs[1] = 0.08664 * _REYNS * tCritical / pCritical;
+            objs[1] = 0.08664 * _r * tCritical / pCritical;
 
             //K = 0.48508 + 1.55171 * acentric - 0.15613 * acentric^2
             objs[2] = 0.48508 + (1.55171 * acentric) - (0.15613 * (acentric * acentric));
