@@ -48,7 +48,7 @@ namespace Mibedor.Devices.Calculations
         /// Universal gas constant in J/(mol·K); _r2 is its square, used in the A terms.
         /// </summary>
         private const double _r = 8.314472;
-        private const double _r2 = 8.314472 * 8.314472;
+        private const double _r2 = _r * _r;
 
         public static void ProcessA(IMoleComponentDictionary pTbl)
         {
