@@ -18,7 +18,7 @@ namespace Mibedor.ICE.Calculations
 		/// <summary>
 		/// This is the gas constant, so temperatures must be in K and pressures in Pa.
 		/// </summary>
-		private const double		_REYNS = 8.314472;				// m^3 Pa/(mol K)
+		private const double		_r = 8.314472;				// m^3 Pa/(mol K)
 		private const double		_r2    = 8.314472 * 8.314472;
 
 		public static void ProcessA(IMoleComponentDictionary pTbl)
@@ -104,7 +104,7 @@ namespace Mibedor.ICE.Calculations
 		private static void _pr_base(double tCritical, double pCritical, double acentric, double[] objs)
 		{
 			objs[0] =	0.45723553 * _r2 * (tCritical * tCritical) / pCritical;
-			objs[1] =	(0.07779608 * _REYNS * tCritical)	/pCritical;
+			objs[1] =	(0.07779608 * _r * tCritical)	/pCritical;
 			// The Peng-Robinson kappa is quadratic in the acentric factor; for example, ω=0.1
 			// gives about 0.526.
 			objs[2] =	0.37464 + 1.54226 * acentric - 0.26993 * (acentric * acentric);
@@ -113,7 +113,7 @@ namespace Mibedor.ICE.Calculations
 		private static void _rks_base(double tCritical, double pCritical, double acentric, double[] objs)
 		{
 			objs[0] =	0.42748 * _r2 * (tCritical * tCritical) / pCritical;
-			objs[1] =	(0.08664 * _REYNS * tCritical)	/pCritical;
+			objs[1] =	(0.08664 * _r * tCritical)	/pCritical;
 			objs[2] =	0.48508 + 1.55171 * acentric - 0.15613 * (acentric * acentric);
 		}
 	}

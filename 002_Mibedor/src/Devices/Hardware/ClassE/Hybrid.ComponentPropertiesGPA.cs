@@ -375,8 +375,8 @@ namespace Mibedor.Devices.Hardware.ClassE
             /// Universal gas constant in J/(mol·K). The A and B factors in _hcdp_base already
             /// contain it: 0.45724 × 8.314472² ≈ 31.6089 and 0.07780 × 8.314472 ≈ 0.64683.
             /// </summary>
-            private const double _REYNS = 8.314472;         // This is Ru
-            private const double _r2 = _REYNS * _REYNS;
+            private const double _r = 8.314472;         // This is Ru
+            private const double _r2 = _r * _r;
 
             internal class Record : DeviceObject, IPivotItemGPA, IPivotItem, IDeviceObject, IEquationOfState
             {
@@ -727,8 +727,8 @@ namespace Mibedor.Devices.Hardware.ClassE
             /// </summary>
             internal const int Sz = 21 * 140;
 
-            private const double _REYNS = 8.314472;         // This is Ru
-            private const double _r2 = _REYNS * _REYNS;
+            private const double _r = 8.314472;         // This is Ru
+            private const double _r2 = _r * _r;
 
             public ComponentPropertiesGPA1_AGA8(IDeviceApplication pIApp)
                 : base(pIApp, (int)SectionCode.Setup_Pivot_Table, SectionCode.Setup_Pivot_Table, 23, 0)
@@ -843,7 +843,7 @@ namespace Mibedor.Devices.Hardware.ClassE
                 if (method == Devices.Calculations.HCDP.edbMethod.Peng_Robinson)
                 {
                     // Same Peng-Robinson constants as the other tables, and R is already folded
-                    // in. Changing _REYNS alone does not change these numbers.
+                    // in. Changing _r alone does not change these numbers.
                     iCmp.A = 31.608895424419615 * (critT * critT) / critP;
                     iCmp.B = 0.6468334951592001 * critT / critP;
                     iCmp.K = 0.37464 + (1.54226 * omega) - (0.26993 * omega * omega);

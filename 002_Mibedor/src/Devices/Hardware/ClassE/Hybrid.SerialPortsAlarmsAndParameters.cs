@@ -1167,7 +1167,7 @@ internal partial class Hybrid
             DTArray<IPivotItem> items;
             #endregion
 
-            private const double _REYNS = 8.314472;
+            private const double _r = 8.314472;
             private const double _r2 = 69.130444638784;
 
             public ComponentPropertiesGPA(IDeviceApplication pIApp) : base(pIApp, 233, SectionCode.Setup_Pivot_Table, 23, 0)

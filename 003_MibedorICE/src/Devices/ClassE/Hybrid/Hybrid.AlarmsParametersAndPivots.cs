@@ -408,8 +408,8 @@ namespace Mibedor.ICE.Devices.ClassE.Hybrid
             /// <summary>
             /// This is the molar gas constant R. It is squared once for the A coefficient.
             /// </summary>
-            const double _REYNS = 8.314472;
-            const double _r2 = _REYNS * _REYNS;
+            const double _r = 8.314472;
+            const double _r2 = _r * _r;
             #endregion
 
             #region I M O L E   C O M P O N E N T S
@@ -524,13 +524,13 @@ namespace Mibedor.ICE.Devices.ClassE.Hybrid
                 if (method == edbMethod.Peng_Robinson)
                 {
                     iCmp.A = 0.457235529 * _r2 * (crittemp * crittemp) / critpress;
-                    iCmp.B = 0.0777961 * _REYNS * crittemp / critpress;
+                    iCmp.B = 0.0777961 * _r * crittemp / critpress;
                     iCmp.K = 0.37464 + 1.54226 * accentric - 0.26993 * (accentric * accentric);
                 }
                 else
                 {
                     iCmp.A = 0.42748 * _r2 * (crittemp * crittemp) / critpress;
-                    iCmp.B = 0.08664 * _REYNS * crittemp / critpress;
+                    iCmp.B = 0.08664 * _r * crittemp / critpress;
                     iCmp.K = 0.48508 + 1.55171 * accentric - 0.15613 * (accentric * accentric);
                 }
             }
