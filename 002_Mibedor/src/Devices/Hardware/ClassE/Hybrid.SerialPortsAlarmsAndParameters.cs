@@ -1168,7 +1168,7 @@ internal partial class Hybrid
             #endregion
 
             private const double _r = 8.314472;
-            private const double _r2 = 69.130444638784;
+            private const double _r2 = _r * _r;
 
             public ComponentPropertiesGPA(IDeviceApplication pIApp) : base(pIApp, 233, SectionCode.Setup_Pivot_Table, 23, 0)
             {
