@@ -243,8 +243,7 @@ namespace Mibedor.Devices.Communications
             public object Clone()
             {
                 MemoryStream stream = new MemoryStream(ToArray());
-                Record retval = new Record(origin, stream);
-                return retval;
+                return new Record(origin, stream);
             }
             #endregion
             #region Object Statics
