@@ -1298,8 +1298,7 @@ namespace Mibedor.Devices.Hardware.ClassC
                 /// </summary>
                 public Record Clone()
                 {
-                    Record rec = new Record(PivotID);
-                    return rec;
+                    return new Record(PivotID);
                 }
 
                 public void CollectOther(float[] values)
