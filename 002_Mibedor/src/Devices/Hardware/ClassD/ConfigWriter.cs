@@ -102,8 +102,7 @@ namespace Mibedor.Devices.Hardware.ClassD
 		{
 			MemoryStream ms = new MemoryStream();
 			iSec.Write(ms);
-			CommIOTask ci = new CommIOTask(iSec.ToString(), iSec.BaseKey, ms, iSec.NativeCode);
-			return ci;
+			return new CommIOTask(iSec.ToString(), iSec.BaseKey, ms, iSec.NativeCode);
 		}
 
 		private static CommIOTask[] _devIdRead = {

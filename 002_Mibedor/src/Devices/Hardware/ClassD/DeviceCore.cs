@@ -833,8 +833,7 @@ namespace Mibedor.Devices.Hardware.ClassD
                 /// </summary>
                 public Record Clone()
                 {
-                    Record rec = new Record(PivotID);
-                    return rec;
+                    return new Record(PivotID);
                 }
 
                 public void CollectData(int[] phyIndicies, IPhysicalProperties rows)
@@ -1177,9 +1176,7 @@ namespace Mibedor.Devices.Hardware.ClassD
 
         public uint CreateKey(IUserArchive iArchive, uint recordOffset, bool isAbsRecordIndex)
         {
-            uint k =  _archiveKeyCreateKey(_getArchiveID(iArchive), (int)recordOffset);
-
-            return k;
+            return _archiveKeyCreateKey(_getArchiveID(iArchive), (int)recordOffset);
         }
 
         public uint CreateIndexKey(IUserArchive iArchive)
