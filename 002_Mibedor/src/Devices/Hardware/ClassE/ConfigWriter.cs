@@ -278,8 +278,7 @@ namespace Mibedor.Devices.Hardware.ClassE
 
 			// The task code comes from the section's native code, which the checksum table later
 			// writes as one byte.
-			CommIOTask t = new CommIOTask( iSec.ToString(), iSec.BaseKey, stream, iSec.NativeCode );
-			return t;
+			return new CommIOTask( iSec.ToString(), iSec.BaseKey, stream, iSec.NativeCode );
 		}
 	}
 }

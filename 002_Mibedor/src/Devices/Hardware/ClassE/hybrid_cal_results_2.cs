@@ -40,8 +40,7 @@ namespace Mibedor.Devices.Hardware.ClassE
             #region IAnalysisResults members
             public IAnalysisResult GenerateCompatible(IDeviceObject iObj)
             {
-                Record rv = new Record(iObj, 242, 0, -1, null);
-                return rv;
+                return new Record(iObj, 242, 0, -1, null);
             }
             #endregion
             #region IHybridCalibrationResults members
@@ -113,8 +112,7 @@ namespace Mibedor.Devices.Hardware.ClassE
             {
                 // ObjectID 741 is passed here, unlike the 242 used for the section and for
                 // GenerateCompatible.
-                Record rv = new Record(this, 741, 0, currentTable, desiredTable);
-                return rv;
+                return new Record(this, 741, 0, currentTable, desiredTable);
             }
             #endregion
             private partial class Record : DeviceObject, ICalibrationResult
