@@ -2519,8 +2519,7 @@ namespace Mibedor.Devices.Hardware.ClassF
 
                 public Record Clone()
                 {
-                    Record rtn = new Record( PivotID );
-                    return rtn;
+                    return new Record( PivotID );
                 }
 
                 public void CollectData( int[] phyIndicies, IPhysicalProperties rows )

@@ -589,8 +589,7 @@ namespace Mibedor.Devices.Hardware.ClassF
 
             public override IDeviceObject[] GetActiveChildren()
             {
-                IDeviceObject[] c = tables.ToArray();
-                return c;
+                return tables.ToArray();
             }
 
             /// <summary>
