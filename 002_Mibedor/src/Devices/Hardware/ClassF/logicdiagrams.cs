@@ -20,18 +20,18 @@ namespace Mibedor.Devices.Hardware.ClassF
 			{
 				// A short count means the tables have not been rebuilt and padded since the last
 				// edit, so PreprocessOnCommit runs first to renumber and pad them.
-				if (diagrams.Count < 12 || gates.Count < MAX_DEF_LOGIC_GATES || leads.Count < 200)
+				if (diagrams.Count < MAX_DEF_LOGIC_DIAGRAMS || gates.Count < MAX_DEF_LOGIC_GATES || leads.Count < MAX_DEF_LOGIC_LEADS)
 					PreprocessOnCommit();
 				// The leading count is the number of diagrams that PreprocessOnCommit stores in a
 				// slot, so empty diagrams are left out.
 				int stored = 0;
 				foreach (ILogicDiagram d in uiElements) if (d.Array.Count > 0) stored++;
 				Serialization.Write(stored, stream);
-				for (int forI = 0; forI < 12; forI++)
+				for (int forI = 0; forI < MAX_DEF_LOGIC_DIAGRAMS; forI++)
 					diagrams.GetAbsItem(forI).Write(stream);
 				for (int forI = 0; forI < MAX_DEF_LOGIC_GATES; forI++)
 					gates.GetAbsItem(forI).Write(stream);
-				for (int forI = 0; forI < 200; forI++)
+				for (int forI = 0; forI < MAX_DEF_LOGIC_LEADS; forI++)
 					leads.GetAbsItem(forI).Write(stream);
 			}
 
@@ -53,7 +53,7 @@ namespace Mibedor.Devices.Hardware.ClassF
 			{
 				// Only 12 diagram slots exist; beyond that null is returned and the caller must
 				// handle it.
-				if (uiElements.Count < 12)
+				if (uiElements.Count < MAX_DEF_LOGIC_DIAGRAMS)
 				{
 					var l = new Diagram(diagrams, -1, 0, uiElements.Count, null);
 					uiElements.Add(l);
@@ -212,7 +212,7 @@ namespace Mibedor.Devices.Hardware.ClassF
 					for (int y = 0; y < uiElements[x].Array.Count; y++)
 						used += uiElements[x].Array[y].InputLeads.Count;
 				}
-				int free = 200 - used;
+				int free = MAX_DEF_LOGIC_LEADS - used;
 				return gate.InputLeads.Count + free;
 			}
 			/// <summary>
@@ -438,7 +438,7 @@ namespace Mibedor.Devices.Hardware.ClassF
 				/// </summary>
 				public override void Validate()
 				{
-					if(indexFirstLead.Value >= 200 || indexFirstLead.Value > indexLastLead.Value)
+					if(indexFirstLead.Value >= MAX_DEF_LOGIC_LEADS || indexFirstLead.Value > indexLastLead.Value)
 					{
 						indexFirstLead.Value = indexLastLead.Value = 255;
 						items.Clear();
