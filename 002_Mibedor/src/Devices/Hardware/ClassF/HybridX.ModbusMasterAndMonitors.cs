@@ -1132,9 +1132,9 @@ namespace Mibedor.Devices.Hardware.ClassF
             #region Spec
             // _calculateSize not important, but keep up with the series anyways
             // = 4 Bytes:Count + 12 diagrams * 52 Bytes:Diagram + 70 Gates * 8 Bytes:Gate + 200 Leads * 8 Bytes:Lead;
-            const int SzDiagrams = 12 * 52;
-            const int SzGates = 70 * 8;
-            const int SzLeads = 200 * 8;
+            const int SzDiagrams = MAX_DEF_LOGIC_DIAGRAMS * 52;
+            const int SzGates = MAX_DEF_LOGIC_GATES * 8;
+            const int SzLeads = MAX_DEF_LOGIC_LEADS * 8;
 
 			const uint ofsBaseDiagrams = 0;
 			/// <summary>
@@ -1154,11 +1154,11 @@ namespace Mibedor.Devices.Hardware.ClassF
             #endregion
 
             [ObjectID(526)]
-            [DeviceArray(typeof(Diagram), 12, false, true, false)]
+            [DeviceArray(typeof(Diagram), MAX_DEF_LOGIC_DIAGRAMS, false, true, false)]
             private DTArray<ILogicDiagram> diagrams;
-            [DeviceArray(typeof(Gate), 70, false, true, true)]
+            [DeviceArray(typeof(Gate), MAX_DEF_LOGIC_GATES, false, true, true)]
             private DTArray<ILogicGate> gates;
-            [DeviceArray(typeof(Lead), 200, false, true, true)]
+            [DeviceArray(typeof(Lead), MAX_DEF_LOGIC_LEADS, false, true, true)]
             private DTArray<ILogicLead> leads;
 
             private List<ILogicDiagram> uiElements = new List<ILogicDiagram>();
