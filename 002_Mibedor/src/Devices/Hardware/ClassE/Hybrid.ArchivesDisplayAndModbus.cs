@@ -512,16 +512,16 @@ namespace Mibedor.Devices.Hardware.ClassE
 			/// The fixed layout is 520 bytes of header plus 100 registers of 24 bytes, which is
 			/// 2920 bytes.
 			/// </summary>
-			internal const int Sz     = SzHdr2 + 100 * Register.Sz;
+			internal const int Sz     = SzHdr2 + MAX_MASTER_POLL_REGISTERS * Register.Sz;
 
 			#region read section data
 			private DTUInt16 pollTimout;
 			private DTUInt16 minPollInterval;
-			[DeviceArray(typeof(Poll), 8, false, true, true)]
+			[DeviceArray(typeof(Poll), MAX_MASTER_POLLS, false, true, true)]
 			[InheritLvlUp]
 			private DTArray<IModbusRead> items;
 
-			[DeviceArray(typeof(Register), 100, false, true, true)]
+			[DeviceArray(typeof(Register), MAX_MASTER_POLL_REGISTERS, false, true, true)]
 			[InheritLvlUp]
 			private DTArray<IRegisterAlias> regs;
 			#endregion read section data
@@ -587,7 +587,7 @@ namespace Mibedor.Devices.Hardware.ClassE
 					}
 
 				// NULL items
-				for (int i = items.Count; i < 8; i++)
+				for (int i = items.Count; i < MAX_MASTER_POLLS; i++)
 					{
 					Poll poll = items.GetAbsItem(i) as Poll;
 					poll.FirstRegister = 0;
@@ -904,7 +904,7 @@ namespace Mibedor.Devices.Hardware.ClassE
 				}
 				public int Capacity
 				{
-					get { return 100; }
+					get { return MAX_MASTER_POLL_REGISTERS; }
 				}
 				public int Count
 				{
@@ -1080,7 +1080,7 @@ namespace Mibedor.Devices.Hardware.ClassE
 					{
 						// Reading stops at table slot 100, so a poll can end up with fewer
 						// registers than its stored count when the table runs out.
-						if (startAt < 100)
+						if (startAt < MAX_MASTER_POLL_REGISTERS)
 							items.Add(new Register(regs[startAt++] as Register));
 					}
 					Renumber();
