@@ -332,7 +332,7 @@ namespace Mibedor.Devices.Hardware.ClassE
         {
             internal const int Sz = 5764; // 4 + 10 * 576
             [ObjectID(234)]
-            [DeviceArray(typeof(Record), 10, true, true, true)]
+            [DeviceArray(typeof(Record), MAX_STREAMS, true, true, true)]
             [InheritLvlUp]
             private DTArray<IProductStream> items;
 
@@ -630,7 +630,7 @@ namespace Mibedor.Devices.Hardware.ClassE
         {
             internal const int Sz = 844; // 4 + 10 * 84
             [ObjectID(234)]
-            [DeviceArray(typeof(Record), 10, true, true, true)]
+            [DeviceArray(typeof(Record), MAX_STREAMS, true, true, true)]
             [InheritLvlUp]
             private DTArray<IProductStream> items;
 

@@ -19,7 +19,7 @@ namespace Mibedor.Devices.Hardware.ClassE
             internal const int Sz = 844;
 
             [ObjectID(234)]
-            [DeviceArray(typeof(ProductStreamISO.Record), 10, true, true, true)]
+            [DeviceArray(typeof(ProductStreamISO.Record), MAX_STREAMS, true, true, true)]
             [InheritLvlUp]
             DTArray<IProductStream> items;
 
