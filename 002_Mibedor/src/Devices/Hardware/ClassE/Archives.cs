@@ -12,7 +12,7 @@ namespace Mibedor.Devices.Hardware.ClassE
             internal const int Sz = 2364;
 
             [ObjectID((int)Language.dictionary.RecordCount_Archives_User)]
-            [DeviceArray(typeof(Record), 10, true, false, false)]
+            [DeviceArray(typeof(Record), MAX_USER_ARCHIVES, true, false, false)]
             DTArray<IUserArchive> items;
 
             public TDeviceArray<IUserArchive> Array { get { return items; } }
