@@ -149,19 +149,19 @@ namespace Mibedor.Devices.Hardware.ClassE
             [FieldSize(1, 10)]
             private DTBytes analysisCmds;
             [ObjectID(75)]
-            [DeviceArray(typeof(ResultAI), 7, false, false, false)]
+            [DeviceArray(typeof(ResultAI), MAX_ANALOG_INPUT, false, false, false)]
             [CrossReference(SectionCode.Setup_Analog_Input)]
             private DTArray<IIOResult> analogInputs;
             [ObjectID(76)]
-            [DeviceArray(typeof(ResultAO), 2, false, false, false)]
+            [DeviceArray(typeof(ResultAO), MAX_ANALOG_OUTPUT, false, false, false)]
             [CrossReference(SectionCode.Setup_Analog_Output)]
             private DTArray<IIOResult> analogOutputs;
             [ObjectID(77)]
-            [DeviceArray(typeof(ResultFI), 1, false, false, false)]
+            [DeviceArray(typeof(ResultFI), MAX_FREQUENCY_INPUT, false, false, false)]
             [CrossReference(SectionCode.Setup_Frequency_Input)]
             private DTArray<IIOResult> frequencyInputs;
             [ObjectID(78)]
-            [DeviceArray(typeof(ResultFO), 5, false, false, false)]
+            [DeviceArray(typeof(ResultFO), MAX_FREQUENCY_OUTPUT, false, false, false)]
             [CrossReference(SectionCode.Setup_Frequency_Output)]
             private DTArray<IIOResult> frequencyOutputs;
             [ObjectID(526)]
@@ -172,7 +172,7 @@ namespace Mibedor.Devices.Hardware.ClassE
             [ObjectID(330)]
             private DTUInt16 bypassExitTmout1Hz;
             [ObjectID(344)]
-            [DeviceArray(32, false, false, false)]
+            [DeviceArray(MAX_ALARM_ITEM, false, false, false)]
             [CrossReference(SectionCode.Setup_Alarms)]
             private DTArray<DTUInt16TimerSeconds> alarmTicks;
             [ObjectID(479)]
