@@ -464,17 +464,17 @@ namespace Mibedor.ICE.Devices.ClassE.Hybrid
             {
                 properties.App.BeginUpdate();
 
-                var pT1 = GasDataSet.GetTable(GasDataSet.TableID.MolarMassGPA2145);
-                var pT2 = GasDataSet.GetTable(GasDataSet.TableID.MolarMassISO6976);
-                var pT3 = GasDataSet.GetTable(GasDataSet.TableID.Enthalpies);
-                var pT4 = GasDataSet.GetTable(GasDataSet.TableID.Stoichiometrics);
-                var pT5 = GasDataSet.GetTable(GasDataSet.TableID.HeatGas);
-                var pT6 = GasDataSet.GetTable(GasDataSet.TableID._2ndVirialCoeff);
-                var pT8 = GasDataSet.GetTable(GasDataSet.TableID.Criticals);
+                var molarMassGpa = GasDataSet.GetTable(GasDataSet.TableID.MolarMassGPA2145);
+                var molarMassIso = GasDataSet.GetTable(GasDataSet.TableID.MolarMassISO6976);
+                var enthalpies = GasDataSet.GetTable(GasDataSet.TableID.Enthalpies);
+                var stoichiometrics = GasDataSet.GetTable(GasDataSet.TableID.Stoichiometrics);
+                var heatGas = GasDataSet.GetTable(GasDataSet.TableID.HeatGas);
+                var secondVirials = GasDataSet.GetTable(GasDataSet.TableID._2ndVirialCoeff);
+                var criticals = GasDataSet.GetTable(GasDataSet.TableID.Criticals);
 
                 // The loop is bounded by the record count and the molar-mass table. The other data
                 // tables and AGA5.ComponentDefaults must have at least that many rows.
-                int n = Math.Min(properties.Count, pT1.Rows.Count);
+                int n = Math.Min(properties.Count, molarMassGpa.Rows.Count);
                 for (int i = 0; i < n; i++)
                 {
                     IMoleComponentAGA5 iCmp = properties[i];
@@ -482,23 +482,23 @@ namespace Mibedor.ICE.Devices.ClassE.Hybrid
                     iCmp.Name = AGA5.ComponentDefaults[i].Name;
                     iCmp.Description = AGA5.ComponentDefaults[i].Desc;
                     iCmp.CmpID = AGA5.ComponentDefaults[i].CmpID;
-                    iCmp.MolarMassGPA = Convert.ToSingle(pT1.Rows[i][0]);
-                    iCmp.MolarMassISO = Convert.ToSingle(pT2.Rows[i][0]);
-                    iCmp.Enthalpy = Convert.ToSingle(pT3.Rows[i][0]);
+                    iCmp.MolarMassGPA = Convert.ToSingle(molarMassGpa.Rows[i][0]);
+                    iCmp.MolarMassISO = Convert.ToSingle(molarMassIso.Rows[i][0]);
+                    iCmp.Enthalpy = Convert.ToSingle(enthalpies.Rows[i][0]);
 
-                    iCmp.Stoichiometrics[0] = Convert.ToSingle(pT4.Rows[i][0]);
-                    iCmp.Stoichiometrics[1] = Convert.ToSingle(pT4.Rows[i][1]);
-                    iCmp.Stoichiometrics[2] = Convert.ToSingle(pT4.Rows[i][2]);
-                    iCmp.Stoichiometrics[3] = Convert.ToSingle(pT4.Rows[i][3]);
-                    iCmp.HeatGas[0] = Convert.ToSingle(pT5.Rows[i][0]);
-                    iCmp.HeatGas[1] = Convert.ToSingle(pT5.Rows[i][1]);
-                    iCmp.HeatGas[2] = Convert.ToSingle(pT5.Rows[i][2]);
-                    iCmp._2ndVirialCoefficients[0] = Convert.ToSingle(pT6.Rows[i][0]);
-                    iCmp._2ndVirialCoefficients[1] = Convert.ToSingle(pT6.Rows[i][1]);
-                    iCmp._2ndVirialCoefficients[2] = Convert.ToSingle(pT6.Rows[i][2]);
-                    iCmp._2ndVirialCoefficients[3] = Convert.ToSingle(pT6.Rows[i][3]);
+                    iCmp.Stoichiometrics[0] = Convert.ToSingle(stoichiometrics.Rows[i][0]);
+                    iCmp.Stoichiometrics[1] = Convert.ToSingle(stoichiometrics.Rows[i][1]);
+                    iCmp.Stoichiometrics[2] = Convert.ToSingle(stoichiometrics.Rows[i][2]);
+                    iCmp.Stoichiometrics[3] = Convert.ToSingle(stoichiometrics.Rows[i][3]);
+                    iCmp.HeatGas[0] = Convert.ToSingle(heatGas.Rows[i][0]);
+                    iCmp.HeatGas[1] = Convert.ToSingle(heatGas.Rows[i][1]);
+                    iCmp.HeatGas[2] = Convert.ToSingle(heatGas.Rows[i][2]);
+                    iCmp._2ndVirialCoefficients[0] = Convert.ToSingle(secondVirials.Rows[i][0]);
+                    iCmp._2ndVirialCoefficients[1] = Convert.ToSingle(secondVirials.Rows[i][1]);
+                    iCmp._2ndVirialCoefficients[2] = Convert.ToSingle(secondVirials.Rows[i][2]);
+                    iCmp._2ndVirialCoefficients[3] = Convert.ToSingle(secondVirials.Rows[i][3]);
 
-                    _hcdp_base(pT8, iCmp, eosMethod);
+                    _hcdp_base(criticals, iCmp, eosMethod);
                 }
 
                 properties.App.CancelUpdates();
