@@ -264,7 +264,7 @@ namespace Mibedor.ICE.MFC.Charting
             // The simulation works on a compatible copy seeded from this cycle's results, so
             // calibration runs do not write into the live report.
             IAnalysisResults ares = iApp[SectionCode.Result_Analysis] as IAnalysisResults;
-            IAnalysisResult ires = (IAnalysisResult)ares.GenerateCompatible(ares);
+            IAnalysisResult ires = ares.GenerateCompatible(ares);
 
             ires.Initialize(this.source.Report.Results);
 

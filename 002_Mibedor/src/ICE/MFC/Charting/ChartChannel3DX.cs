@@ -2037,7 +2037,7 @@ namespace Mibedor.ICE.MFC.Charting
         bool vLastValid = false;
         for (int i = 0; list != null && i < list.Events.Count; i++)
         {
-          Vector3 v = obj.GetVector3((int)list.Events[i].Ticks);
+          Vector3 v = obj.GetVector3(list.Events[i].Ticks);
           if (list.Events[i].SensorIndex == obj.data.Ordinal)
           {
             switch (list.Events[i].Code)

@@ -723,7 +723,7 @@ namespace Mibedor.ICE.MFC.Charting
                             string[] res = new string[1];
                             edbAnalysisEventCode code = (edbAnalysisEventCode) rpt.Events[deIdx].Code;
                             res[0] = string.Format( "{0} @ {1}", code,
-                                DTAnalysisTicks15.Format( (int) rpt.Events[deIdx].Ticks ) );
+                                DTAnalysisTicks15.Format( rpt.Events[deIdx].Ticks ) );
                             return res;
                         }
                         else
@@ -761,7 +761,7 @@ namespace Mibedor.ICE.MFC.Charting
                             string[] res = new string[1];
                             edbAnalysisEventCode code = (edbAnalysisEventCode) rpt.Events[deIdx].Code;
                             res[0] = string.Format( "{0} @ {1}", code,
-                                DTAnalysisTicks15.Format( (int) rpt.Events[deIdx].Ticks ) );
+                                DTAnalysisTicks15.Format( rpt.Events[deIdx].Ticks ) );
                             return res;
                         }
                         else

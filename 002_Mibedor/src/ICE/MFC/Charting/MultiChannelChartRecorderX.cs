@@ -480,7 +480,7 @@ namespace Mibedor.ICE.MFC.Charting
                             {
                                 edbAnalysisEventCode ec = (edbAnalysisEventCode)rpt.Events[ sel ].Code;
 
-                                return new string[] { string.Format( "{0} @ {1}", ec.ToString(), DTAnalysisTicks15.Format( (int)rpt.Events[ sel ].Ticks ) ) };
+                                return new string[] { string.Format( "{0} @ {1}", ec.ToString(), DTAnalysisTicks15.Format( rpt.Events[ sel ].Ticks ) ) };
                             }
                             else return rpt.Results.GetInfo( rpt.Events[ sel ].Ticks, rpt.Events[ sel ].Ticks );
                         }
@@ -524,7 +524,7 @@ namespace Mibedor.ICE.MFC.Charting
                             {
                                 edbAnalysisEventCode ec = (edbAnalysisEventCode)rpt.Events[ sel ].Code;
 
-                                return new string[] { string.Format( "{0} @ {1}", ec.ToString(), DTAnalysisTicks15.Format( (int)rpt.Events[ sel ].Ticks ) ) };
+                                return new string[] { string.Format( "{0} @ {1}", ec.ToString(), DTAnalysisTicks15.Format( rpt.Events[ sel ].Ticks ) ) };
                             }
                             else return rpt.Results.GetInfo( rpt.Events[ sel ].Ticks, rpt.Events[ sel ].Ticks );
                         }
