@@ -293,7 +293,7 @@ namespace Mibedor.ICE.MFC.Decorations.DXObjects
 				for (int ii = 0; ii < objects.Count; ii++)
 				{
 					// Matches by reference, and only the first occurrence is removed.
-					if ((object)iObj == objects[ii])
+					if (iObj == objects[ii])
 					{
 						objects.RemoveAt(ii);
 						return;
