@@ -164,20 +164,20 @@ namespace Mibedor.ICE.MFC.Decorations.Geometrics
             switch (primaryAxis.origin)
             {
               case PlotOrigin.TopLeft:
-                if (isVertical) cy += (int)(pos - carH);
-                else cx += (int)(pos - carH);
+                if (isVertical) cy += pos - carH;
+                else cx += pos - carH;
                 break;
               case PlotOrigin.TopRight:
-                if (isVertical) cy += (int)(pos - carH);
-                else cx = left + (int)(cr - (pos + carH));
+                if (isVertical) cy += pos - carH;
+                else cx = left + (cr - (pos + carH));
                 break;
               case PlotOrigin.BottomLeft:
-                if (isVertical) cy = top + (int)(cb - (pos + carH));
-                else cx += (int)(pos - carH);
+                if (isVertical) cy = top + (cb - (pos + carH));
+                else cx += pos - carH;
                 break;
               case PlotOrigin.BottomRight:
-                if (isVertical) cy = top + (int)(cb - (pos + carH));
-                else cx = left + (int)(cr - (pos + carH));
+                if (isVertical) cy = top + (cb - (pos + carH));
+                else cx = left + (cr - (pos + carH));
                 break;
             }
 
