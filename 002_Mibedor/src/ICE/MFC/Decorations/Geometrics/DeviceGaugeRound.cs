@@ -761,7 +761,7 @@ namespace Mibedor.ICE.MFC.Decorations.Geometrics {
       }
       finally {
         if (sb != null)
-          ((IDisposable)sb).Dispose();
+          sb.Dispose();
       }
     }
 
