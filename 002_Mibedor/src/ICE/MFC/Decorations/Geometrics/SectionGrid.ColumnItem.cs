@@ -210,7 +210,7 @@ namespace Mibedor.ICE.MFC.Decorations.Geometrics
                                         ContextMenuStrip cms = customControl as ContextMenuStrip;
                                         if (cms.Items.Count > 0)
                                         {
-                                            screenPt = owner.PointToScreen(new Point((int)displayRect.X, (int)displayRect.Y + owner.rowHeight));
+                                            screenPt = owner.PointToScreen(new Point(displayRect.X, displayRect.Y + owner.rowHeight));
                                             cms.Show(screenPt);
                                         }
                                         else CancelEdit(true);

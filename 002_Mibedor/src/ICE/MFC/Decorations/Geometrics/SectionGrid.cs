@@ -794,7 +794,7 @@ namespace Mibedor.ICE.MFC.Decorations.Geometrics
                             if (i < sg.grid.Array.Count)
                             {
                                 int j = ((IDeviceObject)obj).Ordinal;
-                                rowName = sg.grid.Tbl.App.GetPivotName((int)j);
+                                rowName = sg.grid.Tbl.App.GetPivotName(j);
                             }
                             else rowName = string.Format("{0}", i + 1);
                             break;
