@@ -481,7 +481,7 @@ namespace Mibedor.ICE.MFC.Desktop
                     bool foundIval = false;
                     for (int ifind = 0; ifind < ISec5GrfE.Array.Count; ifind++)
                     {
-                        ISystemEvent mevent = ISec5GrfE.Array[ifind] as ISystemEvent;
+                        ISystemEvent mevent = ISec5GrfE.Array[ifind];
                         if (mevent.Event == edbClassification.Interval)
                         {
                             // Only an interval generator with index 24 counts; an interval event
@@ -505,7 +505,7 @@ namespace Mibedor.ICE.MFC.Desktop
                     bool foundCont = false;
                     for (int ifind = 0; ifind < ISec5GrfE.Array.Count; ifind++)
                     {
-                        ISystemEvent mevent = ISec5GrfE.Array[ifind] as ISystemEvent;
+                        ISystemEvent mevent = ISec5GrfE.Array[ifind];
                         if (mevent.Event == edbClassification.Continuous)
                         {
                             foundCont = true;
