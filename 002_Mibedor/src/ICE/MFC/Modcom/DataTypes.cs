@@ -285,7 +285,7 @@ namespace Mibedor.ICE.MFC.Modcom
       /// <summary>
       /// Before the first parse the value reads as 0.
       /// </summary>
-      public object Value { get { return myValue == null ? (object)0 : myValue; } }
+      public object Value { get { return myValue == null ? 0 : myValue; } }
       public string Text
       {
         get
