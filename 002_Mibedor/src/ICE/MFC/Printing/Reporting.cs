@@ -128,7 +128,7 @@ namespace Mibedor.ICE.MFC.Services
 
                     // The bitmap is two lines taller than the title text. That gives a half-line
                     // top margin, the "Created" line, and a half-line at the bottom.
-                    int fullHgt = (int)(hgt * (lines.Count + 2));
+                    int fullHgt = hgt * (lines.Count + 2);
                     System.Drawing.Bitmap ret = new System.Drawing.Bitmap(wid, fullHgt, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
                     float y = hgt / 2.0f;
                     using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(ret))
