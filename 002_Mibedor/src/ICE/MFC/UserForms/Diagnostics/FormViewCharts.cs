@@ -683,7 +683,7 @@ namespace Mibedor.ICE.MFC.UserForms.Diagnostics
 			public void SetFlexMap(List<int> fMap) { iTbl.Tables.SetFlexMap(fMap); }
 			public void Sort(System.Collections.IComparer comparer) { iTbl.Tables.Sort(comparer); }
 			public void Swap(int index1, int index2) { iTbl.Tables.Swap(index1, index2); }
-			public void Translate(int index, IDeviceObject value) { ((IDeviceArray)iTbl.Tables).Translate(index, value); }
+			public void Translate(int index, IDeviceObject value) { iTbl.Tables.Translate(index, value); }
 			public System.Reflection.PropertyInfo[] Visibility { get { return iTbl.Tables.Visibility; } set { iTbl.Tables.Visibility = value; } }
 			
 			/// <summary>
