@@ -157,7 +157,7 @@ namespace Mibedor.ICE.MFC.UserForms.Decorations
             else if (rPort.IsAppMasterRx) dbComboBoxPortUsage.SelectedIndex = op3_ApplicationRx;
             else if (rPort.IsAppMasterTx) dbComboBoxPortUsage.SelectedIndex = op2_ApplicationTx;
             else if (rPort.IsRemoteDisplay) dbComboBoxPortUsage.SelectedIndex = op4_ApplicationRmtDisp;     // Remote display
-            else dbComboBoxPortUsage.SelectedIndex = op0_None;
+            else dbComboBoxPortUsage.SelectedIndex = op0_System;
             isLoading = false;
         }
 
