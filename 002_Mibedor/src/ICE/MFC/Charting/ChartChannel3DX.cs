@@ -2026,7 +2026,7 @@ namespace Mibedor.ICE.MFC.Charting
 
         // Marker heights scale with the view height: cursors 55% of that, gain marks 45% of the
         // cursor height.
-        float iHeight = (obj.cycle3D.chart3D.context.ViewArea.Height / xTicks);
+        float iHeight = (obj.cycle3D.chart3D.context.ViewArea.Height / 15f);
         float cycH = (iHeight * 0.55f);
         float trcH = (cycH * 0.45f);
 
