@@ -429,7 +429,7 @@ namespace Mibedor.ICE.MFC.UserForms.Decorations
 
             // Orientation value 0 is Vertical, so the track height is its length; in horizontal
             // mode the width is used.
-            float sliderLength = (int)orientation == 0 ? slider.Height : slider.Width;
+            float sliderLength = (int)orientation == (int)Orientation.Vertical ? slider.Height : slider.Width;
             float rangeLength = rangeMax - rangeMin;
 
             // With a zero-length track or a zero range the previous scalingFactor is kept, which
@@ -446,11 +446,11 @@ namespace Mibedor.ICE.MFC.UserForms.Decorations
         {
 
             // determine the position of pt from the top of the control
-            int Position = (int)orientation == 0 ? pt.Y : pt.X;
+            int Position = (int)orientation == (int)Orientation.Vertical ? pt.Y : pt.X;
 
-            Position -= (int)orientation == 0 ? slider.Top : slider.Left;
+            Position -= (int)orientation == (int)Orientation.Vertical ? slider.Top : slider.Left;
 
-            int SliderLength = (int)orientation == 0 ? slider.Height : slider.Width; ;
+            int SliderLength = (int)orientation == (int)Orientation.Vertical ? slider.Height : slider.Width; ;
 
             // bounds check
             if (Position < 0) Position = 0;
