@@ -947,9 +947,9 @@ namespace Mibedor.ICE.MFC.Charting
         private void popupUserComment(bool canEdit)
         {
             Point location = new Point(Width / 2, Height / 2);
-            String[] temp = channels[0].SelectedCycle.Comment;
-            if (temp == null || temp.Length == 0) { temp = new String[1]; temp[0] = " "; }
-            showGraphInformationBox(temp, location, canEdit);
+            String[] commentLines = channels[0].SelectedCycle.Comment;
+            if (commentLines == null || commentLines.Length == 0) { commentLines = new String[1]; commentLines[0] = " "; }
+            showGraphInformationBox(commentLines, location, canEdit);
         }
         private void closeUserComment()
         {
