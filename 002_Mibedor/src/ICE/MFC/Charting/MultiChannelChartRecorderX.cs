@@ -460,16 +460,16 @@ namespace Mibedor.ICE.MFC.Charting
                 {
                     if ( rpt.Events.Count > 0 )
                     {
-                        int temp = int.MaxValue;
+                        int nearest = int.MaxValue;
                         int sel = -1;
 
                         // Find cycle event on this position.
                         for ( int ire = 0; ire < rpt.Events.Count; ire++ )
                         {
                             int between = Math.Abs( rpt.Events[ ire ].Ticks - timeTicks );
-                            if ( between <= width && between < temp )
+                            if ( between <= width && between < nearest )
                             {
-                                temp = between;
+                                nearest = between;
                                 sel = ire;
                             }
                         }
@@ -504,16 +504,16 @@ namespace Mibedor.ICE.MFC.Charting
                 {
                     if ( rpt.Events.Count > 0 )
                     {
-                        int temp = int.MaxValue;
+                        int nearest = int.MaxValue;
                         int sel = -1;
 
                         // Find cycle event on this position.
                         for ( int ire = 0; ire < rpt.Events.Count; ire++ )
                         {
                             int between = Math.Abs( rpt.Events[ ire ].Ticks - timeTicks );
-                            if ( between <= width && between < temp )
+                            if ( between <= width && between < nearest )
                             {
-                                temp = between;
+                                nearest = between;
                                 sel = ire;
                             }
                         }
