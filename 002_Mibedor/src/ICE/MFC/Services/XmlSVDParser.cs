@@ -145,11 +145,11 @@ namespace Mibedor.ICE.MFC.Services
                 /// </summary>
                 private static List<string> _getVariants(string fieldName)
                 {
-                    List<string> idk = null;
+                    List<string> variants = null;
 
                     if (char.IsDigit(fieldName[fieldName.Length - 1]))
                     {
-                        idk = new List<string>();
+                        variants = new List<string>();
                         
                         int j = fieldName.Length - 1;
                         // Moves j back to the first digit of the trailing run; it stops at 1, so a
@@ -157,15 +157,15 @@ namespace Mibedor.ICE.MFC.Services
                         for (; j > 0; j--) if (!char.IsDigit(fieldName[j - 1])) { break; }
 
                         string baseString = fieldName.Substring(0, j);
-                        idk.Add(baseString);
+                        variants.Add(baseString);
                         for (; j < fieldName.Length; j++)
                         {
                             string a =  string.Format("{0}{1}", baseString, fieldName[j]);
-                            idk.Add(a);
+                            variants.Add(a);
                         }
                     }
 
-                    return idk;
+                    return variants;
                 }
                 #endregion
             }
