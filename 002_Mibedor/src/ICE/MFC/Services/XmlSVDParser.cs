@@ -160,8 +160,7 @@ namespace Mibedor.ICE.MFC.Services
                         variants.Add(baseString);
                         for (; j < fieldName.Length; j++)
                         {
-                            string a =  string.Format("{0}{1}", baseString, fieldName[j]);
-                            variants.Add(a);
+                            variants.Add(string.Format("{0}{1}", baseString, fieldName[j]));
                         }
                     }
 
