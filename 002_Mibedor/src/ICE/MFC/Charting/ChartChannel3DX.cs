@@ -2171,8 +2171,7 @@ namespace Mibedor.ICE.MFC.Charting
           float v0 = x - x1;
           float v1 = (slope * v0) + y1;
           float v2 = y - v1;
-          float v3 = v2 * gain;
-          return v3;
+          return v2 * gain;
         }
       }
       // better translated as the continuity of samples stepping the division by per second, across horizontal seconds
