@@ -153,8 +153,7 @@ namespace Mibedor.ICE.MFC.Charting
             if ( channelIndex >= 0 && channelIndex < channels.Count )
             {
                 Channel c = channels[channelIndex];
-                Channel.Cycle cyc = c.LiveCycle;
-                return cyc;
+                return c.LiveCycle;
             }
             return null;
         }

@@ -1382,8 +1382,7 @@ namespace Mibedor.ICE.MFC.Charting
             if ( channelIndex >= 0 && channelIndex < charts.Count )
             {
                 Chart channel = charts[ channelIndex ];
-                Chart.Cycle cycle = channel.LiveCycle;
-                return cycle;
+                return channel.LiveCycle;
             }
 
             return null;
