@@ -293,8 +293,7 @@ namespace Mibedor.ICE.MFC.Services
             SrgsDocument document = new SrgsDocument();
             SrgsOneOf toggle = new SrgsOneOf(new SrgsItem[] { new SrgsItem("Enable"), new SrgsItem("Disable") });
             SrgsRule speech = new SrgsRule("VoiceOption", new SrgsElement[] { toggle });
-            Grammar g = new Grammar(document);
-            return g;
+            return new Grammar(document);
         }
     }
 }
