@@ -450,8 +450,8 @@ namespace Mibedor.ICE.MFC.Desktop
                     int Ok2RunDOindex = -1;
                     for (int ioIndx = 0; ioIndx < OutputsSection.DiscreteOutputs.Count; ioIndx++)
                     {
-                        IDiscreteOut temp = OutputsSection.DiscreteOutputs[ioIndx];
-                        if (temp.Name == "AnlzrSafeLock")
+                        IDiscreteOut output = OutputsSection.DiscreteOutputs[ioIndx];
+                        if (output.Name == "AnlzrSafeLock")
                         {
                             Ok2RunDOindex = ioIndx;
                             break;
