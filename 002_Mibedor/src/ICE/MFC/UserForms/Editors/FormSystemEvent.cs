@@ -74,8 +74,7 @@ namespace Mibedor.ICE.MFC.UserForms.Editors
                 {
                     ISystemEvent obj = pBase.Array[row];
                     labelDesc.Text = obj.ToString();
-                    object o =  obj.MorphedObject;
-                    propertyGrid1.SelectedObject = o;
+                    propertyGrid1.SelectedObject = obj.MorphedObject;
                 }
                 else 
                 {
