@@ -733,8 +733,7 @@ namespace Mibedor.ICE.MFC.ObjectParser
                             }
                         }
 
-                        string temp = new string(str, start, i - start);
-                        int ival = int.Parse(temp, System.Globalization.NumberStyles.HexNumber);
+                        int ival = int.Parse(new string(str, start, i - start), System.Globalization.NumberStyles.HexNumber);
                         list.Add(ival.ToString());
                     }
                     else if (Char.IsDigit(str[i]) || str[i] == '.')
