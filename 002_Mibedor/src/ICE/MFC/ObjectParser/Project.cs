@@ -380,8 +380,7 @@ namespace Mibedor.ICE.MFC.ObjectParser
                                     if (line.StartsWith("const unsigned long") && line.Contains("sizeof"))
                                     {
                                         Int32 idx = line.IndexOf("sizeof");
-                                        String temp2 = line.Substring(idx);
-                                        section.TypeName = FixedStrings.GetTextBetweenMarkers(temp2, '(', ')');
+                                        section.TypeName = FixedStrings.GetTextBetweenMarkers(line.Substring(idx), '(', ')');
                                     }
 
                                     if (String.IsNullOrEmpty(section.TypeName))
