@@ -42,8 +42,8 @@ namespace Mibedor.ICE.MFC.ObjectParser
         private static void _buildSymbol(CSymbol symbol, List<string> lines, StringBuilder sb)
         {
             Project.SectionInfo s;
-            bool temp1 = false;
-            bool temp2 = false;
+            bool hasNameProperty = false;
+            bool hasScaling = false;
             List<CSymbol> childs;
             List<CSymbol> childObjects;              
             string typeName;
@@ -55,29 +55,29 @@ namespace Mibedor.ICE.MFC.ObjectParser
             // IAnalogIn or IAnalogOut symbols get scaling members (ConvertRaw, RevertEU,
             // calcFactor), which reference inputZero, inputSpan, outputZero, outputSpan and factor
             // fields by name.
-            temp2 = isScaler(symbol);
+            hasScaling = isScaler(symbol);
 
             childObjects = new List<CSymbol>();
             foreach (CSymbol child in childs)
             {
                 // Array children are resolved to their element type, first by type name and then
-                // by variable name; if both lookups fail, temp is null and the next dereference
+                // by variable name; if both lookups fail, elementSymbol is null and the next dereference
                 // throws.
                 if (child.IsArray)
                 {
                     if (!String.IsNullOrEmpty(child.DeviceDataType) && child.DeviceDataType.Contains("String")) //String array
                         continue;
-                    CSymbol temp = symbol.Owner.Project.SearchObjectType(child.ObjectType);
-                    if (temp == null)
-                        temp = symbol.Owner.Project.SearchVariableName(child.ObjectType);
+                    CSymbol elementSymbol = symbol.Owner.Project.SearchObjectType(child.ObjectType);
+                    if (elementSymbol == null)
+                        elementSymbol = symbol.Owner.Project.SearchVariableName(child.ObjectType);
 
-                    if (temp.VariableName == "VAR_ATTRIBUTE")
+                    if (elementSymbol.VariableName == "VAR_ATTRIBUTE")
                         continue;
-                    if (temp.ObjectType == "VAR_ATTRIBUTE")
+                    if (elementSymbol.ObjectType == "VAR_ATTRIBUTE")
                         continue;
 
-                    if (temp.ChildCount > 0)
-                        childObjects.Add(temp);
+                    if (elementSymbol.ChildCount > 0)
+                        childObjects.Add(elementSymbol);
                 }
                 else if (child.ChildCount > 0)
                 {
@@ -183,7 +183,7 @@ namespace Mibedor.ICE.MFC.ObjectParser
                         // A Name property on the interface turns on the ObjectName override
                         // emitted further down.
                         if (info.Name == "Name")
-                            temp1 = true;
+                            hasNameProperty = true;
                         // addPropertyToText removes each matched child from childs. Matched
                         // members are therefore consumed and cannot back a second property, and
                         // the caller's Children list is changed as well.
@@ -191,7 +191,7 @@ namespace Mibedor.ICE.MFC.ObjectParser
                     }
                 }
 
-                if (temp2)
+                if (hasScaling)
                 {
                     addText("public Single ConvertRaw(Int32 value) { return ((value - this.inputZero.Value) * this.factor.Value) + this.outputZero.Value; }", lines);
                     addText("public Single ConvertRaw(Single value) { return ((value - this.inputZero.Value) * this.factor.Value) + this.outputZero.Value; }", lines);
@@ -220,11 +220,11 @@ namespace Mibedor.ICE.MFC.ObjectParser
 
             if (s == null)
             {
-                if (temp1 || temp2)
+                if (hasNameProperty || hasScaling)
                 {
                     startRegion("IDeviceObject Members", lines);
 
-                    if (temp1)
+                    if (hasNameProperty)
                     {
                         addText("public override string ObjectName", lines);
                         openBrace(lines);
@@ -240,7 +240,7 @@ namespace Mibedor.ICE.MFC.ObjectParser
                         closeBrace(lines);
                     }
 
-                    if (temp2)
+                    if (hasScaling)
                     {
                         addText("public override void Validate()", lines);
                         openBrace(lines);
@@ -271,7 +271,7 @@ namespace Mibedor.ICE.MFC.ObjectParser
             if(s == null)
                 addText("public override string ToString() { return this.ObjectName; }", lines);
 
-            if(temp2)
+            if(hasScaling)
             {
                 startRegion("Helpers", lines);
                 addText(String.Format("private static void calcFactor({0} rec)", typeName), lines);
