@@ -116,11 +116,11 @@ namespace Mibedor.ICE.MFC.Desktop
             List<List<string>> sendList = new List<List<string>>();
             
             // load first level
-            foreach (ListViewItem htTemp in this.listView1.Items)
+            foreach (ListViewItem item in this.listView1.Items)
             {
-                List<string> temp = new List<string>();
-                temp.Add(htTemp.Name);
-                sendList.Add(temp);
+                List<string> entry = new List<string>();
+                entry.Add(item.Name);
+                sendList.Add(entry);
             }
             return sendList;
         }
