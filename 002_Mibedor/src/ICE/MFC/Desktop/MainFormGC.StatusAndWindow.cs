@@ -17,16 +17,16 @@ namespace Mibedor.ICE.MFC.Desktop
         private void onReceiveAnalysisCodeDataUIpdate(IDeviceSection iSec, object asyncObj)
         {
             // Unbox
-            var precast = iSec as ICoreResultsE;
-            var cas = precast.App[SectionCode.Setup_Analyses] as IHybridAnalyses;
+            var coreResults = iSec as ICoreResultsE;
+            var cas = coreResults.App[SectionCode.Setup_Analyses] as IHybridAnalyses;
 
-            var i_sensor = precast.App[SectionCode.Setup_Analog_Input] as IAnalogIns;
+            var i_sensor = coreResults.App[SectionCode.Setup_Analog_Input] as IAnalogIns;
 
-            var stream1 = precast.App.GetStream(precast.AnalysisRuntime1.StreamID);
+            var stream1 = coreResults.App.GetStream(coreResults.AnalysisRuntime1.StreamID);
 
             // Bit 15 of Lockouts is the override flag. It is read before the per-analysis lockout
             // check, so the override banner wins over the locked banner.
-            LockoutOverrideEngaged = Miscellaneous.GetBitState((uint)precast.Lockouts, 15);
+            LockoutOverrideEngaged = Miscellaneous.GetBitState((uint)coreResults.Lockouts, 15);
             bool isLocked = getLockoutState(); // show Red in false GC
 
 
@@ -59,7 +59,7 @@ namespace Mibedor.ICE.MFC.Desktop
 
             toolStripStatusLabelDet1Dat.Text = "1";
             // Passing a null stream is allowed here; the analysis state alone picks the mode text.
-            toolStripStatusLabelMode1Dat.Text = _modeToString(precast.AnalysisRuntime1, stream1, precast.HaltCommanded);
+            toolStripStatusLabelMode1Dat.Text = _modeToString(coreResults.AnalysisRuntime1, stream1, coreResults.HaltCommanded);
             if (stream1 != null)
             {
                 // Analyses are indexed by the stream's Ordinal, so the analysis array must cover
@@ -68,7 +68,7 @@ namespace Mibedor.ICE.MFC.Desktop
                 int foundIndex = 0;
                 // Only the first queue entry is read. If WaitFor has 4 entries, events 0-3 give
                 // "Unknown", 4 or 5 give "Manual", and 6 and above give an empty string.
-                byte lastEvent = precast.StreamQueue[foundIndex].Event;
+                byte lastEvent = coreResults.StreamQueue[foundIndex].Event;
                 string eventStr = string.Empty;
                 if (ana != null && foundIndex != -1)
                 {
@@ -86,7 +86,7 @@ namespace Mibedor.ICE.MFC.Desktop
                 else
                 {
                     // Non-process streams show their run progress, for example "Name(2of5)".
-                    toolStripStatusLabelStream1Dat.Text = String.Format("{0}({1}of{2})", _streamToName(stream1), precast.CurrentStreamRunCount, precast.CurrentStreamRunTotal);
+                    toolStripStatusLabelStream1Dat.Text = String.Format("{0}({1}of{2})", _streamToName(stream1), coreResults.CurrentStreamRunCount, coreResults.CurrentStreamRunTotal);
                 }
             }
             else
@@ -94,10 +94,10 @@ namespace Mibedor.ICE.MFC.Desktop
                 toolStripStatusLabelStream1Dat.Text = "NA";
             }
             // The next stream is the one currently being purged.
-            toolStripStatusLabelNext1Dat.Text = _streamToName(precast.App.GetStream(precast.AnalysisRuntime1.PurgingStream));
-            toolStripStatusLabelAnalysisTm1Dat.Text = roundSecondsDisplayForStatusBar(precast.AnalysisRuntime1.Elapsed.Text);
-            toolStripStatusLabelCycleTm1Dat.Text = roundSecondsDisplayForStatusBar(precast.AnalysisRuntime1.Cycle.Text);
-            uint xmtime = precast.Timestamp;
+            toolStripStatusLabelNext1Dat.Text = _streamToName(coreResults.App.GetStream(coreResults.AnalysisRuntime1.PurgingStream));
+            toolStripStatusLabelAnalysisTm1Dat.Text = roundSecondsDisplayForStatusBar(coreResults.AnalysisRuntime1.Elapsed.Text);
+            toolStripStatusLabelCycleTm1Dat.Text = roundSecondsDisplayForStatusBar(coreResults.AnalysisRuntime1.Cycle.Text);
+            uint xmtime = coreResults.Timestamp;
 
             // The alarm button is shown only while the port is online. Its colour is still
             // recomputed on every update.
@@ -109,7 +109,7 @@ namespace Mibedor.ICE.MFC.Desktop
             {
                 button_StatusBarAlarm.Visible = false;
             }
-            button_StatusBarAlarm.BackColor = setAlarmIndicatorBackCol(precast);
+            button_StatusBarAlarm.BackColor = setAlarmIndicatorBackCol(coreResults);
 
             toolstripStatusLbl_AccessLvl.Text = setStatusBar_UserAccess();
             // The raw device timestamp is converted according to the link's device class.
@@ -132,7 +132,7 @@ namespace Mibedor.ICE.MFC.Desktop
 
                 toolStripStatusLabelDet1Dat.Text = "1,2";
                 // Also Runtime2 has a different Stream ID
-                stream1 = precast.App.GetStream(precast.AnalysisRuntime2.StreamID);
+                stream1 = coreResults.App.GetStream(coreResults.AnalysisRuntime2.StreamID);
             }
             else
             {
@@ -150,7 +150,7 @@ namespace Mibedor.ICE.MFC.Desktop
             {
                 // Every open page that implements IGCUserControl receives the same results object
                 // on each update.
-                if (item is IGCUserControl) ((IGCUserControl)item).UpdateLive(precast);
+                if (item is IGCUserControl) ((IGCUserControl)item).UpdateLive(coreResults);
             }
             // End
         }
