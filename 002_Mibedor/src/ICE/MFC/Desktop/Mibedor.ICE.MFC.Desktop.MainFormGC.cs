@@ -520,12 +520,12 @@ namespace Mibedor.ICE.MFC.Desktop
                         mevent.Event = edbClassification.Continuous;
                     }
 
-                    IProductStreams IStuffStrs = IApp[SectionCode.Setup_Streams] as IProductStreams;
+                    IProductStreams productStreams = IApp[SectionCode.Setup_Streams] as IProductStreams;
                     // Streams and analyses are paired by position, so the stream array must hold
                     // at least as many entries as the analysis array.
                     for (int ane = 0; ane < ISec7Analyses.Array.Count; ane++)
                     {
-                        IProductStream instStr = IStuffStrs.Array[ane];
+                        IProductStream instStr = productStreams.Array[ane];
                         IHybridAnalysis anInst = ISec7Analyses.Array[ane];
                         int i2ndElmnt = anInst.WaitFor[1].EventIndex;
                         if (instStr.StrType == edbProductStreamType.Calibration)
