@@ -347,39 +347,39 @@ namespace Mibedor.ICE.MFC.Desktop
         #region Status / Common To Switch
         private static string _modeToString(IAnalysisRuntime iAna, IProductStream iStream, bool haltCommanded)
         {
-            string skipResult = t1;
+            string skipResult = modeIdle;
 
             // States 1-5 map to their own texts. State 0, and any value not listed, keeps the
-            // default t1.
+            // default modeIdle.
             switch (iAna.MachineState)
             {
                 case 1: // Stream Switch
-                    skipResult = t2;
+                    skipResult = modeStreamSwitch;
                     break;
                 case 2: // Stream Purge
-                    skipResult = t3;
+                    skipResult = modePurge;
                     break;
                 case 3: // Stream Buffering
-                    skipResult = t4;
+                    skipResult = modeBuffering;
                     break;
                 // During analysis a non-process stream is shown as "Calibrate". A missing stream
                 // falls back to the process text.
                 case 4: // Stream Analysis
                     if (iStream != null)
-                        skipResult = (iStream.StrType == edbProductStreamType.Process) ? t5 : "Calibrate";
+                        skipResult = (iStream.StrType == edbProductStreamType.Process) ? modeAnalysis : "Calibrate";
                     else
-                        skipResult = t5;
+                        skipResult = modeAnalysis;
                     break;
                 case 5: // Stream Finalize
-                    skipResult = t6;
+                    skipResult = modeFinalize;
                     break;
             }
             // When a halt has been commanded, an idle machine (state 0) shows the plain idle text.
-            // Any other state gets the halting suffix, giving "<state text> <hlting>".
+            // Any other state gets the halting suffix, giving "<state text> <haltPending>".
             if (haltCommanded)
             {
-                if (iAna.MachineState == 0) skipResult = t1; 
-                else skipResult = $"{skipResult} {hlting}";
+                if (iAna.MachineState == 0) skipResult = modeIdle; 
+                else skipResult = $"{skipResult} {haltPending}";
             }
             return skipResult;
         }

@@ -87,13 +87,13 @@ namespace Mibedor.ICE.MFC.Desktop
         private FormWindowState WinLastState;
         public ComponentVisibilityService VisibilityService;
 
-        private const string t1 = "Idle";
-        private const string t2 = "Stream Switch";
-        private const string t3 = "Purge";
-        private const string t4 = "Buffering";
-        private const string t5 = "Analysis";
-        private const string t6 = "Finalize";
-        private const string hlting = "(Halt Pending)";
+        private const string modeIdle = "Idle";
+        private const string modeStreamSwitch = "Stream Switch";
+        private const string modePurge = "Purge";
+        private const string modeBuffering = "Buffering";
+        private const string modeAnalysis = "Analysis";
+        private const string modeFinalize = "Finalize";
+        private const string haltPending = "(Halt Pending)";
 
         private const int HT_CAPTION = 2;
         private const int HTLEFT = 10;
