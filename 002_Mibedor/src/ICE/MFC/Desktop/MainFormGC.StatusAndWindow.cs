@@ -347,41 +347,41 @@ namespace Mibedor.ICE.MFC.Desktop
         #region Status / Common To Switch
         private static string _modeToString(IAnalysisRuntime iAna, IProductStream iStream, bool haltCommanded)
         {
-            string skipResult = modeIdle;
+            string modeText = modeIdle;
 
             // States 1-5 map to their own texts. State 0, and any value not listed, keeps the
             // default modeIdle.
             switch (iAna.MachineState)
             {
                 case 1: // Stream Switch
-                    skipResult = modeStreamSwitch;
+                    modeText = modeStreamSwitch;
                     break;
                 case 2: // Stream Purge
-                    skipResult = modePurge;
+                    modeText = modePurge;
                     break;
                 case 3: // Stream Buffering
-                    skipResult = modeBuffering;
+                    modeText = modeBuffering;
                     break;
                 // During analysis a non-process stream is shown as "Calibrate". A missing stream
                 // falls back to the process text.
                 case 4: // Stream Analysis
                     if (iStream != null)
-                        skipResult = (iStream.StrType == edbProductStreamType.Process) ? modeAnalysis : "Calibrate";
+                        modeText = (iStream.StrType == edbProductStreamType.Process) ? modeAnalysis : "Calibrate";
                     else
-                        skipResult = modeAnalysis;
+                        modeText = modeAnalysis;
                     break;
                 case 5: // Stream Finalize
-                    skipResult = modeFinalize;
+                    modeText = modeFinalize;
                     break;
             }
             // When a halt has been commanded, an idle machine (state 0) shows the plain idle text.
             // Any other state gets the halting suffix, giving "<state text> <haltPending>".
             if (haltCommanded)
             {
-                if (iAna.MachineState == 0) skipResult = modeIdle; 
-                else skipResult = $"{skipResult} {haltPending}";
+                if (iAna.MachineState == 0) modeText = modeIdle; 
+                else modeText = $"{modeText} {haltPending}";
             }
-            return skipResult;
+            return modeText;
         }
 
 
