@@ -144,10 +144,10 @@ namespace Mibedor.ICE.MFC
             if (e.ExceptionObject != null)
             {
                 DateTime dt = DateTime.Now;
-                List<string> list2 = new List<string>();
-                list2.Add(dt.ToShortDateString() + " " + dt.ToShortTimeString() + "\n");
-                list2.Add(e.ExceptionObject.ToString());
-                saveException(list2);
+                List<string> logLines = new List<string>();
+                logLines.Add(dt.ToShortDateString() + " " + dt.ToShortTimeString() + "\n");
+                logLines.Add(e.ExceptionObject.ToString());
+                saveException(logLines);
             }
         }
 
