@@ -501,7 +501,6 @@ namespace Mibedor.ICE.MFC.Desktop
                         mevent.Event = edbClassification.Interval;
                         ((Generator)mevent).IndexOf = 24;
                     }
-                    //5.6.4
                     bool foundCont = false;
                     for (int ifind = 0; ifind < ISec5GrfE.Array.Count; ifind++)
                     {
