@@ -640,7 +640,7 @@ namespace Mibedor.ICE.MFC.Desktop
         protected override bool ProcessKeyPreview(ref Message m)
         {
             // This is to test out some event discovery
-            if (m.Msg == 0x100)
+            if (m.Msg == (int)Helper.WindowsMessage.WM_KEYDOWN)
             {
                 string test = m.ToString();
 
