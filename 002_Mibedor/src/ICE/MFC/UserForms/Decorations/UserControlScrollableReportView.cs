@@ -109,7 +109,7 @@ namespace Mibedor.ICE.MFC.UserForms.Decorations
         {
             // Keys are read before normal dispatch, so paging keys scroll the report even when a
             // child would take them; the message is still passed on below.
-            if (msg.Msg == 256) //WM_KEYFIRST)
+            if (msg.Msg == (int)Helper.WindowsMessage.WM_KEYDOWN)
             {
                 switch ((int)msg.WParam)
                 {
