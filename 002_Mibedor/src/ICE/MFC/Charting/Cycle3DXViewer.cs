@@ -1245,7 +1245,7 @@ namespace Mibedor.ICE.MFC.Charting
                             // If this is the active cycle, estimate the remaining time in the analaysis
                             if (chart.IsSelectedCycleLiveCycle && EstimatedAnalysisTicks > 0)
                             {
-                                float estimated = minTime + (EstimatedAnalysisTicks / 15.0f);
+                                float estimated = minTime + (EstimatedAnalysisTicks / Chart3DXAnalysis.TicksPerSecond);
                                 maxTime = Math.Max(estimated, maxTime);
                             }
                             else // If the analysis is complete, check the actual end point
@@ -1305,7 +1305,7 @@ namespace Mibedor.ICE.MFC.Charting
                             // If this is the active cycle, estimate the remaining time in the analaysis
                             if (chart.IsSelectedCycleLiveCycle && EstimatedAnalysisTicks > 0)
                             {
-                                float estimated = minTime + (EstimatedAnalysisTicks / 15.0f);
+                                float estimated = minTime + (EstimatedAnalysisTicks / Chart3DXAnalysis.TicksPerSecond);
                                 maxTime = Math.Max(estimated, maxTime);
                             }
                             else   // If the analysis is complete, check the actual end point
