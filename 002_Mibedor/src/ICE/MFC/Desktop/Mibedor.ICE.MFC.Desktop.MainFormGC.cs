@@ -462,7 +462,7 @@ namespace Mibedor.ICE.MFC.Desktop
 
                     // The scan result is only computed here; the streams are rewritten
                     // unconditionally by changeAllStreamsLockoutSetup below.
-                    bool MockAnlzSafeLckReq = scannStreamsForLockoutSetup(Ok2RunDOindex);  //determines if the flag lockout setup is some how messed up
+                    bool lockoutSetupNeedsEdit = scannStreamsForLockoutSetup(Ok2RunDOindex);  //determines if the flag lockout setup is some how messed up
 
                     if (lckHndlr.SetupLockoutBlockReq(LckBlckSetup))
                     {
