@@ -63,13 +63,13 @@ namespace Mibedor.ICE.MFC.Decorations.Geometrics {
       _buildGraphic();
     }
     public override bool Initialize(IDeviceObject iObj) {
-      string me = this.Text;
+      string oldText = this.Text;
       // In design mode the typed Text wins; at run time the language table supplies it, and a
       // difference is reported as a change.
       string newText = (this.DesignMode) ? this.Text
       : Language.Name(languageID, null, context);
 
-      if (string.Compare(me, newText) != 0)
+      if (string.Compare(oldText, newText) != 0)
         this.didChange = true;
 
       base.Initialize(iObj);
