@@ -481,7 +481,7 @@ namespace Mibedor.ICE.MFC.Desktop
                 // five.
                 while (ts.Tables.Count < 5)
                 {
-                    object test = ts.Tables.Add();
+                    ts.Tables.Add();
                 }
                 for (int tableNum = 0; tableNum < 5; tableNum++)
                 {
