@@ -93,7 +93,7 @@ namespace Mibedor.ICE.MFC.Desktop
 
             this.tabControlApps.SetMainForm(this);
 
-            double[,] test = AnalysisTools.GetIdentity(17, 2u);
+            AnalysisTools.GetIdentity(17, 2u);
         }
 
         private void InitializeLanguageOptions()
