@@ -76,8 +76,7 @@ namespace Mibedor.ICE.MFC.UserForms.Decorations
         {
             // The first Title entry is passed to PrintedReportDocument together with the caller's
             // title. This needs a loaded document with at least one title.
-            string odf = gDoc.Doc.Title[0];
-            return new PrintedReportDocument(title, odf, gDoc.Doc);
+            return new PrintedReportDocument(title, gDoc.Doc.Title[0], gDoc.Doc);
         }
         
         /// <summary>
