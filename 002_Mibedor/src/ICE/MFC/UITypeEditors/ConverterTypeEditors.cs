@@ -104,7 +104,7 @@ namespace Mibedor.ICE.MFC.UITypeEditors
 			if (list != null && value >= 0 && value < list.Length)
 				return list[value];
 			else
-                return Util.Name(UserForms.Editors.Strings.ID.InProperty_Empty, null, DeviceContext.Hybrid);
+                return Util.Name((int)edbDeviceObject.InvalidEventGen, null, DeviceContext.Hybrid);
 		}
 	}
 
@@ -272,7 +272,7 @@ namespace Mibedor.ICE.MFC.UITypeEditors
 				if (dOuts.DiscreteOutputs[i].Ordinal == value)
 					return dOuts.DiscreteOutputs[i].ObjectName;
 
-            return Util.Name(UserForms.Editors.Strings.ID.InProperty_Empty, null, DeviceContext.Hybrid);
+            return Util.Name((int)edbDeviceObject.InvalidEventGen, null, DeviceContext.Hybrid);
 		}
 	}
 
@@ -369,7 +369,7 @@ namespace Mibedor.ICE.MFC.UITypeEditors
 						return dIns.DiscreteInputs[i].ObjectName;
 			}
 
-            return Util.Name(UserForms.Editors.Strings.ID.InProperty_Empty, null, DeviceContext.Hybrid);
+            return Util.Name((int)edbDeviceObject.InvalidEventGen, null, DeviceContext.Hybrid);
 		}
 	}
 
