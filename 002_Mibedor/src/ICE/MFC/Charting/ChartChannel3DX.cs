@@ -1985,14 +1985,14 @@ namespace Mibedor.ICE.MFC.Charting
       {
         if (obj.data.Length > 0)
         {
-          bool com = obj.cycle3D.chart3D.traces[obj.data.Ordinal].IsSimActive;
+          bool simActive = obj.cycle3D.chart3D.traces[obj.data.Ordinal].IsSimActive;
           IAnalogIn ai = obj.data.Pen.SourceAI;
           bool is3D = obj.cycle3D.chart3D.Context.LayoutMode == E3DLayoputMode._3DSpace;
           float z = is3D ? obj.cycle3D.Ordinal : zDepth;
           TraceUI ui = obj.cycle3D.chart3D.traces[obj.data.Ordinal];
 
           List<ITimedEvent> eventList = null;
-          if (com)
+          if (simActive)
             eventList = obj.cycle3D.cycle.SimReport != null ? obj.cycle3D.cycle.SimReport.Events : null;
           else
             eventList = obj.cycle3D.cycle.DeviceReport != null ? obj.cycle3D.cycle.DeviceReport.Events : null;
@@ -2009,9 +2009,9 @@ namespace Mibedor.ICE.MFC.Charting
       //===============================================================================
       private static void _buildArtifacts(Cycle.Trace3DX obj)
       {
-        bool com = obj.cycle3D.chart3D.traces[obj.data.Ordinal].IsSimActive;
+        bool simActive = obj.cycle3D.chart3D.traces[obj.data.Ordinal].IsSimActive;
         TraceUI ui = obj.cycle3D.chart3D.traces[obj.data.Ordinal];
-        AnalysisReportGroup list = com ? obj.cycle3D.cycle.SimReport : obj.cycle3D.cycle.DeviceReport;
+        AnalysisReportGroup list = simActive ? obj.cycle3D.cycle.SimReport : obj.cycle3D.cycle.DeviceReport;
         // An empty event list turns off the filtered list mode before the events are read.
         if (list != null && list.Events.Count < 1)
           list.RefreshEventList();
