@@ -1279,8 +1279,8 @@ namespace Mibedor.ICE.MFC.Charting
                     CameraPositionZ = (totalT + (totalT * 0.0625f)) / aspectRatioW;
                     Mibedor.ICE.MFC.View3DX.RegionF cr = ViewRegion;                    
                     // Vertical scale that makes the Y range plus 1/16 fill the view height.
-                    float alpine = cr.Height / (totalY + (0.0625f * totalY));
-                    ScaleTo(1f, alpine);
+                    float yScale = cr.Height / (totalY + (0.0625f * totalY));
+                    ScaleTo(1f, yScale);
 
                     CameraMoveTo(centerT, centerY, cameraPos.Z);
                 }
@@ -1413,8 +1413,8 @@ namespace Mibedor.ICE.MFC.Charting
 
                     CameraPositionZ = (totalX + (0.0625f * totalX)) / aspectRatioW;
                     Mibedor.ICE.MFC.View3DX.RegionF cr = ViewRegion;
-                    float alpine = cr.Height / ((totalY + (0f * totalY)));
-                    ScaleTo(1f, alpine);
+                    float yScale = cr.Height / ((totalY + (0f * totalY)));
+                    ScaleTo(1f, yScale);
 
                     CameraMoveTo(vC.X, vC.Y, cameraPos.Z);
                 }
