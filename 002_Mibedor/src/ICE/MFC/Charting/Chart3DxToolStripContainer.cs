@@ -690,7 +690,7 @@ namespace Mibedor.ICE.MFC.Charting
         {
             // The calibration state is captured before the index changes and reapplied at 667. The
             // setter rebuilds calibration for the new selection, and no selection turns it off.
-            bool behavior = isCalibration;
+            bool calibrationOn = isCalibration;
 
             selectedAnalysisIndex = analysisIndex;
 
@@ -708,9 +708,9 @@ namespace Mibedor.ICE.MFC.Charting
                         if (selectAnalysis.Comment.Length > 0)
                             popupUserComment(false);
             }
-            else behavior = false;
+            else calibrationOn = false;
 
-            isCalibration = behavior;
+            isCalibration = calibrationOn;
             updateToolStripPresentation();
             context3D.Render();
             updateChartStatusStrip(null);
