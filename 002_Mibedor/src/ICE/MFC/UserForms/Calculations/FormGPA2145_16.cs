@@ -22,12 +22,12 @@ namespace Mibedor.ICE.MFC.UserForms.Calculations
         /// Unit index for pressureBase. The field holds base-unit values, and the text box shows
         /// user units converted through this index.
         /// </summary>
-        private const int baseUnitPress = 4;
+        private const int baseUnitPress = (int)Units.Pressure.kPa;
 
         /// <summary>
         /// Unit index for temperatureBase, used the same way as baseUnitPress.
         /// </summary>
-        private const int baseUnitTemp = 0;
+        private const int baseUnitTemp = (int)Units.CelciusTemperature.Celcius;
         private ComponentRecipe selected = null;
         /// <summary>
         /// True only while OnLoad runs. It makes the combo and radio handlers ignore events raised
