@@ -153,7 +153,6 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
                 {
                     analysis.Read(stream);
 
-                    //added for issue MFC-28
                     checkCalStrmAgainstAppStrm(analysis);
                 }
                 catch (Exception)
