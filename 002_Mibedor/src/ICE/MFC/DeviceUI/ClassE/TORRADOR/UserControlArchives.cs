@@ -316,7 +316,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
                     if (!dg.showWindow(typeof(UserControlArchivesDisplay)))
                     {
                     }
-                    dg.addWindow(new UserControlArchivesDisplay((object)dg, (int)clickedButton.Tag, clickedButton.Time, ReportProp, allRecsLoaded, synchronizationContext));
+                    dg.addWindow(new UserControlArchivesDisplay(dg, (int)clickedButton.Tag, clickedButton.Time, ReportProp, allRecsLoaded, synchronizationContext));
                 }
                 else
                 {
@@ -411,7 +411,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
             collectionPrcedRunning = true;
             IAnalysisResults analysisResults = dg.IApp.CreateResultsCollection(SectionCode.Result_Analysis, TotRecsToLoad);
             ArchiveRepeatReader reader = new ArchiveRepeatReader(dg.IApp, (ArchiveID)(byte)ArchiveID.Analysis, analysisResults);
-            CommAPI.Read(dg.IApp.Link, "Archive Index", reader.InitKey, reader.InitSize, new CommOnReceiveData(callbackProcArchiveIndex), (object)reader);
+            CommAPI.Read(dg.IApp.Link, "Archive Index", reader.InitKey, reader.InitSize, new CommOnReceiveData(callbackProcArchiveIndex), reader);
         }
 
         private async void callbackProcArchiveIndex(CommResponseCode code, Stream stream, object asyncObj)
@@ -437,7 +437,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
             uint key = reader.GetNextKeyAndParameters(reader.CollectedCount);
             CommAPI.Read(dg.IApp.Link, titleMessage,
                 key, (ushort)reader.ArchiveRecordSize,
-                new CommOnReceiveData(procReceiveData), (object)reader, (Stream)reader.Stream);
+                new CommOnReceiveData(procReceiveData), reader, reader.Stream);
         }
 
         private async void procReceiveData(CommResponseCode code, Stream stream, object asyncObj)
