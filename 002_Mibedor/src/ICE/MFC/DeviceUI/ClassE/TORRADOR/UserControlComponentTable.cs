@@ -1187,8 +1187,8 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
                             valY = (float)(recY.iItem.ResponseFactorFixed ? 1 : 0);
                             break;
                         case 7:
-                            valX = (float)recX.iItem.Span;
-                            valY = (float)recY.iItem.Span;
+                            valX = recX.iItem.Span;
+                            valY = recY.iItem.Span;
                             break;
                         case 8:
                             valX = (float)((int)recX.iItem.AnalysisMethod.Value);
@@ -1199,8 +1199,8 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
                             valY = (float)recY.iItem.RetentionTicksDeviation;
                             break;
                         case 10:
-                            valX = (float)recX.iItem.FactorDeviation;
-                            valY = (float)recY.iItem.FactorDeviation;
+                            valX = recX.iItem.FactorDeviation;
+                            valY = recY.iItem.FactorDeviation;
                             break;
                         case 11:
                             valX = (float)((int)recX.iItem.RetentionTimeUpdateMethod.Value);
@@ -1209,44 +1209,44 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
                         // Cases 12 to 21 read iPivot, and only the version 6 branch of _update
                         // assigns it.
                         case 12:
-                            valX = (float)recX.iPivot.MolarMass;
-                            valY = (float)recY.iPivot.MolarMass;
+                            valX = recX.iPivot.MolarMass;
+                            valY = recY.iPivot.MolarMass;
                             break;
                         case 13:
-                            valX = (float)recX.iPivot.VaporPressure;
-                            valY = (float)recY.iPivot.VaporPressure;
+                            valX = recX.iPivot.VaporPressure;
+                            valY = recY.iPivot.VaporPressure;
                             break;
                         case 14:
-                            valX = (float)recX.iPivot.CriticalDensity;
-                            valY = (float)recY.iPivot.CriticalDensity;
+                            valX = recX.iPivot.CriticalDensity;
+                            valY = recY.iPivot.CriticalDensity;
                             break;
                         case 15:
-                            valX = (float)recX.iPivot.LiqRelDensity;
-                            valY = (float)recY.iPivot.LiqRelDensity;
+                            valX = recX.iPivot.LiqRelDensity;
+                            valY = recY.iPivot.LiqRelDensity;
                             break;
                         case 16:
-                            valX = (float)recX.iPivot.LiqAbsDensity;
-                            valY = (float)recY.iPivot.LiqAbsDensity;
+                            valX = recX.iPivot.LiqAbsDensity;
+                            valY = recY.iPivot.LiqAbsDensity;
                             break;
                         case 17:
-                            valX = (float)recX.iPivot.GasRelDensity;
-                            valY = (float)recY.iPivot.GasRelDensity;
+                            valX = recX.iPivot.GasRelDensity;
+                            valY = recY.iPivot.GasRelDensity;
                             break;
                         case 18:
-                            valX = (float)recX.iPivot.GasVolDensity;
-                            valY = (float)recY.iPivot.GasVolDensity;
+                            valX = recX.iPivot.GasVolDensity;
+                            valY = recY.iPivot.GasVolDensity;
                             break;
                         case 19:
-                            valX = (float)recX.iPivot.GasDensity;
-                            valY = (float)recY.iPivot.GasDensity;
+                            valX = recX.iPivot.GasDensity;
+                            valY = recY.iPivot.GasDensity;
                             break;
                         case 20:
-                            valX = (float)recX.iPivot.GrossHeating;
-                            valY = (float)recY.iPivot.GrossHeating;
+                            valX = recX.iPivot.GrossHeating;
+                            valY = recY.iPivot.GrossHeating;
                             break;
                         case 21:
-                            valX = (float)recX.iPivot.NetHeating;
-                            valY = (float)recY.iPivot.NetHeating;
+                            valX = recX.iPivot.NetHeating;
+                            valY = recY.iPivot.NetHeating;
                             break;
                         default:
                             break;
