@@ -308,7 +308,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR {
 		{
 			// Ascending flips the sign of the record's own Compare, so a record's Compare result
 			// is taken as descending order.
-			int retVal = (int)x.Compare(y, columnIndex);
+			int retVal = x.Compare(y, columnIndex);
 			if (isAscending) retVal *= -1;
 			return retVal;
 		}

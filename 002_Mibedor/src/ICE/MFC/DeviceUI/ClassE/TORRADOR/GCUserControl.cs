@@ -225,7 +225,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
 					tPanel.SuspendLayout();
 					// Rows after the deleted one are moved up a row so that table positions and
 					// tab order stay in step with list indexes.
-					while (index < (int)iList.Count) {
+					while (index < iList.Count) {
 						iList[index].RemoveRecord(tPanel);
 						iList[index].AddRecordToTable(index + 1, tPanel);
 
@@ -273,7 +273,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
 					IDeviceArray iObjList = (iRec.TargetObject as IDeviceObject).Parent as IDeviceArray;
 
 					tPanel.SuspendLayout();
-					while (iListIndex < (int)iList.Count)
+					while (iListIndex < iList.Count)
 					{
 						iList[iListIndex].RemoveRecord(tPanel);
 						iList[iListIndex].AddRecordToTable(iListIndex + 1, tPanel);
