@@ -393,7 +393,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE
 						Serialization.Write(0x21894721u, txStream);
 
 						// Send SC
-						uint crc = Serialization.CRC32OnBuffer(programmingData, 0, (int)osPgmSize);
+						uint crc = Serialization.CRC32OnBuffer(programmingData, 0, osPgmSize);
 						Serialization.Write(crc, txStream);
 
 						CommAPI.Write(iLink, "Restarting Device", keyBase, txStream, _onEraseComplete);
@@ -494,7 +494,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE
 					for (x = 0; x < 4; x++)
 						buffer[x] = 0xff;
 
-					uint localCRC32 = Serialization.CRC32OnBuffer(buffer, 0, (int)buffer.Length);
+					uint localCRC32 = Serialization.CRC32OnBuffer(buffer, 0, buffer.Length);
                     // The device CRC is read from the stream left by the CRC read in step 0, so
                     // this step must only run from that read's completion.
                     uint deviceCRC32 = Serialization.ReadUInt32(rxStream);
