@@ -157,7 +157,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
                 }
                 catch (Exception)
                 {
-                    collection.Array.RemoveAt((int)(collection.Array.Count - 1));
+                    collection.Array.RemoveAt(collection.Array.Count - 1);
                     restore.CollectedCount--;
                     done = true;
                 }
