@@ -1188,7 +1188,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR.Popups
             }
 
             float average = -1;
-            average = (float)total / plots.Count;
+            average = total / plots.Count;
 
             return average;
         }
