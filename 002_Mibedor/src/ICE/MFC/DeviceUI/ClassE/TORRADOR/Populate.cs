@@ -509,8 +509,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
         #endregion
         public static string[] splitTimeFormat(string text)
         {
-            string[] temp = text.Split(':');
-            return temp;
+            return text.Split(':');
         }
         /// <summary>
         /// Rounds each part that has a decimal point, in place. Math.Round uses banker's rounding
