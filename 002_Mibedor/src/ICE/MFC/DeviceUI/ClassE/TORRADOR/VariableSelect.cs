@@ -851,22 +851,18 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
                     return time;
                 case BaseUserPreferences.TicksDisplayFormat.mm_ss_ss:
                     string[] splittedTime1 = Populate.splitTimeFormat(time);
-                    string formattedTime1 = Populate.convertToSeconds(splittedTime1);
-                    return formattedTime1;
+                    return Populate.convertToSeconds(splittedTime1);
                 case BaseUserPreferences.TicksDisplayFormat.hh_mm_ss_ss:
                     string[] splittedTime2 = Populate.splitTimeFormat(time);
-                    string formattedTime2 = Populate.convertToSeconds(splittedTime2);
-                    return formattedTime2;
+                    return Populate.convertToSeconds(splittedTime2);
                 case BaseUserPreferences.TicksDisplayFormat.ss:
                     return time;
                 case BaseUserPreferences.TicksDisplayFormat.mm_ss:
                     string[] splittedTime3 = Populate.splitTimeFormat(time);
-                    string formattedTime3 = Populate.convertToSeconds(splittedTime3);
-                    return formattedTime3;
+                    return Populate.convertToSeconds(splittedTime3);
                 case BaseUserPreferences.TicksDisplayFormat.hh_mm_ss:
                     string[] splittedTime4 = Populate.splitTimeFormat(time);
-                    string formattedTime4 = Populate.convertToSeconds(splittedTime4);
-                    return formattedTime4;
+                    return Populate.convertToSeconds(splittedTime4);
                 default:
                     return "0";
 
