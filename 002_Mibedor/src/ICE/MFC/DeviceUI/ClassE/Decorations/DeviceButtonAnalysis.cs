@@ -315,8 +315,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.Decorations
 		{
 			if (f.Bold)
 			{
-				Font f2 = new Font(f, FontStyle.Regular);
-				return f2;
+				return new Font(f, FontStyle.Regular);
 			}
 			else
 				return f;

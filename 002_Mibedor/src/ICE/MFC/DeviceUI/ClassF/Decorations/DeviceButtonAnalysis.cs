@@ -322,8 +322,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassF.Decorations
             // The label beside the box is drawn in regular weight even if the tile font is bold.
             if (f.Bold)
             {
-                Font f2 = new Font(f, FontStyle.Regular);
-                return f2;
+                return new Font(f, FontStyle.Regular);
             }
             return f;
         }
