@@ -159,8 +159,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE
 
         private static Bitmap bitmapFromButton(ToolStripButton btn)
         {
-            Bitmap bm =  Misc.CreateBitmapOfText(btn.Text, btn.Font, Brushes.White, Brushes.Black);
-            return bm;
+            return Misc.CreateBitmapOfText(btn.Text, btn.Font, Brushes.White, Brushes.Black);
         }
 
         private void endGateAdd()
