@@ -94,8 +94,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR.CustomControls
         /// </summary>
         DateTime FindEndTime()
         {
-            var theTime = DTTimestamp.ConvertToDateTime(Timestamp, analysis.App.Link.Class);
-            return theTime;
+            return DTTimestamp.ConvertToDateTime(Timestamp, analysis.App.Link.Class);
         }
         /// <summary>
         /// Start is the end time less the cycle time rounded to whole seconds, e.g. "120.6" gives
@@ -113,8 +112,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR.CustomControls
             // Throws OverflowException for values outside the Int32 range.
             var intCycleTime = decimal.ToInt32(roundedCycleTime);
 
-            var theReturn = theTime.AddSeconds(-intCycleTime);
-            return theReturn;
+            return theTime.AddSeconds(-intCycleTime);
         }
     }
 }
