@@ -77,8 +77,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.Decorations
             // The lockout marker is a square sized to the button height less 8; a 45 pixel button
             // gives 37 pixels.
             int lockoutSZ = deviceButtonAnalysis1.Height - 8;
-            Bitmap tmp = Resources.encrypted;
-            bmpLockout = new Bitmap(tmp, new Size(lockoutSZ, lockoutSZ));
+            bmpLockout = new Bitmap(Resources.encrypted, new Size(lockoutSZ, lockoutSZ));
         }
 
         #region view helper
