@@ -52,8 +52,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
                             {
                                 pindex = i;
                                 // locate schedule type
-                                var t1 = getSceduleType(ps);
-                                schType = t1;
+                                schType = getSceduleType(ps);
                                 break;
                             }
                         }
