@@ -956,9 +956,8 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR.CustomControls
             lvi.Tag = vi.Timestamp;  //now add all the other items to the list view item
             for (int i = 0; i < vi.subItemsArray.Length; i++)
             {
-                float tempFlt = vi.subItemsArray[i];
                 // Values use float.ToString with the current culture, not DTSingle.Format.
-                lvi.SubItems.Add(tempFlt.ToString());
+                lvi.SubItems.Add(vi.subItemsArray[i].ToString());
             }
             return lvi;
         }
@@ -976,8 +975,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR.CustomControls
             int m = fromTime.Month;
             int y = fromTime.Year;
 
-            DateTime newTime = new DateTime(y, m, d, 0, 0, 0);
-            return newTime;
+            return new DateTime(y, m, d, 0, 0, 0);
         }
 
         /// <summary>
@@ -995,8 +993,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR.CustomControls
 
             // The hour always comes out as 23, whatever the input hour. For example, h = 9 gives
             // offsetSec = 15 and 15 + 9 - 1 = 23, so the result is 23:59:59 of the same day.
-            DateTime newTime = new DateTime(y, m, d, (offsetSec + h - 1), 59, 59);
-            return newTime;
+            return new DateTime(y, m, d, (offsetSec + h - 1), 59, 59);
         }
         /// <summary>
         /// As quickly as we can, resize columns to get everything in to view.
