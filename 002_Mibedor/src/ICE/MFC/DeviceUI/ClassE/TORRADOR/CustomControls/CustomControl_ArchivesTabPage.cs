@@ -488,9 +488,9 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR.CustomControls
                 // the to-day is listed.
                 if (timeFilerOn == true)
                 {
-                    System.DateTime test1 = DTTimestamp.ConvertToDateTime(ar.Timestamp, devClass);
-                    DateTime fromTime = DTTimestamp.ConvertToDateTime(toTimestamp, devClass);
-                    DateTime toTime = DTTimestamp.ConvertToDateTime(fromTimeStamp, devClass);
+                    System.DateTime recordTime = DTTimestamp.ConvertToDateTime(ar.Timestamp, devClass);
+                    DateTime toTime = DTTimestamp.ConvertToDateTime(toTimestamp, devClass);
+                    DateTime fromTime = DTTimestamp.ConvertToDateTime(fromTimeStamp, devClass);
 
                         // Don't add any entries outside the time range
                         if (ar.Timestamp >= fromTimeStamp && ar.Timestamp <= toTimestamp)
