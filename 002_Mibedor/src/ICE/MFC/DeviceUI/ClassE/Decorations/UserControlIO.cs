@@ -451,7 +451,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.Decorations
         /// </summary>
         private bool _extractForDOControl(object sender, edbDOControlMode mode)
         {
-            DeviceDiscreteDisplay dddd = null;
+            DeviceDiscreteDisplay display = null;
 
             ToolStripMenuItem toolStripMenuItem = sender as ToolStripMenuItem;
             if (toolStripMenuItem != null)
@@ -461,15 +461,15 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.Decorations
                 {
                     // The menu's Tag must hold the display it was opened for. Otherwise no
                     // override is sent and false is returned.
-                    dddd = ts.Tag as DeviceDiscreteDisplay;
-                    if (dddd != null)
+                    display = ts.Tag as DeviceDiscreteDisplay;
+                    if (display != null)
                     {
-                        iApp.OverrideDiscreteOutput((uint)dddd.SectionIndex, mode);
+                        iApp.OverrideDiscreteOutput((uint)display.SectionIndex, mode);
                     }
                 }
             }
 
-            return (dddd != null);
+            return (display != null);
         }
 
         protected override void Dispose(bool disposing)

@@ -395,7 +395,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassF.Decorations
         /// </summary>
         private bool _extractForDOControl(object sender, edbDOControlMode mode)
         {
-            DeviceDiscreteDisplay ddd = null;
+            DeviceDiscreteDisplay display = null;
             ToolStripMenuItem item = sender as ToolStripMenuItem;
 
             if (item != null)
@@ -404,15 +404,15 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassF.Decorations
                 ToolStrip ownerItem = item.Owner;
                 if (ownerItem != null)
                 {
-                    ddd = ownerItem.Tag as DeviceDiscreteDisplay;
-                    if (ddd != null)
+                    display = ownerItem.Tag as DeviceDiscreteDisplay;
+                    if (display != null)
                     {
-                        iApp.OverrideDiscreteOutput((uint)ddd.SectionIndex, mode);
+                        iApp.OverrideDiscreteOutput((uint)display.SectionIndex, mode);
                     }
                 }
             }
 
-            return ddd != null;
+            return display != null;
 
         }
 
