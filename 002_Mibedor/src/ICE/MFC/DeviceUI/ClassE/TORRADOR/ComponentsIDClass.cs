@@ -25,12 +25,12 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
         {
             for (int i = 0; i < list.Count; i++)
             {
-                CompIDObj temp = list[i];
+                CompIDObj entry = list[i];
                 // First match wins; each component index appears once in the table, so order does
                 // not change results.
-                if (temp.PIndex == pIndex)
+                if (entry.PIndex == pIndex)
                 {
-                    return temp.ID;
+                    return entry.ID;
                 }
             }
             // "NA" also comes back for components in the table whose code is "NA", so callers
@@ -42,10 +42,10 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
         {
             for (int i = 0; i < list.Count; i++)
             {
-                CompIDObj temp = list[i];
-                if (temp.PIndex == pindex)
+                CompIDObj entry = list[i];
+                if (entry.PIndex == pindex)
                 {
-                    return temp.Name;
+                    return entry.Name;
                 }
             }
             // Unlike the code lookup, an unknown index yields null here, not "NA".
