@@ -73,13 +73,13 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
         }
         public static void Button_OnEnter_BackgroundHover(object sender, EventArgs e)
         {
-            Button tempControl = sender as Button;
-            tempControl.BackgroundImage = Resources.buttonArchivesEmpty_Selected;
+            Button button = sender as Button;
+            button.BackgroundImage = Resources.buttonArchivesEmpty_Selected;
         }
         public static void Button_OnLeave_BackgroundHover(object sender, EventArgs e)
         {
-            Button tempControl = sender as Button;
-            tempControl.BackgroundImage = Resources.ButtonAverages_TORRADOR;
+            Button button = sender as Button;
+            button.BackgroundImage = Resources.ButtonAverages_TORRADOR;
         }
         /// <summary>
         /// Add this event to all controls in the GUI that take dig/numb input and it will limit the input characters to only such types
@@ -98,10 +98,10 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
         }
         public static void SelectContent_OnClick(object sender, EventArgs e)
         {
-            TextBox tempControl = sender as TextBox;
-            if (tempControl != null)
+            TextBox textBox = sender as TextBox;
+            if (textBox != null)
             {
-                tempControl.SelectAll();
+                textBox.SelectAll();
             }
         }
         /// <summary>
