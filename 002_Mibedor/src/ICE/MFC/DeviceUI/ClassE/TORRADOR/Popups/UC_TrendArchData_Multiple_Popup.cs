@@ -526,12 +526,12 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR.Popups
         /// </summary>
         private void Cb_CheckedChanged(object sender, EventArgs e)
         {
-            CheckBox temp = sender as CheckBox;
-            if (temp != null)
+            CheckBox checkBox = sender as CheckBox;
+            if (checkBox != null)
             {
                 if (!turningAllOnOff)
                 {
-                    if (temp.Checked)
+                    if (checkBox.Checked)
                     {
                         createPlots();
                         setAxisMinAndMax();
@@ -768,25 +768,25 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR.Popups
             // unchecked. For example, with boxes [on, off, on], plot 2 maps to series 1 and plot 1
             // maps to -1.
             int currSeriesInd = 0; //the cb is the index in the check boxes.
-            List<TempObject> to = new List<TempObject>();
+            List<PlotSeriesPair> pairs = new List<PlotSeriesPair>();
             for (int i = 0; i < plotObjects.Count; i++)
             {
-                TempObject temp = new TempObject();
-                temp.PoIndex = i;
+                PlotSeriesPair pair = new PlotSeriesPair();
+                pair.PoIndex = i;
 
                 if (checkBoxes[i].Checked)
                 {
-                    temp.SerieIndex = currSeriesInd;
+                    pair.SerieIndex = currSeriesInd;
                     currSeriesInd++;
                 }
                 else
                 {
-                    temp.SerieIndex = -1;
+                    pair.SerieIndex = -1;
                 }
 
-                to.Add(temp);
+                pairs.Add(pair);
             }
-            return to[poInd].SerieIndex;
+            return pairs[poInd].SerieIndex;
         }
 
         //the pi is the index in the planary plot objects
@@ -796,38 +796,38 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR.Popups
             // to plot 2. It returns -1 when no checked plot has that rank.
             int serInd = -1;
             int currSeriesInd = 0; //the cb is the index in the check boxes.
-            List<TempObject> to = new List<TempObject>();
+            List<PlotSeriesPair> pairs = new List<PlotSeriesPair>();
             for (int i = 0; i < plotObjects.Count; i++)
             {
-                TempObject temp = new TempObject();
-                temp.PoIndex = i;
+                PlotSeriesPair pair = new PlotSeriesPair();
+                pair.PoIndex = i;
 
                 if (checkBoxes[i].Checked)
                 {
-                    temp.SerieIndex = currSeriesInd;
+                    pair.SerieIndex = currSeriesInd;
                     currSeriesInd++;
                 }
                 else
                 {
-                    temp.SerieIndex = -1;
+                    pair.SerieIndex = -1;
                 }
 
-                to.Add(temp);
+                pairs.Add(pair);
             }
 
-            for (int i = 0; i < to.Count; i++)
+            for (int i = 0; i < pairs.Count; i++)
             {
-                TempObject tobj = to[i];
-                if (tobj.SerieIndex == seriesIndex)
+                PlotSeriesPair pair = pairs[i];
+                if (pair.SerieIndex == seriesIndex)
                 {
-                    serInd = tobj.PoIndex;
+                    serInd = pair.PoIndex;
                 }
             }
             return serInd;
         }
 
 
-        private class TempObject
+        private class PlotSeriesPair
         {
             public int PoIndex { get; set; }
             public int SerieIndex { get; set; }
