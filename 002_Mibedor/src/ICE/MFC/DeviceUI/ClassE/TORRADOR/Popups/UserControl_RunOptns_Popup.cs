@@ -256,43 +256,43 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR.Popups
                 // later passed to ExecuteRunCommand.
                 IProductStreams prodStream = this.mainForm.IApp[SectionCode.Setup_Streams] as IProductStreams;
                 IProductStream prodStreamInstance = prodStream.Array[streamIndex];
-                System.Collections.Generic.List<IDiscreteOut> tempList = new System.Collections.Generic.List<IDiscreteOut>();
+                System.Collections.Generic.List<IDiscreteOut> purgeOutputs = new System.Collections.Generic.List<IDiscreteOut>();
 
                 // Only the low four bits of CtrlSweep are examined; bit n selects discrete output
                 // n. Example: CtrlSweep = 0b0101 selects outputs 0 and 2, and bits above bit 3 are
                 // ignored.
-                UInt64 tempArray = prodStreamInstance.CtrlSweep;
+                UInt64 sweepBits = prodStreamInstance.CtrlSweep;
                 for (int i = 0; i < 4; i++)
                 {
-                    if ((tempArray & 0x0001) != 0)
+                    if ((sweepBits & 0x0001) != 0)
                     {
-                        IDiscreteOut tempDisOut = disOut.DiscreteOutputs[i];
+                        IDiscreteOut discreteOut = disOut.DiscreteOutputs[i];
                         // An output is used only if its Ordinal matches its position in
                         // DiscreteOutputs. The Ordinal is what gets sent to
                         // OverrideDiscreteOutput, so a mismatched entry is skipped rather than
                         // overriding the wrong output.
-                        if (tempDisOut.Ordinal == i)
+                        if (discreteOut.Ordinal == i)
                         {
-                            tempList.Add(tempDisOut);
+                            purgeOutputs.Add(discreteOut);
                         }
                     }
-                    tempArray >>= 1;
+                    sweepBits >>= 1;
                 }
 
                 // Set all the discrete outs needed to 1 discrete out purge.
-                for (int i = 0; i < tempList.Count; i++)
+                for (int i = 0; i < purgeOutputs.Count; i++)
                 {
-                    // Forces each selected output On for the purge. MyTimer_Elapsed puts them back
+                    // Forces each selected output On for the purge. PurgeTimer_Elapsed puts them back
                     // to Auto, not to whatever mode they had before.
-                    this.mainForm.IApp.OverrideDiscreteOutput((uint)tempList[i].Ordinal, edbDOControlMode.On);
+                    this.mainForm.IApp.OverrideDiscreteOutput((uint)purgeOutputs[i].Ordinal, edbDOControlMode.On);
                 }
 
                 // Wait 60s after the overlap starts before running the intended sample.
                 purgeTimer = new System.Timers.Timer();
                 // Runs on a thread-pool thread, since no SynchronizingObject is set. The lambda
-                // captures runType and tempList, so the outputs switched to Auto later are exactly
+                // captures runType and purgeOutputs, so the outputs switched to Auto later are exactly
                 // the ones switched On here.
-                purgeTimer.Elapsed += (sender, e) => MyTimer_Elapsed(sender, e, runType, tempList);
+                purgeTimer.Elapsed += (sender, e) => PurgeTimer_Elapsed(sender, e, runType, purgeOutputs);
                 purgeTimer.Interval = 60 * 1000;               // 60,000 milliseconds --> 1 minute
                 purgeTimer.Enabled = true;
             } 
@@ -300,17 +300,17 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR.Popups
 
         // The purge discrete outs have now been on for a minute. Therefore set back 
         // the discrete outs to Auto mode before calling ExecuteRunCommand to actually run the selected product stream.
-        private void MyTimer_Elapsed(object sender, System.Timers.ElapsedEventArgs e, 
-                                    LocalEnums.LocalEnums.RunType runType, System.Collections.Generic.List<IDiscreteOut> tempList)
+        private void PurgeTimer_Elapsed(object sender, System.Timers.ElapsedEventArgs e, 
+                                    LocalEnums.LocalEnums.RunType runType, System.Collections.Generic.List<IDiscreteOut> purgeOutputs)
         {
             // Disabled first because a System.Timers.Timer repeats by default (AutoReset). Without
             // this, the outputs would be reset and the run re-sent every minute.
             this.purgeTimer.Enabled = false;
 
             // Set all the discrete outs needed back to Auto mode.
-            for (int i = 0; i < tempList.Count; i++)
+            for (int i = 0; i < purgeOutputs.Count; i++)
             {
-                this.mainForm.IApp.OverrideDiscreteOutput((uint)tempList[i].Ordinal, edbDOControlMode.Auto);
+                this.mainForm.IApp.OverrideDiscreteOutput((uint)purgeOutputs[i].Ordinal, edbDOControlMode.Auto);
             }
 
             // Shoot for the executeRun now that the overlap is over.
