@@ -2104,9 +2104,9 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
 
                 // The compare mode is chosen once, from the first item's Tag in the given column.
                 // A string or null Tag, or an empty list, means text compare for every pair.
-                System.Object test = lv.Items.Count > 0 ? lv.Items[0].SubItems[col].Tag : null;
+                System.Object firstTag = lv.Items.Count > 0 ? lv.Items[0].SubItems[col].Tag : null;
 
-                this.canCompare = test is String || test == null ? false : true;
+                this.canCompare = firstTag is String || firstTag == null ? false : true;
                 
             }
 
