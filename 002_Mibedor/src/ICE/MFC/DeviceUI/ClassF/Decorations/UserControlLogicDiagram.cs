@@ -852,7 +852,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassF.Decorations
 		private ulong	_getCurrentOutputs()
 		{
 			bool	isClass6		= (int)diagram.App.Link.Class >= 6;
-			ulong	test			= 0;
+			ulong	outputs			= 0;
 			enabledOutputs.Clear();
 			for (int i=0; i<listViewOutputs.Items.Count; i++)
 			{
@@ -866,7 +866,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassF.Decorations
 					if (isClass6)
 					{
 						UInt64		val		= (1UL << i);
-						test		|= val;
+						outputs		|= val;
 					}
 					else
 					{
@@ -876,11 +876,11 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassF.Decorations
 						UInt64		val		= (ulong)(1u << iDev.Ordinal);
 						if ((int)iDev.Ordinal > 31)
 							val	<<= 32;
-						test		|= val;
+						outputs		|= val;
 					}
 				}
 			}
-			return test;
+			return outputs;
 		}
 		
 		// change of the enabled outputs for this diagram
