@@ -195,10 +195,10 @@ namespace FormsControlCalculation2._0
                 else if (keyData == Keys.Left && column == 1)
                 {
                     DoubleBuffered = true;
-                    Control cw = GetControlFromPosition(column + 1, row);
-                    if (cw != null)
+                    Control rightControl = GetControlFromPosition(column + 1, row);
+                    if (rightControl != null)
                     {
-                        cw.Focus();
+                        rightControl.Focus();
                     }
 
                 }
@@ -230,18 +230,18 @@ namespace FormsControlCalculation2._0
                 }
                 else if (keyData == Keys.Up && row == 2)
                 {
-                    Control cb = GetControlFromPosition(column +1, row);
-                    if (cb != null)
+                    Control rightControl = GetControlFromPosition(column +1, row);
+                    if (rightControl != null)
                     {
-                        cb.Focus();
+                        rightControl.Focus();
                     }
                 }
                 else if(keyData == Keys.Return)
                 {
-                    Control cw = GetControlFromPosition(column, row + 1);
-                    if (cw != null)
+                    Control downControl = GetControlFromPosition(column, row + 1);
+                    if (downControl != null)
                     {
-                        cw.Focus();
+                        downControl.Focus();
                     }
                 }
             }
