@@ -90,19 +90,19 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
 			{
 				// The clear event's IndexOf values 19 to 22 map to hourly, daily, weekly and
 				// monthly; any other value is Invalid.
-				if (ps.ClearOn.EventFlagGenerator.IndexOf == 19)
+				if (ps.ClearOn.EventFlagGenerator.IndexOf == (byte)DeviceEvents.edbSchedule.Hourly)
 				{
 					return DeviceEvents.edbSchedule.Hourly;
 				}
-				else if (ps.ClearOn.EventFlagGenerator.IndexOf == 20)
+				else if (ps.ClearOn.EventFlagGenerator.IndexOf == (byte)DeviceEvents.edbSchedule.Daily)
 				{
 					return DeviceEvents.edbSchedule.Daily;
 				}
-				else if (ps.ClearOn.EventFlagGenerator.IndexOf == 21)
+				else if (ps.ClearOn.EventFlagGenerator.IndexOf == (byte)DeviceEvents.edbSchedule.Weekly)
 				{
 					return DeviceEvents.edbSchedule.Weekly;
 				}
-				else if (ps.ClearOn.EventFlagGenerator.IndexOf == 22)
+				else if (ps.ClearOn.EventFlagGenerator.IndexOf == (byte)DeviceEvents.edbSchedule.Monthly)
 				{
 					return DeviceEvents.edbSchedule.Monthly;
 				}

@@ -606,7 +606,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
                 if (wfd.EventFlagGenerator == null)
                 {
                     wfd.CreateNewGenerator().Event = edbClassification.Interval;
-                    ((Generator)wfd.EventFlagGenerator).IndexOf = 20;
+                    ((Generator)wfd.EventFlagGenerator).IndexOf = (byte)DeviceEvents.edbSchedule.Daily;
                     var wsd = wfd.EventFlagGenerator.MorphedObject as WrapperScheduleDay;
                     wsd.Hour = 6;
                     wsd.Minute = 0;
