@@ -547,16 +547,13 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
                 switch (count)
                 {
                     case 1:
-                        float item1 = parseTime(timeArray[i]);
-                        sumation += item1;
+                        sumation += parseTime(timeArray[i]);
                         break;
                     case 2:
-                        float item2 = parseTime(timeArray[i]);
-                        sumation += item2 * 60;
+                        sumation += parseTime(timeArray[i]) * 60;
                         break;
                     case 3:
-                        float item3 = parseTime(timeArray[i]);
-                        sumation += item3 * 3600;
+                        sumation += parseTime(timeArray[i]) * 3600;
                         break;
                     case 4:
                         break;
@@ -579,16 +576,13 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
                 switch (count)
                 {
                     case 1:
-                        float item1 = parseTime(timeArray[i]);
-                        sumation += item1;
+                        sumation += parseTime(timeArray[i]);
                         break;
                     case 2:
-                        float item2 = parseTime(timeArray[i]);
-                        sumation += item2 * 60;
+                        sumation += parseTime(timeArray[i]) * 60;
                         break;
                     case 3:
-                        float item3 = parseTime(timeArray[i]);
-                        sumation += item3 * 3600;
+                        sumation += parseTime(timeArray[i]) * 3600;
                         break;
                     case 4:
                         break;
