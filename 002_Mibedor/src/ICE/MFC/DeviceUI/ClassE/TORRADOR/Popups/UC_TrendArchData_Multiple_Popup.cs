@@ -1183,8 +1183,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR.Popups
             float total = 0;
             for (int i = 0; i < plots.Count; i++)
             {
-                float val = plots[i];
-                total += val;
+                total += plots[i];
             }
 
             float average = -1;
