@@ -1471,13 +1471,11 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
                             {
                                 if (iStream2145.Normalize)
                                 {
-                                    float var = sampleCycle.Normalized[pIndex];
-                                    newValue = newValue += var;
+                                    newValue = newValue += sampleCycle.Normalized[pIndex];
                                 }
                                 else
                                 {
-                                    float unvar = sampleCycle.Unnormalized[pIndex];
-                                    newValue = newValue += unvar;
+                                    newValue = newValue += sampleCycle.Unnormalized[pIndex];
                                 }
                             }
                         }
