@@ -65,8 +65,8 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
         {
             if (requestReloadNeeded)
             {
-                DialogResult result1 = MessageBox.Show("Changes have been made to the archives. If you choose to reload them, please be aware that any current records on your device will be unloaded. Would you like to proceed with reloading the archives?", "Relooad Archives?", MessageBoxButtons.YesNo);
-                if (result1 == System.Windows.Forms.DialogResult.Yes)
+                DialogResult answer = MessageBox.Show("Changes have been made to the archives. If you choose to reload them, please be aware that any current records on your device will be unloaded. Would you like to proceed with reloading the archives?", "Relooad Archives?", MessageBoxButtons.YesNo);
+                if (answer == System.Windows.Forms.DialogResult.Yes)
                 {
                     // The count is reset before init because createTabPage reads this text for
                     // each new tab.
