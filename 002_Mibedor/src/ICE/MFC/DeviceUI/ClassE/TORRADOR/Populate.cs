@@ -989,16 +989,16 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
                         {
                             switch (eachPSample.ClearOn.EventFlagGenerator.IndexOf)
                             {
-                                case 19:
+                                case (byte)DeviceEvents.edbSchedule.Hourly:
                                     break;
-                                case 20://at time
+                                case (byte)DeviceEvents.edbSchedule.Daily://at time
                                     WrapperScheduleDay spdo = eachPSample.ClearOn.EventFlagGenerator.MorphedObject as WrapperScheduleDay;
                                     if (spdo != null)
                                     {
                                         spdo.Hour = iParam.RolloverHour;
                                     }
                                     break;
-                                case 21://at day
+                                case (byte)DeviceEvents.edbSchedule.Weekly://at day
                                     WrapperScheduleDOW spdow = eachPSample.ClearOn.EventFlagGenerator.MorphedObject as WrapperScheduleDOW;
                                     if (spdow != null)
                                     {
@@ -1006,7 +1006,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
                                         spdow.Day = iParam.RolloverDOW;
                                     }
                                     break;
-                                case 22://at date
+                                case (byte)DeviceEvents.edbSchedule.Monthly://at date
                                     WrapperScheduleDOM spdom = eachPSample.ClearOn.EventFlagGenerator.MorphedObject as WrapperScheduleDOM;
                                     if (spdom != null)
                                     {
