@@ -1191,8 +1191,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
                 IDiscreteOut item = iDOControls[i];
                 if (item == null)
                     continue;
-                var snip = new CustomComboListBoxItem(item.Name, false, item, i);
-                clb.Items.Add(snip);
+                clb.Items.Add(new CustomComboListBoxItem(item.Name, false, item, i));
             }
 
             clb.EndUpdate();
