@@ -916,8 +916,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
 
 
                     rec.cbComponent.Text = rec.iPivot.Description ?? "";
-                    string libz = Populate.getSim2251ID_Num(rec.iItem.PivotID);
-                    rec.tbSim2251ID.Text = libz ?? "";
+                    rec.tbSim2251ID.Text = Populate.getSim2251ID_Num(rec.iItem.PivotID) ?? "";
                 }
                 else if ((rec.iItem.App.DiscoveryInfo.Major >= 7) && (!(sampeleName.Contains("invalid")))) 
                 {
