@@ -496,8 +496,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
                         // iAnalysisResults here is the field set on the first batch from the same
                         // reader's collection. The whole report is rebuilt from every record so
                         // far, and the event lets an open display refresh.
-                        EntireReport Rp = ReportFormatting.CreateReportObject(iAnalysisResults, iPalette);
-                        ReportProp = Rp;
+                        ReportProp = ReportFormatting.CreateReportObject(iAnalysisResults, iPalette);
                         UpdateTableEventClass.RaiseUpdateTblEvent(ReportProp);
                         LoadNextBatch(reader);
                     }
