@@ -81,34 +81,34 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.Decorations
         {
             // dat is expected to implement ICoreResultsE and to carry at least maxAnalysis queue
             // entries, one per slot.
-            ICoreResultsE glo = dat as ICoreResultsE;
-            this.primaryDat.Text = glo.AnalysisNameText(glo.AnalysisRuntime1);
-            this.primaryDat.IsPurging = glo.IsPurging(glo.AnalysisRuntime1);
-            this.secondaryDat.Text = glo.AnalysisNameText(glo.AnalysisRuntime2);
-            this.secondaryDat.IsPurging = glo.IsPurging(glo.AnalysisRuntime2);
-            this.aTime1 = String.Format("{0} of {1}", glo.AnalysisRuntime1.Elapsed.Text, glo.AnalysisRuntime1.Cycle.Text);
-            this.aTime2 = String.Format("{0} of {1}", glo.AnalysisRuntime2.Elapsed.Text, glo.AnalysisRuntime2.Cycle.Text);
-            this.aMode1 = glo.AnalysisStateDesc(glo.AnalysisRuntime1);
-            this.aMode2 = glo.AnalysisStateDesc(glo.AnalysisRuntime2);
+            ICoreResultsE coreResults = dat as ICoreResultsE;
+            this.primaryDat.Text = coreResults.AnalysisNameText(coreResults.AnalysisRuntime1);
+            this.primaryDat.IsPurging = coreResults.IsPurging(coreResults.AnalysisRuntime1);
+            this.secondaryDat.Text = coreResults.AnalysisNameText(coreResults.AnalysisRuntime2);
+            this.secondaryDat.IsPurging = coreResults.IsPurging(coreResults.AnalysisRuntime2);
+            this.aTime1 = String.Format("{0} of {1}", coreResults.AnalysisRuntime1.Elapsed.Text, coreResults.AnalysisRuntime1.Cycle.Text);
+            this.aTime2 = String.Format("{0} of {1}", coreResults.AnalysisRuntime2.Elapsed.Text, coreResults.AnalysisRuntime2.Cycle.Text);
+            this.aMode1 = coreResults.AnalysisStateDesc(coreResults.AnalysisRuntime1);
+            this.aMode2 = coreResults.AnalysisStateDesc(coreResults.AnalysisRuntime2);
             // Every slot is rewritten on each refresh, so entries that drop out of the queue
             // disappear on the next paint.
             for (int i = 0; i < this.queue.Length; i++)
             {
                 // Only IDs below maxAnalysis (10) count as a queued stream. Any other slot gets a
                 // null Text, and Paint skips it.
-                if (glo.StreamQueue[i].StreamID < maxAnalysis)
+                if (coreResults.StreamQueue[i].StreamID < maxAnalysis)
                 {
                     byte id = dat.StreamQueue[i].StreamID;
                     // A queued stream is coloured as purging only when a channel is purging it
                     // without running it. A stream that is both running and purging on the same
                     // channel stays "in queue" here.
-                    if (glo.AnalysisRuntime1.StreamID != id && glo.AnalysisRuntime1.PurgingStream == id)
+                    if (coreResults.AnalysisRuntime1.StreamID != id && coreResults.AnalysisRuntime1.PurgingStream == id)
                         this.queue[i].IsPurging = true;
-                    else if (glo.AnalysisRuntime2.StreamID != id && glo.AnalysisRuntime2.PurgingStream == id)
+                    else if (coreResults.AnalysisRuntime2.StreamID != id && coreResults.AnalysisRuntime2.PurgingStream == id)
                         this.queue[i].IsPurging = true;
                     else
                         this.queue[i].IsPurging = false;
-                    this.queue[i].Text = dat.App.GetStreamTextInQueue(glo.StreamQueue, i);
+                    this.queue[i].Text = dat.App.GetStreamTextInQueue(coreResults.StreamQueue, i);
                 }
                 else
                     this.queue[i].Text = null;
