@@ -163,14 +163,14 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassC.H2S
         private void _mapAlarms()
         {
             IAlarms ali = DeviceApp[SectionCode.Setup_Alarms] as IAlarms;
-            ICoreResultsPD rea = DeviceApp[SectionCode.Results_Core_System] as ICoreResultsPD;
+            ICoreResultsPD coreResults = DeviceApp[SectionCode.Results_Core_System] as ICoreResultsPD;
             Int32 n = ali.AlarmSetups.Count;
             Int32 i = 0;
             while (i < n)
             {
                 bAlms[i].Initialize(ali.AlarmSetups[i]);
                 bAlms[i].IsEnabled = bAlms[i].Visible = true;
-                bTmrs[i].Initialize(rea.AlarmTimers[i]);
+                bTmrs[i].Initialize(coreResults.AlarmTimers[i]);
                 bTmrs[i].IsEnabled = bTmrs[i].Visible = true;
                 ++i;
             }
