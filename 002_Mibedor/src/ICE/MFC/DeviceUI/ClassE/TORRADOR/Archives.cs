@@ -27,10 +27,10 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
 			{
 				var iStreams = iApp[SectionCode.Results_Stream] as IProductStreamResults;
 				var ips = iApp[SectionCode.Setup_Periodic_Sampling] as IPeriodSamples;
-				var eles = ips.Array.ToArray();
+				var samples = ips.Array.ToArray();
 				var alist = new List<sAverages>();
 
-				foreach (var ps in eles)
+				foreach (var ps in samples)
 				{
 					// Only samples whose variable lies in the stream results area are grouped.
 					if (ps.Variable.AreaCode == iStreams.Section.NativeCode)
