@@ -760,8 +760,8 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
         public static void SetApplication(IDeviceApplication iApp)
         {
             IApplicationIO appIo = iApp[SectionCode.Setup_IOChannels] as IApplicationIO;
-            IIOChannel frip = appIo[38];
-            if (frip.IOType != edbChannelType.Frequency)
+            IIOChannel frequencyChannel = appIo[38];
+            if (frequencyChannel.IOType != edbChannelType.Frequency)
                 appIo.ToggleIOType(38);
 
             List<IPivotItem> tempALL = new List<IPivotItem>();
