@@ -711,16 +711,16 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR.CustomControls
                                 int colObjID = colIdObject.ObjectID;
                                 for (int grStatsObjIndex = 0; grStatsObjIndex < grStats.StatisticsPriISO.Length; grStatsObjIndex++)
                                 {
-                                    float tempVal = 0.0F;
+                                    float valueSum = 0.0F;
                                     if (colObjID == grStats.StatisticsPriISO[grStatsObjIndex].ObjectID)
                                     {
                                         for (int subValIndex = 0; subValIndex < grStats.StatisticsPriISO[grStatsObjIndex].Values.Length; subValIndex++)
                                         {
-                                            tempVal += grStats.StatisticsPriISO[grStatsObjIndex].Values[subValIndex];
+                                            valueSum += grStats.StatisticsPriISO[grStatsObjIndex].Values[subValIndex];
                                         }
                                         // The first statistic with a matching ObjectID is averaged
                                         // over its Values. For example, 4, 6 and 8 give 6.
-                                        float averageValue = tempVal / grStats.StatisticsPriISO[grStatsObjIndex].Values.Length;
+                                        float averageValue = valueSum / grStats.StatisticsPriISO[grStatsObjIndex].Values.Length;
                                         strCont.subItemsArray[col - 1] = averageValue;
                                         break;
                                     }
@@ -748,14 +748,14 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR.CustomControls
                                 int colObjID = colIdObject.ObjectID;
                                 for (int grStatsObjIndex = 0; grStatsObjIndex < grStats.StatisticsPriISO.Length; grStatsObjIndex++)
                                 {
-                                    float tempVal = 0.0F;
+                                    float valueSum = 0.0F;
                                     if (colObjID == grStats.StatisticsPriISO[grStatsObjIndex].ObjectID)
                                     {
                                         for (int subValIndex = 0; subValIndex < grStats.StatisticsPriISO[grStatsObjIndex].Values.Length; subValIndex++)
                                         {
-                                            tempVal += grStats.StatisticsPriISO[grStatsObjIndex].Values[subValIndex];
+                                            valueSum += grStats.StatisticsPriISO[grStatsObjIndex].Values[subValIndex];
                                         }
-                                        float averageValue = tempVal / grStats.StatisticsPriISO[grStatsObjIndex].Values.Length;
+                                        float averageValue = valueSum / grStats.StatisticsPriISO[grStatsObjIndex].Values.Length;
                                         strCont.subItemsArray[col - 1] = averageValue;
                                         break;
                                     }
@@ -781,14 +781,14 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR.CustomControls
                                 int colObjID = colIdObject.ObjectID;
                                 for (int grStatsObjIndex = 0; grStatsObjIndex < grStats.StatisticsPriISO.Length; grStatsObjIndex++)
                                 {
-                                    float tempVal = 0.0F;
+                                    float valueSum = 0.0F;
                                     if (colObjID == grStats.StatisticsPriISO[grStatsObjIndex].ObjectID)
                                     {
                                         for (int subValIndex = 0; subValIndex < grStats.StatisticsPriISO[grStatsObjIndex].Values.Length; subValIndex++)
                                         {
-                                            tempVal += grStats.StatisticsPriISO[grStatsObjIndex].Values[subValIndex];
+                                            valueSum += grStats.StatisticsPriISO[grStatsObjIndex].Values[subValIndex];
                                         }
-                                        float averageValue = tempVal / grStats.StatisticsPriISO[grStatsObjIndex].Values.Length;
+                                        float averageValue = valueSum / grStats.StatisticsPriISO[grStatsObjIndex].Values.Length;
                                         strCont.subItemsArray[col - 1] = averageValue;
                                         break;
                                     }
