@@ -88,13 +88,13 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
         private void populateArchiveButtons(TableLayoutPanel table)
         {
 
-            IUserArchives l = dg.IApp[SectionCode.Setup_Archives_User] as IUserArchives;
-            IDeviceObject[] allArchives = l.Array.GetActiveChildren();
+            IUserArchives userArchives = dg.IApp[SectionCode.Setup_Archives_User] as IUserArchives;
+            IDeviceObject[] allArchives = userArchives.Array.GetActiveChildren();
 
-            IProductStreams list1 = dg.IApp[SectionCode.Setup_Streams] as IProductStreams;
-            IDeviceObject[] allProducts = list1.Array.GetActiveChildren();
+            IProductStreams productStreams = dg.IApp[SectionCode.Setup_Streams] as IProductStreams;
+            IDeviceObject[] allProducts = productStreams.Array.GetActiveChildren();
 
-            int productCount = list1.Array.Count;
+            int productCount = productStreams.Array.Count;
 
             for (int index = 0; index < allArchives.Count(); index++)
             {
