@@ -978,19 +978,19 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
                                 // must not be null here, since ObjectID is read directly.
                                 IDeviceObject tag = listView.Columns[i].Tag as IDeviceObject;//references compiled object
                                 Int32 tagID = tag.ObjectID;
-                                for (Int32 piss = 0; piss < stats.StatisticsPriISO.Length; piss++)
+                                for (Int32 statIndex = 0; statIndex < stats.StatisticsPriISO.Length; statIndex++)
                                 {
-                                    float piss2 = 0;
-                                    if (tagID == stats.StatisticsPriISO[piss].ObjectID)//set avg values
+                                    float valueSum = 0;
+                                    if (tagID == stats.StatisticsPriISO[statIndex].ObjectID)//set avg values
                                     {
-                                        for (Int32 YYY = 0; YYY < stats.StatisticsPriISO[piss].Values.Length; YYY++)
+                                        for (Int32 valueIndex = 0; valueIndex < stats.StatisticsPriISO[statIndex].Values.Length; valueIndex++)
                                         {
-                                            piss2 += stats.StatisticsPriISO[piss].Values[YYY];
+                                            valueSum += stats.StatisticsPriISO[statIndex].Values[valueIndex];
                                         }
                                         // This is the mean of one statistic's values across the
                                         // group. Example: values 10, 12 and 14 give 36 / 3 = 12.
                                         // An empty Values array gives NaN.
-                                        float avg = piss2 / stats.StatisticsPriISO[piss].Values.Length;
+                                        float avg = valueSum / stats.StatisticsPriISO[statIndex].Values.Length;
                                         ccontainer.subItemsArray[i - 1] = avg;
                                         break;
                                     }
@@ -1027,16 +1027,16 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
                             {
                                 IDeviceObject tag = listView.Columns[i].Tag as IDeviceObject;//references compiled object
                                 Int32 tagID = tag.ObjectID;
-                                for (Int32 piss = 0; piss < stats.StatisticsPriISO.Length; piss++)
+                                for (Int32 statIndex = 0; statIndex < stats.StatisticsPriISO.Length; statIndex++)
                                 {
-                                    float piss2 = 0;
-                                    if (tagID == stats.StatisticsPriISO[piss].ObjectID)//set avg values
+                                    float valueSum = 0;
+                                    if (tagID == stats.StatisticsPriISO[statIndex].ObjectID)//set avg values
                                     {
-                                        for (Int32 YYY = 0; YYY < stats.StatisticsPriISO[piss].Values.Length; YYY++)
+                                        for (Int32 valueIndex = 0; valueIndex < stats.StatisticsPriISO[statIndex].Values.Length; valueIndex++)
                                         {
-                                            piss2 += stats.StatisticsPriISO[piss].Values[YYY];
+                                            valueSum += stats.StatisticsPriISO[statIndex].Values[valueIndex];
                                         }
-                                        float avg = piss2 / stats.StatisticsPriISO[piss].Values.Length;
+                                        float avg = valueSum / stats.StatisticsPriISO[statIndex].Values.Length;
                                         ccontainer.subItemsArray[i - 1] = avg;
                                         break;
                                     }
@@ -1073,16 +1073,16 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
                             {
                                 IDeviceObject tag = listView.Columns[i].Tag as IDeviceObject;//references compiled object
                                 Int32 tagID = tag.ObjectID;
-                                for (Int32 piss = 0; piss < stats.StatisticsPriISO.Length; piss++)
+                                for (Int32 statIndex = 0; statIndex < stats.StatisticsPriISO.Length; statIndex++)
                                 {
-                                    float piss2 = 0;
-                                    if (tagID == stats.StatisticsPriISO[piss].ObjectID)//set avg values
+                                    float valueSum = 0;
+                                    if (tagID == stats.StatisticsPriISO[statIndex].ObjectID)//set avg values
                                     {
-                                        for (Int32 YYY = 0; YYY < stats.StatisticsPriISO[piss].Values.Length; YYY++)
+                                        for (Int32 valueIndex = 0; valueIndex < stats.StatisticsPriISO[statIndex].Values.Length; valueIndex++)
                                         {
-                                            piss2 += stats.StatisticsPriISO[piss].Values[YYY];
+                                            valueSum += stats.StatisticsPriISO[statIndex].Values[valueIndex];
                                         }
-                                        float avg = piss2 / stats.StatisticsPriISO[piss].Values.Length;
+                                        float avg = valueSum / stats.StatisticsPriISO[statIndex].Values.Length;
                                         ccontainer.subItemsArray[i - 1] = avg;
                                         break;
                                     }
@@ -1125,16 +1125,16 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
                             {
                                 IDeviceObject tag = listView.Columns[i].Tag as IDeviceObject;//references compiled object
                                 Int32 tagID = tag.ObjectID;
-                                for (Int32 pss = 0; pss < stats.StatisticsSecISO.Length; pss++)
+                                for (Int32 statIndex = 0; statIndex < stats.StatisticsSecISO.Length; statIndex++)
                                 {
-                                    float pss2 = 0;
-                                    if (tagID == stats.StatisticsSecISO[pss].ObjectID)//set avg values
+                                    float valueSum = 0;
+                                    if (tagID == stats.StatisticsSecISO[statIndex].ObjectID)//set avg values
                                     {
-                                        for (Int32 YYY = 0; YYY < stats.StatisticsSecISO[pss].Values.Length; YYY++)
+                                        for (Int32 valueIndex = 0; valueIndex < stats.StatisticsSecISO[statIndex].Values.Length; valueIndex++)
                                         {
-                                            pss2 += stats.StatisticsSecISO[pss].Values[YYY];
+                                            valueSum += stats.StatisticsSecISO[statIndex].Values[valueIndex];
                                         }
-                                        float avg = pss2 / stats.StatisticsSecISO[pss].Values.Length;
+                                        float avg = valueSum / stats.StatisticsSecISO[statIndex].Values.Length;
                                         ccontainer.subItemsArray[i - 1] = avg;
                                         break;
                                     }
@@ -1169,16 +1169,16 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
                             {
                                 IDeviceObject tag = listView.Columns[i].Tag as IDeviceObject;//references compiled object
                                 Int32 tagID = tag.ObjectID;
-                                for (Int32 pss = 0; pss < stats.StatisticsSecISO.Length; pss++)
+                                for (Int32 statIndex = 0; statIndex < stats.StatisticsSecISO.Length; statIndex++)
                                 {
-                                    float pss2 = 0;
-                                    if (tagID == stats.StatisticsSecISO[pss].ObjectID)//set avg values
+                                    float valueSum = 0;
+                                    if (tagID == stats.StatisticsSecISO[statIndex].ObjectID)//set avg values
                                     {
-                                        for (Int32 YYY = 0; YYY < stats.StatisticsSecISO[pss].Values.Length; YYY++)
+                                        for (Int32 valueIndex = 0; valueIndex < stats.StatisticsSecISO[statIndex].Values.Length; valueIndex++)
                                         {
-                                            pss2 += stats.StatisticsSecISO[pss].Values[YYY];
+                                            valueSum += stats.StatisticsSecISO[statIndex].Values[valueIndex];
                                         }
-                                        float avg = pss2 / stats.StatisticsSecISO[pss].Values.Length;
+                                        float avg = valueSum / stats.StatisticsSecISO[statIndex].Values.Length;
                                         ccontainer.subItemsArray[i - 1] = avg;
                                         break;
                                     }
@@ -1213,16 +1213,16 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
                             {
                                 IDeviceObject tag = listView.Columns[i].Tag as IDeviceObject;//references compiled object
                                 Int32 tagID = tag.ObjectID;
-                                for (Int32 pss = 0; pss < stats.StatisticsSecISO.Length; pss++)
+                                for (Int32 statIndex = 0; statIndex < stats.StatisticsSecISO.Length; statIndex++)
                                 {
-                                    float pss2 = 0;
-                                    if (tagID == stats.StatisticsSecISO[pss].ObjectID)//set avg values
+                                    float valueSum = 0;
+                                    if (tagID == stats.StatisticsSecISO[statIndex].ObjectID)//set avg values
                                     {
-                                        for (Int32 YYY = 0; YYY < stats.StatisticsSecISO[pss].Values.Length; YYY++)
+                                        for (Int32 valueIndex = 0; valueIndex < stats.StatisticsSecISO[statIndex].Values.Length; valueIndex++)
                                         {
-                                            pss2 += stats.StatisticsSecISO[pss].Values[YYY];
+                                            valueSum += stats.StatisticsSecISO[statIndex].Values[valueIndex];
                                         }
-                                        float avg = pss2 / stats.StatisticsSecISO[pss].Values.Length;
+                                        float avg = valueSum / stats.StatisticsSecISO[statIndex].Values.Length;
                                         ccontainer.subItemsArray[i - 1] = avg;
                                         break;
                                     }
@@ -1312,17 +1312,17 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
                                 if ((ArchiveDataType)column.Tag2 == ArchiveDataType.CalculationIsoPri)
                                 {
                                     Int32 id = tag.ObjectID;
-                                    for (Int32 piss = 0; piss < overview_Stats.StatisticsPriISO.Length; piss++)
+                                    for (Int32 statIndex = 0; statIndex < overview_Stats.StatisticsPriISO.Length; statIndex++)
                                     {
 
-                                        GroupStatistics.Stats object2 = overview_Stats.StatisticsPriISO[piss];
-                                        if (object2.ObjectID == id)
+                                        GroupStatistics.Stats stat = overview_Stats.StatisticsPriISO[statIndex];
+                                        if (stat.ObjectID == id)
                                         {
                                             // Overview Values are indexed by the cycle number m,
                                             // so they must be in the same order as MasterList. A
                                             // calculation column with no matching ObjectID adds no
                                             // value, so the values after it move one column left.
-                                            containerBundle.Add(object2.Values[m]);
+                                            containerBundle.Add(stat.Values[m]);
                                             break;
                                         }
                                     }
@@ -1336,13 +1336,13 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
                                     if ((ArchiveDataType)column.Tag2 == ArchiveDataType.CalculationIsoSec)
                                     {
                                         Int32 id = tag.ObjectID;
-                                        for (Int32 piss = 0; piss < overview_Stats.StatisticsSecISO.Length; piss++)
+                                        for (Int32 statIndex = 0; statIndex < overview_Stats.StatisticsSecISO.Length; statIndex++)
                                         {
 
-                                            GroupStatistics.Stats object2 = overview_Stats.StatisticsSecISO[piss];
-                                            if (object2.ObjectID == id)
+                                            GroupStatistics.Stats stat = overview_Stats.StatisticsSecISO[statIndex];
+                                            if (stat.ObjectID == id)
                                             {
-                                                containerBundle.Add(object2.Values[m]);
+                                                containerBundle.Add(stat.Values[m]);
                                                 break;
                                             }
                                         }
