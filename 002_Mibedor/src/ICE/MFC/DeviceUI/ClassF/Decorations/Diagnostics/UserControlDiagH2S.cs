@@ -109,14 +109,14 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassF.Decorations.Diagnostics
                 ushort pwm = Convert.ToUInt16(numericUpDownPWM.Value);
 
                 byte myCardAddress = Convert.ToByte(this.module.CardAddress);
-                byte myDeviceClass = 3;
+                byte threadID = 3;
 
                 var myMS = new MemoryStream();
                 myMS.WriteByte(ave);
                 myMS.WriteByte((byte)(pwm & 0xff));
                 myMS.WriteByte((byte)((pwm >> 8) & 0xff));
 
-                var nwK = Devices.Hardware.ClassF.ApplicationX.CreateNetworkKey((byte)15, myCardAddress, myDeviceClass);
+                var nwK = Devices.Hardware.ClassF.ApplicationX.CreateNetworkKey((byte)15, myCardAddress, threadID);
                 Devices.XPlatformInterconnect.Write(module.App.Link, null, nwK, myMS, null);
             }
         }
