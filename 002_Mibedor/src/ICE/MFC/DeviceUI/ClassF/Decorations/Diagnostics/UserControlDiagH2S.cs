@@ -109,7 +109,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassF.Decorations.Diagnostics
                 ushort pwm = Convert.ToUInt16(numericUpDownPWM.Value);
 
                 byte myCardAddress = Convert.ToByte(this.module.CardAddress);
-                byte threadID = 3;
+                byte threadID = (byte)IO_RetroGroupSensor.MachineEngineering;
 
                 var myMS = new MemoryStream();
                 myMS.WriteByte(ave);
