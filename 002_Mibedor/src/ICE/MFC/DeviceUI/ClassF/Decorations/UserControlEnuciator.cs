@@ -356,7 +356,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassF.Decorations
         /// </summary>
         private static bool _getBypassHaltState(byte flags)
         {
-            return flags == 0x00 ? false : ((flags & 0x01) == 0x01 ? false : true);
+            return flags == 0x00 ? false : ((flags & EVTFLAG_TMOUT) == EVTFLAG_TMOUT ? false : true);
         }
 
         /// <summary>
