@@ -379,8 +379,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassF.Decorations
                         s = evtText[i];
                     else
                     {
-                        DeviceEvents.TrapOnly dTmp = iCtrl.Events[i - 4];
-                        s = dTmp.ObjectName;
+                        s = iCtrl.Events[i - 4].ObjectName;
                     }
 
                     if (s != null)
