@@ -1124,14 +1124,14 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
         }
         public static void UpdateDiscreteInputsCb(ComboBox cb)
         {
-            int tempIndex = cb.SelectedIndex;
+            int previousIndex = cb.SelectedIndex;
             cb.BeginUpdate();
             cb.Items.Clear();
             cb.Items.Add(Language.Name((int)MsgIndex.NrNone));
             for (int i = 0; i < 4; i++)
                 cb.Items.Add(iArrayDis[i].ToString());
 
-            DefaultComboBox(cb, tempIndex);
+            DefaultComboBox(cb, previousIndex);
             cb.EndUpdate();
         }
         /// <summary>
@@ -1140,7 +1140,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
         /// </summary>
         public static void UpdateDIAndPassFailCb(ComboBox cb, IDeviceApplication iapp)
         {
-            int tempIndex = cb.SelectedIndex;
+            int previousIndex = cb.SelectedIndex;
             cb.BeginUpdate();
             cb.Items.Clear();
             cb.Items.Add(Language.Name((int)MsgIndex.NrNone));
@@ -1162,7 +1162,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
                 VariableWrapper vWrapper = new VariableWrapper(ivar);
                 cb.Items.Add(vWrapper);
             }
-            DefaultComboBox(cb, tempIndex);
+            DefaultComboBox(cb, previousIndex);
             cb.EndUpdate();
         }
         /// <summary>
@@ -1170,7 +1170,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
         /// </summary>
         public static void UpdateContolOutputs(ComboBox cb)
         {
-            int tempIndex = cb.SelectedIndex;
+            int previousIndex = cb.SelectedIndex;
             cb.BeginUpdate();
             cb.Items.Clear();
             cb.Items.Add(Language.Name((int)MsgIndex.NrNone));
@@ -1178,12 +1178,12 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
                 if (iDO != null)
                     cb.Items.Add(iDO);
 
-            DefaultComboBox(cb, tempIndex);
+            DefaultComboBox(cb, previousIndex);
             cb.EndUpdate();
         }
         public static void UpdateContolOutputs(CheckedListBox clb)
         {
-            int tempIndex = clb.SelectedIndex;
+            int previousIndex = clb.SelectedIndex;
             clb.BeginUpdate();
             clb.Items.Clear();
             for (int i = 0; i < iDOControls.Length; i++)
@@ -1220,12 +1220,12 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
         }
         public static void UpdateAllComponentsList(ComboBox cb)
         {
-            int tempIndex = cb.SelectedIndex;
+            int previousIndex = cb.SelectedIndex;
             cb.BeginUpdate();
             cb.Items.Clear();
             cb.Items.AddRange(allComponents);
 
-            DefaultComboBox(cb, tempIndex);
+            DefaultComboBox(cb, previousIndex);
             cb.EndUpdate();
         }
         /// <summary>
