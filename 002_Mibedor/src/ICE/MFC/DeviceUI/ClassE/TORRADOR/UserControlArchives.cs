@@ -515,12 +515,12 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
             // collection finishes.
             if (ReportProp.Count < TotRecsToLoad)
             {
-                int temp = 0;
+                int remaining = 0;
                 if (ReportProp.Count + recsToLoadAtTime > TotRecsToLoad)
                 {
-                    temp = TotRecsToLoad - ReportProp.Count;
+                    remaining = TotRecsToLoad - ReportProp.Count;
 
-                    NumOfRecsCurrLoaded += temp;
+                    NumOfRecsCurrLoaded += remaining;
 
                     getNextAnalysisFromDevice(reader);
                 }
