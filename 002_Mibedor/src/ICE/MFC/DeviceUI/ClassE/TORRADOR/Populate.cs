@@ -167,10 +167,10 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
         public static bool PercentageVal(string text)
         {
             bool result = false;
-            int temp;
-            if(int.TryParse(text,out temp))
+            int percent;
+            if(int.TryParse(text,out percent))
             {
-                if (temp >= 0 && temp <= 100)
+                if (percent >= 0 && percent <= 100)
                 {
                     result = true;
                     return result;
@@ -764,11 +764,11 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
             if (frequencyChannel.IOType != edbChannelType.Frequency)
                 appIo.ToggleIOType(38);
 
-            List<IPivotItem> tempALL = new List<IPivotItem>();
+            List<IPivotItem> pivotItems = new List<IPivotItem>();
             IPivotTable pt = iApp[SectionCode.Setup_Pivot_Table] as IPivotTable;
             for (int i = 0; i < pt.Properties.Count; i++)
-                tempALL.Add(pt.Properties[i]);
-            allComponents = tempALL.ToArray();
+                pivotItems.Add(pt.Properties[i]);
+            allComponents = pivotItems.ToArray();
 
             iArrayDis = (iApp[SectionCode.Setup_Discrete_Input] as IDiscreteIns).DiscreteInputs;
             iArrayDos = (iApp[SectionCode.Setup_Discrete_Output] as IDiscreteOuts).DiscreteOutputs;
@@ -934,10 +934,10 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
         /// </summary>
         public static void setDOMSelectedIndex_Combobox(IParametersHybrid iParam, ComboBox cb)
         {
-            int tempDOM = iParam.RolloverDOM;
-            if ((tempDOM - 1) >= 0)
+            int rolloverDOM = iParam.RolloverDOM;
+            if ((rolloverDOM - 1) >= 0)
             {
-                cb.SelectedIndex = tempDOM - 1;
+                cb.SelectedIndex = rolloverDOM - 1;
             }
             else
             {
