@@ -183,46 +183,46 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.Decorations
                     htTitle *= bitWise;
                     htSubtitle *= bitWise;
                     this.htStreamTxt = htSubtitle;
-                    RectangleF[] rnd = new RectangleF[rectCnt];
+                    RectangleF[] rects = new RectangleF[rectCnt];
                     float yPos = rPaint.Top;
                     //Title
-                    rnd[0] = new RectangleF(rPaint.Left, yPos, rPaint.Width, htTitle); yPos += htTitle;
-                    rnd[1] = new RectangleF(rPaint.Left, yPos, rPaint.Width, htSubtitle); yPos += htSubtitle;
+                    rects[0] = new RectangleF(rPaint.Left, yPos, rPaint.Width, htTitle); yPos += htTitle;
+                    rects[1] = new RectangleF(rPaint.Left, yPos, rPaint.Width, htSubtitle); yPos += htSubtitle;
                     //Sub-section
-                    rnd[2] = new RectangleF(rPaint.Left, yPos, rPaint.Width, htSubtitle); yPos += htSubtitle;
-                    rnd[3] = new RectangleF(rPaint.Left, yPos, rPaint.Width, htTitle); yPos += htTitle;
+                    rects[2] = new RectangleF(rPaint.Left, yPos, rPaint.Width, htSubtitle); yPos += htSubtitle;
+                    rects[3] = new RectangleF(rPaint.Left, yPos, rPaint.Width, htTitle); yPos += htTitle;
                     //List
                     for (int i = 0; i < maxAnalysis; i++)
                     {
-                        rnd[i + 4] = new RectangleF(rPaint.Left, yPos, rPaint.Width, htSubtitle); yPos += htSubtitle;
+                        rects[i + 4] = new RectangleF(rPaint.Left, yPos, rPaint.Width, htSubtitle); yPos += htSubtitle;
                     }
                     using (SolidBrush b = new SolidBrush(this.titleBackColor))
                     {
-                        gr.FillRectangle(b, rnd[0]);
-                        gr.FillRectangle(b, rnd[3]);
+                        gr.FillRectangle(b, rects[0]);
+                        gr.FillRectangle(b, rects[3]);
                         b.Dispose();
                     }
                     Pen p = new Pen(this.border.ColorOutside);
-                    for (int i = 0; i < rnd.Length; i++)
-                        DeviceControlAnalysisSequence._drawThinBorder(gr, p, this.border, rnd[i]);
-                    PointF ptStreamLbl = EDrawing.GetCentre(rnd[0]);
-                    PointF ptQueueLbl = EDrawing.GetCentre(rnd[3]);
+                    for (int i = 0; i < rects.Length; i++)
+                        DeviceControlAnalysisSequence._drawThinBorder(gr, p, this.border, rects[i]);
+                    PointF ptStreamLbl = EDrawing.GetCentre(rects[0]);
+                    PointF ptQueueLbl = EDrawing.GetCentre(rects[3]);
                     float third, x, mid;
                     using (SolidBrush b = new SolidBrush(this.titleColor))
                     {
                         // With a left edge of 0 and a width of 200, third is 100, x is 50 and mid
                         // is 150. The two channel headings are therefore centred at a quarter and
                         // three quarters of the row.
-                        third = rnd[0].Left + (rnd[0].Width / 2f);
-                        x = rnd[0].Left + third / 2f;
-                        mid = rnd[0].Left + third + third / 2f;
-                        EDrawing.DrawText(gr, Language.Name(Mibedor.Devices.E.FieldE.AnalysisCurrentCycle), this.titleFont, b, x, rnd[0].Top + 2);
-                        EDrawing.DrawText(gr, Language.Name(Mibedor.Devices.E.FieldE.AnalysisNextCycle), this.titleFont, b, mid, rnd[0].Top + 2);
+                        third = rects[0].Left + (rects[0].Width / 2f);
+                        x = rects[0].Left + third / 2f;
+                        mid = rects[0].Left + third + third / 2f;
+                        EDrawing.DrawText(gr, Language.Name(Mibedor.Devices.E.FieldE.AnalysisCurrentCycle), this.titleFont, b, x, rects[0].Top + 2);
+                        EDrawing.DrawText(gr, Language.Name(Mibedor.Devices.E.FieldE.AnalysisNextCycle), this.titleFont, b, mid, rects[0].Top + 2);
                         // Three adjacent one-pixel lines form a 3 px divider between the two
                         // channels, running from the heading down through the time row.
-                        gr.DrawLine(p, third - 1, rnd[0].Top, third - 1, rnd[2].Bottom);
-                        gr.DrawLine(p, third + 0, rnd[0].Top, third + 0, rnd[2].Bottom);
-                        gr.DrawLine(p, third + 1, rnd[0].Top, third + 1, rnd[2].Bottom);
+                        gr.DrawLine(p, third - 1, rects[0].Top, third - 1, rects[2].Bottom);
+                        gr.DrawLine(p, third + 0, rects[0].Top, third + 0, rects[2].Bottom);
+                        gr.DrawLine(p, third + 1, rects[0].Top, third + 1, rects[2].Bottom);
                         EDrawing.DrawText(gr, Language.Name(Mibedor.Devices.E.FieldE.QueueCurrent), this.titleFont, b, ptQueueLbl);
                     }
                     p.Dispose();
@@ -230,18 +230,18 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.Decorations
                     // Text is offset by half a row plus 2 px so it sits vertically inside each
                     // row.
                     yPos = htSubtitle/2f + 2;
-                    this.ptOnAnalysis1 = new PointF(x, rnd[1].Y + yPos);
-                    this.ptOnAnalysis2 = new PointF(mid, rnd[1].Y + yPos);
+                    this.ptOnAnalysis1 = new PointF(x, rects[1].Y + yPos);
+                    this.ptOnAnalysis2 = new PointF(mid, rects[1].Y + yPos);
                     // The time row is split into eighths. The times sit at 1/8 and 5/8 and the
                     // modes at 3/8 and 7/8, each mode pulled 8 px to the left.
-                    var width = rnd[3].Width / 8f;
-                    this.ptAnaTime1 = new PointF(rnd[2].Left + width * 1, rnd[2].Y + yPos);
-                    this.ptMode1 = new PointF(rnd[2].Left + width * 3 - 8, this.ptAnaTime1.Y);
-                    this.ptAnaTime2 = new PointF(rnd[2].Left + width * 5, rnd[2].Y + yPos);
-                    this.ptMode2 = new PointF(rnd[2].Left + width * 7 - 8, this.ptAnaTime2.Y);
+                    var width = rects[3].Width / 8f;
+                    this.ptAnaTime1 = new PointF(rects[2].Left + width * 1, rects[2].Y + yPos);
+                    this.ptMode1 = new PointF(rects[2].Left + width * 3 - 8, this.ptAnaTime1.Y);
+                    this.ptAnaTime2 = new PointF(rects[2].Left + width * 5, rects[2].Y + yPos);
+                    this.ptMode2 = new PointF(rects[2].Left + width * 7 - 8, this.ptAnaTime2.Y);
                     this.ptQItems = new PointF[maxAnalysis];
                     for (int i = 0; i < this.ptQItems.Length; i++)
-                        this.ptQItems[i] = new PointF(rnd[i + 4].Left + 1, rnd[i + 4].Top + 2);
+                        this.ptQItems[i] = new PointF(rects[i + 4].Left + 1, rects[i + 4].Top + 2);
                     // Sample values are shown only in the designer, so the layout can be judged
                     // without live data.
                     if (DesignMode)
