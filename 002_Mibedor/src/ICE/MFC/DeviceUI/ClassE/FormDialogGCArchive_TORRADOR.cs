@@ -113,7 +113,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE
         // of the twelve words read are used here.
         stdHdrs.StartJob(currentIndexs[0], 100);
 
-        calHdrs.StartJob(currentIndexs[1], 20);
+        calHdrs.StartJob(currentIndexs[1], (int)calRecordMax);
 
         uint address;
         ushort length;
