@@ -16,10 +16,9 @@ namespace Mibedor.Devices
 
         #region ISO Calculation Parameters
         /// <summary>
-        /// The combustion and metering pressures share ObjectID 793, so a lookup by that ID can
-        /// resolve to either property.
+        /// The combustion and metering pressures each have their own ObjectID, 792 and 793.
         /// </summary>
-        [ObjectID(793)]
+        [ObjectID(792)]
         float PrimaryCombustionKpa { get; set; }
 
         [ObjectID(793)]
