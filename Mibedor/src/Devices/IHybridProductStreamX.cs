@@ -25,10 +25,9 @@ namespace Mibedor.Devices
 
         #region ISO Calculation Parameters
         /// <summary>
-        /// Shares ObjectID 793 with PrimaryMeteringKpa, so a lookup by that ID can resolve to
-        /// either property.
+        /// Has its own ObjectID, 792; PrimaryMeteringKpa has 793.
         /// </summary>
-        [ObjectID(793)]
+        [ObjectID(792)]
         float PrimaryCombustionKpa { get; set; }
 
         [ObjectID(793)]
