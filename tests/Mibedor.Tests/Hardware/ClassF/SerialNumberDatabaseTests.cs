@@ -86,5 +86,41 @@ namespace Mibedor.Tests.Hardware.ClassF
 
             Assert.Equal(SNDatabase.LoadCode.LoadFailBADGuid, loaded.Load(new MemoryStream(new byte[64])));
         }
+
+        /// <summary>
+        /// An IO board record written to the device reads back from the device image, the UID in
+        /// front, and from the database.
+        /// </summary>
+        [Fact]
+        public void IOBoardRecordReadsBackFromDeviceAndDatabase()
+        {
+            SNDBRecordAcantha rec = new SNDBRecordAcantha();
+            rec.InitializeForSerialization(DateTime.UtcNow, 4);
+            for (int i = 0; i < 10; i++)
+                rec.MibedorSN[i] = (byte)"RIO2412007"[i];
+
+            MemoryStream image = new MemoryStream();
+            byte[] uid = new byte[] { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12 };
+            image.Write(uid, 0, uid.Length);
+            rec.WriteToDevice(image);
+            Assert.Equal(SNDBRecordAcantha.DeviceSz, image.Length);
+            image.Position = 0;
+
+            SNDBRecordAcantha read = new SNDatabase().GetIOBoardRecord(image);
+            Assert.True(read.IsValid);
+            Assert.Equal(uid, read.DeviceUIDRaw);
+            Assert.Equal(rec.DeviceGUID, read.DeviceGUID);
+            Assert.Equal(5u, read.Enumeration);
+            Assert.Equal(rec.MibedorSNText, read.MibedorSNText);
+
+            MemoryStream file = new MemoryStream();
+            read.WriteToDatabase(file);
+            file.Position = 0;
+            SNDBRecordAcantha loaded = new SNDBRecordAcantha();
+            loaded.ReadFromDatabase(file);
+            Assert.True(loaded.IsValid);
+            Assert.Equal(uid, loaded.DeviceUIDRaw);
+            Assert.Equal(rec.MibedorSNText, loaded.MibedorSNText);
+        }
     }
 }

@@ -115,10 +115,10 @@ namespace Mibedor.Devices.Hardware.ClassF.SerialNumbers {
                 //Serial number should be set by callee
             }
             public void ReadFromDatabase(Stream stream) {
-                _readFromDevice(stream, this);
+                _readFromDatabase(stream, this);
             }
             public void ReadFromDevice(Stream stream) {
-                _readFromDatabase(stream, this);
+                _readFromDevice(stream, this);
             }
             public void WriteToDatabase(Stream stream) {
                 _writeToDatabase(stream, this);
@@ -148,7 +148,7 @@ namespace Mibedor.Devices.Hardware.ClassF.SerialNumbers {
                 Serialization.Write((byte)0, stream);
             }
             private static void _readFromDevice(Stream stream, SNDBRecordAcantha value) {
-                value.boardID = Serialization.ReadByte(stream);
+                // The device image starts with the 12-byte UID; it holds no board ID.
                 Serialization.ReadBytes(stream, value.deviceUID);
 
                 value.signature = Serialization.ReadUInt32(stream);
