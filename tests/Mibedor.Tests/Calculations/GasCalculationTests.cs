@@ -136,6 +136,18 @@ namespace Mibedor.Tests.Calculations
         }
 
         [Fact]
+        public void GpaActualHvOfAWetGasIsCorrectedByZOnce()
+        {
+            var gpa = new MonEmulation.GPAResults();
+            gpa.Calculate(new[] { 0.88f, 0.1f, 0.02f }, Records("Methane", "Ethane", "Water"), KpaBase, DegCBase);
+
+            // The water is part of the actual composition (gross 50.426, net 0 BTU/ft3); the real
+            // value is the ideal sum over Z, as for the dry and saturated values.
+            Assert.Equal((0.88 * 1012.3 + 0.1 * 1773.8 + 0.02 * 50.426) * gpa.ZFactor, gpa.Stream.GrossActualHV, 1);
+            Assert.Equal((0.88 * 911.5 + 0.1 * 1622.7) * gpa.ZFactor, gpa.Stream.NetActualHV, 1);
+        }
+
+        [Fact]
         public void GpaLiquidYieldAtA0CContractIsScaledTo60F()
         {
             var gpa = new MonEmulation.GPAResults();

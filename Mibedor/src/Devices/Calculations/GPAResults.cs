@@ -284,10 +284,9 @@ namespace Mibedor.Devices.Calculations
                             grossHV += mFrac * records[i].GrossDryBTU;
                             netHV += mFrac * records[i].NetDryBTU;                      
                         }
-                        // The actual value uses the second Z reciprocal and pt, and the getter
-                        // then multiplies it by zFactor again.
-                        iRes.grossActualHv = grossHV * z1H2o * pt;
-                        iRes.netActualHv = netHV * z1H2o * pt;
+                        // Stored unscaled like the dry branch above; the getter applies zFactor.
+                        iRes.grossActualHv = grossHV;
+                        iRes.netActualHv = netHV;
                     }
 
                     rhovLp = 0;
