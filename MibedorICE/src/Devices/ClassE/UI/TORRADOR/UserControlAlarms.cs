@@ -259,11 +259,11 @@ namespace Mibedor.ICE.Devices.ClassE.UI.TORRADOR
                 // two as they stand.
                 if (!rec.isLoading)
                 {
+                    _updateFieldVisible(rec);
                     Int32 iVariable = rec.cbVariable.SelectedIndex;
                     Int32 iStream = rec.cbStream.SelectedIndex;
                     Int32 iComponent = rec.cbComponent.SelectedIndex;
                     rec.iItem.IVa = Populate.CreateLimitIVa(iVariable, iStream, iComponent, rec.iItem.App);
-                    _updateFieldVisible(rec);
                 }
             }
 
