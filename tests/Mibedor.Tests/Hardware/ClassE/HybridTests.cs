@@ -108,6 +108,34 @@ namespace Mibedor.Tests.Hardware.ClassE
         }
 
         /// <summary>
+        /// A commit after loading writes the section as loaded: a lead in a later diagram keeps
+        /// pointing at a gate of its own diagram.
+        /// </summary>
+        [Fact]
+        public void LogicDiagramsCommittedAfterLoadingWriteAsLoaded()
+        {
+            ILogicDiagrams logic = (ILogicDiagrams)Hybrid.CreateTestApp()[SectionCode.Setup_Logic_Diagrams];
+            logic.CreateDiagram().Add(logic.CreateGate(edbLogicType.Invalid));
+            ILogicDiagram dgm = logic.CreateDiagram();
+            dgm.Add(logic.CreateGate(edbLogicType.Invalid));
+            ILogicGate not = logic.CreateGate(edbLogicType.NOT);
+            not.SetLeadCount(1);
+            not.InputLeads[0].GateIndex = 0;
+            dgm.Add(not);
+            logic.PreprocessOnCommit();
+            MemoryStream image = new MemoryStream();
+            logic.Write(image);
+            image.Seek(0, SeekOrigin.Begin);
+            logic.Read(image);
+
+            logic.PreprocessOnCommit();
+
+            MemoryStream again = new MemoryStream();
+            logic.Write(again);
+            Assert.Equal(image.ToArray(), again.ToArray());
+        }
+
+        /// <summary>
         /// A section whose header also counts a diagram without gates (its record 255/255), as
         /// earlier versions wrote it, loads that diagram empty and gives it no gate of the next
         /// slots.

@@ -262,9 +262,13 @@ namespace Mibedor.Devices.Hardware.ClassE
                      // Lead gate indexes are stored relative to their diagram. The diagram's first
                      // gate slot is added here to make them absolute, and ConsumeGatesFromSection
                      // subtracts it again on read. The value 255 means no gate and is left alone.
+                     // A base added by an earlier pass is taken off first, so a second pass
+                     // without a new relative index keeps the same absolute index.
                      foreach (Lead l in g.InputLeads) {
-                        if (l.GateIndex < 255)
-                           l.GateIndex += gateIndex;
+                        if (l.GateIndex < 255) {
+                           l.GateIndex = (byte)(l.GateIndex - l.gateBase + gateIndex);
+                           l.gateBase = gateIndex;
+                        }
 
                         leads.AddItem(l);
                      }
@@ -342,6 +346,9 @@ namespace Mibedor.Devices.Hardware.ClassE
 
             private DTVariableAttribute va;
             private DTByte indexGate, indexLead;
+            // The diagram base PreprocessOnCommit last added to the gate index; any other set
+            // of GateIndex is relative and clears it.
+            internal byte gateBase;
 
             public Lead(IDeviceObject pIObj, int objId, uint ofs, int idx, System.Reflection.FieldInfo fi = null) : base(pIObj, objId, ofs, idx, fi) {
                 // A new lead starts with no source gate (255) and no forward lead (127), with the
@@ -370,7 +377,7 @@ namespace Mibedor.Devices.Hardware.ClassE
 
             public byte GateIndex {
                get { return indexGate.Value; }
-               set { indexGate.Value = value; }
+               set { indexGate.Value = value; gateBase = 0; }
             }
 
             /// <summary>
