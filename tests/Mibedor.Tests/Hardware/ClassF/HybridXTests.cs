@@ -51,6 +51,33 @@ namespace Mibedor.Tests.Hardware.ClassF
         }
 
         /// <summary>
+        /// Logic diagrams committed, saved and loaded back save again as they were: a lead in a
+        /// later diagram keeps pointing at a gate of its own diagram.
+        /// </summary>
+        [Fact]
+        public void LogicDiagramsLoadedBackSaveAsLoaded()
+        {
+            ILogicDiagrams logic = (ILogicDiagrams)_create()[SectionCode.Setup_Logic_Diagrams];
+            logic.CreateDiagram().Add(logic.CreateGate(edbLogicType.Invalid));
+            ILogicDiagram dgm = logic.CreateDiagram();
+            dgm.Add(logic.CreateGate(edbLogicType.Invalid));
+            ILogicGate not = logic.CreateGate(edbLogicType.NOT);
+            not.SetLeadCount(1);
+            not.InputLeads[0].GateIndex = 0;
+            dgm.Add(not);
+            logic.PreprocessOnCommit();
+            MemoryStream image = new MemoryStream();
+            logic.Write(image);
+            image.Seek(0, SeekOrigin.Begin);
+
+            logic.Read(image);
+
+            MemoryStream again = new MemoryStream();
+            logic.Write(again);
+            Assert.Equal(image.ToArray(), again.ToArray());
+        }
+
+        /// <summary>
         /// The alarm archive names each logged system event and the thread that logged it; a
         /// power event carries its time. An erased record ends the log.
         /// </summary>

@@ -148,11 +148,16 @@ namespace Mibedor.Devices.Hardware.ClassF
 
 
 							// Lead GateIndex 255 means no gate; any other value is shifted. A
-							// diagram based at gate 10 turns a relative 2 into 12.
+							// diagram based at gate 10 turns a relative 2 into 12. A base added by
+							// an earlier pass is taken off first, so running this again keeps 12.
 							foreach (Lead l in g.InputLeads)
 							{
 								// If we refer to another gate, adjust the index for absolute addressing
-								if (l.GateIndex < 255) l.GateIndex += gateBaseIndex;
+								if (l.GateIndex < 255)
+								{
+									l.GateIndex = (byte)(l.GateIndex - l.gateBase + gateBaseIndex);
+									l.gateBase = gateBaseIndex;
+								}
 								leads.AddItem(l);
 							}
 							gates.AddItem(g);
@@ -266,6 +271,9 @@ namespace Mibedor.Devices.Hardware.ClassF
 				private DTVariableAttribute va;
 				private DTByte indexGate;
 				private DTByte indexLead;
+				// The diagram base PreprocessOnCommit last added to the gate index; any other set
+				// of GateIndex is relative and clears it.
+				internal byte gateBase;
 
 				public IVariableAttribute Variable
 				{
@@ -275,7 +283,11 @@ namespace Mibedor.Devices.Hardware.ClassF
 				public byte GateIndex
 				{
 					get => indexGate.Value;
-					set => indexGate.Value = value;
+					set
+					{
+						indexGate.Value = value;
+						gateBase = 0;
+					}
 				}
 				/// <summary>
 				/// Bit 7 of the stored byte is the invert flag and bits 0 to 6 are the index, so
