@@ -184,6 +184,33 @@ namespace Mibedor.Tests.Hardware.ClassF
         }
 
         /// <summary>
+        /// A card lists as its sub-card a card held in a plain (non-array) member of the card.
+        /// </summary>
+        [Fact]
+        public void CardListsTheSubCardsOfAPlainMember()
+        {
+            CardWithHolder card = new CardWithHolder(_create()[SectionCode.Setup_Logic_Diagrams], -1, 0, -1, null);
+
+            card.Initialize();
+
+            Assert.Equal(1, card.SubCardCount);
+        }
+
+        private class CardHolder : DeviceObject
+        {
+            private HybridX.IOCardCfg_ValveDriver valves;
+
+            public CardHolder(IDeviceObject pIObj, int objId, uint ofs, int idx, System.Reflection.FieldInfo fi) : base(pIObj, objId, ofs, idx, fi) {}
+        }
+
+        private class CardWithHolder : HybridX.IOCardCfg
+        {
+            private CardHolder holder;
+
+            public CardWithHolder(IDeviceObject pIObj, int objId, uint ofs, int idx, System.Reflection.FieldInfo fi) : base(pIObj, objId, ofs, idx, fi) {}
+        }
+
+        /// <summary>
         /// The repeat reader counts back from the newest record around the ring and sends that
         /// absolute index and the count under the repeat key of its archive.
         /// </summary>

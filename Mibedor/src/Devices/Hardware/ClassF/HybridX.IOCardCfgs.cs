@@ -14,7 +14,7 @@ namespace Mibedor.Devices.Hardware.ClassF
         {
             /// <summary>
             /// Walks the device tree collecting I/O cards; a card found is added without searching
-            /// inside it, and children that are cards are skipped in the child loop.
+            /// inside it.
             /// </summary>
             private static void _getIOCards(IDeviceObject iObj, List<IOCardCfg> list)
             {
@@ -36,7 +36,7 @@ namespace Mibedor.Devices.Hardware.ClassF
                     else if (iObj.Children != null && iObj.Children.Length > 0)
                     {
                         for (int childIdx = 0; childIdx < iObj.Children.Length; childIdx++)
-                            if (!(iObj.Children[childIdx] is IOCardCfg)) _getIOCards(iObj.Children[childIdx], list);
+                            _getIOCards(iObj.Children[childIdx], list);
                     }
                 }
             }
