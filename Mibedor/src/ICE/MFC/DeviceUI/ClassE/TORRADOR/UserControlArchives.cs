@@ -511,9 +511,9 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
         private void LoadNextBatch(ArchiveRepeatReader reader)
         {
             // The batch target grows by 10 or by whatever remains. With a total of 25, the targets
-            // are 10, 20, then 25, since 20 + 10 > 25 adds 5. When the report holds the total,
-            // collection finishes.
-            if (ReportProp.Count < TotRecsToLoad)
+            // are 10, 20, then 25, since 20 + 10 > 25 adds 5. When the report holds the total, or
+            // the batch ended on failed reads (the archive holds no more), collection finishes.
+            if (ReportProp.Count < TotRecsToLoad && reader.FailCount < 2)
             {
                 int remaining = 0;
                 if (ReportProp.Count + recsToLoadAtTime > TotRecsToLoad)
