@@ -386,7 +386,8 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
 
             // These events are static, so each subscription keeps this control reachable until it
             // is removed. Removal happens in ValidateBeforeLeaving, in callGetDisplayTable when
-            // there is no data, and in restartTableBuilding.
+            // there is no data (and, for the completion fill, for an averaged view), and in
+            // restartTableBuilding.
             UpdateTableEventClass.updateTblEvent += new UpdateTableEventClass.UpdateTbleDelegate(TblUpdate_SubscribingMethod);
             UpdateTableEventClass.UpdateTbleCtrlsEvent += new UpdateTableEventClass.UpdateTbleCtrlsDelegate(TblCtrlsUpdate_SubscribingMethod);
             UpdateTableEventClass.FinishTbleCreationEvent += new UpdateTableEventClass.FinishTbleCreationDelegate(FinishTbleCreation_SubscribingMethod);
@@ -509,6 +510,8 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
                 }
                 else
                 {
+                    // The averaged table is built whole here and takes no completion fill.
+                    UpdateTableEventClass.FinishTbleCreationEvent -= new UpdateTableEventClass.FinishTbleCreationDelegate(FinishTbleCreation_SubscribingMethod);
                     displayAveragesTable();
                 }
             }
