@@ -282,6 +282,37 @@ namespace Mibedor.Tests.UI
         }
 
         /// <summary>
+        /// The class C pivot table screen follows a change the application reports for one pivot
+        /// item: its grid is drawn again.
+        /// </summary>
+        [Fact]
+        public void PivotScreenGridFollowsAReportedPivotItem()
+        {
+            UseProgramTypes();
+            IDeviceApplication iApp = Service.ProductList.Where(d => d.DeviceLink.Class == DeviceClass.ClassC)
+                .Select(d => Service.CreateApplication(d)).First(a => a[SectionCode.Setup_Pivot_Table] is IPivotTable);
+            iApp.EndAppUpdate();
+            ArchiveRingHost posted = new ArchiveRingHost();
+            XPlatformInterconnect.Initialize(posted);
+            BasketDevice basket = new BasketDevice(iApp, "test", 150, 100, 100);
+            IDeviceObject item = (IDeviceObject)((IPivotTable)iApp[SectionCode.Setup_Pivot_Table]).Properties.Add();
+            using (Form host = _host(basket))
+            {
+                basket.ContentsLoad();
+                DeskContent page = (DeskContent)basket.ShowWindow(SectionCode.Setup_Pivot_Table);
+                Assert.IsType<Mibedor.ICE.MFC.DeviceUI.ClassC.GC.FormEditPivot>(page);
+                Application.DoEvents();
+                Control grid = (Control)_get(_all<SectionGrid>(page).First(), "grid");
+                int drawn = 0;
+                grid.Invalidated += (o, e) => drawn++;
+
+                iApp.Update(item);
+                Assert.True(drawn > 0);
+                Assert.Empty(posted.Posted);
+            }
+        }
+
+        /// <summary>
         /// The logic diagram screen of a configuration that holds a diagram opens with it, with
         /// nothing posted as an error.
         /// </summary>

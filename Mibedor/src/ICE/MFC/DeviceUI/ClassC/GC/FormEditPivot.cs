@@ -50,12 +50,12 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassC.GC
 
         public override void OnContentChanged(IDeviceObject pIObj)
         {
+            sectionGrid1.OnContentChanged(pIObj);
             if (pIObj == null)
             {
                 // Splits and simulator data are reloaded only on a whole-content refresh (null
                 // object).
                 updateSplits();
-                sectionGrid1.OnContentChanged(pIObj);
 
                 ISystemBasics2251 isim = DeviceApp[SectionCode.Setup_Basic] as ISystemBasics2251;
                 if (isim != null)
