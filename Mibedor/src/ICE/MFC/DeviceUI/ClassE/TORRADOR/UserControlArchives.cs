@@ -50,8 +50,9 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
         EntireReport ReportProp;
         private CancellationTokenSource LoadingRecsCancelationToken = new CancellationTokenSource();
         /// <summary>
-        /// True from the start of a collection until a cancelled reply or the final batch ends it.
-        /// Apply polls this before starting over.
+        /// True from the start of a collection until a cancelled reply, a failed index read, a
+        /// first batch with no record or the final batch ends it. Apply polls this before starting
+        /// over.
         /// </summary>
         private bool collectionPrcedRunning = false;
         private bool allRecsLoaded = false;
@@ -418,13 +419,16 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
         {
             await Task.Run(() =>
             {
-                // Only a successful index read starts the record chain.
+                // Only a successful index read starts the record chain; a failed one ends the
+                // collection.
                 if (code == CommResponseCode.Success)
                 {
                     ArchiveRepeatReader reader = asyncObj as ArchiveRepeatReader;
                     reader.ParseInitResponse(stream);
                     getNextAnalysisFromDevice(reader);
                 }
+                else
+                    collectionPrcedRunning = false;
             });
         }
 
@@ -479,7 +483,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
                     }
 
                     // First batch: a report is built only if at least one record arrived. With
-                    // none, nothing further is requested.
+                    // none, nothing further is requested and the collection ends.
                     if (bResult == true && ReportProp == null)
                     {
                         iAnalysisResults = reader.AsyncObject as IAnalysisResults;
@@ -489,6 +493,8 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
                             ReportProp = ReportFormatting.CreateReportObject(iAnalysisResults, iPalette);
                             LoadNextBatch(reader);
                         }
+                        else
+                            collectionPrcedRunning = false;
                     }
                     else if (bResult == true && ReportProp != null)
                     {
