@@ -194,6 +194,43 @@ namespace Mibedor.Tests.UI
     }
 
     /// <summary>
+    /// The register dialog of a poll's register: a numeric register is edited in the text box, a
+    /// coil in the on/off list.
+    /// </summary>
+    [Collection("WinForms")]
+    public class FormDialogModbusRegisterTests
+    {
+        [Fact]
+        public void NumericRegisterIsEditedAsTextAndCoilAsOnOff()
+        {
+            IDeviceApplication iApp = Mibedor.Devices.Hardware.Service.CreateApplication(Mibedor.Devices.Hardware.Service.ProductList.First(d => d.DeviceLink.Class == DeviceClass.ClassE));
+            IModbusRead poll = (IModbusRead)((IModbusMasterRead)iApp[SectionCode.Setup_Master_Polls]).Polls.Add();
+            poll.Protocol = edbProtocolType.Modicon32;
+            poll.FirstRegister = 40001;
+            foreach (edbDataTypeCode typ in new[] { edbDataTypeCode.Int16, edbDataTypeCode.UInt32, edbDataTypeCode.Float })
+            {
+                poll.Array[0].RegisterDataType = typ;
+                Assert.Equal(typ, poll.Array[0].RegisterDataType);
+                using (FormDialogModbusRegister form = new FormDialogModbusRegister(0, poll.Array[0], false, "1234"))
+                {
+                    form.Show();
+                    Assert.True(Reflect.Field<TextBox>(form, "textBox1").Visible);
+                    Assert.False(Reflect.Field<ComboBox>(form, "comboBox1").Visible);
+                }
+            }
+
+            poll.FirstRegister = 1;
+            Assert.Equal(edbDataTypeCode.Bit0, poll.Array[0].RegisterDataType);
+            using (FormDialogModbusRegister form = new FormDialogModbusRegister(0, poll.Array[0], true, "True"))
+            {
+                form.Show();
+                Assert.False(Reflect.Field<TextBox>(form, "textBox1").Visible);
+                Assert.True(Reflect.Field<ComboBox>(form, "comboBox1").Visible);
+            }
+        }
+    }
+
+    /// <summary>
     /// The chart recorder: an analysis fed with a simulated peak is charted through the Direct3D
     /// stand-in, and the chart reads the peak back.
     /// </summary>

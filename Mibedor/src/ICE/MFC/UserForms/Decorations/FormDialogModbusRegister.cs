@@ -29,7 +29,6 @@ namespace Mibedor.ICE.MFC.UserForms.Decorations
             // isBoolean fixes both which editor is visible and which send path OK takes.
             switch (iReg.RegisterDataType)
             {
-                case Devices.edbDataTypeCode.Boolean:
                 case Devices.edbDataTypeCode.Int16:
                 case Devices.edbDataTypeCode.String:
                 case Devices.edbDataTypeCode.Int32:
@@ -37,11 +36,11 @@ namespace Mibedor.ICE.MFC.UserForms.Decorations
                 case Devices.edbDataTypeCode.UInt32:
                 case Devices.edbDataTypeCode.Float:
                 case Devices.edbDataTypeCode.Bytes:
-                    isBoolean = true;
+                    isBoolean = false;
                     break;
 
                 default:
-                    isBoolean = false;
+                    isBoolean = true;
                     break;
             }
             comboBox1.Items.Clear();
