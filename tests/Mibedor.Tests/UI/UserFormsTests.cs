@@ -228,6 +228,22 @@ namespace Mibedor.Tests.UI
                 Assert.True(Reflect.Field<ComboBox>(form, "comboBox1").Visible);
             }
         }
+
+        /// <summary>
+        /// A coil's dialog opens on its present state, so OK alone leaves the coil as it is.
+        /// </summary>
+        [Fact]
+        public void CoilDialogOpensOnTheCoilsState()
+        {
+            Language.Initialize(null, "1.0");
+            IDeviceApplication iApp = Mibedor.Devices.Hardware.Service.CreateApplication(Mibedor.Devices.Hardware.Service.ProductList.First(d => d.DeviceLink.Class == DeviceClass.ClassE));
+            IModbusRead poll = (IModbusRead)((IModbusMasterRead)iApp[SectionCode.Setup_Master_Polls]).Polls.Add();
+            poll.Protocol = edbProtocolType.Modicon32;
+            poll.FirstRegister = 1;
+            foreach (bool on in new[] { true, false })
+                using (FormDialogModbusRegister form = new FormDialogModbusRegister(0, poll.Array[0], on, ""))
+                    Assert.Equal(on ? "Energized" : "De-Energized", Reflect.Field<ComboBox>(form, "comboBox1").Text);
+        }
     }
 
     /// <summary>

@@ -15,7 +15,7 @@ namespace Mibedor.ICE.MFC.UserForms.Decorations
 
         /// <summary>
         /// Constructor: pKey identifies the register written on OK. sVal prefills the text box, and
-        /// bVal selects the first combo entry when true. pIReg must be non-null because its
+        /// bVal selects the second combo entry when true. pIReg must be non-null because its
         /// ToString and RegisterDataType are read here.
         /// </summary>
         public FormDialogModbusRegister(UInt32 pKey, Devices.IRegisterAlias pIReg, bool bVal, string sVal)
@@ -46,7 +46,7 @@ namespace Mibedor.ICE.MFC.UserForms.Decorations
             comboBox1.Items.Clear();
             comboBox1.Items.Add(Devices.Language.Name(265));
             comboBox1.Items.Add(Devices.Language.Name(266));
-            comboBox1.SelectedIndex = bValue ? 0 : 1;
+            comboBox1.SelectedIndex = bValue ? 1 : 0;
             textBox1.Text = sVal;
             comboBox1.Visible = isBoolean;
             textBox1.Visible = !isBoolean;
