@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Windows.Forms;
 
@@ -15,6 +17,7 @@ using Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR;
 using Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR.Callbacks;
 using Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR.Popups;
 using Mibedor.ICE.MFC.DeviceUI.ClassF.ADS131M08Demo;
+using Mibedor.ICE.MFC.Hyperterm;
 using Mibedor.ICE.MFC.Modcom;
 using Mibedor.ICE.MFC.Services;
 using Mibedor.ICE.MFC.UserForms.Calculations;
@@ -203,6 +206,48 @@ namespace Mibedor.Tests.Pages
             {
                 DataTypes.LastFileName = previous;
                 File.Delete(path);
+            }
+        }
+
+        /// <summary>
+        /// The Hyperterm page on a network port: Start connects to the port's analyzer on the
+        /// Modbus TCP port, and a character typed in the terminal is sent there.
+        /// </summary>
+        [Fact]
+        public void HypertermStartOnANetworkPortConnectsAndSends()
+        {
+            TcpListener analyzer = new TcpListener(IPAddress.Loopback, 502);
+            analyzer.Start();
+            try
+            {
+                DiscoveryTelegrams.Record rec = new DiscoveryTelegrams.Record(DiscoveryTelegrams.Record.Origin.User);
+                rec.AssignedIPAddress = "127.0.0.1";
+                Mibedor.Tests.DeviceCore.ArchiveRingHost posted = new Mibedor.Tests.DeviceCore.ArchiveRingHost();
+                XPlatformInterconnect.Initialize(posted);
+                using (UserControlHyperterm page = new UserControlHyperterm())
+                using (Form host = new Form())
+                {
+                    host.Controls.Add(page);
+                    host.Show();
+                    Mibedor.Tests.UI.Reflect.Field<RadioButton>(page, "radioButtonNetwork").Checked = true;
+                    ToolStripComboBox ports = Mibedor.Tests.UI.Reflect.Field<ToolStripComboBox>(page, "toolStripComboBoxSerialOptions");
+                    ports.Items.Add(new ToolStripMenuItem(rec.ToString()) { Tag = new PortDescription(rec.ToString(), PortType.Ethernet, rec) });
+                    ports.SelectedIndex = 0;
+                    Mibedor.Tests.UI.Reflect.Field<ToolStripButton>(page, "toolStripButtonStartPoll").PerformClick();
+
+                    Assert.True(analyzer.Pending());
+                    using (TcpClient peer = analyzer.AcceptTcpClient())
+                    {
+                        peer.ReceiveTimeout = 5000;
+                        Mibedor.Tests.UI.Reflect.Field<TextBox>(page, "textBox1").Text = "A";
+                        Assert.Equal('A', peer.GetStream().ReadByte());
+                    }
+                    Assert.Empty(posted.Posted);
+                }
+            }
+            finally
+            {
+                analyzer.Stop();
             }
         }
 

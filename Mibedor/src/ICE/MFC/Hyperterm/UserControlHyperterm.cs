@@ -318,6 +318,8 @@ namespace Mibedor.ICE.MFC.Hyperterm
                 settings = "502";
                 device.Link = LinkOption.Ethernet;
                 device.Framing = FramingOption.None;
+                comms = new OSIApplicationLayer(pd, settings);
+                comms.Open(Communications.IO.IODeviceManager.GetDeviceManager(pd, settings));
             } else
             {
                 settings = getSettings();
