@@ -2130,7 +2130,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
 
                         // New rows are appended only after the initial background fill has
                         // finished. Otherwise the two fills would write the same rows.
-                        if (tbleFinishedLoading && (TestCycleLen > table.RowCount))
+                        if (tbleFinishedLoading && (TestCycleLen + 1 > table.RowCount))
                         {
                             if (period == Period.NA)
                             {
