@@ -1960,8 +1960,8 @@ namespace Mibedor.ICE.Devices.ClassE
                     IUserArchive iArh = (_lookupByNativeCode[(int)SectionCode.Session_UserArchiveCollection] as IUserArchives).UserArchives[uIdx];
                     if (iArh != null)
                     {
-                        // Bit 23 is cleared before the record offset is taken.
-                        recordIndex = (int)GetOffsetFromKey(key.Locator & 0xFF7FFFFF);
+                        // The archive number in bits 20 to 23 is cleared before the record offset is taken.
+                        recordIndex = (int)GetOffsetFromKey(key.Locator & 0xFF0FFFFF);
                         fieldIndex = IsolateNonDTAttributeInfo(key.Attribute);
                         fieldIndex = fieldIndex >> 2;
                         dt = GetCast(key.Attribute);

@@ -258,6 +258,23 @@ namespace Mibedor.Tests.Hardware.ClassE
         }
 
         /// <summary>
+        /// A key to a record of the second user archive resolves to that record's one-based number.
+        /// </summary>
+        [Fact]
+        public void SecondUserArchiveKeyResolvesToItsRecord()
+        {
+            IDeviceApplication iApp = Hybrid.CreateTestApp();
+            IUserArchive archive = ((IUserArchives)iApp[SectionCode.Setup_Archives_User]).Array[1];
+            archive.MaxRecordCount = 10;
+            IVariableAttribute key = DeviceCore.ArchiveKeyCreate(iApp[SectionCode.Setup_Archives_User], archive, 4, 1, edbDataTypeCode.Time);
+
+            string text = iApp.ArchiveKeyResolve(key, out int record, out int field, out edbDataTypeCode dt, false);
+
+            Assert.Equal(5, record);
+            Assert.Contains("#5 ", text);
+        }
+
+        /// <summary>
         /// The archive index key names the archive in bits 8-15 of the index function.
         /// </summary>
         [Fact]

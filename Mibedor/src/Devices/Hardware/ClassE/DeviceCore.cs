@@ -1807,9 +1807,9 @@ namespace Mibedor.Devices.Hardware.ClassE
                         IUserArchive aObj = ((IUserArchives)_lookupByNativeCode[21]).Array[aIndex];
                         if (aObj != null)
                         {
-                            // Bit 23 is cleared before the record index is taken. The index must
-                            // therefore stay below 2^23 to come back unchanged.
-                            recordIndex = (int)GetOffsetFromKey(key.Locator & ~(1u << 23));
+                            // The archive number in bits 20 to 23 is cleared before the record index
+                            // is taken. The index must therefore stay below 2^20 to come back unchanged.
+                            recordIndex = (int)GetOffsetFromKey(key.Locator & ~(0xFu << 20));
                             fieldIndex = DeviceCore.IsolateNonDTAttributeInfo(key.Attribute);
                             fieldIndex = fieldIndex >> 2;
                             dt = DeviceCore.GetCast(key.Attribute);
