@@ -920,8 +920,8 @@ namespace Mibedor.ICE.Devices.ClassD
                     IUserArchive uArchive = uArchives.UserArchives[uArchiveIndex];
                     if (uArchive != null)
                     {
-                        // Bit 23 is cleared before the record offset is taken.
-                        recordIndex = (int)GetOffsetFromKey(key.Locator & 0xFF7FFFFF);
+                        // The archive number in bits 20 to 23 is cleared before the record offset is taken.
+                        recordIndex = (int)GetOffsetFromKey(key.Locator & 0xFF0FFFFF);
                         fieldIndex = IsolateNonDTAttributeInfo(key.Attribute);
                         fieldIndex = fieldIndex >> 2; /// Correct for the type reset bits
                         dt = GetCast(key.Attribute);
