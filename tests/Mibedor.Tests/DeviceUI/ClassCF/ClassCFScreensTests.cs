@@ -139,6 +139,29 @@ namespace Mibedor.Tests.DeviceUI.ClassCF
             }
         }
         /// <summary>
+        /// ClassF dashboard: a port made application master after the H2S module page was built
+        /// adds the Modbus master page, which stays among the pages.
+        /// </summary>
+        [Fact]
+        public void DashboardShowsTheModbusPageOfAMasterPortSetLater()
+        {
+            Mibedor.Tests.UI.ViewSystemScreensTests.UseProgramTypes();
+            Discovery product = Service.ProductList.First(d => d.DeviceLink.Class == DeviceClass.ClassF);
+            IDeviceApplication iApp = Service.CreateApplication(product);
+            ((IAcanthaIOCards)iApp[SectionCode.Setup_IOChannels]).AddCard(edbCardType.H2SModule);
+            iApp.EndAppUpdate();
+            Mibedor.ICE.MFC.DeviceUI.ClassF.FormDashboard dash = new Mibedor.ICE.MFC.DeviceUI.ClassF.FormDashboard();
+            dash.RegisterOwner(new Mibedor.ICE.MFC.Desktop.BasketDevice(iApp, "test", 150, 100, 100));
+            dash.OnContentChanged(null);
+            TabControl tabs = dash.Controls.Find("tabControl1", true).OfType<TabControl>().Single();
+            Assert.Equal("H2S", tabs.TabPages[tabs.TabPages.Count - 1].Text);
+
+            ((IAcanthaIOSerialPort)((ISerialPorts)iApp[SectionCode.Setup_Serial_Port]).Array[0]).PortUsage = edbPortUsage.Application;
+            dash.OnContentChanged(null);
+
+            Assert.Equal(new[] { "Annunciator Panel", "Analysis Sequence", "Modbus Master", "H2S" }, tabs.TabPages.Cast<TabPage>().Select(p => p.Text));
+        }
+        /// <summary>
         /// ClassF I/O cards: each card type is added with the record size the card table gives
         /// it, and the cards written with the configuration are read back in their order.
         /// </summary>

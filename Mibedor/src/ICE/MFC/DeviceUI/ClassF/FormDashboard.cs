@@ -94,7 +94,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassF
                     if (ctrlPollStats == null)
                     {
                         ctrlPollStats = new UserControlMasterPollStats();
-                        tabControl1.TabPages.Add(createPollStats(tabControl1.TabPages.Count, ctrlPollStats));
+                        tabControl1.TabPages.Insert(2, createPollStats(2, ctrlPollStats));
                     }
                     ctrlPollStats.OnContentChanged(DeviceApp);
                 }
