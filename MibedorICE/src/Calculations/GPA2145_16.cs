@@ -80,8 +80,8 @@ namespace Mibedor.ICE.Calculations
 
 
 		/// <summary>
-		/// Ordinals are column positions in every compound value array. Reordering or inserting a
-		/// member shifts every lookup and both tables.
+		/// Ordinals are column positions in the FPS value arrays, and the Compound indexer maps them
+		/// onto the SI arrays. Reordering or inserting a member shifts every lookup and both tables.
 		/// </summary>
 		public enum ValueField
 		{
@@ -417,14 +417,14 @@ namespace Mibedor.ICE.Calculations
 
 				// Component heating value per unit gas volume, weighted by mole fraction. The
 				// unscaled value feeds the total, and the scaled value is stored per component.
-				cmpEmpirical = molFrc * cmps [ i ] [ (int) ValueField.GrossHV_AsGas_btu_ft3 ] ;
+				cmpEmpirical = molFrc * cmps [ i ] [ ValueField.GrossHV_AsGas_btu_ft3 ] ;
 
 				data.grossBtus [ i ] = cmpEmpirical * tempRatio ;
 
 				// Btu/Mole of gas at stream temp
 				data.totGrossBtu = data.totGrossBtu + cmpEmpirical ;
 
-				cmpEmpirical = molFrc * cmps [ i ] [ (int)ValueField.NetHv_AsGas_btu_ft3 ] ;
+				cmpEmpirical = molFrc * cmps [ i ] [ ValueField.NetHv_AsGas_btu_ft3 ] ;
 
 				data.netBtus [ i ] = cmpEmpirical * tempRatio ;
 
@@ -502,8 +502,8 @@ namespace Mibedor.ICE.Calculations
 					for ( i = 0 ; i < CMPID_Max ; i++ )
 					{
 						molFrc = fs [ i ] ;
-						grossH20 += molFrc * cmps [ i ] [ ( int ) ValueField.GrossHV_AsGas_btu_ft3 ] ;
-						netH20 += molFrc * cmps [ i ] [ ( int ) ValueField.NetHv_AsGas_btu_ft3 ] ;
+						grossH20 += molFrc * cmps [ i ] [ ValueField.GrossHV_AsGas_btu_ft3 ] ;
+						netH20 += molFrc * cmps [ i ] [ ValueField.NetHv_AsGas_btu_ft3 ] ;
 					}
 										
 					// The dry-gas zFactor and xHFactor are applied to the wet sums.
@@ -670,7 +670,12 @@ namespace Mibedor.ICE.Calculations
 
 			public string Formula { get { return this.formula ; } }
 
-			public float this [ GPA2145_16.ValueField fID ] { get { return this.values [ ( int ) fID ] ; } }
+			/// <summary>
+			/// The shorter SI rows have no ft3-per-gallon and no BTU-per-gallon column, so there each
+			/// later field reads one place earlier per gap, and those two fields read the column that
+			/// follows them.
+			/// </summary>
+			public float this [ GPA2145_16.ValueField fID ] { get { return this.values [ ( int ) fID - ( this.values.Length > ( int ) ValueField.OctaneNumber_ResearchMethod_D908 ? 0 : fID > ValueField.GrossHV_AsGas_btu_gal ? 2 : fID > ValueField.Volume_ft3_Gallon ? 1 : 0 ) ] ; } }
 
 			public float this [ int index ] { get { return this.values [ index ] ; } }
 		}

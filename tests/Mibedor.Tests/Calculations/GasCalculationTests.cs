@@ -183,6 +183,17 @@ namespace Mibedor.Tests.Calculations
         }
 
         [Fact]
+        public void Gpa2145StreamHeatingValuesInSiComeFromTheMJPerM3Columns()
+        {
+            var data = new GPA2145_16.StreamDataX();
+            GPA2145_16.StreamDataX.Calculate(data, MethaneEthane(), KpaBase, DegCBase, KpaBase, GPA2145_16.UnitSystem.SI, true);
+
+            // GPA 2145-16 SI, ideal gas: gross methane 37.706, ethane 66.066 MJ/m3; net 33.95, 60.43.
+            Assert.Equal(0.9 * 37.706 + 0.1 * 66.066, data.GrossHv, 2);
+            Assert.Equal(0.9 * 33.95 + 0.1 * 60.43, data.NetHv, 2);
+        }
+
+        [Fact]
         public void Gpa2145StreamOfUnnormalizedFractionsIsNormalizedAndEmptyStaysUncalculated()
         {
             float[] pct = MethaneEthane();

@@ -86,10 +86,12 @@ namespace Mibedor.Devices.Calculations
             public edbGlobalComponentID GlobalID { get { return this.id; } }
             public string Formula { get { return this.formula; } }
             /// <summary>
-            /// The enum value is used directly as the array index, so the enum order must match the
-            /// column order of the table rows.
+            /// The enum value is used directly as the array index of an FPS row, so the enum order
+            /// must match its column order. The shorter SI rows have no ft3-per-gallon and no
+            /// BTU-per-gallon column, so there each later field reads one place earlier per gap,
+            /// and those two fields read the column that follows them.
             /// </summary>
-            public float this[ValueField fID] { get { return this.values[(int)fID]; } }
+            public float this[ValueField fID] { get { return this.values[(int)fID - (this.values.Length > (int)ValueField.OctaneNumber_ResearchMethod_D908 ? 0 : fID > ValueField.GrossHV_AsGas_btu_gal ? 2 : fID > ValueField.Volume_ft3_Gallon ? 1 : 0)]; } }
             public float this[int index] { get { return this.values[index]; } }
         }
 
