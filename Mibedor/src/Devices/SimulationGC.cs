@@ -134,9 +134,9 @@ namespace Mibedor.Devices
 											}
 
 											// The retention time is written only when the update
-											// method is AnalysisOnly. Every other method leaves it
+											// method is Calibration. Every other method leaves it
 											// unchanged and adds a note to the report.
-											if (calItem.RetentionTimeUpdateMethod.Value != edbRetentionTimeUpdate.Analysis)
+											if (calItem.RetentionTimeUpdateMethod.Value != edbRetentionTimeUpdate.Calibration)
 											{
 												ignoredComps.Add(String.Format("Ignoring RT update on component {0} - RT is set on analysis only", i));
 											}

@@ -56,6 +56,33 @@ namespace Mibedor.Tests.Hardware.ClassC
             Assert.Contains(simulator.Results2, v => v < 0);
         }
 
+        /// <summary>
+        /// Calibrating from a GC report takes the found peak's retention time into a component
+        /// whose retention time is set to update on calibration.
+        /// </summary>
+        [Fact]
+        public void GCCalibrationUpdatesTheRetentionTimeSetToCalibration()
+        {
+            Discovery product = Service.ProductList.First(d => d.DeviceLink.Class == DeviceClass.ClassC && d.ApplicationTitle == "Model 131/132 Chromatograph" && d.ToString().Contains("Rev. 8.2.4"));
+            IDeviceApplication iApp = Service.CreateApplication(product);
+            AnalysisReportGroup rpt = new AnalysisReportGroup(iApp);
+            IMoleComponentCalTable table = ((IMoleComponentCalTables)iApp[SectionCode.Archive_Calibration_Tables]).Tables[rpt.Results.CalibrationTableID];
+            table.AnalysisTicks = 1000;
+            IMoleComponentCalItemTCD cal = (IMoleComponentCalItemTCD)table.Array.Add();
+            cal.RetentionTicks = 440;
+            cal.RetentionTicksDeviation = 20;
+            cal.Factor = cal.Span = 1;
+            cal.RetentionTimeUpdateMethod.Value = edbRetentionTimeUpdate.Calibration;
+            IAnalysisResultItemTCD peak = (IAnalysisResultItemTCD)rpt.Results.Array.Add();
+            peak.MaxTm = 450;
+            peak.RawArea = 5000;
+
+            iApp.CreateSimulator(0).UpdateCalibrationTable(rpt, iApp);
+
+            Assert.Equal(450, cal.RetentionTicks);
+            Assert.Equal(5000, cal.Factor);
+        }
+
         [Fact]
         public void H2SFirmwareAfter9_6_9HasNoSimulator()
         {
