@@ -142,7 +142,7 @@ namespace Mibedor.Devices
                   decimal c = Math.Truncate(a / b);
                   co.Factor = Convert.ToDouble(c);
                 }
-                if (co.RetentionTimeUpdateMethod.Value != edbRetentionTimeUpdate.Analysis)
+                if (co.RetentionTimeUpdateMethod.Value != edbRetentionTimeUpdate.Calibration)
                   strings.Add(string.Format("Ignoring RT update on {0} - RT is set on analysis only", co.ToString()));
                 else if (found)
                   co.RetentionTicks = (ushort)tmRt;

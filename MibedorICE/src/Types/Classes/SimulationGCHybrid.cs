@@ -104,7 +104,7 @@ namespace Mibedor.ICE.Types.Classes
                                                     moleCalRec.Factor = ((float)value / (float)moleCalRec.Span);
 
                                                 // Update the RT
-                                                if (moleCalRec.RetentionTimeUpdateMethod != RetentionTimeUpdateMethod.OnAnalysis)
+                                                if (moleCalRec.RetentionTimeUpdateMethod != RetentionTimeUpdateMethod.OnCalibration)
                                                     msgs.Add(String.Format("Ignoring RT update on component {0} - RT is set on analysis only", i));
                                                 else
                                                     moleCalRec.RetentionTicks = resRec.MaxTm;
