@@ -251,6 +251,24 @@ namespace Mibedor.Tests.Pages
             }
         }
 
+        /// <summary>
+        /// The Hyperterm page's network link option shows the address box in place of the serial
+        /// settings.
+        /// </summary>
+        [Fact]
+        public void HypertermNetworkLinkShowsTheAddressBox()
+        {
+            using (UserControlHyperterm page = new UserControlHyperterm())
+            using (Form host = new Form())
+            {
+                host.Controls.Add(page);
+                host.Show();
+                Mibedor.Tests.UI.Reflect.Field<RadioButton>(page, "radioButtonNetwork").Checked = true;
+                Assert.True(Mibedor.Tests.UI.Reflect.Field<TextBox>(page, "textBoxURL").Visible);
+                Assert.False(Mibedor.Tests.UI.Reflect.Field<GroupBox>(page, "groupBoxSerialSettings").Visible);
+            }
+        }
+
         [Fact]
         public void LogoIsPackedEightPixelsAByteLeftmostHigh()
         {

@@ -168,7 +168,7 @@ namespace Mibedor.ICE.MFC.Hyperterm
             } else
             {
                 groupBoxSerialSettings.Visible = false;
-                textBoxURL.Visible = false;
+                textBoxURL.Visible = true;
             }
         }
 
