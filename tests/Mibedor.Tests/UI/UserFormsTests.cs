@@ -12,6 +12,7 @@ using Mibedor.Devices.Hardware.ClassE;
 using Mibedor.ICE.MFC;
 using Mibedor.ICE.MFC.Charting;
 using Mibedor.ICE.MFC.Decorations.DXObjects;
+using Mibedor.ICE.MFC.Desktop;
 using Mibedor.ICE.MFC.UserForms.Calculations;
 using Mibedor.ICE.MFC.UserForms.Decorations;
 using Mibedor.ICE.MFC.UserForms.Editors;
@@ -243,6 +244,37 @@ namespace Mibedor.Tests.UI
             foreach (bool on in new[] { true, false })
                 using (FormDialogModbusRegister form = new FormDialogModbusRegister(0, poll.Array[0], on, ""))
                     Assert.Equal(on ? "Energized" : "De-Energized", Reflect.Field<ComboBox>(form, "comboBox1").Text);
+        }
+    }
+
+    /// <summary>
+    /// The serial ports page of a loaded configuration.
+    /// </summary>
+    [Collection("WinForms")]
+    public class FormSerialPortsTests
+    {
+        /// <summary>
+        /// A port name typed but not yet committed stays when another section changes; a change
+        /// to the ports still shows the ports as the device holds them.
+        /// </summary>
+        [Fact]
+        public void PendingPortEditStaysWhenAnotherSectionChanges()
+        {
+            ViewSystemScreensTests.UseProgramTypes();
+            IDeviceApplication iApp = Mibedor.Devices.Hardware.Service.CreateApplication(Mibedor.Devices.Hardware.Service.ProductList.First(d => d.DeviceLink.Class == DeviceClass.ClassE && d.Major >= 4));
+            iApp.EndAppUpdate();
+            BasketDevice basket = new BasketDevice(iApp, "test", 150, 100, 100);
+            using (Form host = Reflect.Host(basket, 1000, 700))
+            {
+                basket.ContentsLoad();
+                FormSerialPorts page = (FormSerialPorts)ViewSystem.LoadViewer(basket, SectionCode.Setup_Serial_Port);
+                Func<TextBox> name = () => Reflect.Field<TextBox>(Reflect.Field<TabControl>(page, "tabControl1").TabPages[0].Controls[0], "textBoxPortName");
+                name().Text = "Edited";
+                iApp.Update(iApp[SectionCode.Setup_Alarms]);
+                Assert.Equal("Edited", name().Text);
+                iApp.Update(iApp[SectionCode.Setup_Serial_Port]);
+                Assert.NotEqual("Edited", name().Text);
+            }
         }
     }
 

@@ -31,8 +31,9 @@ namespace Mibedor.ICE.MFC.UserForms.Editors
         public override void OnContentChanged(IDeviceObject pIObj)
         {
             base.OnContentChanged(pIObj);
-            // Every change, whatever object it concerns, rebuilds all tabs from the device.
-            _showWindow();
+            // A general change, or one to the ports or to the display (whose remote connection
+            // fixes port 2), rebuilds all tabs from the device; other changes keep pending edits.
+            if (pIObj == null || pIObj.Section?.SectionID == SectionCode.Setup_Serial_Port || pIObj.Section?.SectionID == SectionCode.Setup_Display) _showWindow();
         }
 
         public override void OnContentCommit()
