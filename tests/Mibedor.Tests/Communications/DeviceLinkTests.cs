@@ -118,6 +118,21 @@ namespace Mibedor.Tests.Communications
             }
         }
 
+        /// <summary>User-entered records all have a zero MAC; the one picked stays selected.</summary>
+        [Fact]
+        public void SelectingTheSecondUserRecordSelectsIt()
+        {
+            MemoryStream users = new MemoryStream();
+            foreach (string ip in new[] { "10.0.0.5", "10.0.0.6" })
+                users.Write(new Record(Record.Origin.User) { FixedIPAddress = ip }.ToArray(), 0, Record.Size);
+            users.Position = 0;
+            DiscoveryTelegrams list = new DiscoveryTelegrams(null, users);
+
+            list.Selected = list[1];
+
+            Assert.Same(list[1], list.Selected);
+        }
+
         #endregion
 
         #region Reply rules

@@ -493,9 +493,9 @@ namespace Mibedor.Devices.Communications
             get { return (selIndex >= 0) ? this[selIndex] : null; }
             set
             {
-                // The selection is stored as a position found by MAC; removing items keeps it on
-                // the same record.
-                selIndex = (value != null) ? GetListIndex(value.MACAddress) : -1;
+                // The selection is stored as the position of the record that Equals value;
+                // removing items keeps it on the same record.
+                selIndex = (value != null) ? list.IndexOf(value) : -1;
                 isDirty = true;
             }
         }

@@ -483,9 +483,9 @@ namespace Mibedor.ICE.Communications.Network
         {
             set
             {
-                // The selection is stored as an index found by MAC. A record whose MAC is not in
-                // the list clears the selection to -1.
-                selIndex = (value != null) ? GetListIndex(value.MACAddress) : -1;
+                // The selection is stored as the index of the record that Equals value. A record
+                // not in the list clears the selection to -1.
+                selIndex = (value != null) ? list.IndexOf(value) : -1;
                 isDirty = true;
             }
             get
