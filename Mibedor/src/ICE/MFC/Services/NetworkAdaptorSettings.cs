@@ -27,9 +27,8 @@ namespace Mibedor.ICE.MFC.Services
                 // boolean for IPEnabled.
                 if ((bool)adapter["IPEnabled"])
                 {
-                    // Exceptions for one adapter are swallowed so the loop goes on to the rest,
-                    // and the WMI return value is never checked, so the caller gets no sign of
-                    // failure.
+                    // A failure on one adapter, thrown or returned by WMI, is passed to the caller
+                    // and the remaining adapters are left as they are.
                     try
                     {
                         ManagementBaseObject newIP = adapter.GetMethodParameters("EnableStatic");
@@ -38,9 +37,13 @@ namespace Mibedor.ICE.MFC.Services
                         newIP["SubnetMask"] = new string[] { subnet_mask };
 
                         ManagementBaseObject setIP = adapter.InvokeMethod("EnableStatic", newIP, null);
+                        // 0 is done and 1 is done after a restart; any other value is a failure.
+                        if ((uint)setIP["ReturnValue"] > 1)
+                            throw new InvalidOperationException("EnableStatic returned " + setIP["ReturnValue"]);
                     }
                     catch (Exception)
                     {
+                        throw;
                     }
                 }
             }
