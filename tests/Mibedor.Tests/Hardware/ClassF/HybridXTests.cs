@@ -257,5 +257,22 @@ namespace Mibedor.Tests.Hardware.ClassF
             Assert.Equal(41u, Serialization.ReadUInt32(aux));
             Assert.Equal(1u, Serialization.ReadUInt32(aux));
         }
+
+        /// <summary>
+        /// A key to a record of the second user archive resolves to that record's one-based number.
+        /// </summary>
+        [Fact]
+        public void SecondUserArchiveKeyResolvesToItsRecord()
+        {
+            ApplicationX iApp = (ApplicationX)_create();
+            IUserArchive archive = ((IUserArchives)iApp[SectionCode.Setup_Archives_User]).Array[1];
+            archive.MaxRecordCount = 10;
+            IVariableAttribute key = iApp.ArchiveKeyCreate(iApp[SectionCode.Setup_Archives_User], archive, 4, 1, edbDataTypeCode.Time);
+
+            string text = iApp.ArchiveKeyResolve(key, out int record, out int field, out edbDataTypeCode dt, false);
+
+            Assert.Equal(5, record);
+            Assert.StartsWith(archive.Name + "#5 ", text);
+        }
     }
 }

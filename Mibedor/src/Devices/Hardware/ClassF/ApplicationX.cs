@@ -2081,14 +2081,14 @@ namespace Mibedor.Devices.Hardware.ClassF
                 case OSAccessCode.Device_User_Archives:
                     {
                         //---determine user archive
-                        int archiveOrdinal = ( int )( key.AreaOffset >> 20 );
+                        int archiveOrdinal = ( int )( key.AreaOffset >> 19 );
 
                         //---Get archive object
                         IUserArchive iArchive = ( _lookupByNativeCode[ 21 ] as IUserArchives ).Array[ archiveOrdinal ];
                         if( iArchive != null )
                         {
-                            // Clearing bit 23 of the locator keeps it out of the record index.
-                            uint rIndex = GetOffsetFromKey( key.Locator & 0xFF7FFFFF );
+                            // Clearing the archive number in bits 19 and up keeps it out of the record index.
+                            uint rIndex = GetOffsetFromKey( key.Locator & 0xFE07FFFF );
 
                             //---determine record index
                             recordIndex = ( int )rIndex;
