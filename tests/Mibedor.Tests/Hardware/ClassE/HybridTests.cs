@@ -239,6 +239,36 @@ namespace Mibedor.Tests.Hardware.ClassE
         }
 
         /// <summary>
+        /// Calibrating from a GC report takes the found peak's retention time into a TCD component
+        /// whose retention time is set to update on calibration.
+        /// </summary>
+        [Fact]
+        public void GCCalibrationUpdatesTheRetentionTimeSetToCalibration()
+        {
+            IDeviceApplication iApp = Hybrid.CreateTestApp();
+            ((IAnalogIns)iApp[SectionCode.Setup_Analog_Input]).AnalogInputs[1].SensorClass = edbSensorClass.TCD;
+            ((IHybridAnalysis)((IHybridAnalyses)iApp[SectionCode.Setup_Analyses]).Array.Add()).CycleTime = "1000";
+            IHybridMoleComponentCalTables tables = (IHybridMoleComponentCalTables)iApp[SectionCode.Archive_Calibration_Tables];
+            tables.CreateNewCalTable(false);
+            IMoleComponentCalItemTCD cal = (IMoleComponentCalItemTCD)tables.GetTable(0, edbSensorClass.TCD).Array.Add();
+            cal.SensorIndex = 1;
+            cal.RetentionTicks = 440;
+            cal.RetentionTicksDeviation = 20;
+            cal.Factor = cal.Span = 1;
+            cal.RetentionTimeUpdateMethod.Value = edbRetentionTimeUpdate.Calibration;
+            AnalysisReportGroup rpt = new AnalysisReportGroup(iApp);
+            rpt.CalibrationTable = tables.GetTable(0, edbSensorClass.TCD);
+            IAnalysisResultItemTCD peak = (IAnalysisResultItemTCD)((IHybridAnalysisResult)rpt.Results).CreateCompatible(edbSensorClass.TCD, 1, cal);
+            peak.State = edbItemsStateTCD.Processed;
+            peak.MaxTm = 450;
+            peak.RawArea = 5000;
+
+            iApp.CreateSimulator(1).UpdateCalibrationTable(rpt, iApp);
+
+            Assert.Equal(450, cal.RetentionTicks);
+        }
+
+        /// <summary>
         /// Revision 3 parameters: an analysis sequence that names a configured analysis and leaves
         /// its other slots empty (0xff) survives the cross-reference.
         /// </summary>
