@@ -386,9 +386,9 @@ namespace Mibedor.ICE.Calculations
 			// gives 14.696 psia and a ratio of 1.0.
 			presRatio = KPaTable * 0.145038f / 14.696f ;
 
-			// 32 F (491.67 R) over the absolute stream temperature in Rankine. For example, 15.556 C
-			// is 60 F, and 491.67 / 519.67 gives about 0.946.
-			tempRatio = ( 32.0f + 459.67f ) / ( tCStream * 1.8f + 32.0f + 459.67f ) ;
+			// 60 F (519.67 R), the table base, over the absolute stream temperature in Rankine. For
+			// example, 15.556 C is 60 F, and 519.67 / 519.67 gives 1.0.
+			tempRatio = ( 60.0f + 459.67f ) / ( tCStream * 1.8f + 32.0f + 459.67f ) ;
 
 			xw = KPaStream * 0.145038f / 14.696f ;
 
