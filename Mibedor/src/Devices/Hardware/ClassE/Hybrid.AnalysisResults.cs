@@ -621,9 +621,9 @@ namespace Mibedor.Devices.Hardware.ClassE
                 private static float _getValue( ComponentPD cmp )
                 {
                     float rate = _getRawValue( cmp );
-                    // Unlike the TCD entry, this value multiplies by the gain and subtracts the
-                    // offset.
-                    return rate * cmp.gain.Value - cmp.offset.Value;
+                    // Unlike the TCD entry, this value multiplies by the gain; the offset is added,
+                    // as GetComponentValue adds the calibration B.
+                    return rate * cmp.gain.Value + cmp.offset.Value;
                 }
                 #endregion
                 #endregion

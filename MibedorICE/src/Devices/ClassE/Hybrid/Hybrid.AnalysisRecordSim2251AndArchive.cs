@@ -366,9 +366,9 @@ namespace Mibedor.ICE.Devices.ClassE.Hybrid
                     float
                         avgRateOfChange = _getRawValue(cmp);
 
-                    // Gain scales the raw rate and offset is subtracted, unlike GetComponentValue,
-                    // which adds calItem.B.
-                    return avgRateOfChange * cmp.gain.Value - cmp.offset.Value;
+                    // Gain scales the raw rate and offset is added, as GetComponentValue adds
+                    // calItem.B, which RemapCalInfo sets from this offset.
+                    return avgRateOfChange * cmp.gain.Value + cmp.offset.Value;
                 }
 
                 private static string[] _getRawData(ComponentPD cmp)
