@@ -81,7 +81,7 @@ namespace Mibedor.ICE.Types.Classes
                                                 else if (rawValue == 0) _tmpList.Add(String.Format("Ignoring RF update on component {0} - Raw value is invalid", calID));
                                                 else currentCalRec.Factor = (float)((double)rawValue / currentCalRec.Span);
                                                 //update RT, if appropriate. //VISANC-264 - only update retention if environment allows...
-                                                if (currentCalRec.RetentionTimeUpdateMethod != edbRetentionUpdateMethod.Never) _tmpList.Add(String.Format("Ignoring RT update on component {0} - RT is set on analysis only", calID));
+                                                if (currentCalRec.RetentionTimeUpdateMethod == edbRetentionUpdateMethod.Never) _tmpList.Add(String.Format("Ignoring RT update on component {0} - RT is set on analysis only", calID));
                                                 else currentCalRec.RetentionTicks = result.MaxTm;
 
                                                 matched = true;
