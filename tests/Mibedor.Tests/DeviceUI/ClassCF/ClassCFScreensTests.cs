@@ -139,6 +139,28 @@ namespace Mibedor.Tests.DeviceUI.ClassCF
             }
         }
         /// <summary>
+        /// ClassF I/O cards: the retrofit card page shows the card's name in its card-name box.
+        /// </summary>
+        [Fact]
+        public void RetrofitCardPageShowsTheCardName()
+        {
+            Discovery product = Service.ProductList.First(d => d.DeviceLink.Class == DeviceClass.ClassF);
+            IDeviceApplication iApp = Service.CreateApplication(product);
+            IAcanthaIOCards cards = iApp[SectionCode.Setup_IOChannels] as IAcanthaIOCards;
+            IAcanthaIOCardRetrofit card = cards.AddCard(edbCardType.Retrofit) as IAcanthaIOCardRetrofit;
+            card.Name = "Retro East";
+
+            using (Form host = new Form())
+            {
+                UserControlIOCardRetrofitOther page = new UserControlIOCardRetrofitOther(card);
+                host.Controls.Add(page);
+                host.Show();
+
+                TextBox name = page.Controls.Find("dbTextBoxCardName", true).OfType<TextBox>().Single();
+                Assert.Equal("Retro East", name.Text);
+            }
+        }
+        /// <summary>
         /// ClassF dashboard: a port made application master after the H2S module page was built
         /// adds the Modbus master page, which stays among the pages.
         /// </summary>

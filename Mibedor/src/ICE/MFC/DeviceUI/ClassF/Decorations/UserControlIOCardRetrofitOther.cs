@@ -45,6 +45,8 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassF.Decorations
 			// their current contents.
 			if (iCard is IAcanthaIOCardRetrofit)
 			{
+				// The name goes to the base's card-name box, the one shown above the grids.
+				base.OnContentLoad();
 				// de stays true for the whole load and is reset only after all four grids are
 				// filled.
 				de = true;
