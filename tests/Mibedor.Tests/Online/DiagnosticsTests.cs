@@ -341,6 +341,23 @@ namespace Mibedor.Tests.Online
                 }
             }
         }
+
+        /// <summary>
+        /// Program Device when no analyzer answers on the open port: the caller is told "Device
+        /// not found".
+        /// </summary>
+        [Fact]
+        public void ProgramDeviceWithNoAnswerReportsDeviceNotFound()
+        {
+            using (DiagnosticsSession s = new DiagnosticsSession(DeviceClass.ClassE))
+            {
+                s.StandIn.Stop();
+                string message = null;
+                MainFormServices.ProgramDevice(s.Host, (a, msg) => message = msg);
+                s.PumpUntil(() => message != null);
+                Assert.Equal("Device not found", message);
+            }
+        }
     
         /// <summary>
         /// The dashboard's Modbus Master page: the logger writes a header of the poll's

@@ -586,11 +586,14 @@ namespace Mibedor.ICE.MFC
 		}
 
 		/// <summary>
-		/// Only ClassE devices can be programmed; other classes are ignored and get no callback.
+		/// No device found reports "Device not found" through the callback. Only ClassE devices
+		/// can be programmed; other classes are ignored and get no callback.
 		/// </summary>
 		private static void _onProgramFoundKernel(IDeviceCommLink iLink)
 		{
-			if(iLink.Class == DeviceClass.ClassE)
+			if (iLink == null)
+				rwCompleteCallback?.Invoke(null, "Device not found");
+			else if(iLink.Class == DeviceClass.ClassE)
 			{
 				Mibedor.ICE.MFC.DeviceUI.ClassE.HexBurner hexburnerUI = new Mibedor.ICE.MFC.DeviceUI.ClassE.HexBurner(iLink, new DialogHexBurner());
 				CommAPI.AbortAllPolls();
