@@ -252,6 +252,48 @@ namespace Mibedor.Tests.Pages
         }
 
         /// <summary>
+        /// The Hyperterm page on a network port: Backspace in the terminal sends nothing, so after
+        /// typing A, B, Backspace, C the analyzer gets A, B, C.
+        /// </summary>
+        [Fact]
+        public void HypertermBackspaceSendsNothing()
+        {
+            TcpListener analyzer = new TcpListener(IPAddress.Loopback, 502);
+            analyzer.Start();
+            try
+            {
+                DiscoveryTelegrams.Record rec = new DiscoveryTelegrams.Record(DiscoveryTelegrams.Record.Origin.User);
+                rec.AssignedIPAddress = "127.0.0.1";
+                XPlatformInterconnect.Initialize(new Mibedor.Tests.DeviceCore.ArchiveRingHost());
+                using (UserControlHyperterm page = new UserControlHyperterm())
+                using (Form host = new Form())
+                {
+                    host.Controls.Add(page);
+                    host.Show();
+                    Mibedor.Tests.UI.Reflect.Field<RadioButton>(page, "radioButtonNetwork").Checked = true;
+                    ToolStripComboBox ports = Mibedor.Tests.UI.Reflect.Field<ToolStripComboBox>(page, "toolStripComboBoxSerialOptions");
+                    ports.Items.Add(new ToolStripMenuItem(rec.ToString()) { Tag = new PortDescription(rec.ToString(), PortType.Ethernet, rec) });
+                    ports.SelectedIndex = 0;
+                    Mibedor.Tests.UI.Reflect.Field<ToolStripButton>(page, "toolStripButtonStartPoll").PerformClick();
+
+                    using (TcpClient peer = analyzer.AcceptTcpClient())
+                    {
+                        peer.ReceiveTimeout = 5000;
+                        TextBox terminal = Mibedor.Tests.UI.Reflect.Field<TextBox>(page, "textBox1");
+                        foreach (string text in new[] { "A", "AB", "A", "AC" })
+                            terminal.Text = text;
+                        Stream rx = peer.GetStream();
+                        Assert.Equal("ABC", new string(new[] { (char)rx.ReadByte(), (char)rx.ReadByte(), (char)rx.ReadByte() }));
+                    }
+                }
+            }
+            finally
+            {
+                analyzer.Stop();
+            }
+        }
+
+        /// <summary>
         /// The Hyperterm page's network link option shows the address box in place of the serial
         /// settings.
         /// </summary>

@@ -51,6 +51,11 @@ namespace Mibedor.ICE.MFC.Hyperterm
         private System.IO.Stream stream = new MemoryStream();
 
         /// <summary>
+        /// Length of the terminal text after its last change
+        /// </summary>
+        private int textLength = 0;
+
+        /// <summary>
         /// Default Constructor
         /// </summary>
         public UserControlHyperterm()
@@ -389,7 +394,8 @@ namespace Mibedor.ICE.MFC.Hyperterm
 
         private void textBox1_TextChanged(object sender, EventArgs e)
         {
-            if (comms != null && (textBox1.Text.Length>0))
+            // Only a longer text is a typed character; a deletion such as Backspace sends nothing.
+            if (comms != null && (textBox1.Text.Length>textLength))
             {
                 device.Framing = FramingOption.None;    //Ensure that everything comes through
                 // Rewinding before each write means every keystroke overwrites position 0 instead
@@ -403,6 +409,7 @@ namespace Mibedor.ICE.MFC.Hyperterm
                 comms.Write(stream);
 
             }
+            textLength = textBox1.Text.Length;
 
         }
 
