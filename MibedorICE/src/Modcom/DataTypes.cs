@@ -398,7 +398,7 @@ namespace Mibedor.ICE.Modcom {
 
 			public DataTypes.Register this[Int32 index] {
 				get { return items[index]; }
-				set { items[index].Translate(value); }
+				set { items[index].Translate(value); Renumber(); }
 			}
 
 			public Int32 Count {

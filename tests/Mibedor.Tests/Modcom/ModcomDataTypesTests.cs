@@ -121,6 +121,36 @@ namespace Mibedor.Tests.Modcom
             Assert.Equal("40002", poll[1].ToString());
         }
 
+        /// <summary>
+        /// A register of another type put into a poll through its indexer moves the registers
+        /// after it, so each is still read where its own value starts.
+        /// </summary>
+        [Fact]
+        public void RegisterAssignedThroughThePollMovesTheRegistersAfterIt()
+        {
+            DataTypes.Device dev = new DataTypes.Device();
+            dev.Protocol = edbProtocolType.Modicon32;
+            DataTypes.Poll poll = dev.Add();
+            poll.FirstRegister = 40001;
+            poll.CountRegisters = 2;
+            poll[0].RegisterDataType = edbDataTypeCode.UInt16;
+            poll[1].RegisterDataType = edbDataTypeCode.UInt16;
+            DataTypes.Poll other = dev.Add();
+            other.FirstRegister = 40001;
+            other[0].RegisterDataType = edbDataTypeCode.Float;
+
+            poll[0] = other[0];
+
+            DataTypes.Stream reply = new DataTypes.Stream();
+            reply.Seek(3, SeekOrigin.Begin);
+            reply.Write(edbProtocolType.Modicon32, false, 1.5f);
+            reply.Write((ushort)65000);
+
+            Assert.Equal(1.5f, poll[0].Parse(reply));
+            Assert.Equal((ushort)65000, poll[1].Parse(reply));
+            Assert.Equal("40003", poll[1].ToString());
+        }
+
         private static byte[] Slice(byte[] buf, int start, int count)
         {
             byte[] ret = new byte[count];

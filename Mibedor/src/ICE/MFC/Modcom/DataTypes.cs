@@ -355,7 +355,7 @@ namespace Mibedor.ICE.MFC.Modcom
       /// The last register cannot be removed, so a poll always keeps at least one register.
       /// </summary>
       public Register RemoveAt(int index) { if (index >= 0 && index < items.Count && items.Count > 1) { Register ret = items[index]; items.RemoveAt(index); Renumber(); return ret; } else return null; }
-      public Register this[int index] { get { return items[index]; } set { items[index].Translate(value); } }
+      public Register this[int index] { get { return items[index]; } set { items[index].Translate(value); Renumber(); } }
       public int Count { get { return items.Count; } }
 
       public void Renumber()
