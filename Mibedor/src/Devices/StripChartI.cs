@@ -300,8 +300,9 @@ namespace Mibedor.Devices
 			if (string.IsNullOrEmpty(value))
 				Serialization.Write(0, stream);
 			else {
-				Serialization.Write(value.Length, stream);
-				for (int i = 0; i < value.Length; i++)
+				int len = Math.Min(value.Length, 255);
+				Serialization.Write(len, stream);
+				for (int i = 0; i < len; i++)
 					Serialization.Write((UInt16)value[i], stream);
 			}
 		}

@@ -72,5 +72,28 @@ namespace Mibedor.Tests.Part003
 				File.Delete(fName);
 			}
 		}
+
+		/// <summary>
+		/// A strip chart cycle with a comment longer than 255 characters is written cut to 255,
+		/// and reads back with its comment and its report to the end of what was written.
+		/// </summary>
+		[Fact]
+		public void StripChartCycleWithALongCommentReadsBack()
+		{
+			IDeviceApplication iApp = Service.CreateApplication(Service.ProductList.First(d => d.DeviceLink.Class == DeviceClass.ClassE));
+			iApp.EndAppUpdate();
+			StripChartI strip = new StripChartI(new MemoryStream(new byte[4]), iApp, false);
+			StripChartI.Cycle cycle = strip.NewCycle();
+			string comment = new string('c', 300);
+			cycle.Comment = new string[] { comment };
+
+			MemoryStream stream = new MemoryStream();
+			cycle.Write(stream);
+			stream.Position = 0;
+			StripChartI.Cycle read = new StripChartI.Cycle(strip, 0, stream, 4);
+
+			Assert.Equal(comment.Substring(0, 255), read.Comment[0]);
+			Assert.Equal(stream.Length, stream.Position);
+		}
 	}
 }

@@ -453,8 +453,9 @@ namespace Mibedor.ICE.Types.Base
 			if (string.IsNullOrEmpty(value)) Serialization.Write(0, stream);
 			else
 			{
-				Serialization.Write(value.Length, stream);
-				for (int i = 0; i < value.Length; i++) Serialization.Write((UInt16)value[i], stream);
+				int len = Math.Min(value.Length, 255);
+				Serialization.Write(len, stream);
+				for (int i = 0; i < len; i++) Serialization.Write((UInt16)value[i], stream);
 			}
 		}
 
