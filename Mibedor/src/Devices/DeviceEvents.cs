@@ -264,9 +264,8 @@ namespace Mibedor.Devices
 
 			public override void Validate()
 			{
-				// The secondary byte is clamped to 26 both after reading and before writing, so a
-				// larger value never goes back to the device.
-				if (secondayInfo > 26) secondayInfo = 26;
+				// The secondary byte is a run count, so every byte value is kept; the 0..26 limit
+				// belongs to the schedule of TrapAndInterval.
 				base.Validate();
 			}
 

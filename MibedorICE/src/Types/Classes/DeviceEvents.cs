@@ -62,9 +62,8 @@ namespace Mibedor.ICE.Types.Classes
 			internal const int Sz=2; // Serialization Size
 			public override void Validate ()
 			{
-				// Limits Secondary to 26 at most, the numeric value of edbSchedule.Invalid. It
-				// runs after Read and before Write, so out-of-range bytes are never written back.
-				if (secondayInfo > 26) secondayInfo = 26;
+				// Secondary is a run count, so every byte value is kept; the 0..26 limit of
+				// edbSchedule belongs to TrapAndInterval.
 			}
 			public TrapAndRuncount (IDeviceObject pIObj, int objId, uint ofs, int     idx, FieldInfo fi):
 				base (pIObj, objId, ofs, idx, fi)
@@ -108,7 +107,7 @@ namespace Mibedor.ICE.Types.Classes
 			public const int Sz=2; // Serialization Size
 			public override void Validate ()
 			{
-				// Same 0..26 limit as TrapAndRuncount.
+				// Limits Secondary to 26 at most, the numeric value of edbSchedule.Invalid.
 				if (secondayInfo > 26) secondayInfo = 26;
 			}
 			public TrapAndInterval (IDeviceObject pIObj, int objId, uint ofs, int     idx, FieldInfo fi):

@@ -288,6 +288,21 @@ namespace Mibedor.Tests.Hardware.ClassE
         }
 
         /// <summary>
+        /// An analysis waiting for 40 runs of an event loads back from a device file with 40 runs.
+        /// </summary>
+        [Fact]
+        public void AnalysisRunCountAboveTwentySixLoadsBack()
+        {
+            IDeviceApplication iApp = _create("Rev. 6.0.0");
+            ((IHybridAnalyses)iApp[SectionCode.Setup_Analyses]).Array.Add();
+            ((IHybridAnalyses)iApp[SectionCode.Setup_Analyses]).Array[0].WaitFor[1].RunCount = 40;
+
+            IDeviceApplication loaded = _saveAndLoad(iApp);
+
+            Assert.Equal(40, ((IHybridAnalyses)loaded[SectionCode.Setup_Analyses]).Array[0].WaitFor[1].RunCount);
+        }
+
+        /// <summary>
         /// A key to a record of the second user archive resolves to that record's one-based number.
         /// </summary>
         [Fact]
