@@ -64,6 +64,29 @@ namespace Mibedor.Tests.Hardware
             Assert.Null(Service.CreateApplication(otherGuid));
         }
 
+        /// <summary>
+        /// A Valnoria flex channel pairs frequency output 1 (terminal 17) with solenoid 1
+        /// (discrete output 4): the solenoid is offered while the channel is discrete, and not
+        /// while it is analog.
+        /// </summary>
+        [Fact]
+        public void ValnoriaSolenoidFollowsItsFlexChannel()
+        {
+            IDeviceApplication iApp = Service.CreateApplication(Service.ProductList.Find(d => d.DeviceLink.Class == DeviceClass.ClassD));
+            IApplicationIO io = (IApplicationIO)iApp[SectionCode.Setup_IOChannels];
+            IDiscreteOuts outs = (IDiscreteOuts)iApp[SectionCode.Setup_Discrete_Output];
+            io.XRef(null);
+            outs.XRef(null);
+            Assert.Equal(edbChannelType.Discrete, io[17].IOType);
+            Assert.True(outs.DiscreteOutputs.IsUsed(4));
+
+            io.ToggleIOType(17);
+            outs.XRef(null);
+
+            Assert.Equal(edbChannelType.Frequency, io[17].IOType);
+            Assert.False(outs.DiscreteOutputs.IsUsed(4));
+        }
+
         [Fact]
         public void DeviceFilesAreAcceptedOnlyFromKnownOperatingSystems()
         {

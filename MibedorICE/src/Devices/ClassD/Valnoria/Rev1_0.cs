@@ -453,11 +453,12 @@ namespace Mibedor.ICE.Devices.ClassD.Valnoria
                                 Ordinal + 3;
 
                         // Output-side records: sectionOfs counts from record 4 (9 / 2 = 4 in
-                        // integer division), so record 4 maps to 25 or 34, record 8 to 29 or 38.
+                        // integer division), so record 4 maps to FO 17 or solenoid 26, record 8
+                        // to 21 or 30.
                         int sectionOfs = Ordinal - MAX_FLEXIO_CHANNELS / 2;
                         return (this.ioType.Value == 0) ?
-                            sectionOfs + 34 :
-                            sectionOfs + 25;
+                            sectionOfs + 26 :
+                            sectionOfs + 17;
                     }
                 }
                 public Record(IDeviceObject pIObj, int objId, uint ofs, int idx, FieldInfo fi)
@@ -836,15 +837,15 @@ namespace Mibedor.ICE.Devices.ClassD.Valnoria
             private Record _getFlexRecord(int ioChannelID)
             {
                 // Both terminal ranges of a shared channel map to the same record: AI 3-6 and DI
-                // 7-10 share records 0-3; DO 25-29 and 34-38 share records 4-8.
+                // 7-10 share records 0-3; FO 17-21 and DO 26-30 share records 4-8.
                 if (ioChannelID >= 3 && ioChannelID <= 6)
                     return items[ioChannelID - 3];
                 else if (ioChannelID >= 7 && ioChannelID <= 10)
                     return items[ioChannelID - 7];
-                else if (ioChannelID >= 25 && ioChannelID <= 29)
-                    return items[ioChannelID - 25 + MAX_FLEXIO_CHANNELS / 2];
-                else if (ioChannelID >= 34 && ioChannelID <= 38)
-                    return items[ioChannelID - 34 + MAX_FLEXIO_CHANNELS / 2];
+                else if (ioChannelID >= 17 && ioChannelID <= 21)
+                    return items[ioChannelID - 17 + MAX_FLEXIO_CHANNELS / 2];
+                else if (ioChannelID >= 26 && ioChannelID <= 30)
+                    return items[ioChannelID - 26 + MAX_FLEXIO_CHANNELS / 2];
                 else
                     return null;
             }

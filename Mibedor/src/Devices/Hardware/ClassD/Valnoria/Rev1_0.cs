@@ -213,12 +213,12 @@ namespace Mibedor.Devices.Hardware.ClassD.Valnoria
 					get
 					{
 						// Records 4..8 are the high flex group, offset from record 4: discrete
-						// maps to 34..38 and analog maps to 25..29. For example, record 6 set to
-						// discrete gives 34 + 2 = 36.
+						// maps to solenoids 26..30 and analog to frequency outputs 17..21. For
+						// example, record 6 set to discrete gives 26 + 2 = 28.
 						if (Ordinal < 0 || Ordinal > 3)
 						{
 							int absIndex = Ordinal - 4;
-							return ioType.Value == 0 ? absIndex + 34 : absIndex + 25;
+							return ioType.Value == 0 ? absIndex + 26 : absIndex + 17;
 						}
 						return ioType.Value==0 ? Ordinal + 7 : Ordinal + 3;// non-discrete
 					}
@@ -526,15 +526,15 @@ namespace Mibedor.Devices.Hardware.ClassD.Valnoria
 			#region Implementation
 			/// <summary>
 			/// Both terminal ranges of each flex group map back to the same record. IDs 3..6 and
-			/// 7..10 give records 0..3, and IDs 25..29 and 34..38 give records 4..8.
+			/// 7..10 give records 0..3, and IDs 17..21 and 26..30 give records 4..8.
 			/// </summary>
 			Record _getFlexRecord(int ioChannelID)
 			{
 				// check if this is a flex channel
 				if (ioChannelID >= 3 && ioChannelID <= 6) return items[ioChannelID - 3];
 				if (ioChannelID >= 7 && ioChannelID <= 10) return items[ioChannelID - 7];
-				if (ioChannelID >= 25 && ioChannelID <= 29) return items[(ioChannelID - 25) + 4];
-				if (ioChannelID >= 34 && ioChannelID <= 38) return items[(ioChannelID - 34) + 4];
+				if (ioChannelID >= 17 && ioChannelID <= 21) return items[(ioChannelID - 17) + 4];
+				if (ioChannelID >= 26 && ioChannelID <= 30) return items[(ioChannelID - 26) + 4];
 				return null;
 			}
 			IOChannel[] terminals = null;
