@@ -142,23 +142,25 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
             IProductStreams productStreams = dg.IApp[SectionCode.Setup_Streams] as IProductStreams;
 
             IDeviceObject[] devArray = productStreams.Array.GetActiveChildren();
-            int streamCount = productStreams.Array.Count;
+            // Only the active streams get buttons, each on the row of its stream number (its
+            // ordinal), which is also the stream index the button's Tag carries.
+            int streamCount = devArray.Length;
 
             for (int i = 0; i < streamCount; i++)
             {
-                createButton(table, (int)Columns.Analysis, i, devArray[i].ObjectName + " Analysis");
+                createButton(table, (int)Columns.Analysis, devArray[i].Ordinal, devArray[i].ObjectName + " Analysis");
             }
             for (int i = 0; i < streamCount; i++)
             {
-                createButton(table, (int)Columns.Hour, i, devArray[i].ObjectName + " " + Environment.NewLine + "Hourly Averages");
+                createButton(table, (int)Columns.Hour, devArray[i].Ordinal, devArray[i].ObjectName + " " + Environment.NewLine + "Hourly Averages");
             }
             for (int i = 0; i < streamCount; i++)
             {
-                createButton(table, (int)Columns.Day, i, devArray[i].ObjectName + " " + Environment.NewLine + "Daily Averages");
+                createButton(table, (int)Columns.Day, devArray[i].Ordinal, devArray[i].ObjectName + " " + Environment.NewLine + "Daily Averages");
             }
             for (int i = 0; i < streamCount; i++)
             {
-                createButton(table, (int)Columns.Month, i, devArray[i].ObjectName + " " + Environment.NewLine + "Monthly Averages");
+                createButton(table, (int)Columns.Month, devArray[i].Ordinal, devArray[i].ObjectName + " " + Environment.NewLine + "Monthly Averages");
             }
 
         }
@@ -353,12 +355,14 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
 
         private async void button_RecsToLoad_Click(object sender, EventArgs e)
         {
+            // The entry is read here on the UI thread, which owns the text box.
+            string entry = textBox_RecNumToLoad.Text;
             await Task.Run(() =>
             {
                 int val = -1; //Initialized to -1 as the Parse will make this be 0 if the parse function goes wrong
 
                 // The minimum of 10 equals one batch.
-                if (Int32.TryParse(textBox_RecNumToLoad.Text, out val) && val >= 10)
+                if (Int32.TryParse(entry, out val) && val >= 10)
                 {
                     // The running chain sees this flag at its next reply, clears
                     // collectionPrcedRunning and stops. The loop below waits for that, checking
