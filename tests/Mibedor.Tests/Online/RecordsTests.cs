@@ -232,6 +232,48 @@ namespace Mibedor.Tests.Online
         }
 
         /// <summary>
+        /// Each hour archived after a stream's hourly averages table has loaded gets its row as soon
+        /// as the archives page reads it (Apply with one record more).
+        /// </summary>
+        [Fact]
+        public void AnHourArchivedAfterTheHourlyTableLoadedIsShown()
+        {
+            using (Session s = new Session(DeviceClass.ClassE, app => _calTable(app)))
+            {
+                uint archive = (uint)ClassE.OSAccessCode.Device_Analysis_Archive;
+                _putAnalyses(s, archive, 10);
+                UserControlArchives page = s.Open<UserControlArchives>("ArchivestoolStripMenuItem_Click", "Archives");
+                CheckBox loaded = page.Controls.Find("checkBox_AllRecsLoaded", true).OfType<CheckBox>().Single();
+                Type boxType = typeof(MessageBox).GetNestedType("MessageBoxForm", BindingFlags.NonPublic);
+                Action<string> apply = n =>
+                {
+                    page.Controls.Find("textBox_RecNumToLoad", true).Single().Text = n;
+                    _click(page, "button_RecsToLoad_Click");
+                    s.PumpUntil(() => !loaded.Checked);
+                    Form box = null;
+                    s.PumpUntil(() => (box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType() == boxType && f.Visible)) != null);
+                    box.BeginInvoke((Action)(() => box.DialogResult = DialogResult.OK));
+                    s.PumpUntil(() => loaded.Checked);
+                };
+                apply("10");
+
+                _allOf<Button>(page).Single(b => b.Text.EndsWith("Hourly Averages")).PerformClick();
+                UserControlArchivesDisplay display = s.Form.panelOfUserControls.Controls.OfType<UserControlArchivesDisplay>().Single();
+                TableLayoutPanel table = (TableLayoutPanel)typeof(UserControlArchivesDisplay).GetField("table", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(display);
+                Assert.Equal(11, table.RowCount);
+
+                // Each later hour too.
+                for (int n = 11; n <= 12; n++)
+                {
+                    _putAnalyses(s, archive, n);
+                    apply(n.ToString());
+                    s.PumpUntil(() => table.GetControlFromPosition(0, n) != null);
+                    Assert.Equal(n + 1, table.RowCount);
+                }
+            }
+        }
+
+        /// <summary>
         /// The calibration report of the GC window reads the newest three calibrations of the
         /// device's calibration archive as it opens, shows them for the calibration stream and
         /// sends the report to Excel.

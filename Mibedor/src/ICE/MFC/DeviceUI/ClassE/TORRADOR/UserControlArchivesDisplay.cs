@@ -48,8 +48,8 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
         int streamStatsIndex = -1;
 
         /// <summary>
-        /// Becomes true once the background fill of the initial table ends. Incremental updates are
-        /// ignored until then.
+        /// Becomes true once the initial table is complete: when the background fill ends, or as
+        /// soon as an averaged table is built. Incremental updates are ignored until then.
         /// </summary>
         bool tbleFinishedLoading = false;
 
@@ -1015,8 +1015,9 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
             }
 
             // The averaged table is complete once this loop ends, so it is marked loaded straight
-            // away.
+            // away, and groups archived from now on may be appended.
             checkBox_TableLoaded.Checked = true;
+            tbleFinishedLoading = true;
         }
 
         /// <summary>
@@ -2139,6 +2140,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
                             }
                             else
                             {
+                                lastCycle = StrmMasterCycleList_Avgs.Count + 1;
                                 if (!token.IsCancellationRequested) updateTblRowCount(StrmMasterCycleList_Avgs.Count + 1);
                             }
 
@@ -2216,7 +2218,8 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
 
                                                         calcInx = col - (3 + componentsCount);
 
-                                                        if (calcs != null && !token.IsCancellationRequested)
+                                                        // An averaged table's last column ("Fo Label") has no calculation.
+                                                        if (calcs != null && calcInx < calcs.Count && !token.IsCancellationRequested)
                                                         {
                                                             IDeviceObject obj = calcs[calcInx].CalculationObj;
                                                             int ordinal = obj.Ordinal;
