@@ -192,6 +192,55 @@ namespace Mibedor.Tests.Online
         }
 
         /// <summary>
+        /// A date search while the cycles table is still being filled waits for that fill to stop:
+        /// the rebuilt table holds only the day's cycles, none of the fill's labels.
+        /// </summary>
+        [Fact]
+        public void DateSearchDuringTheFillShowsOnlyTheDaysCycles()
+        {
+            // The search reads the date of a cycle's text as yyyy-MM-dd.
+            System.Globalization.CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            System.Globalization.CultureInfo.DefaultThreadCurrentCulture = Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("sv-SE");
+            try
+            {
+                using (Session s = new Session(DeviceClass.ClassE, app => _calTable(app)))
+                {
+                    _putAnalyses(s, (uint)ClassE.OSAccessCode.Device_Analysis_Archive, 60);
+                    UserControlArchives page = s.Open<UserControlArchives>("ArchivestoolStripMenuItem_Click", "Archives");
+                    Type boxType = typeof(MessageBox).GetNestedType("MessageBoxForm", BindingFlags.NonPublic);
+                    Form box = null;
+                    s.PumpUntil(() => (box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType() == boxType && f.Visible)) != null, null, 6 * Wait);
+                    box.BeginInvoke((Action)(() => box.DialogResult = DialogResult.OK));
+                    CheckBox loaded = page.Controls.Find("checkBox_AllRecsLoaded", true).OfType<CheckBox>().Single();
+                    s.PumpUntil(() => loaded.Checked);
+
+                    _allOf<Button>(page).Single(b => b.Text.EndsWith(" Analysis")).PerformClick();
+                    UserControlArchivesDisplay display = s.Form.panelOfUserControls.Controls.OfType<UserControlArchivesDisplay>().Single();
+                    FieldInfo tableField = typeof(UserControlArchivesDisplay).GetField("table", BindingFlags.Instance | BindingFlags.NonPublic);
+                    TableLayoutPanel filling = (TableLayoutPanel)tableField.GetValue(display);
+                    s.PumpUntil(() => filling.GetControlFromPosition(0, 30) != null);
+                    Assert.Null(filling.GetControlFromPosition(0, 60));
+
+                    display.Controls.Find("dateTimePicker_From", true).OfType<DateTimePicker>().Single().Value = new DateTime(2024, 5, 2);
+                    display.Controls.Find("dateTimePicker_To", true).OfType<DateTimePicker>().Single().Value = new DateTime(2024, 5, 2);
+                    _click(display, "button_SearchDateFilter_Click");
+                    TableLayoutPanel table = (TableLayoutPanel)tableField.GetValue(display);
+                    Assert.NotSame(filling, table);
+                    s.PumpUntil(() => table.GetControlFromPosition(0, 24) != null);
+                    s.Pump(1000);
+                    Assert.Equal(25, table.RowCount);
+                    Assert.All(Enumerable.Range(1, 24), r => Assert.StartsWith("2024-05-02", table.GetControlFromPosition(0, r).Text));
+                    Assert.Empty(table.Controls.Cast<Control>().Where(c => table.GetRow(c) > 24));
+                }
+            }
+            finally
+            {
+                System.Globalization.CultureInfo.DefaultThreadCurrentCulture = null;
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
+        /// <summary>
         /// A cycle archived after a stream's cycles table has loaded gets its row as soon as the
         /// archives page reads it (Apply with one record more).
         /// </summary>

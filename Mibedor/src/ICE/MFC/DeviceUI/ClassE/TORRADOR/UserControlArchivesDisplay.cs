@@ -59,8 +59,8 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
         private CancellationTokenSource updateTblTokenSource = new CancellationTokenSource();
 
         /// <summary>
-        /// These flags are set and cleared from pool threads. They only keep one update run from
-        /// overlapping another.
+        /// These flags are set and cleared from pool threads. They keep one update run from
+        /// overlapping another, and a rebuild waits for them to clear.
         /// </summary>
         private bool finishTableIsRunning = false;
         private bool updateTableIsRunning = false;
@@ -2602,16 +2602,13 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
             if (table != null)
             {
                 table.Controls.Clear();
-
-                finishTableIsRunning = true;
-                updateTableIsRunning = false;
-
             }
+            // Fills still running stop at their cancelled tokens and clear their own flags. Their
+            // labels come through this thread, so it keeps handling messages while it waits.
             while (finishTableIsRunning || updateTableIsRunning)
             {
-                updateTableIsRunning = false;
-                finishTableIsRunning = false;
-                Thread.Sleep(1000);
+                Application.DoEvents();
+                Thread.Sleep(10);
             }
 
             if (!updateTableIsRunning && !finishTableIsRunning)
