@@ -241,6 +241,42 @@ namespace Mibedor.Tests.Online
         }
 
         /// <summary>
+        /// The cycles table of an ISO application shows the primary results in the primary
+        /// calculation columns and the secondary ones in the secondary columns (here the air
+        /// compression factor at metering temperatures of 15 and 0 degrees).
+        /// </summary>
+        [Fact]
+        public void IsoCyclesShowPrimaryAndSecondaryResults()
+        {
+            using (Session s = new Session(DeviceClass.ClassE, app =>
+            {
+                _calTable(app);
+                IHybridISOProductStream stream = (IHybridISOProductStream)((IProductStreams)app[SectionCode.Setup_Streams]).Array[0];
+                stream.PrimaryMeteringKpa = stream.SecondaryMeteringKpa = 101.325f;
+                stream.PrimaryMeteringTCode = edbISOTemperatureOptions.TCode_15C;
+                stream.SecondaryMeteringTCode = edbISOTemperatureOptions.TCode_0C;
+            }, null, "ISO"))
+            {
+                _putAnalyses(s, (uint)ClassE.OSAccessCode.Device_Analysis_Archive, 10);
+                UserControlArchives page = s.Open<UserControlArchives>("ArchivestoolStripMenuItem_Click", "Archives");
+                _applyRecordCount(s, page, "10");
+
+                _allOf<Button>(page).Single(b => b.Text.EndsWith(" Analysis")).PerformClick();
+                UserControlArchivesDisplay display = s.Form.panelOfUserControls.Controls.OfType<UserControlArchivesDisplay>().Single();
+                TableLayoutPanel table = (TableLayoutPanel)typeof(UserControlArchivesDisplay).GetField("table", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(display);
+                s.PumpUntil(() => table.GetControlFromPosition(0, 1) != null);
+                ReportFormatting.AnalysisCycle cycle = ((ReportFormatting.EntireReport)typeof(UserControlArchivesDisplay).GetField("ReportProp", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(display)).StreamStats[0].MasterList[0];
+                Assert.NotEqual(cycle.MonPriISOResults.ZAir, cycle.MonSecISOResults.ZAir);
+
+                // The ZAir columns: the primary one first, then the secondary one.
+                int[] zAir = Enumerable.Range(0, table.ColumnCount).Where(c => (table.GetControlFromPosition(c, 0)?.Tag as IDeviceObject)?.ObjectID == 859).ToArray();
+                Assert.Equal(2, zAir.Length);
+                Assert.Equal(cycle.MonPriISOResults.ZAir + "", table.GetControlFromPosition(zAir[0], 1).Text);
+                Assert.Equal(cycle.MonSecISOResults.ZAir + "", table.GetControlFromPosition(zAir[1], 1).Text);
+            }
+        }
+
+        /// <summary>
         /// A cycle archived after a stream's cycles table has loaded gets its row as soon as the
         /// archives page reads it (Apply with one record more).
         /// </summary>
@@ -292,19 +328,7 @@ namespace Mibedor.Tests.Online
                 uint archive = (uint)ClassE.OSAccessCode.Device_Analysis_Archive;
                 _putAnalyses(s, archive, 10);
                 UserControlArchives page = s.Open<UserControlArchives>("ArchivestoolStripMenuItem_Click", "Archives");
-                CheckBox loaded = page.Controls.Find("checkBox_AllRecsLoaded", true).OfType<CheckBox>().Single();
-                Type boxType = typeof(MessageBox).GetNestedType("MessageBoxForm", BindingFlags.NonPublic);
-                Action<string> apply = n =>
-                {
-                    page.Controls.Find("textBox_RecNumToLoad", true).Single().Text = n;
-                    _click(page, "button_RecsToLoad_Click");
-                    s.PumpUntil(() => !loaded.Checked);
-                    Form box = null;
-                    s.PumpUntil(() => (box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType() == boxType && f.Visible)) != null);
-                    box.BeginInvoke((Action)(() => box.DialogResult = DialogResult.OK));
-                    s.PumpUntil(() => loaded.Checked);
-                };
-                apply("10");
+                _applyRecordCount(s, page, "10");
 
                 _allOf<Button>(page).Single(b => b.Text.EndsWith("Hourly Averages")).PerformClick();
                 UserControlArchivesDisplay display = s.Form.panelOfUserControls.Controls.OfType<UserControlArchivesDisplay>().Single();
@@ -315,7 +339,7 @@ namespace Mibedor.Tests.Online
                 for (int n = 11; n <= 12; n++)
                 {
                     _putAnalyses(s, archive, n);
-                    apply(n.ToString());
+                    _applyRecordCount(s, page, n.ToString());
                     s.PumpUntil(() => table.GetControlFromPosition(0, n) != null);
                     Assert.Equal(n + 1, table.RowCount);
                 }
@@ -607,6 +631,23 @@ namespace Mibedor.Tests.Online
             app.Update(app[SectionCode.Archive_Calibration_Tables]);
         }
 
+        /// <summary>
+        /// Applies the number of records to load on the archives page and waits until they are
+        /// loaded (answering the message box that says so).
+        /// </summary>
+        private static void _applyRecordCount(Session s, UserControlArchives page, string count)
+        {
+            CheckBox loaded = page.Controls.Find("checkBox_AllRecsLoaded", true).OfType<CheckBox>().Single();
+            Type boxType = typeof(MessageBox).GetNestedType("MessageBoxForm", BindingFlags.NonPublic);
+            page.Controls.Find("textBox_RecNumToLoad", true).Single().Text = count;
+            _click(page, "button_RecsToLoad_Click");
+            s.PumpUntil(() => !loaded.Checked);
+            Form box = null;
+            s.PumpUntil(() => (box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType() == boxType && f.Visible)) != null);
+            box.BeginInvoke((Action)(() => box.DialogResult = DialogResult.OK));
+            s.PumpUntil(() => loaded.Checked);
+        }
+
         private static ReportFormatting.EntireReport _reportOf(TreeNode root)
         {
             object page = root.Tag;
@@ -660,8 +701,11 @@ namespace Mibedor.Tests.Online
 
             public Session(DeviceClass pCls, Action<Session> beforeConnect = null) : this(pCls, null, beforeConnect) { }
 
-            /// <summary>The device file is of a new application of the class, set up by configure first.</summary>
-            public Session(DeviceClass pCls, Action<IDeviceApplication> configure, Action<Session> beforeConnect = null)
+            /// <summary>
+            /// The device file is of a new application of the class (a class E one of the option
+            /// given), set up by configure first.
+            /// </summary>
+            public Session(DeviceClass pCls, Action<IDeviceApplication> configure, Action<Session> beforeConnect = null, string option = "GPA")
             {
                 cls = pCls;
                 // A main window closed earlier disposed CommAPI, as the program does at exit.
@@ -673,7 +717,7 @@ namespace Mibedor.Tests.Online
                 try
                 {
                     Form.Show();
-                    StandIn = _startStandIn(cls, configure);
+                    StandIn = _startStandIn(cls, configure, option);
                     Codes.CalCode = cls == DeviceClass.ClassE ? (uint)ClassE.OSAccessCode.HW_On_Board_CalCode : (uint)ClassF.OSAccessCode.HW_On_Board_CalCode;
                     beforeConnect?.Invoke(this);
                     App = _connectAndRead();
@@ -740,10 +784,10 @@ namespace Mibedor.Tests.Online
                 return new byte[] { 1, code, (byte)(key >> 24), (byte)(key >> 16), (byte)(key >> 8), (byte)key, (byte)(count >> 8), (byte)count, 0 };
             }
 
-            private static StandIn _startStandIn(DeviceClass cls, Action<IDeviceApplication> configure)
+            private static StandIn _startStandIn(DeviceClass cls, Action<IDeviceApplication> configure, string option)
             {
                 Discovery product = Service.ProductList.First(d => d.DeviceLink != null && d.DeviceLink.Class == cls
-                    && (cls != DeviceClass.ClassE || (d.Major >= 7 && d.ApplicationOptionCode == "GPA")));
+                    && (cls != DeviceClass.ClassE || (d.Major >= 7 && d.ApplicationOptionCode == option)));
                 IDeviceApplication app = Service.CreateApplication(product);
                 app.EndAppUpdate();
                 // One stream (with the timed event table it takes its cycle from) for the archive records.

@@ -1600,143 +1600,141 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
 
             if (period == Period.NA)
             {
+                // The ISO ids read the primary or secondary result set by the IsSecondary flag set
+                // in getCalcs. A record with both flags false reads the primary set.
+                var iso = calcRec.IsSecondary ? StrmMasterCycleList[cycleIndex].MonSecISOResults : StrmMasterCycleList[cycleIndex].MonPriISOResults;
+
                 switch (id)
                 {
                     case 840:
                         {
-                            // Only this id chooses between the primary and secondary ISO result
-                            // sets, using the IsSecondary flag set in getCalcs. A record with both
-                            // flags false reads the primary set.
-                            if (calcRec.IsSecondary)
-                                value = StrmMasterCycleList[cycleIndex].MonSecISOResults.CompressionFactorZ + "";
-                            else
-                                value = StrmMasterCycleList[cycleIndex].MonPriISOResults.CompressionFactorZ + "";
+                            value = iso.CompressionFactorZ + "";
                         }
                         break;
 
                     case 841:
                         {
-                            value = StrmMasterCycleList[cycleIndex].MonSecISOResults.Molar_GrossCalorificValue + "";
+                            value = iso.Molar_GrossCalorificValue + "";
                         }
                         break;
 
                     case 842:
                         {
-                            value = StrmMasterCycleList[cycleIndex].MonSecISOResults.Molar_NetCalorificValue + "";
+                            value = iso.Molar_NetCalorificValue + "";
                         }
                         break;
 
                     case 843:
                         {
-                            value = StrmMasterCycleList[cycleIndex].MonSecISOResults.Mass_GrossCalorificValue + "";
+                            value = iso.Mass_GrossCalorificValue + "";
                         }
                         break;
 
                     case 844:
                         {
-                            value = StrmMasterCycleList[cycleIndex].MonSecISOResults.Mass_NetCalorificValue + "";
+                            value = iso.Mass_NetCalorificValue + "";
                         }
                         break;
 
                     case 845:
                         {
-                            value = StrmMasterCycleList[cycleIndex].MonSecISOResults.Volume_GrossCalorificValue + "";
+                            value = iso.Volume_GrossCalorificValue + "";
                         }
                         break;
 
                     case 846:
                         {
-                            value = StrmMasterCycleList[cycleIndex].MonSecISOResults.Volume_NetCalorificValue + "";
+                            value = iso.Volume_NetCalorificValue + "";
                         }
                         break;
 
                     case 847:
                         {
-                            value = StrmMasterCycleList[cycleIndex].MonSecISOResults.RealGas_GrossCalorificValue + "";
+                            value = iso.RealGas_GrossCalorificValue + "";
                         }
                         break;
 
                     case 848:
                         {
-                            value = StrmMasterCycleList[cycleIndex].MonSecISOResults.RealGas_NetCalorificValue + "";
+                            value = iso.RealGas_NetCalorificValue + "";
                         }
                         break;
 
                     case 849:
                         {
-                            value = StrmMasterCycleList[cycleIndex].MonSecISOResults.IdealGas_RelativeDensity + "";
+                            value = iso.IdealGas_RelativeDensity + "";
                         }
                         break;
 
                     case 850:
                         {
-                            value = StrmMasterCycleList[cycleIndex].MonSecISOResults.IdealGas_Density + "";
+                            value = iso.IdealGas_Density + "";
                         }
                         break;
 
                     case 851:
                         {
-                            value = StrmMasterCycleList[cycleIndex].MonSecISOResults.IdealGas_GrossWobbeIndex + "";
+                            value = iso.IdealGas_GrossWobbeIndex + "";
                         }
                         break;
 
                     case 852:
                         {
-                            value = StrmMasterCycleList[cycleIndex].MonSecISOResults.IdealGas_NetWobbeIndex + "";
+                            value = iso.IdealGas_NetWobbeIndex + "";
                         }
                         break;
 
                     case 853:
                         {
-                            value = StrmMasterCycleList[cycleIndex].MonSecISOResults.RealGas_RelativeDensity + "";
+                            value = iso.RealGas_RelativeDensity + "";
                         }
                         break;
 
                     case 854:
                         {
-                            value = StrmMasterCycleList[cycleIndex].MonSecISOResults.RealGas_Density + "";
+                            value = iso.RealGas_Density + "";
                         }
                         break;
 
                     case 855:
                         {
-                            value = StrmMasterCycleList[cycleIndex].MonSecISOResults.RealGas_GrossWobbeIndex + "";
+                            value = iso.RealGas_GrossWobbeIndex + "";
                         }
                         break;
 
                     case 856:
                         {
-                            value = StrmMasterCycleList[cycleIndex].MonSecISOResults.RealGas_NetWobbeIndex + "";
+                            value = iso.RealGas_NetWobbeIndex + "";
                         }
                         break;
 
                     case 868:
                         {
-                            value = StrmMasterCycleList[cycleIndex].MonSecISOResults.RealGas_GrossCalorificValue + "";
+                            value = iso.RealGas_GrossCalorificValue + "";
                         }
                         break;
 
                     case 869:
                         {
-                            value = StrmMasterCycleList[cycleIndex].MonSecISOResults.RealGas_NetCalorificValue + "";
+                            value = iso.RealGas_NetCalorificValue + "";
                         }
                         break;
 
                     case 857:
                         {
-                            value = StrmMasterCycleList[cycleIndex].MonSecISOResults.MolarVolume + "";
+                            value = iso.MolarVolume + "";
                         }
                         break;
 
                     case 858:
                         {
-                            value = StrmMasterCycleList[cycleIndex].MonSecISOResults.MolarMass + "";
+                            value = iso.MolarMass + "";
                         }
                         break;
 
                     case 859:
                         {
-                            value = StrmMasterCycleList[cycleIndex].MonSecISOResults.ZAir + "";
+                            value = iso.ZAir + "";
                         }
                         break;
 
