@@ -317,6 +317,51 @@ namespace Mibedor.Tests.Online
         }
 
         /// <summary>
+        /// A stream's hourly averages table opens when an hourly periodic sample of the stream
+        /// averages a component the stream has since stopped analysing.
+        /// </summary>
+        [Fact]
+        public void HourlyTableOpensWithASampleOfAComponentNoLongerAnalysed()
+        {
+            using (Session s = new Session(DeviceClass.ClassE, app =>
+            {
+                _calTable(app);
+                // A periodic sample of component 1 of stream 1, taken at the end of each analysis
+                // and cleared every hour.
+                TDeviceArray<ISystemEvent> events = ((IMonitoredEvents)app[SectionCode.Setup_Monitored_Events]).Array;
+                ISystemEvent end = (ISystemEvent)events.Add();
+                end.Event = DeviceEvents.edbClassification.EndOfAnalysis;
+                ISystemEvent hour = (ISystemEvent)events.Add();
+                hour.Event = DeviceEvents.edbClassification.Interval;
+                hour.IndexOf = (byte)DeviceEvents.edbSchedule.Hourly;
+                IDeviceSection results = app[SectionCode.Results_Stream];
+                IDeviceObject record = (IDeviceObject)((IProductStreamResults)results).Array.GetAbsObject(0);
+                IDeviceArray components = (IDeviceArray)record.Children.Single(c => c.ObjectID == 560);
+                IPeriodSample sample = (IPeriodSample)((IPeriodSamples)app[SectionCode.Setup_Periodic_Sampling]).Array.Add();
+                sample.Variable = app.CreateVariableAttribute(results, (IDeviceObject)components.GetAbsObject(0));
+                sample.WaitFor.EventIndex = (byte)end.Ordinal;
+                sample.ClearOn.EventIndex = (byte)hour.Ordinal;
+            }))
+            {
+                Assert.Equal(1, ((IPeriodSamples)s.App[SectionCode.Setup_Periodic_Sampling]).Array.Count);
+                _putAnalyses(s, (uint)ClassE.OSAccessCode.Device_Analysis_Archive, 10);
+                UserControlArchives page = s.Open<UserControlArchives>("ArchivestoolStripMenuItem_Click", "Archives");
+                _applyRecordCount(s, page, "10");
+                // The calibration table, and so the stream, no longer has component 1.
+                IHybridMoleComponentCalTables tables = (IHybridMoleComponentCalTables)s.App[SectionCode.Archive_Calibration_Tables];
+                tables.GetTable(0, edbSensorClass.TCD).Array.RemoveAt(0);
+                s.App.Update(tables);
+                Assert.Equal(0u, ((IHybridProductStream)((IProductStreams)s.App[SectionCode.Setup_Streams]).Array[0]).ComponentFlags & 1u);
+
+                _allOf<Button>(page).Single(b => b.Text.EndsWith("Hourly Averages")).PerformClick();
+                UserControlArchivesDisplay display = s.Form.panelOfUserControls.Controls.OfType<UserControlArchivesDisplay>().Single();
+                TableLayoutPanel table = (TableLayoutPanel)typeof(UserControlArchivesDisplay).GetField("table", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(display);
+                Assert.Equal(11, table.RowCount);
+                Assert.NotNull(table.GetControlFromPosition(0, 10));
+            }
+        }
+
+        /// <summary>
         /// Each hour archived after a stream's hourly averages table has loaded gets its row as soon
         /// as the archives page reads it (Apply with one record more).
         /// </summary>

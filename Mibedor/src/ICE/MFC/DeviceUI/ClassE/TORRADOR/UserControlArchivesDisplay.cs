@@ -1191,7 +1191,8 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
 
         /// <summary>
         /// Keeps the sampling records that belong to this stream and period and that refer to a
-        /// component or calculation. The list is rebuilt from the device setup on every call.
+        /// component or calculation found among the stream's active ones. The list is rebuilt from
+        /// the device setup on every call.
         /// </summary>
         private List<AverageRec> getColListForAverages()
         {
@@ -1209,7 +1210,7 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
                     {
                         if (r.TimeIntervalLocal == period)
                         {
-                            if (r.OType == OptionType.Calculation || r.OType == OptionType.Component)
+                            if ((r.OType == OptionType.Calculation || r.OType == OptionType.Component) && r.AssCompObj != null)
                             {
                                 usedAvgRecords.Add(r);
                             }
