@@ -207,12 +207,7 @@ namespace Mibedor.Tests.Online
                 {
                     _putAnalyses(s, (uint)ClassE.OSAccessCode.Device_Analysis_Archive, 60);
                     UserControlArchives page = s.Open<UserControlArchives>("ArchivestoolStripMenuItem_Click", "Archives");
-                    Type boxType = typeof(MessageBox).GetNestedType("MessageBoxForm", BindingFlags.NonPublic);
-                    Form box = null;
-                    s.PumpUntil(() => (box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType() == boxType && f.Visible)) != null, null, 6 * Wait);
-                    box.BeginInvoke((Action)(() => box.DialogResult = DialogResult.OK));
-                    CheckBox loaded = page.Controls.Find("checkBox_AllRecsLoaded", true).OfType<CheckBox>().Single();
-                    s.PumpUntil(() => loaded.Checked);
+                    _applyRecordCount(s, page, "60");
 
                     _allOf<Button>(page).Single(b => b.Text.EndsWith(" Analysis")).PerformClick();
                     UserControlArchivesDisplay display = s.Form.panelOfUserControls.Controls.OfType<UserControlArchivesDisplay>().Single();
