@@ -225,7 +225,7 @@ namespace Mibedor.Tests.Online
                     s.Pump(1000);
                     Assert.Equal(25, table.RowCount);
                     Assert.All(Enumerable.Range(1, 24), r => Assert.StartsWith("2024-05-02", table.GetControlFromPosition(0, r).Text));
-                    Assert.Empty(table.Controls.Cast<Control>().Where(c => table.GetRow(c) > 24));
+                    Assert.DoesNotContain(table.Controls.Cast<Control>(), c => table.GetRow(c) > 24);
                 }
             }
             finally
