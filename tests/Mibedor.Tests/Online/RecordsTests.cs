@@ -193,14 +193,15 @@ namespace Mibedor.Tests.Online
 
         /// <summary>
         /// A date search while the cycles table is still being filled waits for that fill to stop:
-        /// the rebuilt table holds only the day's cycles, none of the fill's labels.
+        /// the rebuilt table holds only the day's cycles, none of the fill's labels, under a
+        /// culture whose short date isn't yyyy-MM-dd.
         /// </summary>
         [Fact]
         public void DateSearchDuringTheFillShowsOnlyTheDaysCycles()
         {
-            // The search reads the date of a cycle's text as yyyy-MM-dd.
+            // A short date of the form MM/dd/yyyy: the search reads each cycle's date whatever the culture.
             System.Globalization.CultureInfo culture = Thread.CurrentThread.CurrentCulture;
-            System.Globalization.CultureInfo.DefaultThreadCurrentCulture = Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("sv-SE");
+            System.Globalization.CultureInfo.DefaultThreadCurrentCulture = Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en-US");
             try
             {
                 using (Session s = new Session(DeviceClass.ClassE, app => _calTable(app)))
@@ -224,7 +225,7 @@ namespace Mibedor.Tests.Online
                     s.PumpUntil(() => table.GetControlFromPosition(0, 24) != null);
                     s.Pump(1000);
                     Assert.Equal(25, table.RowCount);
-                    Assert.All(Enumerable.Range(1, 24), r => Assert.StartsWith("2024-05-02", table.GetControlFromPosition(0, r).Text));
+                    Assert.All(Enumerable.Range(1, 24), r => Assert.StartsWith("5/2/2024 ", table.GetControlFromPosition(0, r).Text));
                     Assert.DoesNotContain(table.Controls.Cast<Control>(), c => table.GetRow(c) > 24);
                 }
             }

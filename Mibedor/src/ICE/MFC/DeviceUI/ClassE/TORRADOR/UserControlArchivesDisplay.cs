@@ -633,10 +633,10 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
                         {
                             string cycString = cyc.ToString();
                             int pos = cycString.IndexOf("@");
-                            // The cycle's text must carry a date starting two characters after its
-                            // first "@", laid out as yyyy?MM?dd. The year is read from characters
-                            // 0–3, the month from 5–6 and the day from 8–9.
-                            string dateString = cycString.Substring(pos + 2, 10);
+                            // The cycle's start date is laid out as yyyy-MM-dd, whatever the
+                            // culture's short date. The year is read from characters 0–3, the
+                            // month from 5–6 and the day from 8–9.
+                            string dateString = cyc.RptGroup.Results.StartedAt.ToString("yyyy-MM-dd");
 
                             int cycYr = -1;
                             int.TryParse(dateString.Substring(0, 4), out cycYr);
@@ -718,11 +718,10 @@ namespace Mibedor.ICE.MFC.DeviceUI.ClassE.TORRADOR
                     foreach (GroupStatistics cyc in cycList)
                     {
                         string cycString = cyc.ToString();
-                        // Group text is expected to carry its date two characters after the first
-                        // ":", in the same yyyy?MM?dd layout as the cycle text.
+                        // The group's first day, in the same yyyy-MM-dd layout as the cycle date.
                         int pos = cycString.IndexOf(":");
                         int pos2 = cycString.IndexOf(">");
-                        string dateString = cycString.Substring(pos + 2, 10);
+                        string dateString = new DateTime(cyc.MinTicks).ToString("yyyy-MM-dd");
                         string subGroupString = cycString.Substring(pos, 10);
 
                         int cycYr = -1;
